@@ -1,0 +1,222 @@
+public partial class Api : SingletonMonoBehaviour<Api>
+{
+    private sealed partial class ErrorRecoveryEnumerator
+    {
+        private sealed partial class ErrorContext
+        {
+            /// <summary>
+            /// Button 0 and 1 each either raise the transition message, when their text is present,
+            /// or run the continuation; the text check wins, so the continuation never runs when
+            /// text is set.
+            /// </summary>
+            internal void HandleBootReload(int buttonIndex)
+            {
+                switch (buttonIndex)
+                {
+                    case 0:
+                        // PrimaryText gates button 0 and LeftButtonUrl gates button 1; an empty or
+                        // null array counts as absent.
+                        if (!ArrayUtility.IsNullOrEmpty<char>(PrimaryText))
+                        {
+                            RetryFlag = false;
+                            ApplicationLayerManager.CatchTransMessageSB(ApplicationLayer, null);
+                        }
+                        else if (Continuation != null)
+                        {
+                            Continuation();
+                        }
+                        // The boot reload happens after the message or continuation, so either one
+                        // runs before the scene load is requested.
+                        if (ModeCode == 68ul || ModeCode == 181ul)
+                        {
+                            UnitySceneManager.LoadScene(SceneName.Boot, null, true);
+                        }
+                        // Touch guard is released for both known buttons and raised for any other
+                        // index, including negative ones.
+                        ScreenManager.SetTouchGuardEnabled(false);
+                        break;
+                    case 1:
+                        if (!ArrayUtility.IsNullOrEmpty<char>(LeftButtonUrl))
+                        {
+                            RetryFlag = false;
+                            ApplicationLayerManager.CatchTransMessageSB(ApplicationLayer, null);
+                        }
+                        else if (Continuation != null)
+                        {
+                            Continuation();
+                        }
+                        ScreenManager.SetTouchGuardEnabled(false);
+                        break;
+                    default:
+                        ScreenManager.SetTouchGuardEnabled(true);
+                        break;
+                }
+            }
+
+            /// <summary>
+            /// Only button 0 acts here; every other index just raises the touch guard.
+            /// </summary>
+            internal void HandleTitleReturn(int buttonIndex)
+            {
+                if (buttonIndex == 0)
+                {
+                    if (!ArrayUtility.IsNullOrEmpty<char>(PrimaryText))
+                    {
+                        // This handler sets RetryFlag to true before raising the message, unlike
+                        // HandleBootReload.
+                        RetryFlag = true;
+                        ApplicationLayerManager.CatchTransMessageSB(ApplicationLayer, null);
+                    }
+                    else if (Continuation != null)
+                    {
+                        Continuation();
+                    }
+                    // The large constants are ulong values compared exactly against ModeCode; any
+                    // other code skips the scene change.
+                    if (ModeCode == 18446744073709551494ul || ModeCode == 45ul)
+                    {
+                        UnitySceneManager.ChangeScene(SceneName.Title, null, true);
+                    }
+                    // The guard is set through the property here rather than SetTouchGuardEnabled,
+                    // leaving it raised after button 0.
+                    ScreenManager.TouchGuardEnabled = true;
+                }
+                else
+                {
+                    ScreenManager.SetTouchGuardEnabled(true);
+                }
+            }
+
+            /// <summary>
+            /// Button 0 keeps the guard raised after an optional boot load, while button 1 and any
+            /// other index release it.
+            /// </summary>
+            internal void HandleBootSwitch(int buttonIndex)
+            {
+                switch (buttonIndex)
+                {
+                    case 0:
+                        if (!ArrayUtility.IsNullOrEmpty<char>(PrimaryText))
+                        {
+                            RetryFlag = false;
+                            ApplicationLayerManager.CatchTransMessageSB(ApplicationLayer, null);
+                        }
+                        else if (Continuation != null)
+                        {
+                            Continuation();
+                        }
+                        if (ModeCode == 168ul || ModeCode == 18446744073709551545ul)
+                        {
+                            UnitySceneManager.LoadScene(SceneName.Boot, null, true);
+                        }
+                        ScreenManager.TouchGuardEnabled = true;
+                        break;
+                    case 1:
+                        if (!ArrayUtility.IsNullOrEmpty<char>(LeftButtonUrl))
+                        {
+                            // Button 1 sets RetryFlag to true here, the opposite of the button 1
+                            // branch in HandleBootReload.
+                            RetryFlag = true;
+                            ApplicationLayerManager.CatchTransMessageSB(ApplicationLayer, null);
+                        }
+                        else if (Continuation != null)
+                        {
+                            Continuation();
+                        }
+                        ScreenManager.SetTouchGuardEnabled(false);
+                        break;
+                    default:
+                        ScreenManager.SetTouchGuardEnabled(false);
+                        break;
+                }
+            }
+
+            /// <summary>
+            /// The guard is released whichever button is chosen.
+            /// </summary>
+            internal void HandleTitleRetry(int buttonIndex)
+            {
+                if (buttonIndex == 0)
+                {
+                    if (!ArrayUtility.IsNullOrEmpty<char>(PrimaryText))
+                    {
+                        RetryFlag = true;
+                        ApplicationLayerManager.CatchTransMessageSB(ApplicationLayer, null);
+                    }
+                    else if (Continuation != null)
+                    {
+                        Continuation();
+                    }
+                    if (ModeCode == 90ul || ModeCode == 113ul)
+                    {
+                        // The last argument is false here, while the other Title changes pass
+                        // true.
+                        UnitySceneManager.ChangeScene(SceneName.Title, null, false);
+                    }
+                    ScreenManager.SetTouchGuardEnabled(false);
+                }
+                else
+                {
+                    ScreenManager.SetTouchGuardEnabled(false);
+                }
+            }
+
+            /// <summary>
+            /// Boot is reached through ChangeScene here, where the other boot handlers use
+            /// LoadScene.
+            /// </summary>
+            internal void HandleBootExit(int buttonIndex)
+            {
+                if (buttonIndex == 0)
+                {
+                    if (!ArrayUtility.IsNullOrEmpty<char>(PrimaryText))
+                    {
+                        RetryFlag = true;
+                        ApplicationLayerManager.CatchTransMessageSB(ApplicationLayer, null);
+                    }
+                    else if (Continuation != null)
+                    {
+                        Continuation();
+                    }
+                    if (ModeCode == 18446744073709551483ul || ModeCode == 18446744073709551430ul)
+                    {
+                        UnitySceneManager.ChangeScene(SceneName.Boot, null, true);
+                    }
+                    ScreenManager.SetTouchGuardEnabled(false);
+                }
+                else
+                {
+                    ScreenManager.TouchGuardEnabled = false;
+                }
+            }
+
+            /// <summary>
+            /// Button 0 clears RetryFlag and releases the guard; any other index raises the guard.
+            /// </summary>
+            internal void HandleTitleRestart(int buttonIndex)
+            {
+                if (buttonIndex == 0)
+                {
+                    if (!ArrayUtility.IsNullOrEmpty<char>(PrimaryText))
+                    {
+                        RetryFlag = false;
+                        ApplicationLayerManager.CatchTransMessageSB(ApplicationLayer, null);
+                    }
+                    else if (Continuation != null)
+                    {
+                        Continuation();
+                    }
+                    if (ModeCode == 18446744073709551544ul || ModeCode == 95ul)
+                    {
+                        UnitySceneManager.ChangeScene(SceneName.Title, null, true);
+                    }
+                    ScreenManager.SetTouchGuardEnabled(false);
+                }
+                else
+                {
+                    ScreenManager.SetTouchGuardEnabled(true);
+                }
+            }
+        }
+    }
+}

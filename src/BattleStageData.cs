@@ -1,0 +1,99 @@
+using P31RestKit;
+using System.Collections.Generic;
+
+public class BattleStageData : ObjectReader
+{
+	public BattleStageData()
+	{
+	}
+
+	public BattleStageData(object rawData) : base(rawData)
+	{
+	}
+
+	public uint WaveNo { get; set; }
+
+	public uint LotsId { get; set; }
+
+	public uint BgmId { get; set; }
+
+	public uint BackgroundId { get; set; }
+
+	public List<BattleDataRecord> BattleDetails { get; set; }
+
+	public List<UnitCardRecord> UserCards { get; set; }
+
+	public List<BattleSetupRecord> UnitSkills { get; set; }
+
+	public List<ResponsePayload> Enemies { get; set; }
+
+	public List<RewardPresentData> Rewards { get; set; }
+
+	public List<UnitCardRecord> EnemyCards { get; set; }
+
+	public List<BattleSetupRecord> EnemyUnitSkills { get; set; }
+
+	public override void SetRawDataCopy(object rawData)
+	{
+		base.SetRawDataCopy(rawData);
+		WaveNo = 0u;
+		if (HasKey("waveNo"))
+		{
+			WaveNo = this.GetValue<uint>("waveNo");
+		}
+		// Absent fields take defaults: lotsID and background 1, waveNo and bgm 0.
+		LotsId = 1u;
+		if (HasKey("lotsID"))
+		{
+			LotsId = this.GetValue<uint>("lotsID");
+		}
+		BgmId = 0u;
+		if (HasKey("bgm"))
+		{
+			BgmId = this.GetValue<uint>("bgm");
+		}
+		BackgroundId = 1u;
+		if (HasKey("background"))
+		{
+			BackgroundId = this.GetValue<uint>("background");
+		}
+		BattleDetails = this.GetObjectList<BattleDataRecord>("battleDetail", null);
+		UserCards = this.GetObjectList<UnitCardRecord>("userCardDataList", null);
+		// Skill lists start empty so they are never null when the key is absent.
+		UnitSkills = new List<BattleSetupRecord>();
+		if (HasKey("unitSkillDataList"))
+		{
+			UnitSkills = this.GetObjectList<BattleSetupRecord>("unitSkillDataList", null);
+		}
+		// Enemies, Rewards and EnemyCards keep their previous value when the key is missing,
+		// possibly null.
+		if (HasKey("enemyDataList"))
+		{
+			Enemies = this.GetObjectList<ResponsePayload>("enemyDataList", null);
+		}
+		if (HasKey("rewardDataList"))
+		{
+			Rewards = this.GetObjectList<RewardPresentData>("rewardDataList", null);
+		}
+		if (HasKey("enemyCardDataList"))
+		{
+			EnemyCards = this.GetObjectList<UnitCardRecord>("enemyCardDataList", null);
+		}
+		EnemyUnitSkills = new List<BattleSetupRecord>();
+		if (HasKey("enemyUnitSkillDataList"))
+		{
+			EnemyUnitSkills = this.GetObjectList<BattleSetupRecord>("enemyUnitSkillDataList", null);
+		}
+	}
+
+	public void PropagateToParent(bool isActive)
+	{
+		// Reads the last entry, so an empty BattleDetails list throws here.
+		if (BattleDetails[BattleDetails.Count - 1].AreaId != 1u)
+		{
+			// When the last detail's AreaId is not 1, the flag goes to the second-to-last detail,
+			// which must exist.
+			BattleDetails[BattleDetails.Count - 2].ApplyIsActiveFlag(isActive);
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+using P31RestKit;
+
+public partial class CardSelectBase : CharaSelectBase
+{
+    /// <summary>
+    /// Commands the card selection screen responds to.
+    /// </summary>
+    private enum SelectCommand
+    {
+        Sort,
+        SortOrder,
+        Filter,
+        SwitchDisp,
+        Run,        
+        Leave,
+        Album
+    }
+
+    /// <summary>
+    /// Which purpose the selection screen is opened for.
+    /// </summary>
+    public enum CardSelectKind
+    {
+        UnitEdit,
+        CardStory,
+        SkinShip
+    }
+}

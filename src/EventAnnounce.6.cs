@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+#if UNITY_EDITOR
+using UnityEditor;
+#endif
+
+public class EventAnnounce : BaseMenu
+{
+}

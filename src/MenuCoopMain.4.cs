@@ -1,0 +1,427 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class MenuCoopMain : BaseMenu
+{
+	private sealed partial class CoopMenuIterator : IEnumerator, IDisposable, IEnumerator<object>
+	{
+		private sealed partial class CallbackScope
+		{
+			internal void SetBackgroundSprite01(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				// SetNativeSize runs after the sprite is assigned so the background takes the new
+				// sprite's pixel size rather than the previous one's.
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				// Each loaded key is recorded on the menu. Every callback in this scope appends
+				// one, and the list does not stop repeats.
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite02(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite03(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBannerSprite01(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				// The banner is not resized with SetNativeSize, so it keeps the size set in the
+				// layout.
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite04(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite05(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite06(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBannerSprite02(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite07(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite08(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBannerSprite03(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite09(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite10(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite11(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBannerSprite04(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void InvokeCallback01()
+			{
+				// OnComplete may be unset, so it is checked for null before the call.
+				if (OnComplete != null)
+				{
+					OnComplete();
+				}
+			}
+
+			internal void SetBannerSprite05(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void InvokeCallback02()
+			{
+				if (OnComplete != null)
+				{
+					OnComplete();
+				}
+			}
+
+			internal void SetBannerSprite06(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBannerSprite07(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void InvokeCallback03()
+			{
+				if (OnComplete != null)
+				{
+					OnComplete();
+				}
+			}
+
+			internal void InvokeCallback04()
+			{
+				if (OnComplete != null)
+				{
+					OnComplete();
+				}
+			}
+
+			internal void SetBannerSprite08(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBannerSprite09(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BannerImage.sprite = sprite;
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void SetBackgroundSprite12(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				Owner.owner.m_BG.sprite = sprite;
+				Owner.owner.m_BG.SetNativeSize();
+				Owner.owner.m_uKey.Add(key);
+			}
+
+			internal void InvokeCallback05()
+			{
+				if (OnComplete != null)
+				{
+					OnComplete();
+				}
+			}
+
+			internal void InvokeCallback06()
+			{
+				if (OnComplete != null)
+				{
+					OnComplete();
+				}
+			}
+		}
+
+		private sealed partial class RewardCallbacks
+		{
+			internal RewardItem Item;
+
+			internal CoopMenuIterator Owner;
+
+			/// <summary>
+			/// This delegate is shared by all instances. Once it is set it is never reassigned, so
+			/// later calls reuse whichever handler was stored first.
+			/// </summary>
+			private static Action<uint, uint> CachedCallback;
+
+			/// <summary>
+			/// The navigation handlers are static, so they can be stored in the shared delegate
+			/// without keeping this object alive.
+			/// </summary>
+			private static void NavigateScene72(uint firstId, uint secondId)
+			{
+				GameDataHub.TransitionToScreen(firstId, secondId, (ScreenId)72, null, null);
+			}
+
+			/// <summary>
+			/// This fills the reward slot and sets the name text. The card branch looks up the card
+			/// record and passes a tap handler; the other branch passes no handler.
+			/// </summary>
+			internal void SetCardRewardLabel(string rewardName, ulong key, Sprite sprite)
+			{
+				MenuCoopMain menu = Owner.owner;
+				if (menu.m_Data.BNOBFMCEOOC().ADMGEHFACEC() == 7)
+				{
+					// The master table is keyed by the id's string form.
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.BGEACFPBDAM().LBBGAGDDHDK().ToString());
+					// At this rarity only the card name is shown. Other rarities pass the nickname
+					// and name through the format string.
+					rewardName = (card.CardRare == 6) ? card.CardName : string.Format("commonheader_timespan_format", card.Nickname, card.CardName);
+					// The delegate is created only the first time. Later calls reuse the cached
+					// instance.
+					if (CachedCallback == null)
+					{
+						CachedCallback = NavigateSceneMinus101;
+					}
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.FJGCMGBHIJA().ADMGEHFACEC(), menu.m_Data.MMPGECFHDPI().NELPFLKNKIG(), 0u, CachedCallback);
+				}
+				else
+				{
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.BNOBFMCEOOC().ADMGEHFACEC(), menu.m_Data.FNKPLMLDOPF.NELPFLKNKIG());
+				}
+				// Assigning first replaces the previous label, so repeated loads do not pile up
+				// text before the quantity line is appended.
+				menu.m_PersonRewardNameText.text = rewardName;
+				menu.m_PersonRewardNameText.text += "注意" + TextCatalog.GetText("card_frame_name/s_card/ca_name_s_", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.MMPGECFHDPI().NEHGHECBHJH);
+				// The key is recorded last, after the slot and label are filled.
+				menu.m_uKey.Add(key);
+			}
+
+			private static void NavigateScene81(uint firstId, uint secondId)
+			{
+				GameDataHub.TransitionToScreen(firstId, secondId, (ScreenId)81, null, null);
+			}
+
+			private static void NavigateScene119(uint firstId, uint secondId)
+			{
+				GameDataHub.TransitionToScreen(firstId, secondId, (ScreenId)119, null, null);
+			}
+
+			/// <summary>
+			/// This follows the same layout as SetCardRewardLabel, with a different type check,
+			/// rarity and handler.
+			/// </summary>
+			internal void SetPlayerRewardLabel(string rewardName, ulong key, Sprite sprite)
+			{
+				MenuCoopMain menu = Owner.owner;
+				if (menu.m_Data.FJGCMGBHIJA().ADMGEHFACEC() == 4)
+				{
+					// The master table is keyed by the id's string form.
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG.ToString());
+					rewardName = (card.CardRare == 0) ? card.CardName : string.Format("item/item_thum_", card.Nickname, card.CardName);
+					if (CachedCallback == null)
+					{
+						CachedCallback = NavigateToMainStorySelect;
+					}
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.COGEFBKJACB().ADMGEHFACEC(), menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG, 1u, CachedCallback);
+				}
+				else
+				{
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.BGEACFPBDAM().ADMGEHFACEC(), menu.m_Data.KFDJIJCOPIA().IHPHDLLLEAF());
+				}
+				// Assigning first clears the earlier label before the append.
+				menu.m_PersonRewardNameText.text = rewardName;
+				menu.m_PersonRewardNameText.text += "playerID" + TextCatalog.GetText("listImage", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.FNKPLMLDOPF.LNAMLNMKIIL());
+				menu.m_uKey.Add(key);
+			}
+
+			private static void NavigateSceneMinus101(uint firstId, uint secondId)
+			{
+				GameDataHub.TransitionToScreen(firstId, secondId, (ScreenId)(-101), null, null);
+			}
+
+			private static void NavigateToMainStorySelect(uint firstId, uint secondId)
+			{
+				GameDataHub.TransitionToScreen(firstId, secondId, ScreenId.MainStorySelect, null, null);
+			}
+
+			/// <summary>
+			/// This follows the same layout as SetCardRewardLabel, with a different type check,
+			/// rarity and handler.
+			/// </summary>
+			internal void SetFileRewardLabel(string rewardName, ulong key, Sprite sprite)
+			{
+				MenuCoopMain menu = Owner.owner;
+				if (menu.m_Data.BGEACFPBDAM().ADMGEHFACEC() == 3)
+				{
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.KFDJIJCOPIA().HGCEJJAHELN().ToString());
+					rewardName = (card.CardRare == 6) ? card.CardName : string.Format("wave_count", card.Nickname, card.CardName);
+					if (CachedCallback == null)
+					{
+						CachedCallback = ReportSaveLoad;
+					}
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FJGCMGBHIJA().ADMGEHFACEC(), menu.m_Data.COGEFBKJACB().LBBGAGDDHDK(), 1u, CachedCallback);
+				}
+				else
+				{
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.BNOBFMCEOOC().AENNAGEAFLL, menu.m_Data.KFDJIJCOPIA().IHPHDLLLEAF());
+				}
+				// Assigning first clears the earlier label before the append.
+				menu.m_PersonRewardNameText.text = rewardName;
+				menu.m_PersonRewardNameText.text += "file_name" + TextCatalog.GetText("Play", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.BNOBFMCEOOC().IBCJFEPHGJI());
+				menu.m_uKey.Add(key);
+			}
+
+			/// <summary>
+			/// This follows the same layout as SetCardRewardLabel, with a different type check,
+			/// rarity and handler.
+			/// </summary>
+			internal void SetWeekRewardLabel(string rewardName, ulong key, Sprite sprite)
+			{
+				MenuCoopMain menu = Owner.owner;
+				if (menu.m_Data.KFDJIJCOPIA().ADMGEHFACEC() == 8)
+				{
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.FJGCMGBHIJA().GPNKCCEMOCG.ToString());
+					rewardName = (card.CardRare == 3) ? card.CardName : string.Format("missionType", card.Nickname, card.CardName);
+					if (CachedCallback == null)
+					{
+						CachedCallback = ReportFriendFollow;
+					}
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.MMPGECFHDPI().AENNAGEAFLL, menu.m_Data.FNKPLMLDOPF.HGCEJJAHELN(), 0u, CachedCallback);
+				}
+				else
+				{
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FNKPLMLDOPF.ADMGEHFACEC(), menu.m_Data.FJGCMGBHIJA().FCICJBMOPMM());
+				}
+				// Assigning first clears the earlier label before the append.
+				menu.m_PersonRewardNameText.text = rewardName;
+				menu.m_PersonRewardNameText.text += "common_week_monday" + TextCatalog.GetText("mstEventStoryID", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.BGEACFPBDAM().IBCJFEPHGJI());
+				menu.m_uKey.Add(key);
+			}
+
+			/// <summary>
+			/// The type check, category and id all come from FNKPLMLDOPF, so both branches describe
+			/// the same reward. Only the tap handler differs.
+			/// </summary>
+			internal void SetCrossRewardLabel(string rewardName, ulong key, Sprite sprite)
+			{
+				MenuCoopMain menu = Owner.owner;
+				if (menu.m_Data.FNKPLMLDOPF.AENNAGEAFLL == 3)
+				{
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG.ToString());
+					// At rarity 2 only the card name is shown. Other rarities pass the nickname
+					// and name through SUB_CARD_NAME_FORMAT.
+					rewardName = (card.CardRare == 2) ? card.CardName : string.Format(SUB_CARD_NAME_FORMAT, card.Nickname, card.CardName);
+					if (CachedCallback == null)
+					{
+						CachedCallback = ReportMenuCoop;
+					}
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FNKPLMLDOPF.AENNAGEAFLL, menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG, 0u, CachedCallback);
+				}
+				else
+				{
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FNKPLMLDOPF.AENNAGEAFLL, menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG);
+				}
+				menu.m_PersonRewardNameText.text = rewardName;
+				// The newline puts the localized prefix and the thousands-grouped quantity on a
+				// second line under the name.
+				menu.m_PersonRewardNameText.text += "\n" + TextCatalog.GetText(CROSS_KEY, string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.FNKPLMLDOPF.NEHGHECBHJH);
+				menu.m_uKey.Add(key);
+			}
+
+			/// <summary>
+			/// This follows the same layout as SetCardRewardLabel, with a different type check,
+			/// rarity and handler.
+			/// </summary>
+			internal void SetEffectRewardLabel(string rewardName, ulong key, Sprite sprite)
+			{
+				MenuCoopMain menu = Owner.owner;
+				if (menu.m_Data.COGEFBKJACB().ADMGEHFACEC() == 8)
+				{
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.FJGCMGBHIJA().CGLJKFAGLJG().ToString());
+					rewardName = (card.CardRare == 0) ? card.CardName : string.Format("data_regist_popup_content", card.Nickname, card.CardName);
+					if (CachedCallback == null)
+					{
+						CachedCallback = NavigateToMainStorySelect;
+					}
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FNKPLMLDOPF.ADMGEHFACEC(), menu.m_Data.MMPGECFHDPI().IHPHDLLLEAF(), 1u, CachedCallback);
+				}
+				else
+				{
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.FJGCMGBHIJA().ADMGEHFACEC(), menu.m_Data.FNKPLMLDOPF.HAPPNGOHHKH());
+				}
+				// Assigning first clears the earlier label before the append.
+				menu.m_PersonRewardNameText.text = rewardName;
+				menu.m_PersonRewardNameText.text += "Delete Effect" + TextCatalog.GetText("option_sns_popuptitle", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.MMPGECFHDPI().HHFNGAKLFAM());
+				menu.m_uKey.Add(key);
+			}
+
+			private static void NavigateToMainMenu(uint firstId, uint secondId)
+			{
+				GameDataHub.TransitionToScreen(firstId, secondId, ScreenId.MainMenu, null, null);
+			}
+		}
+	}
+}
