@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Cute;
-using P31RestKit;
 using UnityEngine;
 
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager>

@@ -1,4 +1,3 @@
-using P31RestKit;
 using System.Collections.Generic;
 
 public class BattleStageData : ObjectReader

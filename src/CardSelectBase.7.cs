@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using P31RestKit;
 
 public partial class CardSelectBase : CharaSelectBase
 {

@@ -1,5 +1,4 @@
 using MiniJSON;
-using P31RestKit;
 using System;
 using System.Collections;
 using System.Collections.Generic;

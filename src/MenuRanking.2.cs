@@ -1,5 +1,3 @@
-using P31RestKit;
-using P31;
 using UnityEngine;
 using System;
 using System.Collections;

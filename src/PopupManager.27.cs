@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using DeviceKit;
 using DG.Tweening;
-using PushNotification.MiniJSON;
-using P31RestKit;
 using GameDataEditor;
 
 public partial class PopupManager : CommonBehaviour<PopupManager>

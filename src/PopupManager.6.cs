@@ -4,7 +4,6 @@ using UIDefines;
 using MyDLL;
 using UnityEngine.UI;
 using MiniJSON;
-using P31RestKit;
 using UnityEngine.SceneManagement;
 #if UNITY_IOS
 using UnityEngine.iOS;

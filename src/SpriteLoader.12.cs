@@ -5,7 +5,6 @@ using System.Diagnostics;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using P31RestKit;
 
 public static partial class SpriteLoader {
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using P31RestKit;
 
 public static partial class SpriteLoader {
 

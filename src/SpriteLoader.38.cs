@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using P31RestKit;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -1,0 +1,57 @@
+// The host's part (stand-in for what Unity does at launch): the table of scenes and the classes
+// that each scene's root object holds (scene files are not written), the first scene, and the
+// lines it prints for each menu and popup that opens.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+	public static class Launch
+	{
+		/// <summary>Scenes by build index: name, then the classes its root object holds.</summary>
+		public static readonly (string name, string[] classes)[] Scenes =
+		{
+			("Startup", new[] { "Startup", "MainManager" }),
+			("Boot", new[] { "Boot", "DebugBoot", "DebugMenu" }),
+			("Splash", new[] { "Splash" }),
+			("Title", new[] { "TitleMenu" }),
+			("Blank", new[] { "BlankScene" }),
+			("MainMenu", new[] { "MainMenuScene" }),
+			("Story", new[] { "StoryScene" }),
+			("Battle", new[] { "BattleScene" }),
+			("Download", new[] { "DownloadScene", "DownloadMenu" }),
+			("MainMenu_iPhone5", new[] { "MainMenuScene_iphone5" }),
+			("MenuBattle", new string[0]),
+		};
+
+		private static readonly Assembly game = Assembly.Load("Game");
+
+		/// <summary>Sets up the engine's scene table and opens the first scene, as the app's launch does.</summary>
+		public static void Start()
+		{
+			EngineHost.SceneTable = Scenes.Select(s => (s.name, s.classes.Select(Class).Where(t => t != null).ToArray())).ToList();
+			EngineHost.Awoken -= Report;
+			EngineHost.Awoken += Report;
+			SceneManager.LoadFirstScene();
+		}
+
+		private static Type Class(string name)
+		{
+			Type t = game.GetType(name);
+			if (t == null) Console.WriteLine("[host] class " + name + " is not in the build");
+			return t;
+		}
+
+		private static void Report(MonoBehaviour mb)
+		{
+			for (Type t = mb.GetType(); t != null; t = t.BaseType)
+			{
+				if (t.Name == "BaseMenu") { Console.WriteLine("[menu] " + mb.GetType().Name); return; }
+				if (t.Name == "PopupBase") { Console.WriteLine("[popup] " + mb.GetType().Name); return; }
+			}
+		}
+	}
+}

@@ -1,0 +1,171 @@
+// Stand-in for the Unity engine: the device (screen, input, native Java calls, GPU drawing,
+// profiler). There is no device: the screen has a fixed size, nothing is touched unless the host
+// says so, drawing calls do nothing and native calls answer with empty values.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Screen
+	{
+		public static int width { get { return 640; } }
+		public static int height { get { return 1136; } }
+		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
+
+	public static class SystemInfo
+	{
+		public static int graphicsMemorySize { get { return 1024; } }
+		public static int systemMemorySize { get { return 2048; } }
+	}
+
+	public static class Handheld
+	{
+		public static void Vibrate() { Console.WriteLine("[device] vibrate"); }
+	}
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+		public int tapCount { get; set; }
+	}
+
+	public struct AccelerationEvent
+	{
+		public Vector3 acceleration { get; set; }
+		public float deltaTime { get; set; }
+	}
+
+	/// <summary>Nothing is touched or pressed: the host's typed lines call the handlers directly.</summary>
+	public static class Input
+	{
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetKeyDown(KeyCode key) { return false; }
+		public static bool anyKey { get { return false; } }
+		public static bool anyKeyDown { get { return false; } }
+		public static string inputString { get { return ""; } }
+		public static Vector3 acceleration { get { return Vector3.zero; } }
+		public static int accelerationEventCount { get { return 0; } }
+		public static AccelerationEvent[] accelerationEvents { get { return new AccelerationEvent[0]; } }
+		public static bool compensateSensors { get; set; }
+		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Portrait; } }
+	}
+
+	public class TouchScreenKeyboard
+	{
+		public string text { get; set; }
+		public bool done { get; set; }
+		public static TouchScreenKeyboard Open(string text) { return new TouchScreenKeyboard { text = text, done = true }; }
+	}
+
+	/// <summary>The Java side of Android: no class answers; calls return empty values.</summary>
+	public class AndroidJavaObject : IDisposable
+	{
+		private readonly string className;
+		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public void Call(string methodName, params object[] args) { }
+		public T Call<T>(string methodName, params object[] args) { return default(T); }
+		public void CallStatic(string methodName, params object[] args) { }
+		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		public T Get<T>(string fieldName) { return default(T); }
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+
+	/// <summary>Immediate-mode drawing: nothing is drawn.</summary>
+	public static class GL
+	{
+		public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1;
+		public static void Begin(int mode) { }
+		public static void End() { }
+		public static void Vertex(Vector3 v) { }
+		public static void Vertex3(float x, float y, float z) { }
+		public static void Color(Color c) { }
+		public static void LoadOrtho() { }
+		public static void LoadPixelMatrix() { }
+		public static void PushMatrix() { }
+		public static void PopMatrix() { }
+		public static void Viewport(Rect pixelRect) { }
+	}
+
+	public class GUIStyle
+	{
+		public GUIStyle() { }
+		public GUIStyle(GUIStyle other) { }
+	}
+
+	public class GUIContent
+	{
+		public static GUIContent none { get { return new GUIContent(); } }
+	}
+
+	public class GUISkin : Object
+	{
+		public GUIStyle label { get; set; } = new GUIStyle();
+		public GUIStyle button { get; set; } = new GUIStyle();
+		public GUIStyle box { get; set; } = new GUIStyle();
+		public GUIStyle textField { get; set; } = new GUIStyle();
+	}
+
+	/// <summary>The debug overlay's immediate-mode GUI: nothing is drawn and no button is pressed.</summary>
+	public static class GUI
+	{
+		public static GUISkin skin { get; set; } = new GUISkin();
+		public static bool Button(Rect position, string text) { return false; }
+		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+		public static void Label(Rect position, string text) { }
+		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Box(Rect position, string text) { }
+		public static string TextField(Rect position, string text) { return text; }
+		public static string TextField(Rect position, string text, int maxLength) { return text; }
+		public static string TextArea(Rect position, string text) { return text; }
+		public static void BeginGroup(Rect position) { }
+		public static void EndGroup() { }
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
+		public static void EndScrollView() { }
+		public static void SetNextControlName(string name) { }
+		public static string GetNameOfFocusedControl() { return ""; }
+	}
+
+	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+
+	public class Event
+	{
+		public EventType type { get; set; } = EventType.Layout;
+		public KeyCode keyCode { get; set; }
+		public static Event current { get { return new Event(); } }
+	}
+}
+
+namespace UnityEngine.Profiling
+{
+	/// <summary>Memory figures of the running .NET process.</summary>
+	public static class Profiler
+	{
+		public static uint usedHeapSize { get { return (uint)GC.GetTotalMemory(false); } }
+		public static long GetMonoHeapSize() { return GC.GetGCMemoryInfo().HeapSizeBytes; }
+		public static long GetMonoUsedSize() { return GC.GetTotalMemory(false); }
+		public static long GetTotalAllocatedMemory() { return GC.GetTotalAllocatedBytes(); }
+		public static long GetTotalReservedMemory() { return Environment.WorkingSet; }
+		public static long GetTotalUnusedReservedMemory() { return Math.Max(0, Environment.WorkingSet - GC.GetTotalMemory(false)); }
+	}
+}

@@ -1,0 +1,186 @@
+// Stand-in for the Unity engine: the frame loop that the host (stubs/Player, or a test) drives.
+// Each frame: pending scene loads, Start, Update, coroutines, LateUpdate, end-of-frame coroutines,
+// then the destroys of the frame. Game time advances by a fixed step a frame.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		/// <summary>Game time that one frame stands for.</summary>
+		public const float FrameStep = 1f / 30f;
+
+		private static readonly List<GameObject> objects = new List<GameObject>();
+		private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		private static readonly List<MonoBehaviour> toStart = new List<MonoBehaviour>();
+		private static readonly List<Coroutine> routines = new List<Coroutine>();
+		private static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
+		private static readonly object gate = new object();
+		private static readonly Queue<Action> mainThreadQueue = new Queue<Action>();
+		private static int ids = 1 << 20;
+
+		/// <summary>The host's table of scenes by build index: the scene's name and the classes that its
+		/// one root object holds.</summary>
+		public static IList<(string name, Type[] classes)> SceneTable { get; set; } = new List<(string, Type[])>();
+
+		/// <summary>Raised after a behaviour's Awake (the host prints the menus and popups that open).</summary>
+		public static event Action<MonoBehaviour> Awoken;
+
+		internal static int NewId() { return ++ids; }
+
+		internal static void Register(GameObject go) { objects.Add(go); }
+		internal static void Unregister(GameObject go) { objects.Remove(go); }
+		internal static IEnumerable<GameObject> LiveObjects() { return objects.Where(g => !g.destroyed).ToArray(); }
+
+		/// <summary>Runs a piece of work on the frame loop's thread at the start of the next frame
+		/// (used by the HTTP stand-ins to finish their work).</summary>
+		internal static void Post(Action action) { lock (mainThreadQueue) mainThreadQueue.Enqueue(action); }
+
+		internal static void Activate(Component c)
+		{
+			if (!(c is MonoBehaviour mb)) return;
+			if (!mb.awoken)
+			{
+				mb.awoken = true;
+				behaviours.Add(mb);
+				Messages.Call(mb, "Awake");
+				Awoken?.Invoke(mb);
+				if (mb.destroyed || !mb.gameObject.Live) return;
+			}
+			if (mb.enabled && !mb.enabledCalled)
+			{
+				mb.enabledCalled = true;
+				Messages.Call(mb, "OnEnable");
+				if (!mb.started && !toStart.Contains(mb)) toStart.Add(mb);
+			}
+		}
+
+		internal static void Deactivate(MonoBehaviour mb)
+		{
+			if (mb.enabledCalled)
+			{
+				mb.enabledCalled = false;
+				Messages.Call(mb, "OnDisable");
+			}
+			mb.StopAllCoroutines();
+		}
+
+		internal static void EnabledChanged(MonoBehaviour mb, bool enabled)
+		{
+			if (enabled) Activate(mb);
+			else if (mb.enabledCalled) { mb.enabledCalled = false; Messages.Call(mb, "OnDisable"); }
+		}
+
+		internal static void ScheduleDestroy(Object obj, float delay)
+		{
+			destroys.Add((obj, Time.time + delay));
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			var c = new Coroutine(owner, routine);
+			owner.coroutines.Add(c);
+			routines.Add(c);
+			c.Step();
+			return c;
+		}
+
+		internal static void RemoveRoutine(Coroutine c) { routines.Remove(c); c.owner?.coroutines.Remove(c); }
+
+		internal class Invocation
+		{
+			public string method;
+			public float at;
+			public float repeat;
+		}
+
+		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
+		{
+			mb.invokes.Add(new Invocation { method = method, at = Time.time + time, repeat = repeat });
+		}
+
+		/// <summary>Runs one frame.</summary>
+		public static void Frame()
+		{
+			Networking.WebTraffic.PaceFrame(FrameStep);
+			Time.Advance(FrameStep);
+			Action[] posted;
+			lock (mainThreadQueue) { posted = mainThreadQueue.ToArray(); mainThreadQueue.Clear(); }
+			foreach (Action a in posted) Guard(a);
+			SceneManager.ProcessPending();
+
+			foreach (MonoBehaviour mb in toStart.ToArray())
+			{
+				toStart.Remove(mb);
+				if (mb.destroyed || mb.started || !mb.isActiveAndEnabled) { if (!mb.destroyed && !mb.started) toStart.Add(mb); continue; }
+				mb.started = true;
+				Messages.Call(mb, "Start");
+			}
+			toStart.RemoveAll(mb => mb.destroyed);
+
+			behaviours.RemoveAll(mb => mb.destroyed);
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Messages.Call(mb, "Update");
+
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+			{
+				if (mb.destroyed || mb.invokes.Count == 0 || !mb.isActiveAndEnabled) continue;
+				foreach (Invocation inv in mb.invokes.ToArray())
+				{
+					if (inv.at > Time.time) continue;
+					if (inv.repeat >= 0f) inv.at += Math.Max(inv.repeat, FrameStep); else mb.invokes.Remove(inv);
+					Messages.Call(mb, inv.method);
+				}
+			}
+
+			foreach (Coroutine c in routines.ToArray()) if (!c.done && !c.atEndOfFrame && c.startFrame != Time.frameCount) c.Resume();
+
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Messages.Call(mb, "LateUpdate");
+
+			foreach (Coroutine c in routines.ToArray()) if (!c.done && c.atEndOfFrame) c.Resume();
+
+			foreach (var d in destroys.ToArray())
+			{
+				if (d.at > Time.time) continue;
+				destroys.Remove(d);
+				d.obj.DestroyNow();
+			}
+			Time.EndFrame();
+		}
+
+		/// <summary>Runs frames until the condition holds or the frame budget is spent; true if it holds.</summary>
+		public static bool RunUntil(Func<bool> done, int maxFrames)
+		{
+			for (int i = 0; i < maxFrames; i++)
+			{
+				if (done()) return true;
+				Frame();
+			}
+			return done();
+		}
+
+		public static void RunFrames(int n) { for (int i = 0; i < n; i++) Frame(); }
+
+		/// <summary>Drops every object, scene and pending work (a fresh launch for the next test).</summary>
+		public static void Reset()
+		{
+			foreach (GameObject go in objects.ToArray()) go.DestroyNow();
+			objects.Clear(); behaviours.Clear(); toStart.Clear(); routines.Clear(); destroys.Clear();
+			lock (mainThreadQueue) mainThreadQueue.Clear();
+			SceneManager.Reset();
+			Time.Reset();
+			Resources.Reset();
+		}
+
+		internal static void Guard(Action a)
+		{
+			try { a(); }
+			catch (Exception e) { Debug.LogException(e); }
+		}
+	}
+}
