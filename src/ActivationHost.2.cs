@@ -247,7 +247,7 @@ public partial class ActivationHost {
         context.Owner = this;
         GameHelper.CreateDocumentsFolder();
         string path = GameHelper.GetDocumentsFile(AppStrings.SaveFileName);
-        TransferHelper.DispatchTypedWithTimeout(path, context.WriteOrderedRecord, context.OnInputReleased, context.ReportResumed, false);
+        TransferHelper.DispatchTypedWithTimeout(path, context.WriteOrderedRecord, context.ReportFailureEvent, context.ReportResumed, false);
     }
     public void SetDelay (uint value) {
         delay = value;
@@ -573,8 +573,6 @@ public partial class ActivationHost {
         depth = value;
     }
     private sealed partial class ProfileUploadContext {
-        internal System.Action<bool> StateChanged;
-        internal ActivationHost Owner;
         /// <summary>
         /// The error is reported as true, the same value as HandleDone, so StateChanged cannot tell
         /// a failed write from a finished one.

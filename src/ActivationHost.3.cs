@@ -7,7 +7,7 @@ public partial class ActivationHost
 	/// yes/no to the waiting caller. Each Write method emits exactly two profile strings through
 	/// Write16. Many methods share a body, so editing one leaves the others unchanged.
 	/// </summary>
-	private sealed class ProfileUploadContext
+	private sealed partial class ProfileUploadContext
 	{
 		/// <summary>
 		/// Gets true from every SignalActivated variant and false from every SignalDeactivated
@@ -818,7 +818,7 @@ public partial class ActivationHost
 	/// Follows the same pattern as ProfileUploadContext, with Callback in the role of StateChanged.
 	/// Its Write methods emit email, format, codec and session values instead of locale and notes.
 	/// </summary>
-	private sealed class ActivationBinder
+	private sealed partial class ActivationBinder
 	{
 		/// <summary>
 		/// May be null, and then every Signal method here returns without reporting anything.

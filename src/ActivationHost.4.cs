@@ -428,7 +428,7 @@ public partial class ActivationHost
         internal void WriteFullRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.GetCoinCount());
+            writer.Write15(Owner.GetCoinCount());
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.Guild);
         }
@@ -450,7 +450,7 @@ public partial class ActivationHost
         internal void WriteRecordWithAcmh(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.GetGuild());
         }
@@ -482,7 +482,7 @@ public partial class ActivationHost
         internal void WriteHoanRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.UserId);
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.Guild);
         }
@@ -493,7 +493,7 @@ public partial class ActivationHost
         internal void WriteKbpoRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.GetCoins());
+            writer.Write15(Owner.GetCoins());
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.GetGuildName());
         }
@@ -532,14 +532,14 @@ public partial class ActivationHost
         internal void WriteHoanOalfRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.UserId);
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.GetGuildTag());
         }
         internal void WriteRecordWithAcmhAlt(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.GetGuild());
         }
@@ -563,7 +563,7 @@ public partial class ActivationHost
         internal void WriteKbpoAjmeRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.UserId);
-            writer.Write19(Owner.GetCoins());
+            writer.Write15(Owner.GetCoins());
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.GetAuthor());
         }
@@ -577,7 +577,7 @@ public partial class ActivationHost
         internal void WriteHoanRecordAlt(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.UserId);
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.Guild);
         }
@@ -594,7 +594,7 @@ public partial class ActivationHost
         internal void WriteGehigAjmeRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.GetAuthor());
         }
@@ -604,7 +604,7 @@ public partial class ActivationHost
         internal void WriteFullRecordAlt(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.Guild);
         }
@@ -614,7 +614,7 @@ public partial class ActivationHost
         internal void WriteJlidAjmeRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.GetCoinCount());
+            writer.Write15(Owner.GetCoinCount());
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.GetAuthor());
         }
@@ -624,7 +624,7 @@ public partial class ActivationHost
         internal void WriteGehigAcmhRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.GetGuild());
         }
@@ -638,7 +638,7 @@ public partial class ActivationHost
         internal void WriteHoanAjmeRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.UserId);
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.GetAuthor());
         }
@@ -648,7 +648,7 @@ public partial class ActivationHost
         internal void WriteGehigOalfRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.GetGuildTag());
         }
@@ -665,7 +665,7 @@ public partial class ActivationHost
         internal void WriteJlidOalfRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.GetCoinCount());
+            writer.Write15(Owner.GetCoinCount());
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.GetGuildTag());
         }
@@ -679,7 +679,7 @@ public partial class ActivationHost
         internal void WriteHoanOalfRecordAlt(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.UserId);
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.GetGuildTag());
         }
@@ -697,7 +697,7 @@ public partial class ActivationHost
         internal void WriteJlidKccjRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.GetCoinCount());
+            writer.Write15(Owner.GetCoinCount());
             writer.Write16(Owner.Avatar);
             writer.Write16(Owner.GetGuildName());
         }
@@ -749,14 +749,14 @@ public partial class ActivationHost
         internal void WriteHoanJlidRecord(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.UserId);
-            writer.Write19(Owner.GetCoinCount());
+            writer.Write15(Owner.GetCoinCount());
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.Guild);
         }
         internal void WriteFullRecordTwo(FileHelper.IFileWriter writer)
         {
             writer.Write16(Owner.GetUserId());
-            writer.Write19(Owner.Coins);
+            writer.Write15(Owner.Coins);
             writer.Write16(Owner.GetComment());
             writer.Write16(Owner.Guild);
         }

@@ -55,16 +55,16 @@ public partial class ActivationHost
 		internal void WriteFullRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.Parallelism);
-			writer.Write19(Owner.GetXp());
-			writer.Write19(Owner.ReadWidth());
-			writer.Write19(Owner.GetHeight());
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetTimeout());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.GetShields());
+			writer.Write15(Owner.GetXp());
+			writer.Write15(Owner.ReadWidth());
+			writer.Write15(Owner.GetHeight());
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetTimeout());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.GetShields());
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.Region);
-			writer.Write19(Owner.GetRankCode());
+			writer.Write15(Owner.GetRankCode());
 			// Mode is cast to uint before Write15; if its enum values change, the stored numbers
 			// change with them.
 			writer.Write15((uint)Owner.Mode);
@@ -96,16 +96,16 @@ public partial class ActivationHost
 		internal void WriteCompactRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.ReadParallelism());
-			writer.Write19(Owner.GetBitrate());
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.ReadHeight());
-			writer.Write19(Owner.GetEnergy());
-			writer.Write19(Owner.GetTimeout());
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.GetShields());
+			writer.Write15(Owner.GetBitrate());
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.ReadHeight());
+			writer.Write15(Owner.GetEnergy());
+			writer.Write15(Owner.GetTimeout());
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.GetShields());
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.GetRegionCode());
-			writer.Write19(Owner.GetRank());
+			writer.Write15(Owner.GetRank());
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -116,34 +116,34 @@ public partial class ActivationHost
 		internal void WriteHeaderRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetLevel());
-			writer.Write19(Owner.Bitrate);
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.GetHeight());
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetTimeout());
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.Shields);
+			writer.Write15(Owner.Bitrate);
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.GetHeight());
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetTimeout());
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.Shields);
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.GetRegion());
-			writer.Write19(Owner.GetRankPosition());
+			writer.Write15(Owner.GetRankPosition());
 			writer.Write15((uint)Owner.Mode);
 		}
 
 		internal void WriteSummaryRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.Parallelism);
-			writer.Write19(Owner.ReadBitrate());
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.GetHeight());
-			writer.Write19(Owner.GetEnergy());
-			writer.Write19(Owner.GetGems());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.Shields);
+			writer.Write15(Owner.ReadBitrate());
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.GetHeight());
+			writer.Write15(Owner.GetEnergy());
+			writer.Write15(Owner.GetGems());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.Shields);
 			// Slot nine here takes Label rather than the display name, so the string written
 			// depends on which layout is chosen.
 			writer.Write16(Owner.Label);
 			writer.Write16(Owner.GetRegionCode());
-			writer.Write19(Owner.GetRankCode());
+			writer.Write15(Owner.GetRankCode());
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -181,16 +181,16 @@ public partial class ActivationHost
 		internal void WriteExtendedRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetLevel());
-			writer.Write19(Owner.ReadBitrate());
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.ReadHeight());
-			writer.Write19(Owner.GetEnergy());
-			writer.Write19(Owner.ReadTimeout());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.ReadDelay());
+			writer.Write15(Owner.ReadBitrate());
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.ReadHeight());
+			writer.Write15(Owner.GetEnergy());
+			writer.Write15(Owner.ReadTimeout());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.ReadDelay());
 			writer.Write16(Owner.Label);
 			writer.Write16(Owner.GetRegionCode());
-			writer.Write19(Owner.Channels);
+			writer.Write15(Owner.Channels);
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -208,16 +208,16 @@ public partial class ActivationHost
 		internal void WriteAlternateRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.ReadParallelism());
-			writer.Write19(Owner.GetBitrate());
-			writer.Write19(Owner.GetScoreValue());
-			writer.Write19(Owner.GetHeight());
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.FetchTimeout());
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.Shields);
+			writer.Write15(Owner.GetBitrate());
+			writer.Write15(Owner.GetScoreValue());
+			writer.Write15(Owner.GetHeight());
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.FetchTimeout());
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.Shields);
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.Region);
-			writer.Write19(Owner.GetRank());
+			writer.Write15(Owner.GetRank());
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -235,16 +235,16 @@ public partial class ActivationHost
 		internal void WriteTrailerRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetParallelism());
-			writer.Write19(Owner.ReadBitrate());
-			writer.Write19(Owner.GetScore());
-			writer.Write19(Owner.Stars);
-			writer.Write19(Owner.GetEnergy());
-			writer.Write19(Owner.GetTimeout());
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.ReadDelay());
+			writer.Write15(Owner.ReadBitrate());
+			writer.Write15(Owner.GetScore());
+			writer.Write15(Owner.Stars);
+			writer.Write15(Owner.GetEnergy());
+			writer.Write15(Owner.GetTimeout());
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.ReadDelay());
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.Region);
-			writer.Write19(Owner.GetRankLevel());
+			writer.Write15(Owner.GetRankLevel());
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -265,16 +265,16 @@ public partial class ActivationHost
 		internal void WriteMinimalRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetLevel());
-			writer.Write19(Owner.GetBitrate());
-			writer.Write19(Owner.ReadWidth());
-			writer.Write19(Owner.Stars);
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetTimeout());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.ReadDelay());
+			writer.Write15(Owner.GetBitrate());
+			writer.Write15(Owner.ReadWidth());
+			writer.Write15(Owner.Stars);
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetTimeout());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.ReadDelay());
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.GetOutputPath());
-			writer.Write19(Owner.GetRankBadge());
+			writer.Write15(Owner.GetRankBadge());
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -320,32 +320,32 @@ public partial class ActivationHost
 		internal void WriteBasicRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.Parallelism);
-			writer.Write19(Owner.GetXp());
-			writer.Write19(Owner.ReadWidth());
-			writer.Write19(Owner.GetHeight());
-			writer.Write19(Owner.GetEnergy());
-			writer.Write19(Owner.GetGemCount());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.GetShields());
+			writer.Write15(Owner.GetXp());
+			writer.Write15(Owner.ReadWidth());
+			writer.Write15(Owner.GetHeight());
+			writer.Write15(Owner.GetEnergy());
+			writer.Write15(Owner.GetGemCount());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.GetShields());
 			writer.Write16(Owner.GetLabel());
 			writer.Write16(Owner.GetRegionCode());
-			writer.Write19(Owner.GetRankTier());
+			writer.Write15(Owner.GetRankTier());
 			writer.Write15((uint)Owner.Mode);
 		}
 
 		internal void WriteLegacyRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.ReadParallelism());
-			writer.Write19(Owner.Bitrate);
-			writer.Write19(Owner.GetScore());
-			writer.Write19(Owner.Stars);
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetTimeout());
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.GetShields());
+			writer.Write15(Owner.Bitrate);
+			writer.Write15(Owner.GetScore());
+			writer.Write15(Owner.Stars);
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetTimeout());
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.GetShields());
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.GetRegionCode());
-			writer.Write19(Owner.GetRankBadge());
+			writer.Write15(Owner.GetRankBadge());
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -355,16 +355,16 @@ public partial class ActivationHost
 		internal void WriteVersionedRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.Parallelism);
-			writer.Write19(Owner.ReadBitrate());
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.GetHeight());
-			writer.Write19(Owner.GetEnergy());
-			writer.Write19(Owner.Gems);
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.ReadDelay());
+			writer.Write15(Owner.ReadBitrate());
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.GetHeight());
+			writer.Write15(Owner.GetEnergy());
+			writer.Write15(Owner.Gems);
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.ReadDelay());
 			writer.Write16(Owner.Label);
 			writer.Write16(Owner.Region);
-			writer.Write19(Owner.GetRankPosition());
+			writer.Write15(Owner.GetRankPosition());
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -390,64 +390,64 @@ public partial class ActivationHost
 		internal void WriteDetailedRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetParallelism());
-			writer.Write19(Owner.ReadBitrate());
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.Stars);
-			writer.Write19(Owner.GetEnergy());
-			writer.Write19(Owner.Gems);
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.GetShields());
+			writer.Write15(Owner.ReadBitrate());
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.Stars);
+			writer.Write15(Owner.GetEnergy());
+			writer.Write15(Owner.Gems);
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.GetShields());
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.GetOutputPath());
-			writer.Write19(Owner.GetRankCode());
+			writer.Write15(Owner.GetRankCode());
 			writer.Write15((uint)Owner.Mode);
 		}
 
 		internal void WriteReducedRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetParallelism());
-			writer.Write19(Owner.Bitrate);
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.GetHeight());
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetTimeout());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.Shields);
+			writer.Write15(Owner.Bitrate);
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.GetHeight());
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetTimeout());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.Shields);
 			writer.Write16(Owner.GetLabel());
 			writer.Write16(Owner.Region);
-			writer.Write19(Owner.Channels);
+			writer.Write15(Owner.Channels);
 			writer.Write15((uint)Owner.Mode);
 		}
 
 		internal void WriteCountedRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.ReadParallelism());
-			writer.Write19(Owner.ReadBitrate());
-			writer.Write19(Owner.GetScore());
-			writer.Write19(Owner.ReadHeight());
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetGemCount());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.ReadDelay());
+			writer.Write15(Owner.ReadBitrate());
+			writer.Write15(Owner.GetScore());
+			writer.Write15(Owner.ReadHeight());
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetGemCount());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.ReadDelay());
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.GetRegionCode());
-			writer.Write19(Owner.GetRank());
+			writer.Write15(Owner.GetRank());
 			writer.Write15((uint)Owner.Mode);
 		}
 
 		internal void WriteIndexedRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetLevel());
-			writer.Write19(Owner.GetBitrate());
-			writer.Write19(Owner.GetScoreValue());
-			writer.Write19(Owner.ReadHeight());
-			writer.Write19(Owner.GetEnergy());
-			writer.Write19(Owner.GetTimeout());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.GetShields());
+			writer.Write15(Owner.GetBitrate());
+			writer.Write15(Owner.GetScoreValue());
+			writer.Write15(Owner.ReadHeight());
+			writer.Write15(Owner.GetEnergy());
+			writer.Write15(Owner.GetTimeout());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.GetShields());
 			writer.Write16(Owner.GetNickname());
 			writer.Write16(Owner.GetRegionCode());
-			writer.Write19(Owner.GetRank());
+			writer.Write15(Owner.GetRank());
 			writer.Write15((uint)Owner.Mode);
 		}
 
@@ -466,32 +466,32 @@ public partial class ActivationHost
 		internal void WriteOrderedRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.Parallelism);
-			writer.Write19(Owner.Bitrate);
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.Stars);
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.Gems);
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.Shields);
+			writer.Write15(Owner.Bitrate);
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.Stars);
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.Gems);
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.Shields);
 			writer.Write16(Owner.Label);
 			writer.Write16(Owner.Region);
-			writer.Write19(Owner.Channels);
+			writer.Write15(Owner.Channels);
 			writer.Write15((uint)Owner.Mode);
 		}
 
 		internal void WriteTaggedRecord(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetLevel());
-			writer.Write19(Owner.GetXp());
-			writer.Write19(Owner.Score);
-			writer.Write19(Owner.Stars);
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetGemCount());
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.Shields);
+			writer.Write15(Owner.GetXp());
+			writer.Write15(Owner.Score);
+			writer.Write15(Owner.Stars);
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetGemCount());
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.Shields);
 			writer.Write16(Owner.GetNickname());
 			writer.Write16(Owner.GetRegionCode());
-			writer.Write19(Owner.GetRank());
+			writer.Write15(Owner.GetRank());
 			writer.Write15((uint)Owner.Mode);
 		}
 

@@ -11,16 +11,16 @@ public partial class ActivationHost
 		internal void WriteFullState(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetParallelism());
-			writer.Write19(Owner.ReadBitrate());
-			writer.Write19(Owner.GetScore());
-			writer.Write19(Owner.ReadHeight());
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetGems());
-			writer.Write19(Owner.GetOffset());
-			writer.Write19(Owner.GetShields());
+			writer.Write15(Owner.ReadBitrate());
+			writer.Write15(Owner.GetScore());
+			writer.Write15(Owner.ReadHeight());
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetGems());
+			writer.Write15(Owner.GetOffset());
+			writer.Write15(Owner.GetShields());
 			writer.Write16(Owner.GetDisplayName());
 			writer.Write16(Owner.GetRegion());
-			writer.Write19(Owner.GetRankCode());
+			writer.Write15(Owner.GetRankCode());
 			// Mode is cast to uint so it goes through Write15 as a plain number. Any reader has to
 			// cast it back to the same enum, and renumbering the enum's members changes what saved
 			// records mean.
@@ -85,16 +85,16 @@ public partial class ActivationHost
 		internal void WriteCompactState(FileHelper.IFileWriter writer)
 		{
 			writer.Write19(Owner.GetLevel());
-			writer.Write19(Owner.Bitrate);
-			writer.Write19(Owner.GetScore());
-			writer.Write19(Owner.GetHeight());
-			writer.Write19(Owner.Energy);
-			writer.Write19(Owner.GetGemCount());
-			writer.Write19(Owner.Hints);
-			writer.Write19(Owner.ReadDelay());
+			writer.Write15(Owner.Bitrate);
+			writer.Write15(Owner.GetScore());
+			writer.Write15(Owner.GetHeight());
+			writer.Write15(Owner.Energy);
+			writer.Write15(Owner.GetGemCount());
+			writer.Write15(Owner.Hints);
+			writer.Write15(Owner.ReadDelay());
 			writer.Write16(Owner.GetLabel());
 			writer.Write16(Owner.GetOutputPath());
-			writer.Write19(Owner.GetRankLevel());
+			writer.Write15(Owner.GetRankLevel());
 			writer.Write15(
 				(uint)Owner.Mode);
 		}
@@ -179,7 +179,7 @@ public partial class ActivationHost
 		internal void WriteTrackHeader(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.Coins);
+			writer.Write15(Owner.Coins);
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.Guild);
 		}
@@ -229,7 +229,7 @@ public partial class ActivationHost
 			// Uses the UserId member directly, while other frames call GetUserId(). Whether the
 			// two give the same value depends on Owner.
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.GetCoinCount());
+			writer.Write15(Owner.GetCoinCount());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetGuildName());
 		}
@@ -247,7 +247,7 @@ public partial class ActivationHost
 		internal void WriteQueueFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoinCount());
+			writer.Write15(Owner.GetCoinCount());
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.GetAuthor());
 		}
@@ -275,7 +275,7 @@ public partial class ActivationHost
 		internal void WriteLyricsFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.Coins);
+			writer.Write15(Owner.Coins);
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetGuildTag());
 		}
@@ -313,7 +313,7 @@ public partial class ActivationHost
 		internal void WriteStationFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoinCount());
+			writer.Write15(Owner.GetCoinCount());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetGuildName());
 		}
@@ -351,7 +351,7 @@ public partial class ActivationHost
 		internal void WritePlaylistFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.GetAuthor());
 		}
@@ -437,7 +437,7 @@ public partial class ActivationHost
 		internal void WriteEqualizerFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.Guild);
 		}
@@ -445,7 +445,7 @@ public partial class ActivationHost
 		internal void WriteReverbFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.Guild);
 		}
@@ -453,7 +453,7 @@ public partial class ActivationHost
 		internal void WriteDelayFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.GetCoinCount());
+			writer.Write15(Owner.GetCoinCount());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetAuthor());
 		}
@@ -461,7 +461,7 @@ public partial class ActivationHost
 		internal void WriteChorusFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.GetGuildName());
 		}
@@ -512,7 +512,7 @@ public partial class ActivationHost
 		internal void WriteLimiterFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.Guild);
 		}
@@ -540,7 +540,7 @@ public partial class ActivationHost
 		internal void WriteGainFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.Coins);
+			writer.Write15(Owner.Coins);
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetAuthor());
 		}
@@ -568,7 +568,7 @@ public partial class ActivationHost
 		internal void WriteFilterFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.Coins);
+			writer.Write15(Owner.Coins);
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.GetAuthor());
 		}
@@ -576,7 +576,7 @@ public partial class ActivationHost
 		internal void WriteMixFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.Coins);
+			writer.Write15(Owner.Coins);
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetGuildTag());
 		}
@@ -624,7 +624,7 @@ public partial class ActivationHost
 		internal void WriteBounceFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoinCount());
+			writer.Write15(Owner.GetCoinCount());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetGuildTag());
 		}
@@ -652,7 +652,7 @@ public partial class ActivationHost
 		internal void WriteSyncFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.GetGuildName());
 		}
@@ -700,7 +700,7 @@ public partial class ActivationHost
 		internal void WriteTempoFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetGuildName());
 		}
@@ -768,7 +768,7 @@ public partial class ActivationHost
 		internal void WriteMarkerFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.Coins);
+			writer.Write15(Owner.Coins);
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.Guild);
 		}
@@ -796,7 +796,7 @@ public partial class ActivationHost
 		internal void WriteCueFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.GetCoinCount());
+			writer.Write15(Owner.GetCoinCount());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetGuildTag());
 		}
@@ -814,7 +814,7 @@ public partial class ActivationHost
 		internal void WriteLoopFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.Coins);
+			writer.Write15(Owner.Coins);
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.GetAuthor());
 		}
@@ -822,7 +822,7 @@ public partial class ActivationHost
 		internal void WriteRegionFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.Coins);
+			writer.Write15(Owner.Coins);
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.Guild);
 		}
@@ -830,7 +830,7 @@ public partial class ActivationHost
 		internal void WriteSectionFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.Avatar);
 			// This is the only frame that takes the guild through GetGuild(). The others use
 			// Guild, GetGuildName() or GetGuildTag(), all written through Write16.
@@ -850,7 +850,7 @@ public partial class ActivationHost
 		internal void WriteTagFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoinCount());
+			writer.Write15(Owner.GetCoinCount());
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.GetAuthor());
 		}
@@ -888,7 +888,7 @@ public partial class ActivationHost
 		internal void WriteRatingFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.UserId);
-			writer.Write19(Owner.GetCoinCount());
+			writer.Write15(Owner.GetCoinCount());
 			writer.Write16(Owner.Avatar);
 			writer.Write16(Owner.GetGuildName());
 		}
@@ -930,7 +930,7 @@ public partial class ActivationHost
 		internal void WriteVisibilityFrame(FileHelper.IFileWriter writer)
 		{
 			writer.Write16(Owner.GetUserId());
-			writer.Write19(Owner.GetCoins());
+			writer.Write15(Owner.GetCoins());
 			writer.Write16(Owner.GetComment());
 			writer.Write16(Owner.Guild);
 		}

@@ -2,6 +2,10 @@ public partial class ActivationHost
 {
 	private sealed partial class CallbackRelay
 	{
+		internal System.Action<bool> Callback;
+
+		internal ActivationHost Owner;
+
 		/// <summary>
 		/// The reader is sequential, so the fields must be read in exactly the order they were
 		/// written: one Int32, seven UInt32 values, two strings, then two more UInt32 values.

@@ -76,12 +76,51 @@ public partial class Api : SingletonMonoBehaviour<Api>
         }
     }
 
-    private sealed partial class ConfigLoadEnumerator : IEnumerator, IDisposable, IEnumerator<object>
+    /// <summary>
+    /// The maintenance screen: shows the title and message of the server's popupData with one
+    /// "OK" button, then goes back to the title scene.
+    /// </summary>
+    private sealed class DataLoadRoutine : IEnumerator, IDisposable, IEnumerator<object>
     {
-        internal ObjectReader ConfigSource;
+        internal object Source;
+        internal Api Owner;
         internal object CurrentValue;
         internal bool IsDisposed;
         internal int State;
+
+        public bool MoveNext()
+        {
+            int state = State;
+            State = -1;
+            switch (state)
+            {
+                case 0:
+                    ObjectReader popup = new ObjectReader(new ObjectReader(Source).GetValue<object>("popupData"));
+                    string title = popup.GetValue<string>("title");
+                    if (string.IsNullOrEmpty(title))
+                    {
+                        title = Api.AlertTitle;
+                    }
+                    CurrentValue = Owner.StartCoroutine(Owner.CreateAlertRoutine(title, popup.GetValue<string>("message"), null, "OK", string.Empty));
+                    if (!IsDisposed)
+                    {
+                        State = 1;
+                    }
+                    return true;
+                case 1:
+                    UnitySceneManager.LoadScene(SceneName.Title, null, true);
+                    break;
+            }
+            return false;
+        }
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return CurrentValue;
+            }
+        }
 
         object IEnumerator<object>.Current
         {
@@ -89,6 +128,53 @@ public partial class Api : SingletonMonoBehaviour<Api>
             {
                 return CurrentValue;
             }
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            State = -1;
+        }
+    }
+
+    private sealed partial class ConfigLoadEnumerator : IEnumerator, IDisposable, IEnumerator<object>
+    {
+        internal ObjectReader ConfigSource;
+        internal object CurrentValue;
+        internal bool IsDisposed;
+        internal int State;
+
+        public bool MoveNext()
+        {
+            State = -1;
+            return false;
+        }
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return CurrentValue;
+            }
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get
+            {
+                return CurrentValue;
+            }
+        }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            State = -1;
         }
 
         public void Reset()

@@ -70,7 +70,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
             if (reader.HasKeyOrEmpty("view_end_datetime"))
             {
                 UserProfile profile = new UserProfile(reader.GetValue<object>("userID"));
-                GameDataHub.SetPlayerStatus(profile);
+                GameDataHub.SetUserData(profile);
             }
             if (reader.HasKeyOrEmpty("yellow"))
             {
@@ -89,11 +89,11 @@ public partial class Api : SingletonMonoBehaviour<Api> {
             }
             if (reader.HasKey("file_name"))
             {
-                GameDataHub.ApplyLevelOffset(reader.GetValue<int>("common_stamina_lack_title"));
+                GameDataHub.SetBonusCount(reader.GetValue<int>("common_stamina_lack_title"));
             }
             if (reader.HasKey("000000000"))
             {
-                GameDataHub.SetCurrentPage(reader.GetValue<int>("coop_title"));
+                GameDataHub.SetLevel(reader.GetValue<int>("coop_title"));
             }
         }
     }
@@ -133,7 +133,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
             }
             if (reader.HasKey("charaID"))
             {
-                GameDataHub.SetCurrentPage(reader.GetValue<int>("Base Layer.Bushou"));
+                GameDataHub.SetLevel(reader.GetValue<int>("Base Layer.Bushou"));
             }
         }
     }
@@ -169,7 +169,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
             }
             if (reader.HasKeyOrEmpty("still_new"))
             {
-                GameDataHub.ApplyLevelOffset(reader.GetValue<int>("item_description"));
+                GameDataHub.SetBonusCount(reader.GetValue<int>("item_description"));
             }
             if (reader.HasKeyOrEmpty("appVersion"))
             {
@@ -278,12 +278,12 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
     private IEnumerator CreateDelayCoroutine()
     {
-        return new DelayCoroutine();
+        return LoadDownloadSceneCoroutine();
     }
 
     private IEnumerator CreateDelayCoroutineHidden()
     {
-        return new DelayCoroutine();
+        return LoadDownloadSceneCoroutine();
     }
 
     private IEnumerator RequestStringCoroutine(string bundleName)
@@ -308,27 +308,27 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
     private IEnumerator WaitForResultCoroutine(ulong mode, object response, Action onComplete, Func<IEnumerator> continuation)
     {
-        return new ErrorRecoveryEnumerator { Response = response, Mode = mode, ContinuationFactory = continuation, OnComplete = onComplete, Owner = this };
+        return GameStart(response, continuation, mode, onComplete);
     }
 
     private IEnumerator WaitForResultWithHandlerCoroutine(ulong mode, object response, Action onComplete, Func<IEnumerator> continuation)
     {
-        return new ErrorRecoveryEnumerator { Response = response, Mode = mode, ContinuationFactory = continuation, OnComplete = onComplete, Owner = this };
+        return GameStart(response, continuation, mode, onComplete);
     }
 
     private IEnumerator ProcessResultCoroutine(ulong mode, object response, Action onComplete, Func<IEnumerator> continuation)
     {
-        return new ErrorRecoveryEnumerator { Response = response, Mode = mode, ContinuationFactory = continuation, OnComplete = onComplete, Owner = this };
+        return GameStart(response, continuation, mode, onComplete);
     }
 
     private IEnumerator ShowConfirmDialogCoroutine(string title, string message, Action<int> onResult = null, string confirmLabel = "OK", string cancelLabel = "")
     {
-        return new PopupAlertRoutine { ConfirmLabel = confirmLabel, CancelLabel = cancelLabel, Title = title, Message = message, OnResult = onResult };
+        return CreateAlertRoutine(title, message, onResult, confirmLabel, cancelLabel);
     }
 
     private IEnumerator ShowMessageCoroutine(string title, string message, Action<int> onResult = null, string confirmLabel = "OK", string cancelLabel = "")
     {
-        return new PopupAlertRoutine { ConfirmLabel = confirmLabel, CancelLabel = cancelLabel, Title = title, Message = message, OnResult = onResult };
+        return CreateAlertRoutine(title, message, onResult, confirmLabel, cancelLabel);
     }
 
     private IEnumerator RunSceneTransitionCoroutine(bool showLoading, string message)
@@ -381,9 +381,8 @@ public partial class Api : SingletonMonoBehaviour<Api> {
     /// <param name="coroutineSuccess">コルーチンタイプの成功時に呼ばれるコールバック</param>
     public static void SendSilentRequest(string path, Hashtable parameters, Action<object> success, Func<IEnumerator> coroutineSuccess, bool useCache = true)
     {
-        // This variant goes through SendRequestInternal with isRetry true and a retry count of 0.
-        // useCache is left to the caller.
-        SingletonMonoBehaviour<Api>.Instance.SendRequestInternal(path, parameters, success, coroutineSuccess, true, true, useCache, 0);
+        // This variant uses isRetry true and a retry count of 0. useCache is left to the caller.
+        SingletonMonoBehaviour<Api>.Instance.ExecuteRequest(path, parameters, success, coroutineSuccess, true, true, useCache, 0);
     }
 
     /// <summary>
@@ -409,9 +408,9 @@ public partial class Api : SingletonMonoBehaviour<Api> {
     /// <param name="overlayLoading">ローディングを多重起動させるか</param>
     public static void SendRequestWithScreenLock(string path, Hashtable parameters, Action<object> success, Func<IEnumerator> coroutineSuccess, bool overlayLoading)
     {
-        // This variant goes through SendRequestInternal with the caller's overlayLoading, isRetry
-        // true, the cache off and a retry count of 7.
-        SingletonMonoBehaviour<Api>.Instance.SendRequestInternal(path, parameters, success, coroutineSuccess, overlayLoading, true, false, 7);
+        // This variant uses the caller's overlayLoading, isRetry true, the cache off and a retry
+        // count of 7.
+        SingletonMonoBehaviour<Api>.Instance.ExecuteRequest(path, parameters, success, coroutineSuccess, overlayLoading, true, false, 7);
     }
 
     /// <summary>
@@ -460,10 +459,10 @@ public partial class Api : SingletonMonoBehaviour<Api> {
         // The host part comes from ServerUrl and depends on GameDataHub.CurrentBuildType, so the
         // same endpoint goes to a different server in each build environment.
         string url = ServerUrl + "https://dev2.cdn.example" + context.Endpoint;
-        // When ShowLoading is set, the loading step is closed before the request is queued.
+        // When ShowLoading is set, the loading counter goes up before the request is queued.
         if (context.ShowLoading)
         {
-            ScreenManager.CloseLoadingStep();
+            ScreenManager.LoadingAddCount();
         }
         // A null table is replaced so the key writes below cannot throw. A table passed in by the
         // caller is filled in place, so the caller sees the added session keys afterwards.
@@ -510,12 +509,12 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
     private static void LoadTitleScene()
     {
-        UnitySceneManager.ChangeScene(SceneName.Title, null, true);
+        UnitySceneManager.LoadScene(SceneName.Title, null, true);
     }
 
     private static void LoadTitleSceneDirect()
     {
-        UnitySceneManager.ChangeScene(SceneName.Title, null, true);
+        UnitySceneManager.LoadScene(SceneName.Title, null, true);
     }
 
     #endregion
@@ -671,12 +670,12 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
     private static IEnumerator LoadTextureCoroutine(string url, Action<Texture2D> onLoaded, bool useUrlPrefix)
     {
-        return new TextureCoroutine { UseUrlPrefix = useUrlPrefix, Url = url, OnTextureLoaded = onLoaded };
+        return Instance.LoadTexture2D(url, onLoaded, useUrlPrefix);
     }
 
     private static IEnumerator LoadImageCoroutine(string url, Action<Texture2D> onLoaded, bool useUrlPrefix)
     {
-        return new TextureCoroutine { UseUrlPrefix = useUrlPrefix, Url = url, OnTextureLoaded = onLoaded };
+        return Instance.LoadTexture2D(url, onLoaded, useUrlPrefix);
     }
 
     #endregion

@@ -4,6 +4,13 @@ public partial class Api : SingletonMonoBehaviour<Api>
     {
         private sealed partial class ErrorContext
         {
+            internal string PrimaryText;
+            internal string LeftButtonUrl;
+            internal bool RetryFlag;
+            internal string ApplicationLayer;
+            internal System.Func<System.Collections.IEnumerator> Continuation;
+            internal ulong ModeCode;
+
             /// <summary>
             /// Button 0 and 1 each either raise the transition message, when their text is present,
             /// or run the continuation; the text check wins, so the continuation never runs when
@@ -33,7 +40,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
                         }
                         // Touch guard is released for both known buttons and raised for any other
                         // index, including negative ones.
-                        ScreenManager.SetTouchGuardEnabled(false);
+                        ScreenManager.TouchGuardEnabled = false;
                         break;
                     case 1:
                         if (!ArrayUtility.IsNullOrEmpty<char>(LeftButtonUrl))
@@ -45,10 +52,10 @@ public partial class Api : SingletonMonoBehaviour<Api>
                         {
                             Continuation();
                         }
-                        ScreenManager.SetTouchGuardEnabled(false);
+                        ScreenManager.TouchGuardEnabled = false;
                         break;
                     default:
-                        ScreenManager.SetTouchGuardEnabled(true);
+                        ScreenManager.TouchGuardEnabled = true;
                         break;
                 }
             }
@@ -75,7 +82,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
                     // other code skips the scene change.
                     if (ModeCode == 18446744073709551494ul || ModeCode == 45ul)
                     {
-                        UnitySceneManager.ChangeScene(SceneName.Title, null, true);
+                        UnitySceneManager.LoadScene(SceneName.Title, null, true);
                     }
                     // The guard is set through the property here rather than SetTouchGuardEnabled,
                     // leaving it raised after button 0.
@@ -83,7 +90,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
                 }
                 else
                 {
-                    ScreenManager.SetTouchGuardEnabled(true);
+                    ScreenManager.TouchGuardEnabled = true;
                 }
             }
 
@@ -123,10 +130,10 @@ public partial class Api : SingletonMonoBehaviour<Api>
                         {
                             Continuation();
                         }
-                        ScreenManager.SetTouchGuardEnabled(false);
+                        ScreenManager.TouchGuardEnabled = false;
                         break;
                     default:
-                        ScreenManager.SetTouchGuardEnabled(false);
+                        ScreenManager.TouchGuardEnabled = false;
                         break;
                 }
             }
@@ -151,13 +158,13 @@ public partial class Api : SingletonMonoBehaviour<Api>
                     {
                         // The last argument is false here, while the other Title changes pass
                         // true.
-                        UnitySceneManager.ChangeScene(SceneName.Title, null, false);
+                        UnitySceneManager.LoadScene(SceneName.Title, null, false);
                     }
-                    ScreenManager.SetTouchGuardEnabled(false);
+                    ScreenManager.TouchGuardEnabled = false;
                 }
                 else
                 {
-                    ScreenManager.SetTouchGuardEnabled(false);
+                    ScreenManager.TouchGuardEnabled = false;
                 }
             }
 
@@ -180,9 +187,9 @@ public partial class Api : SingletonMonoBehaviour<Api>
                     }
                     if (ModeCode == 18446744073709551483ul || ModeCode == 18446744073709551430ul)
                     {
-                        UnitySceneManager.ChangeScene(SceneName.Boot, null, true);
+                        UnitySceneManager.LoadScene(SceneName.Boot, null, true);
                     }
-                    ScreenManager.SetTouchGuardEnabled(false);
+                    ScreenManager.TouchGuardEnabled = false;
                 }
                 else
                 {
@@ -208,13 +215,13 @@ public partial class Api : SingletonMonoBehaviour<Api>
                     }
                     if (ModeCode == 18446744073709551544ul || ModeCode == 95ul)
                     {
-                        UnitySceneManager.ChangeScene(SceneName.Title, null, true);
+                        UnitySceneManager.LoadScene(SceneName.Title, null, true);
                     }
-                    ScreenManager.SetTouchGuardEnabled(false);
+                    ScreenManager.TouchGuardEnabled = false;
                 }
                 else
                 {
-                    ScreenManager.SetTouchGuardEnabled(true);
+                    ScreenManager.TouchGuardEnabled = true;
                 }
             }
         }

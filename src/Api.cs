@@ -129,13 +129,12 @@ public partial class Api : SingletonMonoBehaviour<Api>
 	}
 
 	/// <summary>
-	/// The public entry points differ only in the flags they forward. RequestCharaMini and
-	/// SendRequestNoRetry use the chara_mini URL. SendRequestOnce and SendRequestNoRetry pass a
-	/// retry count of 1, and the others pass 3.
+	/// The public entry points differ only in the flags they forward. SendRequestOnce and
+	/// SendRequestNoRetry pass a retry count of 1, and the others pass 3.
 	/// </summary>
 	public static void RequestCharaMini(string endpoint, Hashtable parameters, Action<object> onSuccess, Func<IEnumerator> continueRoutine, bool showLoading)
 	{
-		Api.Instance.ExecuteCharaMiniRequest(endpoint, parameters, onSuccess, continueRoutine, showLoading, true, true, 3);
+		Api.Instance.ExecuteRequest(endpoint, parameters, onSuccess, continueRoutine, showLoading, true, true, 3);
 	}
 
 	/// <summary>
@@ -148,7 +147,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 
 	public static void SendRequestNoRetry(string endpoint, Hashtable parameters, Action<object> onSuccess, Func<IEnumerator> continueRoutine, bool showLoading)
 	{
-		Api.Instance.ExecuteCharaMiniRequest(endpoint, parameters, onSuccess, continueRoutine, showLoading, false, false, 1);
+		Api.Instance.ExecuteRequest(endpoint, parameters, onSuccess, continueRoutine, showLoading, false, false, 1);
 	}
 
 	public static void Request(string endpoint, Hashtable parameters, Action<object> onSuccess, Func<IEnumerator> continueRoutine, bool showLoading)
@@ -247,11 +246,10 @@ public partial class Api : SingletonMonoBehaviour<Api>
 			Owner = this
 		};
 		string url = Api.GetEnvironmentBaseUrl() + "chara_mini/chara_mini_" + context.Endpoint;
-		// With ShowLoading this path calls CompleteLoadingSegment, while ExecuteRequest calls
-		// LoadingAddCount. The two entry points therefore move the loading indicator differently.
+		// With ShowLoading the loading counter goes up here and down in the response handler.
 		if (context.ShowLoading)
 		{
-			ScreenManager.CompleteLoadingSegment();
+			ScreenManager.LoadingAddCount();
 		}
 		if (context.Parameters == null)
 		{
@@ -263,7 +261,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 		{
 			context.Parameters["off"] = GameDataHub.UserId;
 		}
-		if (TutorialManager.IsTutorialRunning())
+		if (TutorialManager.IsTutorialIncomplete)
 		{
 			context.Parameters["PopupTermsOfService"] = GameDataHub.GetDefaultTabIndex();
 		}
@@ -296,14 +294,12 @@ public partial class Api : SingletonMonoBehaviour<Api>
 
 	private IEnumerator CreateEmptyRoutine()
 	{
-		Api.DelayCoroutine a = new Api.DelayCoroutine();
-		return a;
+		return LoadDownloadSceneCoroutine();
 	}
 
 	private IEnumerator CreateDelayRoutine()
 	{
-		Api.DelayCoroutine a = new Api.DelayCoroutine();
-		return a;
+		return LoadDownloadSceneCoroutine();
 	}
 
 	/// <summary>
@@ -361,7 +357,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 			if (addResultData.HasKey("userData"))
 			{
 				UserProfile value = new UserProfile(addResultData.GetValue<object>("userData"));
-				GameDataHub.SetPlayerStatus(value);
+				GameDataHub.SetUserData(value);
 			}
 			if (addResultData.HasKey("userCardDataList"))
 			{
@@ -392,44 +388,17 @@ public partial class Api : SingletonMonoBehaviour<Api>
 	}
 
 	/// <summary>
-	/// CreatePaymentRoutine and CreatePaymentRetryRoutine build identical enumerators. The
-	/// transaction id is stored as Mode.
+	/// CreatePaymentRoutine and CreatePaymentRetryRoutine both run the server popup (GameStart). The
+	/// transaction id is its error id.
 	/// </summary>
 	private IEnumerator CreatePaymentRoutine(ulong transactionId, object payload, Action onComplete, Func<IEnumerator> continueRoutine)
 	{
-		Api.ErrorRecoveryEnumerator a = new Api.ErrorRecoveryEnumerator {
-			Response = payload,
-			Mode = transactionId,
-			ContinuationFactory = continueRoutine,
-			OnComplete = onComplete,
-			Owner = this
-		};
-		return a;
+		return GameStart(payload, continueRoutine, transactionId, onComplete);
 	}
 
 	private IEnumerator CreatePaymentRetryRoutine(ulong transactionId, object payload, Action onComplete, Func<IEnumerator> continueRoutine)
 	{
-		Api.ErrorRecoveryEnumerator a = new Api.ErrorRecoveryEnumerator {
-			Response = payload,
-			Mode = transactionId,
-			ContinuationFactory = continueRoutine,
-			OnComplete = onComplete,
-			Owner = this
-		};
-		return a;
-	}
-
-	[DebuggerHidden]
-	private IEnumerator CreateAlertRoutine(string title, string message, Action<int> onResult = null, string confirmLabel = "OK", string cancelLabel = "")
-	{
-		Api.PopupAlertRoutine a = new Api.PopupAlertRoutine {
-			ConfirmLabel = confirmLabel,
-			CancelLabel = cancelLabel,
-			Title = title,
-			Message = message,
-			OnResult = onResult
-		};
-		return a;
+		return GameStart(payload, continueRoutine, transactionId, onComplete);
 	}
 
 	/// <summary>
@@ -499,8 +468,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 
 	private IEnumerator CreateIdleRoutine()
 	{
-		Api.DelayCoroutine a = new Api.DelayCoroutine();
-		return a;
+		return LoadDownloadSceneCoroutine();
 	}
 
 	/// <summary>
@@ -525,48 +493,28 @@ public partial class Api : SingletonMonoBehaviour<Api>
 	}
 
 	/// <summary>
-	/// All four texture factories build the same TextureCoroutine. With useUrlPrefix false, the URL
-	/// is presumably used without a prefix.
+	/// All four texture factories run the same LoadTexture2D. With useUrlPrefix false, the URL is
+	/// used without the server prefix.
 	/// </summary>
 	private static IEnumerator CreateTextureDownloadRoutine(string url, Action<Texture2D> onTextureLoaded, bool useUrlPrefix)
 	{
-		Api.TextureCoroutine a = new Api.TextureCoroutine {
-			UseUrlPrefix = useUrlPrefix,
-			Url = url,
-			OnTextureLoaded = onTextureLoaded
-		};
-		return a;
+		return Api.Instance.LoadTexture2D(url, onTextureLoaded, useUrlPrefix);
 	}
 
 	[DebuggerHidden]
 	private static IEnumerator CreateWebTextureRoutine(string url, Action<Texture2D> onTextureLoaded, bool useUrlPrefix)
 	{
-		Api.TextureCoroutine a = new Api.TextureCoroutine {
-			UseUrlPrefix = useUrlPrefix,
-			Url = url,
-			OnTextureLoaded = onTextureLoaded
-		};
-		return a;
+		return Api.Instance.LoadTexture2D(url, onTextureLoaded, useUrlPrefix);
 	}
 
 	private static IEnumerator CreateTextureLoadRoutine(string url, Action<Texture2D> onTextureLoaded, bool useUrlPrefix)
 	{
-		Api.TextureCoroutine a = new Api.TextureCoroutine {
-			UseUrlPrefix = useUrlPrefix,
-			Url = url,
-			OnTextureLoaded = onTextureLoaded
-		};
-		return a;
+		return Api.Instance.LoadTexture2D(url, onTextureLoaded, useUrlPrefix);
 	}
 
 	private static IEnumerator CreateTextureRoutine(string url, Action<Texture2D> onTextureLoaded, bool useUrlPrefix)
 	{
-		Api.TextureCoroutine a = new Api.TextureCoroutine {
-			UseUrlPrefix = useUrlPrefix,
-			Url = url,
-			OnTextureLoaded = onTextureLoaded
-		};
-		return a;
+		return Api.Instance.LoadTexture2D(url, onTextureLoaded, useUrlPrefix);
 	}
 
 	/// <summary>
@@ -631,11 +579,11 @@ public partial class Api : SingletonMonoBehaviour<Api>
 			return "mst_event_id";
 		case Elnotec.BuildEnvironment.InReview:
 			return "userLevel";
-		case Elnotec.BuildEnvironment.DevelopLocal:
+		case Elnotec.BuildEnvironment.StressTest:
 			return "area_id";
-		case Elnotec.BuildEnvironment.StagingLocal:
+		case Elnotec.BuildEnvironment.Dev_Stg:
 			return "option_gameoption_section_se";
-		case Elnotec.BuildEnvironment.ReleaseLocal:
+		case Elnotec.BuildEnvironment.Dev_Stg2:
 			return "ribbonText";
 		default:
 			return "https://content.host.example";
@@ -658,11 +606,11 @@ public partial class Api : SingletonMonoBehaviour<Api>
 			return "千";
 		case Elnotec.BuildEnvironment.InReview:
 			return "type";
-		case Elnotec.BuildEnvironment.DevelopLegacy:
+		case Elnotec.BuildEnvironment.StressTest:
 			return "unionDisplayIndex";
-		case Elnotec.BuildEnvironment.StagingLegacy:
+		case Elnotec.BuildEnvironment.Dev_Stg:
 			return "mst_chara_message";
-		case Elnotec.BuildEnvironment.ReleaseLegacy:
+		case Elnotec.BuildEnvironment.Dev_Stg2:
 			return "ef_story_unlock_01";
 		default:
 			return "gacha_union_change_popup_title";
@@ -681,11 +629,11 @@ public partial class Api : SingletonMonoBehaviour<Api>
 			return "Title";
 		case Elnotec.BuildEnvironment.InReview:
 			return "option_gameoption_title";
-		case Elnotec.BuildEnvironment.DevelopMock:
+		case Elnotec.BuildEnvironment.StressTest:
 			return "back";
-		case Elnotec.BuildEnvironment.StagingMock:
+		case Elnotec.BuildEnvironment.Dev_Stg:
 			return "PopupNews";
-		case Elnotec.BuildEnvironment.ReleaseMock:
+		case Elnotec.BuildEnvironment.Dev_Stg2:
 			return "0%";
 		default:
 			return "st_a_00001";

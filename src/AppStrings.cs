@@ -299,6 +299,14 @@ public class AppStrings
 		UR
 	}
 
+	/// <summary>
+	/// Version of the app, as every startup request and the title screen give it.
+	/// </summary>
+	public static string GetVersionString()
+	{
+		return Application.version;
+	}
+
 	public static int RuntimeCode
 	{
 		get

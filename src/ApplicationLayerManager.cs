@@ -48,6 +48,7 @@ public class ApplicationLayerManager
 				break;
 			case "story":
 				flag = true;
+				sceneKind = SceneName.MainMenu;
 				menuTarget = ScreenId.StoryMenuSelect;
 				break;
 			case "load_scene":
@@ -93,8 +94,8 @@ public class ApplicationLayerManager
 				int startIndex = message.IndexOf("/") + 1;
 				string url = message.Substring(startIndex);
 				Hashtable hashtable = new Hashtable();
-				hashtable["id_token"] = GameDataHub.GetUserSession().IdToken;
-				hashtable["access_token"] = GameDataHub.GetUserSession().AccessToken;
+				hashtable["id_token"] = GameDataHub.GetUserSession().Locale;
+				hashtable["access_token"] = GameDataHub.GetUserSession().Notes;
 				string url2 = Server.DirectParameterAdd(url, hashtable);
 				Browser.OpenUrl(url2);
 				break;

@@ -204,7 +204,7 @@ public class ArmyPageItem : MonoBehaviour
                 var key = chapters[i].ChapterBackgroundImage;
 
                 // 読み込み開始
-                StartCoroutine(SpriteLoader.LoadSpriteAsync(key, (assetKey, type, asset) =>
+                StartCoroutine(SpriteLoader.LoadBGSprite(key, (assetKey, type, asset) =>
                 {
                     // The dictionary key is the image name, so chapters sharing a background share
                     // one entry and one release key; the count still drops once per chapter.

@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.IO;
+using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -25,6 +27,27 @@ public class AssetHandle
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private string assetName;
+
+	/// <summary>
+	/// The loaded asset in slot 0 (the text, the sprite, the texture or the bundle itself, by the
+	/// type code) and the sprite's texture in slot 1.
+	/// </summary>
+	private object[] assets;
+
+	/// <summary>
+	/// The folder that ResourceManager loads from; a load with its own folder sets it for the
+	/// time of the load.
+	/// </summary>
+	public static string BaseDirectory
+	{
+		get;
+		private set;
+	} = string.Empty;
+
+	public static void SetBaseDirectory(string dirPath)
+	{
+		BaseDirectory = dirPath;
+	}
 
 	public string AssetName
 	{
@@ -252,6 +275,41 @@ public class AssetHandle
 	{
 		Key = key;
 		AssetName = name;
+	}
+
+	/// <summary>
+	/// Takes the asset of the kind the key's type code names out of a loaded bundle. A downloaded
+	/// text file is stored encrypted (DownloadItem decrypts only sound and movie), so its bytes
+	/// are decrypted here.
+	/// </summary>
+	public AssetHandle(AssetBundle bundle, string name, ulong key, bool isResourcesFolder) : this(key, name)
+	{
+		string fileName = Path.GetFileNameWithoutExtension(name);
+		switch ((LoadedAssetKind)(int)ReadTypeCode())
+		{
+		case LoadedAssetKind.Txt:
+		{
+			byte[] bytes = bundle.LoadAsset<TextAsset>(fileName).bytes;
+			if (!isResourcesFolder)
+			{
+				bytes = GameHelper.DecryptBytes(bytes);
+			}
+			assets = new object[] { Encoding.UTF8.GetString(bytes) };
+			break;
+		}
+		case LoadedAssetKind.Sprite:
+		{
+			Sprite sprite = bundle.LoadAsset<Sprite>(fileName);
+			assets = new object[] { sprite, sprite != null ? sprite.texture : null };
+			break;
+		}
+		case LoadedAssetKind.Texture2D:
+			assets = new object[] { bundle.LoadAsset<Texture2D>(fileName) };
+			break;
+		default:
+			assets = new object[] { bundle };
+			break;
+		}
 	}
 
 	/// <summary>
@@ -560,16 +618,19 @@ public class AssetHandle
 	}
 
 	/// <summary>
-	/// Base loaders return null, so every cast yields null and nothing is unloaded unless a
-	/// subclass supplies the asset.
+	/// Null for a slot that holds nothing, and for a handle made from a key and a name alone.
 	/// </summary>
 	public virtual object LoadRawAsset(int index = 0)
 	{
-		return null;
+		if (assets == null || index < 0 || index >= assets.Length)
+		{
+			return null;
+		}
+		return assets[index];
 	}
 
 	public virtual object LoadRawAssetAlt(int index = 0)
 	{
-		return null;
+		return LoadRawAsset(index);
 	}
 }

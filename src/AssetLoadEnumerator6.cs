@@ -7,7 +7,25 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class SpriteLoader {
-    private sealed partial class AssetLoadEnumerator6 : IEnumerator, IDisposable, IEnumerator<object> {
+    private sealed partial class AssetLoadEnumerator6 {
+        internal ulong AssetKey;
+
+        internal string BaseName;
+
+        internal uint ParsedId;
+
+        internal string LookupKey;
+
+        internal Action<ulong, AssetHandle, Sprite> OnLoaded;
+
+        internal object CoroutineHandle;
+
+        internal bool IsStopped;
+
+        internal int NextStep;
+
+        private LoadCallbackHolder Context;
+
         public bool MoveNextMainStoryVoice() {
             // NextStep is read and then set to -1 before any work runs. If a step throws or
             // returns without picking a successor, the enumerator reads as finished instead of
@@ -36,7 +54,7 @@ public static partial class SpriteLoader {
                 // The handle returned by StartCoroutine is what Current yields. Unity then resumes
                 // this enumerator only after that inner routine has finished, by which time the
                 // handler has filled LoadedSprite.
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.OnMainStoryVoiceLoaded));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.OnMainStoryVoiceLoaded));
                 // When a stop was requested, NextStep stays -1. The next MoveNext then goes to the
                 // default branch and starts no further request.
                 if (!IsStopped) {
@@ -60,7 +78,7 @@ public static partial class SpriteLoader {
                 // The fallback passes Context.Callback directly rather than a holder handler. A
                 // result from this request reaches the caller without updating LoadedSprite, and
                 // that path also runs for a null sprite.
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.Callback));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
                     NextStep = 1;
                 }
@@ -87,7 +105,7 @@ public static partial class SpriteLoader {
                 AssetKey = AssetHandle.PackHeader(30u, 4294967270u, ParsedId, 3u, 5u);
                 LookupKey = "originalJson" + BaseName;
                 Context.LoadedSprite = null;
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.OnOriginalJsonLoaded));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.OnOriginalJsonLoaded));
                 if (!IsStopped) {
                     NextStep = 0;
                 }
@@ -104,7 +122,7 @@ public static partial class SpriteLoader {
             if (Context.LoadedSprite == null) {
                 LookupKey = "common_receive";
                 AssetKey = AssetHandle.PackHeader(52u, 120u, ParsedId, 7u, 7u);
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.Callback));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
                     NextStep = 7;
                 }
@@ -131,7 +149,7 @@ public static partial class SpriteLoader {
                 AssetKey = AssetHandle.PackKey(23u, 112u, ParsedId, 8u, 2u);
                 LookupKey = "missionInfo" + BaseName;
                 Context.LoadedSprite = null;
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.OnMissionInfoLoaded));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.OnMissionInfoLoaded));
                 if (!IsStopped) {
                     NextStep = 1;
                 }
@@ -148,7 +166,7 @@ public static partial class SpriteLoader {
             if (Context.LoadedSprite == null) {
                 LookupKey = "skinship/process";
                 AssetKey = AssetHandle.PackKey(120u, 4294967276u, ParsedId, 8u, 3u);
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.Callback));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
                     NextStep = 2;
                 }
@@ -217,7 +235,7 @@ public static partial class SpriteLoader {
                 AssetKey = AssetHandle.PackKey(107u, 4294967221u, ParsedId, 3u, 1u);
                 LookupKey = "chapterID" + BaseName;
                 Context.LoadedSprite = null;
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.OnOriginalJsonLoaded));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.OnOriginalJsonLoaded));
                 if (!IsStopped) {
                     NextStep = 0;
                 }
@@ -234,7 +252,7 @@ public static partial class SpriteLoader {
             if (Context.LoadedSprite == null) {
                 LookupKey = "File not Exists[";
                 AssetKey = AssetHandle.PackHeader(76u, 65u, ParsedId, 5u, 8u);
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.Callback));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
                     NextStep = 1;
                 }
@@ -244,16 +262,6 @@ public static partial class SpriteLoader {
 
             NextStep = -1;
             return false;
-        }
-        /// <summary>
-        /// Returns the last started coroutine so the Unity scheduler can wait on it. Before the
-        /// first MoveNext it holds whatever the field was initialised to.
-        /// </summary>
-        object IEnumerator<object>.Current {
-            [DebuggerHidden]
-            get {
-                return CoroutineHandle;
-            }
         }
         public void RejectUnlock() {
             throw new NotSupportedException();
@@ -292,7 +300,7 @@ public static partial class SpriteLoader {
                 AssetKey = AssetHandle.PackKey(21u, 4294967233u, ParsedId, 3u, 4u);
                 LookupKey = "count" + BaseName;
                 Context.LoadedSprite = null;
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.OnCountLoaded));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.OnCountLoaded));
                 if (!IsStopped) {
                     NextStep = 1;
                 }
@@ -309,7 +317,7 @@ public static partial class SpriteLoader {
             if (Context.LoadedSprite == null) {
                 LookupKey = "quest_start";
                 AssetKey = AssetHandle.PackKey(4294967185u, 70u, ParsedId, 2u, 1u);
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.Callback));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
                     NextStep = 3;
                 }

@@ -158,7 +158,7 @@ public static class AssetLoader
     {
         downloader.LoadDllList(delegate
         {
-            Dictionary<string, object> dictionary = downloader.GetStoredEntries();
+            Dictionary<string, object> dictionary = downloader.GetEntryMap();
             // The keys are copied to an array first because removing entries from a Dictionary
             // while enumerating its Keys throws.
             string[] array = new string[dictionary.Keys.Count];

@@ -86,4 +86,72 @@ public class AutoDestructChecker : MonoBehaviour {
     public virtual void OnTargetIdle() { }
 
     public virtual void OnTargetAlive() { }
+
+    public virtual void CaptureStartState() { }
+
+    public virtual void CaptureEnableState() { }
+
+    public virtual void CaptureResumeState() { }
+
+    public virtual void CaptureStateAndCountPlay() { }
+
+    public virtual void CaptureStateCountUp() { }
+
+    public virtual void CaptureStateCountLift() { }
+
+    public virtual void CaptureStateCountTick() { }
+
+    public virtual void CaptureStateHoldCount() { }
+
+    public virtual void CaptureStateHoldTally() { }
+
+    public virtual void CaptureStateHoldLevel() { }
+
+    public virtual void CaptureStatePauseTally() { }
+
+    public virtual void CaptureStatePauseLevel() { }
+
+    public virtual void CaptureStateCountBeat() { }
+
+    public virtual void CaptureStateCountPulse() { }
+
+    public virtual void CaptureStateCountSwell() { }
+
+    public virtual void CaptureStateCountDrift() { }
+
+    public virtual void CaptureStateCountSettle() { }
+
+    public virtual void CaptureStateHoldRelay() { }
+
+    public virtual void CaptureStateCountStep() { }
+
+    public virtual void CaptureStatePauseStep() { }
+
+    public virtual void CaptureStateCountSwing() { }
+
+    public virtual void CaptureStateHoldSwing() { }
+
+    public virtual void CaptureStatePauseSwing() { }
+
+    public virtual void CaptureStateCountNudge() { }
+
+    public virtual void CaptureStateCountFlick() { }
+
+    public virtual void CaptureStateCountSpin() { }
+
+    public virtual void CaptureStateCountRoll() { }
+
+    public virtual void CaptureStateHoldRoll() { }
+
+    public virtual void CaptureStatePauseRoll() { }
+
+    public virtual void CaptureStateHoldDrift() { }
+
+    public virtual void CaptureStatePauseDrift() { }
+
+    public virtual void CaptureStateCountLatch() { }
+
+    public virtual void CaptureStateHoldLatch() { }
+
+    public virtual void CaptureStatePauseLatch() { }
 }

@@ -39,7 +39,7 @@ public class BattleResultMilitarycommander : BattleResultBase
 		m_BushoItemList.Add(resultBushoItem);
 		// The icon loads asynchronously on the BattleManager coroutine, so an item stays
 		// uninitialized until its callback runs and the resource key is recorded.
-		SingletonMonoBehaviour<BattleManager>.Instance.StartCoroutine(SpriteLoader.GetBushoIconWithLock(m_MilitaryInfo[index].MasterCardId, (resourceKey, handle, sprite) =>
+		SingletonMonoBehaviour<BattleManager>.Instance.StartCoroutine(SpriteLoader.LoadCardThum(m_MilitaryInfo[index].MasterCardId, (resourceKey, handle, sprite) =>
 		{
 			CardData data = MasterDataTable<CardData>.GetRecord(busho.MasterCardId.ToString());
 			resultBushoItem.Initialize(data.CardName,data.CardId, data.CardRare, data.ElementId, busho, sprite);

@@ -21,7 +21,7 @@ public class Boot : MonoBehaviour
     {
         ScreenManager.DispFadeBoad(true);
         ScreenManager.TouchGuardEnabled = true;
-        Browser.Open("Splash");
+        Browser.LoadScene("Splash");
     }
 
     public void OnSkinShip()

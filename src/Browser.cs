@@ -73,6 +73,14 @@ public static class Browser {
 			return SceneManager.GetActiveScene().name;
 		}
 	}
+	/// <summary>
+	/// True while no web view page covers the game.
+	/// </summary>
+	public static bool IsClosed {
+		get {
+			return !WebviewManager.webViewOpen;
+		}
+	}
 	public static string PersistentDataPath {
 		get {
 			return Application.persistentDataPath;

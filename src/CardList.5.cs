@@ -19,7 +19,7 @@ public partial class CardList : MonoBehaviour
 		{
 			if (m_ThumnailDic.ContainsKey(m_CardParamList[index].MstCardId) == false)
 			{
-				yield return StartCoroutine(SpriteLoader.GetImageByLastUpdate(m_CardParamList[index].MstCardId, (resultCode, message, retSprite) => {
+				yield return StartCoroutine(SpriteLoader.LoadCardThum(m_CardParamList[index].MstCardId, (resultCode, message, retSprite) => {
 					ImageGetCallback(index, resultCode, message, retSprite);
 
 				}));

@@ -196,7 +196,7 @@ public partial class CardList : MonoBehaviour
 				{
 					// Yields the Unity Coroutine so the caller waits until this one image has
 					// loaded before the next step. Only one request is in flight at a time.
-					CurrentItem = Owner.StartCoroutine(SpriteLoader.LoadResourceCache(Owner.m_CardParamList[request.index].cardId, request.AddThumbnail5));
+					CurrentItem = Owner.StartCoroutine(SpriteLoader.LoadCardThum(Owner.m_CardParamList[request.index].cardId, request.AddThumbnail5));
 					// If the iterator was disposed while the load was being started, State stays
 					// -1 and the next MoveNext returns false.
 					if (!IsDisposed)

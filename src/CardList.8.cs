@@ -21,7 +21,7 @@ public partial class CardList : MonoBehaviour
 
 			// Yielding on the nested coroutine loads one thumbnail at a time, so the next card
 			// starts only after this one finishes and the listeners have fired.
-			yield return StartCoroutine(SpriteLoader.EIMJDEIPIOM(
+			yield return StartCoroutine(SpriteLoader.LoadCardThum(
 				m_CardParamList[i].APIBBMNFNDC,
 				(saveIndex, result, sprite) =>
 				{

@@ -35,7 +35,7 @@ public class ChapterSelectGroup : MonoBehaviour
 
     public StoryMenuInfo mainStory
     {
-        get { return GameDataHub.StoryCatalog.MainStories[this.pageIndex]; }
+        get { return GameDataHub.UserSession.DataRefs[this.pageIndex]; }
     }
 
     /// <summary>オブジェクト生成情報</summary>
@@ -254,9 +254,9 @@ public class ChapterSelectGroup : MonoBehaviour
     {
         int reqCount = 0;
 
-        for (int i = 0; i < GameDataHub.StoryCatalog.MainStories.Count; i++)
+        for (int i = 0; i < GameDataHub.UserSession.DataRefs.Count; i++)
         {
-            var list = StoryChapterMaster.CollectMainStoryChapters(GameDataHub.StoryCatalog.MainStories[i].MenuStoryId);
+            var list = StoryChapterMaster.CollectMainStoryChapters(GameDataHub.UserSession.DataRefs[i].MenuStoryId);
             // reqCount counts every chapter of every main story, and each load callback lowers it
             // by one. onFinish runs only after all callbacks have fired, or at once when there are
             // no chapters.
@@ -265,7 +265,7 @@ public class ChapterSelectGroup : MonoBehaviour
             foreach (var model in list)
             {
                 string fileName = model.ChapterListImage;
-                StartCoroutine(SpriteLoader.LoadSprite(fileName, (key, handle, data) =>
+                StartCoroutine(SpriteLoader.LoadBGSprite(fileName, (key, handle, data) =>
                 {
                     m_BannerSprites[fileName] = data;
                     m_BannerKeys[fileName] = key;
@@ -301,11 +301,11 @@ public class ChapterSelectGroup : MonoBehaviour
             // any pageIndex. For example, counts 5, 8 and 6 give 8. The buttons are then
             // re-collected so click indices match m_Items.
             int maxItemsCount = 0;
-            for (int i = 0; i < GameDataHub.StoryCatalog.MainStories.Count; i++)
+            for (int i = 0; i < GameDataHub.UserSession.DataRefs.Count; i++)
             {
-                if (maxItemsCount < GameDataHub.StoryCatalog.MainStories[i].Chapters.Count)
+                if (maxItemsCount < GameDataHub.UserSession.DataRefs[i].Chapters.Count)
                 {
-                    maxItemsCount = GameDataHub.StoryCatalog.MainStories[i].Chapters.Count;
+                    maxItemsCount = GameDataHub.UserSession.DataRefs[i].Chapters.Count;
                 }
             }
 

@@ -35,7 +35,7 @@ public class ChapterSelectItem : MonoBehaviour
 	public int chapterIndex { get; private set; }
 	public int pageIndex { get; private set; }
 
-	public StoryMenuInfo mainStory { get { return GameDataHub.StoryCatalog.mainStoryInfo[pageIndex]; } }
+	public StoryMenuInfo mainStory { get { return GameDataHub.UserSession.DataRefs[pageIndex]; } }
 	public StoryMenuInfo.ChapterInfo chapterData { get { return mainStory.Chapters[chapterIndex]; } }
 
 	void Update()

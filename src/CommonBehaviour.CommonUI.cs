@@ -55,7 +55,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
                 // bpStartTime.
                 SpRecoveryTime += TimeSpan.FromSeconds(GameDataHub.PlayerGold);
                 
-                if (GetSpRecoveryTime().TotalSeconds >= GameDataHub.GetPlayerRank())
+                if (GetSpRecoveryTime().TotalSeconds >= GameDataHub.Capacity)
                 {
                     // Integer division keeps only whole points; the leftover seconds are carried
                     // over below. For example, 250 elapsed seconds with a divisor of 100 gives 2
@@ -72,7 +72,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
                     bpStartTime = DateTime.Now;
                     // Store the leftover seconds so partial progress survives the reset; line 51
                     // adds them back on the next pass.
-                    GameDataHub.PlayerGold = (int)SpRecoveryTime.TotalSeconds % GameDataHub.GetPlayerRank();
+                    GameDataHub.PlayerGold = (int)SpRecoveryTime.TotalSeconds % GameDataHub.Capacity;
                     SpRecoveryTime = TimeSpan.FromSeconds(GameDataHub.PlayerGold);
                 }
                 // Show the time left until the next point as the interval minus the time already
@@ -140,11 +140,11 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
             {
                 SpRecoveryTime = DateTime.Now - bpStartTime;
                 // The stored extra seconds are added on top of the measured elapsed time.
-                SpRecoveryTime = GetSpRecoveryTime() + TimeSpan.FromSeconds(GameDataHub.GetPlayerExp());
+                SpRecoveryTime = GetSpRecoveryTime() + TimeSpan.FromSeconds(GameDataHub.PlayerGold);
                 
-                if(SpRecoveryTime.TotalSeconds >= GameDataHub.GetPlayerRank())
+                if(SpRecoveryTime.TotalSeconds >= GameDataHub.Capacity)
                 {
-                    int addNum = (int)GetSpRecoveryTime().TotalSeconds / GameDataHub.GetPlayerRank();
+                    int addNum = (int)GetSpRecoveryTime().TotalSeconds / GameDataHub.Capacity;
                     if (GameDataHub.Energy + addNum > GameDataHub.ActiveCount) {
                         addNum = GameDataHub.ActiveCount - GameDataHub.Energy;
                     }
@@ -153,8 +153,8 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
                     bpStartTime = DateTime.Now;
                     // Keep the remainder of the division so partial progress carries into the next
                     // cycle.
-                    GameDataHub.PlayerGold = (int)GetSpRecoveryTime().TotalSeconds % GameDataHub.GetPlayerRank();
-                    SpRecoveryTime = TimeSpan.FromSeconds(GameDataHub.GetPlayerExp());
+                    GameDataHub.PlayerGold = (int)GetSpRecoveryTime().TotalSeconds % GameDataHub.Capacity;
+                    SpRecoveryTime = TimeSpan.FromSeconds(GameDataHub.PlayerGold);
                 }
                 m_BPTimeText.text = FormatTimeSpan(TimeSpan.FromSeconds(GameDataHub.Capacity) - GetSpRecoveryTime());
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using UMMORPG;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -814,6 +814,177 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 		}
 	}
 
+	private sealed partial class MagicQuartz2Context
+	{
+		internal int Quartz2Value;
+	}
+
+	/// <summary>
+	/// The title a menu shows in the header; showing it brings back a header that was hidden.
+	/// </summary>
+	private sealed class MenuTitleState
+	{
+		internal string Title;
+
+		internal ContentTab Kind;
+
+		internal void ShowTitle2(CommonUI ui)
+		{
+			ui.m_Root.SetActive(true);
+			ui.m_MenuTitle.text = Title;
+			ui.m_MenuTitleIcon.sprite = ui.m_Atlas.GetSprite(GetMenuIconName(Kind));
+		}
+	}
+
+	/// <summary>
+	/// The header title and icon of one of the fixed menus in MenuEntries.
+	/// </summary>
+	private sealed class MenuIconUpdater
+	{
+		internal MenuKind MenuIndex;
+
+		internal void ShowMenuIconPlainAlt(CommonUI ui)
+		{
+			ui.m_Root.SetActive(true);
+			ui.m_MenuTitle.text = TextCatalog.GetText(MenuEntries[(int)MenuIndex].Title, string.Empty);
+			ui.m_MenuTitleIcon.sprite = ui.m_Atlas.GetSprite(MenuEntries[(int)MenuIndex].Subtitle);
+		}
+	}
+
+	/// <summary>
+	/// The icon name of a content tab: IconNames follows the order of ContentTab.
+	/// </summary>
+	private sealed class ButtonLabelState
+	{
+		internal ContentTab LabelIndex;
+
+		internal string LabelText;
+
+		internal void SetLabelText27(CommonUI ui)
+		{
+			LabelText = IconNames[(int)LabelIndex];
+		}
+	}
+
+	/// <summary>
+	/// Shows or hides the listed header buttons; the others are left as they are.
+	/// </summary>
+	private sealed class ButtonEnableContext
+	{
+		internal ButtonKind[] Buttons;
+
+		internal bool Visible;
+
+		internal void ApplyButtonVisibility14(CommonUI ui)
+		{
+			for (int i = 0; i < Buttons.Length; i++)
+			{
+				ui.m_ButtonGroup.GetContent((int)Buttons[i]).gameObject.SetActive(Visible);
+			}
+		}
+
+		internal void ApplyButtonVisibility8(CommonUI ui)
+		{
+			for (int i = 0; i < Buttons.Length; i++)
+			{
+				ui.m_ButtonGroup.GetContent((int)Buttons[i]).gameObject.SetActive(Visible);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Sets the BP gauge to a value, its maximum and the label shown on it.
+	/// </summary>
+	private sealed class BpContext
+	{
+		internal long GageCurrent;
+
+		internal long GageMax;
+
+		internal string GageLabel;
+
+		internal void InitGage11(CommonUI ui)
+		{
+			ui.m_BpGage.Initialize(GageCurrent, GageMax, GageLabel);
+		}
+	}
+
+	/// <summary>
+	/// Adds recovered points to the BP gauge, moving it over GageValue seconds.
+	/// </summary>
+	private sealed class AddBpContext
+	{
+		internal long GageId;
+
+		internal float GageValue;
+
+		internal void SetGageValue14(CommonUI ui)
+		{
+			ui.m_BpGage.SetValue(GageId, GageValue);
+		}
+	}
+
+	/// <summary>
+	/// Lights as many SP marks as the player has SP.
+	/// </summary>
+	private sealed class SpContext
+	{
+		internal int ActiveCount;
+
+		internal void SetSpritesActive1(CommonUI ui)
+		{
+			for (int i = 0; i < ui.m_SpList.Length; i++)
+			{
+				ui.m_SpList[i].SetActive(i < ActiveCount);
+			}
+		}
+	}
+
+	private sealed class StoneContext
+	{
+		internal int StoneNumber;
+
+		internal void RefreshStoneNumberText8(CommonUI ui)
+		{
+			ui.m_StoneNumText.text = GameHelper.FormatWithThousands(StoneNumber);
+		}
+	}
+
+	private sealed class KeyContext
+	{
+		internal int KeyNumber;
+
+		internal void RefreshKeyNumberText26(CommonUI ui)
+		{
+			ui.m_KeyNumText.text = GameHelper.FormatWithThousands(KeyNumber);
+		}
+	}
+
+	private sealed class GachaPointContext
+	{
+		internal int GachaPoints;
+
+		internal void RefreshGachaPointText15(CommonUI ui)
+		{
+			ui.m_GachaPointNumText.text = GameHelper.FormatWithThousands(GachaPoints);
+		}
+	}
+
+	private sealed class MagicQuartz1Context
+	{
+		internal int Quartz1Value;
+
+		internal void RefreshMagicQuartz1Text1(CommonUI ui)
+		{
+			ui.m_MagicQuartz1Lbl.text = GameHelper.FormatWithThousands(Quartz1Value);
+		}
+
+		internal void RefreshMagicQuartz1Text4(CommonUI ui)
+		{
+			ui.m_MagicQuartz1Lbl.text = GameHelper.FormatWithThousands(Quartz1Value);
+		}
+	}
+
 	/// <summary>
 	/// The members take implicit values from Battle = 0 to Story = 4. Inserting or reordering them
 	/// renumbers any value already saved as an integer.

@@ -457,7 +457,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 		var context = new MagicQuartz2Context();
 		context.Quartz2Value = value;
 
-		Access( context.RefreshMagicQuartz2Text20 );
+		Access( context.RefreshQuartz2Label01 );
 	}
 
 	public static TimeSpan SpRecoveryTime {
@@ -656,14 +656,11 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 	}
 
 	/// <summary>
-	/// Returns a fresh TimerEnumerator bound to this instance, so each start gets its own timer
+	/// Returns a fresh recovery loop bound to this instance, so each start gets its own timer
 	/// state rather than sharing one between runs.
 	/// </summary>
 	System.Collections.IEnumerator RecoverySequence() {
-		var enumerator = new TimerEnumerator();
-		enumerator.Owner = this;
-
-		return enumerator;
+		return RecoverPointsRoutine();
 	}
 
 	/// <summary>

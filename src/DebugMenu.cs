@@ -64,11 +64,11 @@ public class DebugMenu : MonoBehaviour
     void DeletePurchase()
     {
         Hashtable a = new Hashtable();
-        a["userID"] = GameDataHub.GetUserSession().GEHIGCPNMJO;
+        a["userID"] = GameDataHub.GetUserSession().Coins;
         // Cached in a static so the same delegate instance is passed on every request.
         if (s_OnRequestComplete == null)
             s_OnRequestComplete = OnDeletePurchaseSuccess;
-        Api.Request("shop/deleteSettlement", a, s_OnRequestComplete);
+        Api.Request("shop/deleteSettlement", a, s_OnRequestComplete, null);
     }
 
     void SetupActions()
@@ -117,7 +117,7 @@ public class DebugMenu : MonoBehaviour
 
     void ToggleWebview()
     {
-        uint a = GameDataHub.GetUserSession().GEHIGCPNMJO;
+        uint a = GameDataHub.GetUserSession().Coins;
         string b = Api.GetWebviewURL("admin/debuglist");
         if (!m_IsWebviewOpen)
         {
@@ -170,7 +170,7 @@ public class DebugMenu : MonoBehaviour
         {
             return false;
         }
-        Browser.FCOKGGHCMFN("Boot");
+        Browser.LoadScene("Boot");
         return true;
     }
 }

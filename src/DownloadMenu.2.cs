@@ -18,7 +18,7 @@ public partial class DownloadMenu : MonoBehaviour
 		}
 		yield return new WaitUntil(MasterDataTable<TipsMaster>.IsLoaded);
 		downloader = new AssetDownloader();
-		m_DLGauge.FillRate = 1f;
+		m_DLGauge.Amount = 1f;
 		CommonUI.Hide();
 		// Range with ints excludes the max, so Random resolves to kind 1 or 2 only.
 		menuType = category == DisplayMode.Random ? (DisplayMode)UnityEngine.Random.Range(1, 3) : category;
@@ -27,7 +27,7 @@ public partial class DownloadMenu : MonoBehaviour
 		BuildPagePoolCompact();
 		// An empty tip list passes Range(0, 0), which returns 0.
 		SetPage(UnityEngine.Random.Range(0, currentEntries.Count));
-		m_TipsPage.PageChanged += ResetScrollAndSound;
+		m_TipsPage.OnPageChanged += ResetScrollAndSound;
 		UpdateDownloadPercent(0f);
 		ResetAutoScroll();
 		yield return new WaitForSeconds(0.5f);

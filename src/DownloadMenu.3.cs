@@ -33,7 +33,7 @@ public partial class DownloadMenu : MonoBehaviour
             {
                 uint itemId = currentEntries[itemIndex].CharaId;
                 remaining = remaining + 1;
-                StartCoroutine(SpriteLoader.LoadSprite(itemId, (id, handle, sprite) =>
+                StartCoroutine(SpriteLoader.LoadCharaSprite(itemId, (id, handle, sprite) =>
                 {
                     spriteCache[itemId] = sprite;
                     assetHandles[itemId] = id;
@@ -51,7 +51,16 @@ public partial class DownloadMenu : MonoBehaviour
 
         else if (menuType == DisplayMode.Hint)
         {
-            yield return StartCoroutine(SpriteLoader.LoadSprite(hintImageKey, StoreBackground));
+            yield return StartCoroutine(SpriteLoader.LoadCharaSprite(hintImageKey, StoreBackground));
         }
+    }
+
+    /// <summary>
+    /// Keeps the hint background that every hint page shares, under the fixed hint key.
+    /// </summary>
+    private void StoreBackground(ulong id, AssetHandle handle, Sprite sprite)
+    {
+        spriteCache[hintImageKey] = sprite;
+        assetHandles[hintImageKey] = id;
     }
 }

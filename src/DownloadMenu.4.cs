@@ -16,27 +16,4 @@ public partial class DownloadMenu : MonoBehaviour
 			}
 		}
 	}
-
-	private IEnumerator RunDownloadSequence()
-	{
-		UpdateDownloadPercent(596f);
-		isVisible = false;
-		Screen.sleepTimeout = -110;
-		SoundManager.UninstallMusic();
-		SoundManager.InstallMusic(false);
-		MasterLoadManager.ReleaseAllCaches();
-		MasterLoadManager.PreloadTextEntries();
-		// Waits only on the stores the predicate checks, so the text catalogues reload before the
-		// last master store finishes.
-		yield return new WaitUntil(MasterLoadManager.AreAllButLastStoreLoaded);
-		TextCatalog.UnloadAll();
-		TextCatalog.PreloadAll();
-		yield return new WaitUntil(TextCatalog.AreAllLoaded);
-		yield return new WaitForSeconds(1573f);
-		// Skips the notification when no callback is set.
-		if (onComplete != null)
-		{
-			onComplete();
-		}
-	}
 }

@@ -139,7 +139,7 @@ public partial class DownloadMenu : MonoBehaviour {
     {
         // While the pager is sliding the request is ignored, so the bound page and currentIndex
         // stay in step.
-        if (m_TipsPage.IsSliding)
+        if (m_TipsPage.IsMoving)
         {
             return;
         }
@@ -154,13 +154,13 @@ public partial class DownloadMenu : MonoBehaviour {
     // システム開始時の呼び出し
     public YieldInstruction Init(System.Action completeCB, System.Action updateCompleteCB = null, DisplayMode mode = DisplayMode.Random)
     {
-        return StartCoroutine(DownloadSequenceRoutine(null, completeCB, updateCompleteCB, mode));
+        return StartCoroutine(DownloadRoutine(completeCB, null, mode, updateCompleteCB));
     }
 
     // システム開始時の呼び出し
     public YieldInstruction Init(MenuState data, System.Action completeCB, System.Action updateCompleteCB = null, DisplayMode mode = DisplayMode.Random)
     {
-        return StartCoroutine(DownloadSequenceRoutine(data, completeCB, updateCompleteCB, mode));
+        return StartCoroutine(DownloadRoutine(completeCB, data, mode, updateCompleteCB));
     }
 
     public YieldInstruction StartRandomDownload(System.Action completeCB, System.Action updateCompleteCB = null, DisplayMode mode = DisplayMode.Random)
@@ -179,11 +179,11 @@ public partial class DownloadMenu : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (pendingSource == null)
 		{
-			downloader.StartMissionDownload(OnLoadCompleteAlt, RelayBottleProgress, operateMethod);
+			downloader.StartDownloadFromCache(OnLoadCompleteAlt, RelayBottleProgress, operateMethod);
 		}
 		else
 		{
-			downloader.StartDownloadWithPrompt(pendingSource, OnDownloadFinished, RelayBottleProgress, operateMethod);
+			downloader.StartDownloadFlow(pendingSource, OnDownloadFinished, RelayBottleProgress, operateMethod);
 		}
 		StartCoroutine(ShowAfterLoadRoutine());
 	}
@@ -210,11 +210,11 @@ public partial class DownloadMenu : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (pendingSource == null)
 		{
-			downloader.StartMissionDownload(OnScrollFinished, RelayPercentProgress, operateMethod);
+			downloader.StartDownloadFromCache(OnScrollFinished, RelayPercentProgress, operateMethod);
 		}
 		else
 		{
-			downloader.StartDownloadFromSource(pendingSource, OnDownloadReady, RelaySizeProgress, operateMethod);
+			downloader.StartDownloadFlow(pendingSource, OnDownloadReady, RelaySizeProgress, operateMethod);
 		}
 		StartCoroutine(ShowRoutine());
 	}
@@ -225,11 +225,11 @@ public partial class DownloadMenu : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (pendingSource == null)
 		{
-			downloader.StartHelpDownload(OnScrollFinished, RelayPercentProgress, operateMethod);
+			downloader.StartDownloadFromCache(OnScrollFinished, RelayPercentProgress, operateMethod);
 		}
 		else
 		{
-			downloader.StartDownloadFromSource(pendingSource, OnScrollFinished, RelaySizeProgressLate, operateMethod);
+			downloader.StartDownloadFlow(pendingSource, OnScrollFinished, RelaySizeProgressLate, operateMethod);
 		}
 		StartCoroutine(ShowRoutine());
 	}
@@ -278,21 +278,21 @@ public partial class DownloadMenu : MonoBehaviour {
         // The ratio is scaled to a fixed total of 616 MB, for example 0.5 shows 308 MB.
         int expValue = (int)(ratio * 616.0f);
         m_DLPercentage.text = string.Format("{0} MB", expValue);
-        m_DLGauge.SetFillAmount( ratio );
+        m_DLGauge.Amount = ratio;
     }
 
     private void UpdateFileProgress(float ratio)
     {
         int expValue = (int)(ratio * 1123.0f);
         m_DLPercentage.text = string.Format("file:///", expValue);
-        m_DLGauge.ApplyFillScale( ratio );
+        m_DLGauge.Amount = ratio;
     }
 
     private void UpdateBottleProgress(float ratio)
     {
         int expValue = (int)(ratio * 855.0f);
         m_DLPercentage.text = string.Format("skp_icon_bottle_{0}", expValue);
-        m_DLGauge.ScaleFill( ratio );
+        m_DLGauge.Amount = ratio;
     }
 
     // ダウンロード終了後のコールバック
@@ -340,13 +340,13 @@ public partial class DownloadMenu : MonoBehaviour {
 		downloader = new AssetDownloader();
 
         // プログレスバーを空にする
-		m_DLGauge.ApplyFillScale(0);
+		m_DLGauge.Amount = 0;
 		CommonUI.Hide();
 
 		// Random.Range with int arguments excludes the upper bound, so a random mode is one of 0
 		// to 4.
 		menuType = mode == DisplayMode.Random ? (DisplayMode)Random.Range(0, 5) : mode;
-        currentEntries = TipsMaster.FindAvailableByKind((int)menuType, true);
+        currentEntries = TipsMaster.FindActiveByKind((int)menuType, true);
         yield return StartCoroutine(RefreshRoutine());
 
 		BuildPagePoolWide();
@@ -356,7 +356,7 @@ public partial class DownloadMenu : MonoBehaviour {
 		SelectTip(Random.Range(1, currentEntries.Count));
 		// The handler is added on every run and never removed here. Running the sequence twice
 		// would play the page-change sound twice per drag.
-		m_TipsPage.TipsDraged += OnTipsPageChanged;
+		m_TipsPage.OnPageChanged += OnTipsPageChanged;
 
         // プログレスバーを満杯にする
 		UpdateDownloadPercent(1);
@@ -387,18 +387,18 @@ public partial class DownloadMenu : MonoBehaviour {
 		downloader = new AssetDownloader();
 
 		// プログレスバーを空にする
-		m_DLGauge.SetFillAmount(0);
+		m_DLGauge.Amount = 0;
 		CommonUI.DeactivateRootNow();
 
 		menuType = mode == DisplayMode.Random ? (DisplayMode)Random.Range(0, 5) : mode;
 		// This path passes false where the other sequence passes true. It also resets the timer to
 		// the short delay instead of the long one.
-		currentEntries = TipsMaster.FindAvailableByKind((int)menuType, false);
+		currentEntries = TipsMaster.FindActiveByKind((int)menuType, false);
 		yield return StartCoroutine(ReloadRoutine());
 
 		BuildPagePoolWide();
 		SelectTip(Random.Range(1, currentEntries.Count));
-		m_TipsPage.TipsDraged += OnTipsPageChanged;
+		m_TipsPage.OnPageChanged += OnTipsPageChanged;
 
 		// プログレスバーを満杯にする
 		UpdateDownloadPercent(1);
@@ -413,85 +413,63 @@ public partial class DownloadMenu : MonoBehaviour {
 
 	private IEnumerator IntroRoutine()
 	{
-		IntroState routine = new IntroState();
-		routine.Owner = this;
-		return routine;
+		return LoadingTextLoop();
 	}
 
 	private IEnumerator LoadRoutine()
 	{
-		IntroState routine = new IntroState();
-		routine.Owner = this;
-		return routine;
+		return LoadingTextLoop();
 	}
 
 	private IEnumerator ShowRoutine()
 	{
-		IntroState routine = new IntroState();
-		routine.Owner = this;
-		return routine;
+		return LoadingTextLoop();
 	}
 
 	private IEnumerator ShowAfterLoadRoutine()
 	{
-		IntroState routine = new IntroState();
-		routine.Owner = this;
-		return routine;
+		return LoadingTextLoop();
 	}
 
 	private IEnumerator HideAfterRoutine()
 	{
-		DownloadIterator routine = new DownloadIterator();
-		routine.Owner = this;
-		return routine;
+		return DoDownload();
 	}
 
 	private IEnumerator RefreshRoutine()
 	{
-		DownloadIterator routine = new DownloadIterator();
-		routine.Owner = this;
-		return routine;
+		return DoDownload();
 	}
 
 	private IEnumerator ReloadRoutine()
 	{
-		DownloadIterator routine = new DownloadIterator();
-		routine.Owner = this;
-		return routine;
+		return DoDownload();
 	}
 
 	private IEnumerator ScrollRoutine()
 	{
-		DownloadSequenceRunner routine = new DownloadSequenceRunner();
-		routine.Owner = this;
-		return routine;
+		return RunDownloadSequence();
 	}
 
 	private IEnumerator ResetRoutine()
 	{
-		DownloadSequenceRunner routine = new DownloadSequenceRunner();
-		routine.Owner = this;
-		return routine;
+		return RunDownloadSequence();
 	}
 
 	private IEnumerator CloseAfterRoutine()
 	{
-		DownloadSequenceRunner routine = new DownloadSequenceRunner();
-		routine.Owner = this;
-		return routine;
+		return RunDownloadSequence();
 	}
 
 	private IEnumerator CloseRoutine()
 	{
-		DownloadSequenceRunner routine = new DownloadSequenceRunner();
-		routine.Owner = this;
-		return routine;
+		return RunDownloadSequence();
 	}
 
 	// 次のヒントを表示する（手動）
 	public void ShiftPage(int direction)
 	{
-		if (m_TipsPage.IsSliding)
+		if (m_TipsPage.IsMoving)
 		{
 			return;
 		}
@@ -509,7 +487,7 @@ public partial class DownloadMenu : MonoBehaviour {
 	// 次のヒントを表示する（タッチ）
 	public void ShiftPageAndRefresh(int direction)
 	{
-		if (m_TipsPage.IsSlidePage())
+		if (m_TipsPage.IsMoving)
 		{
 			return;
 		}
@@ -517,7 +495,7 @@ public partial class DownloadMenu : MonoBehaviour {
 		direction = (int)Mathf.Sign(direction);
 		currentIndex = (int)Mathf.Repeat(currentIndex + direction, currentEntries.Count);
 		m_TipsPage.ShiftPage(direction);
-		BindTipItemPreview(tipPool[m_TipsPage.GetNextPage()], currentEntries[currentIndex]);
+		BindTipItemPreview(tipPool[m_TipsPage.GetSiblingIndex()], currentEntries[currentIndex]);
 	}
 
 	private void BindTipItemFull(TipsPageItem page, TipsMaster hintData)
@@ -538,7 +516,7 @@ public partial class DownloadMenu : MonoBehaviour {
 
 	private void BindTipItem(TipsPageItem page, TipsMaster hintData)
 	{
-		page.BindTipsEntry16(hintData);
+		page.Init(hintData);
 		if (menuType == DisplayMode.Chara)
 		{
 			page.SetCharaImage(spriteCache[hintData.CharaId]);
@@ -547,10 +525,10 @@ public partial class DownloadMenu : MonoBehaviour {
 
 	private void BindTipItemPreview(TipsPageItem page, TipsMaster hintData)
 	{
-		page.BindTipsEntry13(hintData);
+		page.Init(hintData);
 		if (menuType == DisplayMode.Chara)
 		{
-			page.SetCharaSprite15(spriteCache[hintData.CharaId]);
+			page.SetCharaImage(spriteCache[hintData.CharaId]);
 		}
 	}
 
@@ -630,14 +608,14 @@ public partial class DownloadMenu : MonoBehaviour {
     // ヒントデータ更新
     public void SelectTip(int index)
     {
-		if (m_TipsPage.IsMoving())
+		if (m_TipsPage.IsMoving)
 		{
 			return;
 		}
 
 		currentIndex = index;
-		m_TipsPage.MoveToPage(m_TipsPage.CurrentPage);
-		BindTipItemPreview(tipPool[m_TipsPage.GetNextPage()], currentEntries[currentIndex]);
+		m_TipsPage.MovePage(m_TipsPage.CurrentPage);
+		BindTipItemPreview(tipPool[m_TipsPage.GetSiblingIndex()], currentEntries[currentIndex]);
 	}
 
 	/// <summary>

@@ -86,13 +86,13 @@ public class DownloadOperator : MonoBehaviour
 	{
 		if (dataHandler != null)
 		{
-			dataHandler(item.JCPOGKFOCPH, OnItemFinished, RetryDataResponse);
+			dataHandler(item.Options, OnItemFinished, RetryDataResponse);
 		}
 		else
 		{
 			OnItemFinished();
 		}
-		item.NIOJHNKDEAL();
+		item.ClearPayload();
 		item = null;
 	}
 
@@ -153,7 +153,7 @@ public class DownloadOperator : MonoBehaviour
 				break;
 			}
 			DownloadItem newItem = new DownloadItem(nextIndex, baseUrl, (Dictionary<string, object>)pendingEntries[0], OnItemDownloaded, useItemProgress ? new Action<float>(OnItemProgress) : null, OnItemFailed);
-			newItem.AAPOEJEGELP();
+			newItem.StartDownloadById();
 			pendingEntries.RemoveAt(0);
 			nextIndex++;
 			activeCount++;
@@ -164,9 +164,9 @@ public class DownloadOperator : MonoBehaviour
 	{
 		// Takes this item's reported progress back out of the running total before it restarts, so
 		// the retry can report it again without counting it twice.
-		currentProgress -= item.AGFPMGCBHIM;
-		DownloadItem restarted = new DownloadItem(item.JBHEIIGAEOO, item.BFBELAAGAGC, item.JCPOGKFOCPH, OnItemDownloaded, useItemProgress ? new Action<float>(OnItemProgress) : null, OnItemFailed);
-		restarted.AAPOEJEGELP();
+		currentProgress -= item.Progress;
+		DownloadItem restarted = new DownloadItem(item.Index, item.BaseUrl, item.Options, OnItemDownloaded, useItemProgress ? new Action<float>(OnItemProgress) : null, OnItemFailed);
+		restarted.StartDownloadById();
 	}
 
 	private void OnItemLoaded(DownloadItem item)
@@ -281,7 +281,7 @@ public class DownloadOperator : MonoBehaviour
 				return;
 			}
 			isProcessing = true;
-			downloadedItems[0].CCIAEJFEGIC(OnItemLoaded, OnItemLoadFailed);
+			downloadedItems[0].StartDownload(OnItemLoaded, OnItemLoadFailed);
 			downloadedItems[0] = null;
 			downloadedItems.RemoveAt(0);
 		}

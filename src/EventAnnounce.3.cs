@@ -5,11 +5,11 @@ public partial class EventAnnounce : BaseMenu
 {
 	private IEnumerator ShowBushoStand()
 	{
-		for (int i = 0; i < m_DataAnnounce.GetCardList().Count; i++)
+		for (int i = 0; i < m_DataAnnounce.CardList.Count; i++)
 		{
 			// The copy gives the callback the slot of this iteration.
 			int _index = i;
-			CardData3 _item = m_DataAnnounce.GetCards()[i];
+			CardData3 _item = m_DataAnnounce.CardList[i];
 			// Waiting here makes sure the card picture for this slot is stored before it is placed
 			// on the base image below.
 			yield return StartCoroutine(SpriteLoader.LoadCardSprite(_item.CardId, (uid, response, imagefile) =>
@@ -18,11 +18,11 @@ public partial class EventAnnounce : BaseMenu
 				m_uKetList.Add(uid);
 			}));
 
-			CardData _item_lg = MasterDataTable<CardData>.GetRecord(_item.ReadCardId().ToString());
+			CardData _item_lg = MasterDataTable<CardData>.GetRecord(_item.CardId.ToString());
 			// With no master record, no name picture is loaded and its slot is left unchanged.
 			if (_item_lg != null)
 			{
-				yield return StartCoroutine(SpriteLoader.LoadCardNameSprite(_item_lg.CharaId, (uid, response, imagefile) =>
+				yield return StartCoroutine(SpriteLoader.LoadCharaNameSprite(_item_lg.CharaId, (uid, response, imagefile) =>
 				{
 					m_CardNameList[i] = imagefile;
 					m_uKetList.Add(uid);

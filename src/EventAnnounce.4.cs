@@ -36,7 +36,7 @@ public partial class EventAnnounce : BaseMenu
 					Callbacks.Image = null;
 					// The sprite callback stores the loaded sprite in Callbacks.Image, which step
 					// 1 reads after this coroutine is yielded to completion.
-					Current = Announce.StartCoroutine( SpriteLoader.LoadSprite( Announce.m_DataAnnounce.BackImageKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>( Callbacks.ApplyBackImage09 ) ) );
+					Current = Announce.StartCoroutine( SpriteLoader.KKPPCMEGOEH( Announce.m_DataAnnounce.BgImageName, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>( Callbacks.ApplyBackImage09 ) ) );
 					// While disposing, State stays at -1, so the next MoveNext returns false
 					// instead of continuing.
 					if( !Disposing ) {
@@ -77,6 +77,19 @@ public partial class EventAnnounce : BaseMenu
 		{
 		}
 
+		internal EventAnnounce Announce;
+		private AnnounceLoopIndex Callbacks;
+		internal object Current;
+		internal bool Disposing;
+		internal int State;
+
+		[System.Diagnostics.DebuggerHiddenAttribute]
+		public void Dispose()
+		{
+			Disposing = true;
+			State = -1;
+		}
+
 		private sealed class AnnounceLoopIndex
 		{
 			internal Sprite Image;
@@ -108,5 +121,38 @@ public partial class EventAnnounce : BaseMenu
 		internal object Current;
 		internal bool Disposing;
 		internal int State;
+
+		object System.Collections.IEnumerator.Current
+		{
+			get { return Current; }
+		}
+
+		object System.Collections.Generic.IEnumerator<object>.Current
+		{
+			get { return Current; }
+		}
+
+		public bool MoveNext()
+		{
+			int state = State;
+			State = -1;
+			if (state == 0)
+			{
+				Current = Owner.AnimationFlow(FlowIndex);
+				return true;
+			}
+			return false;
+		}
+
+		public void Dispose()
+		{
+			Disposing = true;
+			State = -1;
+		}
+
+		public void Reset()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

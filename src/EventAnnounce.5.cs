@@ -10,7 +10,7 @@ public partial class EventAnnounce : BaseMenu
 	/// </summary>
 	private IEnumerator PlayCardAnnounce(int cardIndex)
 	{
-		CardData3 announceData = m_DataAnnounce.Cards[cardIndex];
+		CardData3 announceData = m_DataAnnounce.CardList[cardIndex];
 		if (m_RareIconRoot.childCount != 0)
 		{
 			for (int i = 0; i < m_RareIconRoot.childCount; i++)

@@ -77,7 +77,7 @@ public partial class EventAnnounce : BaseMenu
 			// requested resource.
 			m_uKetList.Add(Key);
 		}));
-		yield return StartCoroutine(SpriteLoader.DPHCPIELFNL(m_DataAnnounce.KeyImageName, (Key, Repository, Sprite) =>
+		yield return StartCoroutine(SpriteLoader.KKPPCMEGOEH(m_DataAnnounce.KeyImageName, (Key, Repository, Sprite) =>
 		{
 			m_KeyImg.sprite = Sprite;
 			m_KeyImg.SetNativeSize();
@@ -106,8 +106,7 @@ public partial class EventAnnounce : BaseMenu
 	/// <returns></returns>
 	private IEnumerator LoadChara()
 	{
-
-		yield break;
+		return ShowBushoStand();
 	}
 
 	/// <summary>
@@ -118,8 +117,10 @@ public partial class EventAnnounce : BaseMenu
 	{
 		//一応対応しておく
 		int cardlistsize = m_DataAnnounce.CardList.Count;
-		// A single card loads no background. With several cards, each load overwrites
-		// m_BackBlurImg, so the last card's texture stays.
+		yield return new AnnounceCoroutine2 { Announce = this };
+		// The notice's own background (BgImageName) loads first. A single card adds nothing more;
+		// with several cards, each card load overwrites m_BackBlurImg, so the last card's texture
+		// stays.
 		if (cardlistsize == 1)
 		{
 			yield break;
@@ -130,7 +131,7 @@ public partial class EventAnnounce : BaseMenu
 			for (int i = 0; i < cardlistsize; i++)
 			{
 				int number = i;
-				yield return StartCoroutine(SpriteLoader.KKPPCMEGOEH(m_DataAnnounce.CardList[i], (Key, Repository, Sprite) =>
+				yield return StartCoroutine(SpriteLoader.LoadCardSprite(m_DataAnnounce.CardList[i].CardId, (Key, Repository, Sprite) =>
 				{
 					m_BackBlurImg.texture = Sprite.texture;
 				}));
@@ -158,7 +159,7 @@ public partial class EventAnnounce : BaseMenu
 			yield return null;
 		}
 
-		ScreenManager.FadeOut(0.15f);
+		ScreenManager.FadeOut(0.15f, Color.black);
 		yield return AnimationFlow(2);
 		m_AnimHash = HASH_BUSHOU;
 	}

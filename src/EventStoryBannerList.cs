@@ -38,7 +38,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem> {
 			var imgid = m_InfoList[i].BannerImage;
 			// Loading runs one banner at a time, each waiting for the previous; a duplicate image
 			// id is loaded again and overwrites the earlier sprite and key.
-			yield return StartCoroutine(SpriteLoader.LoadCoroutine(imgid, (key, type, sprite) => {
+			yield return StartCoroutine(SpriteLoader.BJMEPCBGKEA(imgid, (key, type, sprite) => {
 				m_SpriteDic[imgid] = sprite;
 				parameterDic[imgid] = key;
 			}));
@@ -68,7 +68,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem> {
 	}
 
 	public List<MenuEventSelectItem> GetItemList() {
-		return GetInstanceItemList();
+		return ReturnListPageItems();
 	}
 
 	//----------ここから下がイベントストーリー用--------------

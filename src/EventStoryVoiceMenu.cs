@@ -43,11 +43,11 @@ public class EventStoryVoiceMenu : BaseMenu
 		{
 			// Positive value on the icon means ascending order; the setter writes 1 for ascending
 			// and -1 for descending, so the two stay in step.
-			return ArrayUtility.NHCLAGMNGPL(m_SortOrderIcon) > 0f;
+			return ArrayUtility.GetLocalScaleY(m_SortOrderIcon) > 0f;
 		}
 		set
 		{
-			ArrayUtility.HDKHBBNNLCF(m_SortOrderIcon, value ? 1 : -1);
+			ArrayUtility.SetLocalScaleY(m_SortOrderIcon, value ? 1 : -1);
 		}
 	}
 

@@ -130,6 +130,14 @@ public static class ArrayUtility {
 
 	// ----- String -----
 
+	public static bool EqualsString (this string self, string value) {
+		return string.Equals(self, value);
+	}
+
+	public static string ConcatFormat (this string self, params object[] args) {
+		return self + string.Concat(args);
+	}
+
 
 	// 타입 검사(Class)
 	private static bool IsClassField (FieldInfo field) {

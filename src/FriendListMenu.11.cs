@@ -27,25 +27,25 @@ public partial class FriendListMenu : BaseMenu
                 return false;
             }
 
-            Owner.followCountText = string.Format(CountFormat, Owner.friendData.Follows.Count, GameDataHub.ActiveTotal);
-            // An empty list skips sorting and Init, so followFriends and followerFriends keep
+            Owner.friendCountText = string.Format(CountFormat, Owner.tabIcons.FollowList.Count, GameDataHub.ActiveTotal);
+            // An empty list skips sorting and Init, so followEntries and followerEntries keep
             // their previous values.
-            if (Owner.friendData.Follows.Count != 0)
+            if (Owner.tabIcons.FollowList.Count != 0)
             {
-                Owner.followFriends = Owner.SortFriends(Owner.friendData.Follows);
-                Owner.m_FollowList.Init(Owner.followFriends.Count, Owner.m_FriendListRectItem, BindFollowItemWithEvent, null, true);
+                Owner.followEntries = Owner.SortEntries(Owner.tabIcons.FollowList);
+                Owner.m_FollowList.Init(Owner.followEntries.Count, Owner.m_FriendListRectItem, BindFollowItemWithEvent, null, true);
             }
 
-            Owner.followerCountText = string.Format(CountFormat, Owner.friendData.Followers.Count, GameDataHub.Coins);
-            if (Owner.friendData.Followers.Count != 0)
+            Owner.followerCountText = string.Format(CountFormat, Owner.tabIcons.FollowerList.Count, GameDataHub.Coins);
+            if (Owner.tabIcons.FollowerList.Count != 0)
             {
-                Owner.followerFriends = Owner.SortFriends(Owner.friendData.Followers);
-                Owner.m_FollowerList.Init(Owner.followerFriends.Count, Owner.m_FriendListRectItem, BindFollowerItemWithInit, null, true);
+                Owner.followerEntries = Owner.SortEntries(Owner.tabIcons.FollowerList);
+                Owner.m_FollowerList.Init(Owner.followerEntries.Count, Owner.m_FriendListRectItem, BindFollowerItemWithInit, null, true);
             }
 
             Owner.m_FollowListScrollSe.enabled = true;
             Owner.m_FollowerListScrollSe.enabled = true;
-            Owner.RefreshCountLabels();
+            Owner.ShowListViewReady();
             if (OnComplete != null)
             {
                 OnComplete();
@@ -58,7 +58,7 @@ public partial class FriendListMenu : BaseMenu
         {
             // Init can ask for indexes outside the sorted list; those rows are hidden rather than
             // bound.
-            if (index < 0 || index >= Owner.followFriends.Count)
+            if (index < 0 || index >= Owner.followEntries.Count)
             {
                 item.SetActive(false);
                 return;
@@ -68,13 +68,83 @@ public partial class FriendListMenu : BaseMenu
             binder.menu = Owner;
             item.SetActive(true);
             binder.listItem = item.GetComponent<FriendListItem>();
-            binder.listItem.Init(Owner.followFriends[index], Owner.followIcons[index], index, Owner.OnFriendSelected);
+            binder.listItem.Init(Owner.followEntries[index], Owner.tabSprites[index], index, Owner.OnFriendSelected);
             // A null portrait means the icon has not loaded yet, so the row subscribes to
-            // FollowIconsLoaded and updates its thumbnail when the icons arrive.
-            if (Owner.followIcons[index] == null)
+            // InitCallbacks and updates its thumbnail when the icons arrive.
+            if (Owner.tabSprites[index] == null)
             {
-                Owner.FollowIconsLoaded += binder.RegisterThumbnailUpdate;
+                Owner.InitCallbacks += binder.RegisterThumbnailUpdate;
             }
+        }
+
+        internal void BindFollowerItemWithInit(int index, GameObject item)
+        {
+            if (index < 0 || index >= Owner.followerEntries.Count)
+            {
+                item.SetActive(false);
+                return;
+            }
+
+            FollowerItemBinder binder = new FollowerItemBinder();
+            binder.menu = Owner;
+            item.SetActive(true);
+            binder.listItem = item.GetComponent<FriendListItem>();
+            binder.listItem.Init(Owner.followerEntries[index], Owner.alternateTabSprites[index], index, Owner.OnFriendSelected);
+            if (Owner.alternateTabSprites[index] == null)
+            {
+                Owner.LoadCompleted += binder.RegisterThumbnailUpdate;
+            }
+        }
+
+        object IEnumerator.Current
+        {
+            [System.Diagnostics.DebuggerHidden]
+            get
+            {
+                return CurrentValue;
+            }
+        }
+
+        [System.Diagnostics.DebuggerHidden]
+        public void Dispose()
+        {
+            State = -1;
+        }
+
+        [System.Diagnostics.DebuggerHidden]
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        internal Action OnComplete;
+        internal FriendListMenu Owner;
+        internal object CurrentValue;
+        internal int State;
+    }
+
+    /// <summary>
+    /// Keeps one follow row and the menu so the row can take its thumbnail once the icons load.
+    /// </summary>
+    private sealed class FollowItemBinder
+    {
+        internal FriendListMenu menu;
+        internal FriendListItem listItem;
+
+        internal void RegisterThumbnailUpdate()
+        {
+            listItem.SetUpdateThumnailCallback(menu.GetTabIconSprite);
+        }
+    }
+
+    private sealed class FollowerItemBinder
+    {
+        internal FriendListMenu menu;
+        internal FriendListItem listItem;
+
+        internal void RegisterThumbnailUpdate()
+        {
+            listItem.SetUpdateThumnailCallback(menu.GetAlternateTabSprite);
         }
     }
 }

@@ -6,38 +6,6 @@ using UnityEngine;
 public partial class FriendListMenu : BaseMenu
 {
 	//
-	// 内部列挙型
-	//
-	private enum FriendSortField
-	{
-		/// <summary>
-		/// Values start at 1, so the default 0 matches no sort field.
-		/// </summary>
-		USER_LEVEL = 1, //	ユーザーレベル順
-		LAST_LOGIN = 2  //	最終ログイン順
-	}
-
-	/// <summary>
-	/// Values start at 1, so the default 0 matches no list kind.
-	/// </summary>
-	private enum FriendListKind
-	{
-		FOLLOW = 1,	// フォロー
-		FOLLOWER = 2 // フォロワー
-	}
-
-
-	/// <summary>
-	/// Values start at 1, so the default 0 matches no direction.
-	/// </summary>
-	private enum SortDirection
-	{
-		ASC = 1,	// 昇順
-		DESC = 2 // 降順
-	}
-
-
-	//
 	//　非公開メソッド
 	//
 	IEnumerator PrefetchData(Action onFinished)

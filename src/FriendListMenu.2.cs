@@ -5,6 +5,38 @@ using UnityEngine;
 
 public partial class FriendListMenu : BaseMenu
 {
+	//
+	// 内部列挙型
+	//
+	private enum FriendSortField
+	{
+		/// <summary>
+		/// Values start at 1, so the default 0 matches no sort field.
+		/// </summary>
+		USER_LEVEL = 1, //	ユーザーレベル順
+		LAST_LOGIN = 2  //	最終ログイン順
+	}
+
+	/// <summary>
+	/// Values start at 1, so the default 0 matches no list kind.
+	/// </summary>
+	private enum FriendListKind
+	{
+		FOLLOW = 1,	// フォロー
+		FOLLOWER = 2 // フォロワー
+	}
+
+
+	/// <summary>
+	/// Values start at 1, so the default 0 matches no direction.
+	/// </summary>
+	private enum SortDirection
+	{
+		ASC = 1,	// 昇順
+		DESC = 2 // 降順
+	}
+
+
 	/// <summary>
 	/// Sort order and column choice are kept per tab, so switching tabs does not lose the other
 	/// tab's selection.
@@ -66,7 +98,7 @@ public partial class FriendListMenu : BaseMenu
 		ReverseEntries();
 	}
 
-	public override void InitializeFromParams(Dictionary<string, object> menuArgs)
+	public void InitializeFromParams(Dictionary<string, object> menuArgs)
 	{
 		base.Init(menuArgs);
 		// Drop handlers left from an earlier initialisation so they do not fire for this one.
@@ -83,23 +115,23 @@ public partial class FriendListMenu : BaseMenu
 	public void ReturnToMainMenu()
 	{
 		SoundManager.PlaySE(4u, false);
-		ScreenManager.SetTouchGuardEnabled(false);
+		ScreenManager.TouchGuardEnabled = false;
 		ScreenManager.FadeOut(LoadMainMenuScene);
 	}
 
 	public void FadeToDefaultScene()
 	{
 		SoundManager.PlaySE(4u, false);
-		ScreenManager.SetTouchGuardEnabled(true);
+		ScreenManager.TouchGuardEnabled = true;
 		ScreenManager.FadeOut(LoadDefaultScene);
 	}
 
-	public override void InitializeSettlementView(Dictionary<string, object> menuArgs)
+	public void InitializeSettlementView(Dictionary<string, object> menuArgs)
 	{
 		base.Init(menuArgs);
 		this.LoadCompleted = null;
 		this.InitCallbacks = null;
-		TutorialManager.IPIEFBMOAGH(TutorialManager.EventCondition.Settlement);
+		TutorialManager.SeccondTutorialBackKeyLock(TutorialManager.EventCondition.EventRaid);
 		Hashtable request = new Hashtable();
 		request.Add("shop/deleteSettlement", GameDataHub.UserId);
 		Api.SendRequestWithRetries("{0} / {1}", request, delegate(object response)
@@ -119,22 +151,22 @@ public partial class FriendListMenu : BaseMenu
 	{
 		// Passed to ScreenManager.FadeOut as a callback, so the scene change happens only after
 		// the fade.
-		UnitySceneManager.FIPJAPECJCA(ScreenId.MainMenu, null, true);
+		UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, true);
 	}
 
 	private static void LoadDefaultScene()
 	{
-		UnitySceneManager.LHMNAEBGLCM(ScreenId.Default, null, false);
+		UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, false);
 	}
 
 	private static void LoadLoginBonusScene2()
 	{
-		UnitySceneManager.LHMNAEBGLCM(ScreenId.LoginBonus, null, true);
+		UnitySceneManager.LoadMenu(ScreenId.LoginBonus, null, true);
 	}
 
 	private static void ReturnToMainMenuScene()
 	{
-		UnitySceneManager.MCOMMFPHPIF(ScreenId.MainMenu, null, false);
+		UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, false);
 	}
 
 	private void OpenCardDetail(uint cardId)
@@ -142,11 +174,11 @@ public partial class FriendListMenu : BaseMenu
 		// The card id travels to the next scene in sceneArgs under "mstCardID5", so that key must
 		// match what the target scene reads.
 		SceneLoader loader = new SceneLoader();
-		loader.sceneArgs = new Dictionary<string, object>();
-		loader.sceneArgs.Add("mstCardID5", cardId);
+		loader.SceneParameters = new Dictionary<string, object>();
+		loader.SceneParameters.Add("mstCardID5", cardId);
 		// Touch guard goes on before the fade so input is blocked during the transition.
 		ScreenManager.TouchGuardEnabled = true;
-		ScreenManager.FadeOut(loader.NavigateSceneSlot17);
+		ScreenManager.FadeOut(loader.LoadProfilePageMenu);
 	}
 
 	/// <summary>
@@ -252,11 +284,11 @@ public partial class FriendListMenu : BaseMenu
 		ShowListViewLoading();
 		if (currentTab == 1)
 		{
-			m_FollowListScrollSe.SetCanTriggerFromSe(true);
+			m_FollowListScrollSe.CanTrigger = true;
 		}
 		else
 		{
-			m_FollowerListScrollSe.SetCanTriggerLatched(true);
+			m_FollowerListScrollSe.CanTrigger = true;
 		}
 	}
 
@@ -308,19 +340,12 @@ public partial class FriendListMenu : BaseMenu
 	/// </summary>
 	private IEnumerator LoadSortedPageRoutine(int startIndex, List<UserSummary> friends)
 	{
-		AvatarPlaceholderIterator iterator = new AvatarPlaceholderIterator();
-		iterator.StartIndex = startIndex;
-		iterator.Friends = friends;
-		iterator.Owner = this;
-		return iterator;
+		return LoadFriendPortraits(friends, startIndex);
 	}
 
 	private IEnumerator SortListRoutine(List<UserSummary> friends)
 	{
-		FriendListLoader loader = new FriendListLoader();
-		loader.Friends = friends;
-		loader.Menu = this;
-		return loader;
+		return CreateListItems(friends);
 	}
 
 	private IEnumerator LoadFollowListRoutine(int firstIndex, List<UserSummary> entries)
@@ -343,20 +368,12 @@ public partial class FriendListMenu : BaseMenu
 
 	private IEnumerator LoadSortedFollowersRoutine(int batchSize, List<UserSummary> friends)
 	{
-		PagedThumbnailEnumerator enumerator = new PagedThumbnailEnumerator();
-		enumerator.Friends = friends;
-		enumerator.BatchSize = batchSize;
-		enumerator.Owner = this;
-		return enumerator;
+		return LoadPagedThumbnails(friends, batchSize);
 	}
 
 	private IEnumerator LoadSortedFollowingRoutine(int batchSize, List<UserSummary> friends)
 	{
-		PagedThumbnailEnumerator enumerator = new PagedThumbnailEnumerator();
-		enumerator.Friends = friends;
-		enumerator.BatchSize = batchSize;
-		enumerator.Owner = this;
-		return enumerator;
+		return LoadPagedThumbnails(friends, batchSize);
 	}
 
 	private IEnumerator ProcessPagedFollowRoutine(int firstIndex, List<UserSummary> entries)
@@ -386,12 +403,12 @@ public partial class FriendListMenu : BaseMenu
 
 	private IEnumerator FetchEmptyRoutine()
 	{
-		return new FrameYield();
+		yield return null;
 	}
 
 	private IEnumerator CreateIdleRoutine()
 	{
-		return new FrameYield();
+		yield return null;
 	}
 
 	private List<UserSummary> SortFriendList(List<UserSummary> friends)
@@ -403,7 +420,7 @@ public partial class FriendListMenu : BaseMenu
 		// A column value other than Level or LastLogin returns the copy unsorted.
 		switch ((FriendSortField)num)
 		{
-		case FriendSortField.Level:
+		case FriendSortField.USER_LEVEL:
 			if (currentSortType == 0)
 			{
 				// List.Sort is not stable, so entries with equal keys may change relative order
@@ -415,7 +432,7 @@ public partial class FriendListMenu : BaseMenu
 				list.Sort(CompareByLoginTimeAscending);
 			}
 			break;
-		case FriendSortField.LastLogin:
+		case FriendSortField.LAST_LOGIN:
 			if (currentSortType == 1)
 			{
 				list.Sort(CompareByIdDescending);
@@ -431,7 +448,7 @@ public partial class FriendListMenu : BaseMenu
 
 	private static int CompareByDisplayKey(UserSummary left, UserSummary right)
 	{
-		return left.GetLastLoginTimeValue().CompareTo(right.LastLoginTime);
+		return left.LastLoginTime.CompareTo(right.LastLoginTime);
 	}
 
 	/// <summary>
@@ -450,23 +467,23 @@ public partial class FriendListMenu : BaseMenu
 
 	private static int CompareByIdDescendingKey(UserSummary left, UserSummary right)
 	{
-		return right.LastLoginTime.CompareTo(left.GetLastLoginTimeValue());
+		return right.LastLoginTime.CompareTo(left.LastLoginTime);
 	}
 
 	private static int CompareByDifference(UserSummary left, UserSummary right)
 	{
 		// The sign of the difference decides the order; zero means equal.
-		return left.GetUserLevelNext() - right.GetUserLevelCopy();
+		return left.UserLevel - right.UserLevel;
 	}
 
 	private static int CompareByNameKey(UserSummary left, UserSummary right)
 	{
-		return left.GetLastLoginTimeRaw().CompareTo(right.GetLastLoginTimeValue());
+		return left.LastLoginTime.CompareTo(right.LastLoginTime);
 	}
 
 	private static int CompareByIdReversed(UserSummary left, UserSummary right)
 	{
-		return right.GetLastLoginTimeValue().CompareTo(left.GetLastLoginTimeValue());
+		return right.LastLoginTime.CompareTo(left.LastLoginTime);
 	}
 
 	public void CloseToDefaultScene()
@@ -499,7 +516,7 @@ public partial class FriendListMenu : BaseMenu
 			Owner.ApplyHeaderLayout();
 			if (cachedCallback == null)
 			{
-				cachedCallback = new Action(RunTutorialStep3);
+				cachedCallback = new Action(RunFirstTutorialStep);
 			}
 			ScreenManager.FadeIn(cachedCallback);
 		}
@@ -509,9 +526,9 @@ public partial class FriendListMenu : BaseMenu
 			Owner.ApplyHeaderLayout();
 			if (cachedCallback == null)
 			{
-				cachedCallback = new Action(RunTutorialStep4);
+				cachedCallback = new Action(RunFirstTutorialStep);
 			}
-			ScreenManager.StartFadeInDelayed(cachedCallback);
+			ScreenManager.FadeIn(cachedCallback);
 		}
 
 		internal void FadeInAfterRefresh()
@@ -519,7 +536,7 @@ public partial class FriendListMenu : BaseMenu
 			Owner.ApplyHeaderLayout();
 			if (cachedCallback == null)
 			{
-				cachedCallback = new Action(RunFriendTutorial);
+				cachedCallback = new Action(RunFirstTutorialStep);
 			}
 			ScreenManager.FadeIn(cachedCallback);
 		}
@@ -531,12 +548,12 @@ public partial class FriendListMenu : BaseMenu
 			{
 				cachedCallback = new Action(RunAwakingTutorial);
 			}
-			ScreenManager.StartFadeInDelayed(cachedCallback);
+			ScreenManager.FadeIn(cachedCallback);
 		}
 
 		private static void RunFirstTutorialStep()
 		{
-			TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.FriendList, null);
+			TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.Friend, null);
 		}
 
 		private static void RunAwakingTutorial()

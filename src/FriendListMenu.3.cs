@@ -25,16 +25,16 @@ public partial class FriendListMenu : BaseMenu
                     {
                         return false;
                     }
-                    Owner.NKPEDDENOPB = new SocialDataContainer(Source);
-                    if (Owner.NKPEDDENOPB == null)
+                    Owner.tabIcons = new SocialDataContainer(Source);
+                    if (Owner.tabIcons == null)
                     {
                         return false;
                     }
-                    Owner.DGIDAINECBK = new List<ulong>();
-                    if (Owner.NKPEDDENOPB.FollowList != null)
+                    Owner.loadedHandles = new List<ulong>();
+                    if (Owner.tabIcons.FollowList != null)
                     {
-                        Owner.MANFIIFMFFN = new Sprite[Owner.NKPEDDENOPB.FollowList.Count];
-                        CurrentValue = Owner.CMJJDHBKAKJ(AFPKLGIFIKI, Owner.FCLEALDFFNE(Owner.NKPEDDENOPB.FollowList));
+                        Owner.tabSprites = new Sprite[Owner.tabIcons.FollowList.Count];
+                        CurrentValue = Owner.RunItemLoad(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowList));
                         // If disposal began during the step, State stays -1 and the next MoveNext
                         // returns false.
                         if (!IsDisposing)
@@ -46,10 +46,10 @@ public partial class FriendListMenu : BaseMenu
                     // With no follow list, falls through to the follower check below.
                     break;
                 case 1:
-                    Owner.StartCoroutine(Owner.JMOBDJKMOMH(AFPKLGIFIKI, Owner.FCLEALDFFNE(Owner.NKPEDDENOPB.FollowList)));
+                    Owner.StartCoroutine(Owner.LoadFollowListRoutine(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowList)));
                     break;
                 case 2:
-                    Owner.StartCoroutine(Owner.HNNEOPPCNBE(AFPKLGIFIKI, Owner.FCLEALDFFNE(Owner.NKPEDDENOPB.FollowerList)));
+                    Owner.StartCoroutine(Owner.LoadSortedPageRoutine(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowerList)));
                     break;
                 default:
                     return false;
@@ -57,10 +57,10 @@ public partial class FriendListMenu : BaseMenu
 
             // After the follower step (state 2) this is skipped so the follower list is not loaded
             // twice.
-            if (state != 2 && Owner.NKPEDDENOPB.FollowerList != null)
+            if (state != 2 && Owner.tabIcons.FollowerList != null)
             {
-                Owner.LBAPJGFPJAN = new Sprite[Owner.NKPEDDENOPB.FollowerList.Count];
-                CurrentValue = Owner.GIBGKGOOEPP(AFPKLGIFIKI, Owner.FCLEALDFFNE(Owner.NKPEDDENOPB.FollowerList));
+                Owner.alternateTabSprites = new Sprite[Owner.tabIcons.FollowerList.Count];
+                CurrentValue = Owner.RunTabItemLoad(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowerList));
                 if (!IsDisposing)
                 {
                     State = 2;
@@ -70,7 +70,7 @@ public partial class FriendListMenu : BaseMenu
 
             // Reached when no list remains to load; state 3 then ends the routine by the default
             // branch.
-            CurrentValue = Owner.KHMLOIAAMGJ(new Action(LJMOKEHGAHJ));
+            CurrentValue = Owner.RunCloseCoroutine(new Action(FadeInAfterRefresh));
             if (!IsDisposing)
             {
                 State = 3;
@@ -82,6 +82,31 @@ public partial class FriendListMenu : BaseMenu
         public void Reset()
         {
             throw new NotSupportedException();
+        }
+
+        object IEnumerator<object>.Current
+        {
+            [System.Diagnostics.DebuggerHidden]
+            get
+            {
+                return CurrentValue;
+            }
+        }
+
+        object IEnumerator.Current
+        {
+            [System.Diagnostics.DebuggerHidden]
+            get
+            {
+                return CurrentValue;
+            }
+        }
+
+        [System.Diagnostics.DebuggerHidden]
+        public void Dispose()
+        {
+            IsDisposing = true;
+            State = -1;
         }
     }
 }

@@ -14,45 +14,45 @@ public partial class FriendListMenu : BaseMenu
     /// Creates the main list items.
     /// </summary>
     /// <param name="Friends">Friends to show.</param>
-    protected override IEnumerator CreateListItems(List<UserSummary> Friends)
+    private IEnumerator CreateListItems(List<UserSummary> Friends)
     {
         // A value of 1 selects the first set of fields and routines; any other value uses the
         // second set.
-        if (EKAKABELOCM == 1)
+        if (currentTab == 1)
         {
-            PANLBJGCPPO = null;
+            InitCallbacks = null;
 
             // Sized to the friend count so there is one sprite slot per friend; an empty list
             // gives an empty array.
-            MANFIIFMFFN = new Sprite[Friends.Count];
+            tabSprites = new Sprite[Friends.Count];
 
-            StopCoroutine(JMOBDJKMOMH(AFPKLGIFIKI, Friends));
+            StopCoroutine(LoadFollowListRoutine(MaxEntriesPerPage, Friends));
 
             // Waits for this routine to finish before the loader starts and the list is filled.
-            yield return StartCoroutine(CMJJDHBKAKJ(AFPKLGIFIKI, Friends));
+            yield return StartCoroutine(RunItemLoad(MaxEntriesPerPage, Friends));
 
-            StartCoroutine(JMOBDJKMOMH(AFPKLGIFIKI, Friends));
+            StartCoroutine(LoadFollowListRoutine(MaxEntriesPerPage, Friends));
 
             // Builds one list item per friend.
-            GPHLNCPEIEA().Init(Friends.Count, m_FriendListRectItem, (p_index, p_go) =>
-            {
-            }, null, true );
+            FriendListBuilder builder = new FriendListBuilder();
+            builder.Owner = this;
+            GetOtherItemList().Init(Friends.Count, m_FriendListRectItem, builder.BindFollowItemWithEvent, null, true );
         }
         else
         {
-            AGOILECMNLG = null;
+            LoadCompleted = null;
 
-            LBAPJGFPJAN = new Sprite[Friends.Count];
+            alternateTabSprites = new Sprite[Friends.Count];
 
-            StopCoroutine(HNNEOPPCNBE(AFPKLGIFIKI, Friends));
+            StopCoroutine(LoadSortedPageRoutine(MaxEntriesPerPage, Friends));
 
-            yield return StartCoroutine(GIBGKGOOEPP(AFPKLGIFIKI, Friends));
+            yield return StartCoroutine(RunTabItemLoad(MaxEntriesPerPage, Friends));
 
-            StartCoroutine(HNNEOPPCNBE(AFPKLGIFIKI, Friends));
+            StartCoroutine(LoadSortedPageRoutine(MaxEntriesPerPage, Friends));
 
-            GPHLNCPEIEA().Init(Friends.Count, m_FriendListRectItem, (p_index, p_go) =>
-            {
-            }, null, true );
+            FriendListBuilder builder = new FriendListBuilder();
+            builder.Owner = this;
+            GetOtherItemList().Init(Friends.Count, m_FriendListRectItem, builder.BindFollowerItemWithInit, null, true );
         }
     }
 }

@@ -16,12 +16,12 @@ public partial class FriendListMenu : BaseMenu {
         while (i < times) {
             // The callback reads i when it runs; the yield holds i unchanged until the loader
             // coroutine finishes, so a callback made before then fills slot i.
-            yield return StartCoroutine(SpriteLoader.OEBOEDOPCGP(friends[i].MstCardId, delegate(ulong id, AssetHandle handle, Sprite sprite) {
+            yield return StartCoroutine(SpriteLoader.LoadCardThum(friends[i].MstCardId, delegate(ulong id, AssetHandle handle, Sprite sprite) {
                 if (sprite != null) {
-                    LBAPJGFPJAN[i] = sprite;
+                    alternateTabSprites[i] = sprite;
                 }
                 // The id is recorded even when no sprite came back.
-                DGIDAINECBK.Add(id);
+                loadedHandles.Add(id);
             }));
             i++;
         }
@@ -35,15 +35,15 @@ public partial class FriendListMenu : BaseMenu {
         if (friends.Count > batchSize) {
             times = batchSize;
         } else {
-            times = NKPEDDENOPB.MGIKPMANIPK.Count;
+            times = tabIcons.FollowerList.Count;
         }
         int i = 0;
         while (i < times) {
-            yield return StartCoroutine(SpriteLoader.OEBOEDOPCGP(friends[i].GetMstCardIdLast(), delegate(ulong id, AssetHandle handle, Sprite sprite) {
+            yield return StartCoroutine(SpriteLoader.LoadCardThum(friends[i].MstCardId, delegate(ulong id, AssetHandle handle, Sprite sprite) {
                 if (sprite != null) {
-                    LBAPJGFPJAN[i] = sprite;
+                    alternateTabSprites[i] = sprite;
                 }
-                DGIDAINECBK.Add(id);
+                loadedHandles.Add(id);
             }));
             i++;
         }

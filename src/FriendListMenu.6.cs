@@ -9,6 +9,15 @@ public partial class FriendListMenu : BaseMenu
 {
     private sealed partial class FriendIconIterator : IEnumerator<object>, IDisposable, IEnumerator
     {
+        internal List<UserSummary> Entries;
+        internal int BatchSize;
+        internal FriendListMenu Owner;
+        internal object Current;
+        internal bool Disposed;
+        internal int State;
+        internal int BatchEnd;
+        private IconCallbackScope PGMMIIAKAHF;
+
         object IEnumerator<object>.Current
         {
             [DebuggerHidden]
@@ -61,7 +70,7 @@ public partial class FriendListMenu : BaseMenu
                     }
                     else
                     {
-                        this.BatchEnd = this.Owner.NKPEDDENOPB.MGIKPMANIPK.Count;
+                        this.BatchEnd = this.Owner.tabIcons.FollowList.Count;
                     }
                     // One scope serves every load in the batch. Its Index is advanced in place, so
                     // a callback writes to whichever slot Index names at the moment it runs.
@@ -82,7 +91,7 @@ public partial class FriendListMenu : BaseMenu
                 // Yielding the Coroutine returned by StartCoroutine makes Unity wait for that load
                 // to finish before calling MoveNext again. This keeps the loads running one after
                 // another.
-                this.Current = this.Owner.StartCoroutine(SpriteLoader.OEBOEDOPCGP(this.Entries[this.PGMMIIAKAHF.Index].MstCardId, new Action<ulong, AssetHandle, Sprite>(this.PGMMIIAKAHF.OnAvatarLoaded)));
+                this.Current = this.Owner.StartCoroutine(SpriteLoader.LoadCardThum(this.Entries[this.PGMMIIAKAHF.Index].MstCardId, new Action<ulong, AssetHandle, Sprite>(this.PGMMIIAKAHF.OnAvatarLoaded)));
                 // If Dispose ran during the yield, State stays -1 and the next MoveNext ends the
                 // iteration.
                 if (!this.Disposed)
@@ -102,80 +111,80 @@ public partial class FriendListMenu : BaseMenu
             internal void OnIconLoaded(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 // A null sprite leaves the existing slot untouched. The id is still recorded, so
-                // DGIDAINECBK gains one entry per finished load, including failed ones.
+                // loadedHandles gains one entry per finished load, including failed ones.
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnIconReady(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnAvatarLoaded(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnPortraitReceived(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnPortraitStored(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnImageFetched(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnImageCached(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnThumbnailLoaded(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnThumbnailReady(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnIconFetched(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
 
             internal void OnIconStored(ulong userId, AssetHandle handle, Sprite sprite)
             {
                 if (sprite != null)
-                    Parent.Owner.MANFIIFMFFN[Index] = sprite;
-                Parent.Owner.DGIDAINECBK.Add(userId);
+                    Parent.Owner.tabSprites[Index] = sprite;
+                Parent.Owner.loadedHandles.Add(userId);
             }
         }
     }
@@ -239,7 +248,7 @@ public partial class FriendListMenu : BaseMenu
             }
             if (this.CallbackContext.Index < this.Entries.Count)
             {
-                this.Current = this.Owner.StartCoroutine(SpriteLoader.OEBOEDOPCGP(this.Entries[this.CallbackContext.Index].MstCardId, new Action<ulong, AssetHandle, Sprite>(this.CallbackContext.OnAvatarLoaded16)));
+                this.Current = this.Owner.StartCoroutine(SpriteLoader.LoadCardThum(this.Entries[this.CallbackContext.Index].MstCardId, new Action<ulong, AssetHandle, Sprite>(this.CallbackContext.OnAvatarLoaded16)));
                 if (!this.Disposed)
                 {
                     this.State = 1;
@@ -248,11 +257,30 @@ public partial class FriendListMenu : BaseMenu
             }
             // This callback runs once, only after the last load has finished. It is skipped when
             // it is null.
-            if (this.Owner.PANLBJGCPPO != null)
+            if (this.Owner.InitCallbacks != null)
             {
-                this.Owner.PANLBJGCPPO();
+                this.Owner.InitCallbacks();
             }
             return false;
+        }
+
+        [DebuggerHidden]
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        private sealed class AvatarCallbackContext
+        {
+            internal int Index;
+            internal AvatarLoadIterator Iterator;
+
+            internal void OnAvatarLoaded16(ulong userId, AssetHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                    Iterator.Owner.tabSprites[Index] = sprite;
+                Iterator.Owner.loadedHandles.Add(userId);
+            }
         }
     }
 }

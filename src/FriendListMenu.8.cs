@@ -12,18 +12,18 @@ public partial class FriendListMenu : BaseMenu {
 		for (int i = startIndex; i < friends.Count; i++) {
 			// Waiting on each load keeps i unchanged while the callback runs, so the sprite lands
 			// in the matching slot.
-			yield return StartCoroutine(SpriteLoader.OEBOEDOPCGP(friends[i].MstCardId,
+			yield return StartCoroutine(SpriteLoader.LoadCardThum(friends[i].MstCardId,
 				delegate(ulong friendId, AssetHandle handle, Sprite sprite) {
 					// A null sprite leaves the slot untouched, but the friend id is still
 					// recorded.
 					if (sprite != null) {
-						LBAPJGFPJAN[i] = sprite;
+						alternateTabSprites[i] = sprite;
 					}
-					DGIDAINECBK.Add(friendId);
+					loadedHandles.Add(friendId);
 				}
 			));
 		}
 
-		if (AGOILECMNLG != null) AGOILECMNLG();
+		if (LoadCompleted != null) LoadCompleted();
 	}
 }

@@ -190,11 +190,11 @@ public partial class FriendListMenu : BaseMenu
 
 		if( currentTab == 1 )
 		{
-			m_FollowListScrollSe.SetCanTriggerSynced(true);
+			m_FollowListScrollSe.CanTrigger = true;
 		}
 		else
 		{
-			m_FollowerListScrollSe.SetCanTriggerPlain(true);
+			m_FollowerListScrollSe.CanTrigger = true;
 		}
 	}
 
@@ -221,14 +221,14 @@ public partial class FriendListMenu : BaseMenu
         }, FetchEmptyRoutine, true);
 	}
 
-	public override void InitForStory(Dictionary<string, object> optionDict)
+	public void InitForStory(Dictionary<string, object> optionDict)
 	{
 		base.Init(optionDict);
 
 		LoadCompleted = null;
 		InitCallbacks = null;
 
-		TutorialManager.SeccondTutorialBackKeyLock(TutorialManager.EventCondition.Story);
+		TutorialManager.SeccondTutorialBackKeyLock(TutorialManager.EventCondition.StoryCorrelation);
 
 		Hashtable hash = new Hashtable();
 		hash["story_name"] = GameDataHub.UserId;
@@ -236,14 +236,14 @@ public partial class FriendListMenu : BaseMenu
 		Api.RequestCharaMini("https://dev-cdn.example", hash, OnFollowListResponse, RunStoryEmptyCoroutine, true);
 	}
 
-	public override void InitForResult(Dictionary<string, object> optionDict)
+	public void InitForResult(Dictionary<string, object> optionDict)
 	{
         base.Init(optionDict);
 
 		LoadCompleted = null;
 		InitCallbacks = null;
 
-		TutorialManager.SeccondTutorialBackKeyLock(TutorialManager.EventCondition.Result);
+		TutorialManager.SeccondTutorialBackKeyLock(TutorialManager.EventCondition.BattleLoss);
 
 		//API
 
@@ -513,32 +513,32 @@ public partial class FriendListMenu : BaseMenu
 
     private static int CompareByRankDescending(UserSummary lhs, UserSummary rhs)
     {
-        return lhs.GetUserLevelRaw() - rhs.GetUserLevelNext();
+        return lhs.UserLevel - rhs.UserLevel;
     }
 
     private static int CompareByLoginTimeAscending(UserSummary lhs, UserSummary rhs)
     {
-        return lhs.GetUserLevelNext() - rhs.GetUserLevelCopy();
+        return lhs.UserLevel - rhs.UserLevel;
     }
 
     private static int CompareByRankAscending(UserSummary lhs, UserSummary rhs)
     {
-        return lhs.GetUserLevelCopy() - rhs.GetUserLevelRaw();
+        return lhs.UserLevel - rhs.UserLevel;
     }
 
     private static int CompareByLoginTimeDescending(UserSummary lhs, UserSummary rhs)
     {
-        return rhs.GetUserLevelCopy() - lhs.GetUserLevelEnd();
+        return rhs.UserLevel - lhs.UserLevel;
     }
 
     private static int CompareByNameAscending(UserSummary lhs, UserSummary rhs)
     {
-        return lhs.GetLastLoginTimeValue().CompareTo(rhs.GetLastLoginTimeValue());
+        return lhs.LastLoginTime.CompareTo(rhs.LastLoginTime);
     }
 
     private static int CompareByLevelReversed(UserSummary lhs, UserSummary rhs)
     {
-        return rhs.GetUserLevelCopy() - lhs.GetUserLevelCopy();
+        return rhs.UserLevel - lhs.UserLevel;
     }
 
 	private int GetActiveSortOrderRaw(){
@@ -785,20 +785,12 @@ public partial class FriendListMenu : BaseMenu
 
 	private IEnumerator RunListRefresh(List<UserSummary> friends)
 	{
-		FriendListLoader loader = new FriendListLoader();
-		loader.Friends = friends;
-		loader.Menu = this;
-		// The loader is a hand-written IEnumerator. StartCoroutine drives it by calling MoveNext,
-		// so it needs its list and this menu set before it is returned.
-		return loader;
+		return CreateListItems(friends);
 	}
 
 	private IEnumerator RunListRefreshWithItems(List<UserSummary> friends)
 	{
-		FriendListLoader loader = new FriendListLoader();
-		loader.Friends = friends;
-		loader.Menu = this;
-		return loader;
+		return CreateListItems(friends);
 	}
 
 	private IEnumerator RunItemLoad(int batchSize, List<UserSummary> entries)
@@ -814,20 +806,12 @@ public partial class FriendListMenu : BaseMenu
 
 	private IEnumerator RunTabItemLoad(int batchSize, List<UserSummary> friends)
 	{
-		PagedThumbnailEnumerator enumerator = new PagedThumbnailEnumerator();
-		enumerator.Friends = friends;
-		enumerator.BatchSize = batchSize;
-		enumerator.Owner = this;
-		return enumerator;
+		return LoadPagedThumbnails(friends, batchSize);
 	}
 
 	private IEnumerator RunTabItemLoadAlt(int batchSize, List<UserSummary> friends)
 	{
-		PagedThumbnailEnumerator enumerator = new PagedThumbnailEnumerator();
-		enumerator.Friends = friends;
-		enumerator.BatchSize = batchSize;
-		enumerator.Owner = this;
-		return enumerator;
+		return LoadPagedThumbnails(friends, batchSize);
 	}
 
 	private IEnumerator RunCloseCoroutine(Action onComplete)
@@ -848,7 +832,7 @@ public partial class FriendListMenu : BaseMenu
 
 	private IEnumerator RunStoryEmptyCoroutine()
 	{
-		return new FrameYield();
+		yield return null;
 	}
 
 	private void OnFollowListResponse(object response)
@@ -875,11 +859,17 @@ public partial class FriendListMenu : BaseMenu
 	// プロフィール
 	//---------------------------------------
 
+	// 行タップ：そのユーザーのプロフィールへ
+	private void OnFriendSelected(uint userId)
+	{
+		NavigateToUserPage(userId);
+	}
+
 	private void NavigateToUserPage(uint userId)
 	{
 		SceneLoader loader = new SceneLoader();
-		loader.sceneArgs = new Dictionary<string, object>();
-		loader.sceneArgs.Add("targetUserID", userId);
+		loader.SceneParameters = new Dictionary<string, object>();
+		loader.SceneParameters.Add("targetUserID", userId);
 
         ScreenManager.TouchGuardEnabled = true;
         // The loader method is passed as the fade callback, so the profile scene loads after the
@@ -890,33 +880,33 @@ public partial class FriendListMenu : BaseMenu
 	private void NavigateToUserLevelScreen(uint userId)
 	{
 		SceneLoader loader = new SceneLoader();
-		loader.sceneArgs = new Dictionary<string, object>();
-		loader.sceneArgs.Add("user_level", userId);
+		loader.SceneParameters = new Dictionary<string, object>();
+		loader.SceneParameters.Add("user_level", userId);
 
         ScreenManager.TouchGuardEnabled = true;
-		ScreenManager.FadeOut(loader.NavigateSceneSlot01);
+		ScreenManager.FadeOut(loader.LoadProfilePageMenu);
 	}
 
 	private void NavigateToTeamView(uint userId)
 	{
 		SceneLoader loader = new SceneLoader();
-		loader.sceneArgs = new Dictionary<string, object>();
-		loader.sceneArgs.Add("actorsTeamType", userId);
+		loader.SceneParameters = new Dictionary<string, object>();
+		loader.SceneParameters.Add("actorsTeamType", userId);
 
 		ScreenManager.TouchGuardEnabled = false;
 
-		ScreenManager.FadeOut(loader.NavigateSceneSlot13);
+		ScreenManager.FadeOut(loader.LoadProfilePageMenu);
 	}
 
 	private void NavigateToProfile(uint userId)
 	{
 		SceneLoader loader = new SceneLoader();
-		loader.sceneArgs = new Dictionary<string, object>();
-		loader.sceneArgs.Add("「param1」", userId);
+		loader.SceneParameters = new Dictionary<string, object>();
+		loader.SceneParameters.Add("「param1」", userId);
 
 		ScreenManager.TouchGuardEnabled = false;
 
-		ScreenManager.FadeOut(loader.NavigateSceneSlot02);
+		ScreenManager.FadeOut(loader.LoadProfilePageMenu);
 	}
 
 	private static void LoadLoginBonusScene()
@@ -926,6 +916,6 @@ public partial class FriendListMenu : BaseMenu
 
 	private static void LoadSceneByCode()
 	{
-		UnitySceneManager.LoadMenu(ScreenId.Title, null, true);
+		UnitySceneManager.LoadMenu(ScreenId.Boot, null, true);
 	}
 }

@@ -214,7 +214,7 @@ public class FriendSearchMenu : BaseMenu
 	/// <param name="playerId"></param>
 	private IEnumerator LoadProfileIcon(uint playerId)
 	{
-		yield return StartCoroutine(SpriteLoader.LoadProfileIcon(playerId, (id, handle, sprite) =>
+		yield return StartCoroutine(SpriteLoader.LoadCardThum(playerId, (id, handle, sprite) =>
 			{
 				m_ProfileIcon = sprite;
 				m_PlayerId = id;

@@ -32,7 +32,7 @@ public class GachaManager : MonoBehaviour
 		// Every type other than 0 and 1 counts held items by PriceValue.
 		default:
 			// アイテム
-			ret = GameDataHub.FindItemValue(priceInfo.PriceValue);
+			ret = GameDataHub.GetEntryValue(priceInfo.PriceValue);
 			break;
 		}
 		return ret;

@@ -27,6 +27,15 @@ public class GachaMenu : BaseMenu
 	private const int PreviousPageStep = -1;
 	private int unionDisplayIndex = -1;
 
+	/// <summary>
+	/// GachaInfo.GachaType numbers.
+	/// </summary>
+	public static class EKKCOCNBGNI
+	{
+		/// <summary>同盟ガチャ</summary>
+		public const int CDPKNFMFMDO = 3;
+	}
+
 	public override void Init(Dictionary<string,object> dicParam)
 	{
 		base.Init(dicParam);
@@ -42,7 +51,7 @@ public class GachaMenu : BaseMenu
 			this.unionDisplayIndex = (int)dicParam["unionDisplayIndex"];
 		}
 		Hashtable hashtable = new Hashtable();
-		hashtable["userID"] = GameDataHub.CurrentUserId;
+		hashtable["userID"] = GameDataHub.UserId;
 		Api.Request("gacha/gachaList", hashtable, new Action<object>(this.OnGachaListReceived), new Func<IEnumerator>(this.EmptyRoutine), true);
 	}
 
@@ -134,7 +143,7 @@ public class GachaMenu : BaseMenu
 				this.SetupHeader();
 				ScreenManager.FadeIn(delegate()
 				{
-					ScreenManager.IsFading = false;
+					ScreenManager.TouchGuardEnabled = false;
 				});
 				yield break;
 			}
@@ -221,7 +230,7 @@ public class GachaMenu : BaseMenu
 	{
 		SoundManager.PlaySE(2u, false);
 		// Set before fading out so swipes stop; only the fade-in callback in SetupPages clears it.
-		ScreenManager.IsFading = true;
+		ScreenManager.TouchGuardEnabled = true;
 		ScreenManager.FadeOut(delegate()
 		{
 			UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, true);
@@ -237,7 +246,7 @@ public class GachaMenu : BaseMenu
 	protected override void OnBack()
 	{
 		base.OnBack();
-		ScreenManager.IsFading = true;
+		ScreenManager.TouchGuardEnabled = true;
 		ScreenManager.FadeOut(delegate()
 		{
 			UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, true);
@@ -247,7 +256,7 @@ public class GachaMenu : BaseMenu
 	private bool IsFlickInputReady()
 	{
 		// Swipes are ignored during a fade or while any popup is open.
-		return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(0) && !ScreenManager.IsFading && PopupManager.OpenPopupCount == 0;
+		return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(0) && !ScreenManager.TouchGuardEnabled && PopupManager.OpenPopupCount == 0;
 	}
 
 	private void Update()

@@ -193,11 +193,11 @@ public class GachaResult : BaseMenu
 		{
 			// m_subId keeps -1 unless "unionSelectIndex" was passed; any other value is used
 			// directly as an index into UnionGachas.
-			setId = m_GachaListParam.SingleDraw.JHLHBIOAIPJ;
+			setId = m_GachaListParam.SingleDraw.GachaName;
 		}
 		else
 		{
-			setId = m_GachaListParam.UnionGachas[m_subId].SingleDraw.JHLHBIOAIPJ;
+			setId = m_GachaListParam.UnionGachas[m_subId].SingleAsset.GachaName;
 		}
 
 		// When LimitFlag is set, only the limit popup is shown and no draw check is made.
@@ -214,7 +214,7 @@ public class GachaResult : BaseMenu
 			}
 			else
 			{
-				GachaManager.GachaCheck( m_GachaListParam, m_GachaListParam.UnionGachas[m_subId].SingleDraw, m_subId, null );
+				GachaManager.GachaCheck( m_GachaListParam, m_GachaListParam.UnionGachas[m_subId].SingleAsset, m_subId, null );
 			}
 		}
 
@@ -232,11 +232,11 @@ public class GachaResult : BaseMenu
 		//ユニオンガチャの場合は、ユニオンIDから取ってくる方法が異なるため分岐を実施
 		if( m_subId == DEFAULT_UNION_ID )
 		{
-			setId = m_GachaListParam.MultiDraw.JHLHBIOAIPJ;
+			setId = m_GachaListParam.MultiDraw.GachaName;
 		}
 		else
 		{
-			setId = m_GachaListParam.UnionGachas[m_subId].MultiDraw.JHLHBIOAIPJ;
+			setId = m_GachaListParam.UnionGachas[m_subId].MultiAsset.GachaName;
 		}
 
 		if( m_GachaResult.LimitFlag )
@@ -252,7 +252,7 @@ public class GachaResult : BaseMenu
 			}
 			else
 			{
-				GachaManager.GachaCheck( m_GachaListParam, m_GachaListParam.UnionGachas[m_subId].MultiDraw, m_subId, null );
+				GachaManager.GachaCheck( m_GachaListParam, m_GachaListParam.UnionGachas[m_subId].MultiAsset, m_subId, null );
 			}
 		}
 	}

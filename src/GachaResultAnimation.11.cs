@@ -10,13 +10,16 @@ public partial class GachaResultAnimation : BaseMenu
     {
         None,
         Single,
-        Multi
+        Multi,
+        Unknown
     }
 
     private enum AnimationPhase
     {
+        NONE,
         PLAYING = 1,
-        END = 2
+        END = 2,
+        END_TAP
     }
 
     /// <summary>

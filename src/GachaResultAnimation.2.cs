@@ -10,6 +10,24 @@ public partial class GachaResultAnimation : BaseMenu
 		internal GachaResultAnimation owner;
 
 		internal int index;
+
+		/// <summary>
+		/// The character's name image, shown in m_BushoNameImg.
+		/// </summary>
+		internal void AssignPrimarySprite16(ulong key, AssetHandle handle, Sprite sprite)
+		{
+			owner.pendingIds.Add(key);
+			owner.kamonBlurSprites[index] = sprite;
+		}
+
+		/// <summary>
+		/// The card art: the stand image and the source of the blurred copies.
+		/// </summary>
+		internal void AssignSecondarySprite27(ulong key, AssetHandle handle, Sprite sprite)
+		{
+			owner.pendingIds.Add(key);
+			owner.kamonSprites[index] = sprite;
+		}
 	}
 
 	private sealed partial class BlurPassState
@@ -17,13 +35,18 @@ public partial class GachaResultAnimation : BaseMenu
 		internal GachaResultAnimation owner;
 
 		internal int slotIndex;
+
+		internal void StoreRenderTexture10(RenderTexture texture, GameObject renderObject, Vector2 size)
+		{
+			owner.blurTextures[slotIndex] = texture;
+		}
 	}
 
 	/// <summary>
 	/// Assumes ResultData is non-null and that "gachaResultList" was supplied; keys that are absent
 	/// leave the existing field values in place.
 	/// </summary>
-	public override IEnumerator OnInitialize(Dictionary<string, object> ResultData = null)
+	public IEnumerator OnInitialize(Dictionary<string, object> ResultData = null)
 	{
 		if (ResultData.ContainsKey("gachaResultList"))
 		{
@@ -49,14 +72,14 @@ public partial class GachaResultAnimation : BaseMenu
 		itemState.owner = this;
 		for (itemState.index = 0; itemState.index < gachaResultList.Cards.Count; itemState.index++)
 		{
-			gachaIds.Add(gachaResultList.Cards[itemState.index].CardId);
-			CardData CurrentEntry = MasterDataTable<CardData>.GetRecord(gachaResultList.Cards[itemState.index].CardId.ToString());
+			gachaIds.Add(gachaResultList.Cards[itemState.index].MstCardId);
+			CardData CurrentEntry = MasterDataTable<CardData>.GetRecord(gachaResultList.Cards[itemState.index].MstCardId.ToString());
 			// Cards with no master record keep a null crest sprite, and the blur pass still
 			// renders that slot.
 			if (CurrentEntry != null)
 			{
-				yield return StartCoroutine(SpriteLoader.LoadCardSprite(gachaResultList.Cards[itemState.index].CardId, itemState.AssignSecondarySprite27));
-				yield return StartCoroutine(SpriteLoader.LoadCharaSprite(CurrentEntry.CharaId, itemState.AssignPrimarySprite16));
+				yield return StartCoroutine(SpriteLoader.LoadCardSprite(gachaResultList.Cards[itemState.index].MstCardId, itemState.AssignSecondarySprite27));
+				yield return StartCoroutine(SpriteLoader.LoadCharaNameSprite(CurrentEntry.CharaId, itemState.AssignPrimarySprite16));
 			}
 		}
 		BlurPassState blurState = new BlurPassState();

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public partial class GachaResultAnimation : BaseMenu
 {
-	public override IEnumerator HAIOLCBCGGH()
+	public IEnumerator HAIOLCBCGGH()
 	{
 		// Only the first id in gachaIds is revealed; with an empty list nothing plays and the
 		// coroutine ends at once.
@@ -36,7 +36,7 @@ public partial class GachaResultAnimation : BaseMenu
 					yield return CreateMultiRoutine(1, modelModel.GetUnionIdCopy());
 				}
 				m_GachaResultAnimator.enabled = true;
-				yield return ScreenManager.StartLongFade(delegate
+				yield return ScreenManager.FadeIn(delegate
 				{
 					playbackState = AnimationPhase.PLAYING;
 				});

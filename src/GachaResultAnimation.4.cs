@@ -8,6 +8,41 @@ public partial class GachaResultAnimation : BaseMenu
 {
 	private sealed partial class GachaPlaybackIterator : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal GachaResultAnimation Owner;
+
+		internal string AnimatorKey;
+
+		internal CharaRecord Animation;
+
+		internal object current;
+
+		internal bool Disposed;
+
+		internal int State;
+
+		private GachaResultAnimation.GachaPlaybackIterator.RevealContext context;
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return this.current;
+			}
+		}
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			this.Disposed = true;
+			this.State = -1;
+		}
+
+		[DebuggerHidden]
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
 		object IEnumerator<object>.Current
 		{
 			[DebuggerHidden]

@@ -23,7 +23,7 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlaySE(166u, true);
             }
             internal void ApplyPlayingJingleStopOff() {
-                ScreenManager.SetTouchGuardEnabled(true);
+                ScreenManager.TouchGuardEnabled = true;
                 // The phase is PLAYING while skipping is disabled, so the reveal has to run to its
                 // end.
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
@@ -35,7 +35,7 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlaySE(4294967281u, false);
             }
             internal void ApplyDefaultKjanOff() {
-                ScreenManager.SetTouchGuardEnabled(true);
+                ScreenManager.TouchGuardEnabled = true;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.NONE;
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.PauseBgm(true);
@@ -69,7 +69,7 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlaySE(60u, false);
             }
             internal void ApplyPlayingIecmjOn() {
-                ScreenManager.SetTouchGuardEnabled(false);
+                ScreenManager.TouchGuardEnabled = false;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.PauseMusic(true);
@@ -78,7 +78,7 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlaySE(4294967276u, false);
             }
             internal void ApplyPlayingAkjleeOn() {
-                ScreenManager.SetTouchGuardEnabled(true);
+                ScreenManager.TouchGuardEnabled = true;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.StopMainBgm(true);
@@ -96,7 +96,7 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlaySE(4294967184u, true);
             }
             internal void ApplyPlayingStopBgmSe160() {
-                ScreenManager.SetTouchGuardEnabled(false);
+                ScreenManager.TouchGuardEnabled = false;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.StopBGM(false);
@@ -105,7 +105,7 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlaySE(160u, false);
             }
             internal void ApplyPlayingKjanOffSe9() {
-                ScreenManager.SetTouchGuardEnabled(true);
+                ScreenManager.TouchGuardEnabled = true;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
                 this.Enumerator.Owner.canSkip = true;
                 SoundManager.PauseBgm(false);
@@ -123,29 +123,29 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlaySE(4294967205u, false);
             }
             internal void ApplyDefaultShowKjanAcpf() {
-                ScreenManager.SetTouchGuardEnabled(true);
+                ScreenManager.TouchGuardEnabled = true;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.NONE;
                 this.Enumerator.Owner.canSkip = true;
                 SoundManager.PauseBgm(true);
                 SoundManager.PlayJingle(0u);
                 // This variant stores the result routine rather than the play routine. It still
                 // goes by the same card rarity.
-                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreateResultRoutine(this.Busho.CardRare);
+                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(170u, true);
             }
             internal void ApplyDefaultAkjleeAcpf() {
-                ScreenManager.SetTouchGuardEnabled(false);
+                ScreenManager.TouchGuardEnabled = false;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.NONE;
                 this.Enumerator.Owner.canSkip = true;
                 SoundManager.StopMainBgm(false);
                 SoundManager.PlayJingle(0u);
                 // This variant also stores the result routine, with the touch guard off and
                 // skipping allowed.
-                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreateResultRoutine(this.Busho.CardRare);
+                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(135u, true);
             }
             internal void ApplyPlayingStopBgmSe210() {
-                ScreenManager.SetTouchGuardEnabled(false);
+                ScreenManager.TouchGuardEnabled = false;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
                 this.Enumerator.Owner.canSkip = true;
                 SoundManager.StopBGM(false);
@@ -161,16 +161,16 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlayJingle(1u);
                 // The phase is PLAYING but the stored routine is the result routine, so phase and
                 // routine kind are set independently.
-                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreateResultRoutine(this.Busho.CardRare);
+                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(4294967143u, false);
             }
             internal void ApplyDefaultStopAcpfSe293() {
-                ScreenManager.SetTouchGuardEnabled(false);
+                ScreenManager.TouchGuardEnabled = false;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.NONE;
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.StopBGM(false);
                 SoundManager.PlayJingle(1u);
-                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreateResultRoutine(this.Busho.CardRare);
+                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(4294967293u, true);
             }
             internal void ApplyHideStopBgmAcpfSe193() {
@@ -181,16 +181,16 @@ public partial class GachaResultAnimation : BaseMenu {
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.StopBGM(true);
                 SoundManager.PlayJingle(1u);
-                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreateResultRoutine(this.Busho.CardRare);
+                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(4294967193u, true);
             }
             internal void ApplyPlayingStopBgmAcpfSe173() {
-                ScreenManager.SetTouchGuardEnabled(false);
+                ScreenManager.TouchGuardEnabled = false;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.StopBGM(true);
                 SoundManager.PlayJingle(0u);
-                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreateResultRoutine(this.Busho.CardRare);
+                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(4294967173u, false);
             }
             internal void ApplyDefaultStopBgmSe137() {
@@ -203,12 +203,12 @@ public partial class GachaResultAnimation : BaseMenu {
                 SoundManager.PlaySE(4294967137u, true);
             }
             internal void ApplyPlayingKjanOffAcpfSe279() {
-                ScreenManager.SetTouchGuardEnabled(false);
+                ScreenManager.TouchGuardEnabled = false;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
                 this.Enumerator.Owner.canSkip = true;
                 SoundManager.PauseBgm(false);
                 SoundManager.PlayJingle(0u);
-                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreateResultRoutine(this.Busho.CardRare);
+                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(4294967279u, false);
             }
             internal void ApplyDefaultKjanOnSe101() {
@@ -226,11 +226,11 @@ public partial class GachaResultAnimation : BaseMenu {
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.StopBGM(false);
                 SoundManager.PlayJingle(1u);
-                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreateResultRoutine(this.Busho.CardRare);
+                this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(4294967121u, true);
             }
             internal void ApplyShowIecmOffSe169() {
-                ScreenManager.SetTouchGuardEnabled(true);
+                ScreenManager.TouchGuardEnabled = true;
                 this.Enumerator.Owner.playbackState = GachaResultAnimation.AnimationPhase.PLAYING;
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.PauseMusic(false);
@@ -368,6 +368,29 @@ public partial class GachaResultAnimation : BaseMenu {
         internal int State;
 
         private GachaResultAnimation.AnimationSequence.CallbackHolder Callbacks;
+
+        private sealed class CallbackHolder {
+        }
+
+        public bool MoveNext() {
+            this.State = -1;
+            return false;
+        }
+
+        public void Dispose() {
+            this.Disposed = true;
+            this.State = -1;
+        }
+
+        public void Reset() {
+            throw new System.NotSupportedException();
+        }
+
+        object System.Collections.Generic.IEnumerator<object>.Current {
+            get {
+                return this.Current;
+            }
+        }
 
         /// <summary>
         /// The comparison is static, so a single delegate is shared by every instance instead of

@@ -1,5 +1,3 @@
-using GameSystem;
-using mcs;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -58,12 +56,12 @@ public partial class GachaResultAnimation : BaseMenu
         }
         if (i == 0)
         {
-            yield return this.CreateWipeRoutine(i);
+            yield return this.BushoStandShowRoutine(i);
         }
         else
         {
             this.m_GachaResultAnimator.SetTrigger(GachaResultAnimation.multiStartTrigger);
-            yield return this.CreateNextStepRoutine(i);
+            yield return this.BushoImageReveal(i);
         }
         for (int j = 0; j < this.m_RareIcons.Length; j++)
         {
@@ -76,7 +74,7 @@ public partial class GachaResultAnimation : BaseMenu
             this.m_GachaResultAnimator.enabled = true;
             yield return ScreenManager.FadeIn(delegate ()
             {
-                this.StartSkinPlayback(isRare);
+                this.StartRareResult(isRare);
             });
             // Only card 0 sets targetStateHash. Later cards keep 0 from the reset at the start.
             targetStateHash = resultHash;

@@ -14,8 +14,8 @@ public partial class GachaResultAnimation : BaseMenu
 		SpriteExtensions.SetSprite(m_BushoStandImge, kamonSprites[index], false);
 		m_BushoStandBlurRawImg2.texture = blurTextures[index];
 		SpriteExtensions.SetSprite(m_BushoNameImg, kamonBlurSprites[index], true);
-		SpriteExtensions.SetSprite(m_BushoCrestImg, m_GachaCrestAtlas.DKICFCJPKCE(string.Format("downloadList", crestIds[index].ToString("cardstory_story_title"))), false);
-		SpriteExtensions.SetSprite(m_BushoCrestBlurImg, m_GachaCrestAtlas.DKICFCJPKCE(string.Format("followerList", crestIds[index].ToString("raid_item_type"))), false);
+		SpriteExtensions.SetSprite(m_BushoCrestImg, m_GachaCrestAtlas.GetSprite(string.Format("downloadList", crestIds[index].ToString("cardstory_story_title"))), false);
+		SpriteExtensions.SetSprite(m_BushoCrestBlurImg, m_GachaCrestAtlas.GetSprite(string.Format("followerList", crestIds[index].ToString("raid_item_type"))), false);
 		yield break;
 	}
 
@@ -44,7 +44,7 @@ public partial class GachaResultAnimation : BaseMenu
 				SoundManager.PlayVoiceName(voiceId, delegate
 				{
 					m_GachaResultAnimator.SetBool(ultraWipeStartTrigger, true);
-					finishCoroutine = CreateFinalRoutine();
+					finishCoroutine = Problem_69();
 					StartCoroutine(finishCoroutine);
 				});
 				yield break;
@@ -56,7 +56,7 @@ public partial class GachaResultAnimation : BaseMenu
 			yield return new WaitForSeconds(115f);
 		}
 		// Kept in a field so the running closing routine can be referenced later.
-		finishCoroutine = CreateFinalRoutine();
+		finishCoroutine = Problem_69();
 		StartCoroutine(finishCoroutine);
 	}
 }

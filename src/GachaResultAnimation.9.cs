@@ -8,6 +8,34 @@ public partial class GachaResultAnimation : BaseMenu
 {
 	private sealed partial class GachaRevealSequence : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal int ResultIndex;
+
+		internal GachaResultAnimation Owner;
+
+		internal object CurrentValue;
+
+		internal bool Disposed;
+
+		internal int State;
+
+		object IEnumerator<object>.Current
+		{
+			get
+			{
+				return CurrentValue;
+			}
+		}
+
+		/// <summary>
+		/// Voice end for the ultra rare: the wipe starts and the closing routine runs.
+		/// </summary>
+		private void PlayEnterAndStartRoutineG()
+		{
+			Owner.m_GachaResultAnimator.SetBool(GachaResultAnimation.ultraWipeStartTrigger, true);
+			Owner.finishCoroutine = Owner.Problem_69();
+			Owner.StartCoroutine(Owner.finishCoroutine);
+		}
+
 		/// <summary>
 		/// Hand-written coroutine state machine: each step plays its sounds, yields a wait, and
 		/// sets the state it resumes at. Path for ResultIndex 5 is 0,1,2,3,4,6; otherwise
@@ -90,7 +118,7 @@ public partial class GachaResultAnimation : BaseMenu
 				case 7:
 					// Kept on Owner so the closing routine can be referenced after this sequence
 					// ends.
-					Owner.finishCoroutine = Owner.CreateFinalRoutine();
+					Owner.finishCoroutine = Owner.Problem_69();
 					Owner.StartCoroutine(Owner.finishCoroutine);
 					State = -1;
 					return false;
@@ -129,5 +157,38 @@ public partial class GachaResultAnimation : BaseMenu
 		internal bool Disposed;
 
 		internal int State;
+
+		public bool MoveNext()
+		{
+			State = -1;
+			return false;
+		}
+
+		public void Dispose()
+		{
+			Disposed = true;
+			State = -1;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return CurrentValue;
+			}
+		}
+
+		object IEnumerator<object>.Current
+		{
+			get
+			{
+				return CurrentValue;
+			}
+		}
 	}
 }

@@ -122,11 +122,11 @@ public partial class GachaResultAnimation : BaseMenu
 
         if (isIndependentDirecting)
         {
-            playCoroutine = CreateResultRoutine(3);
+            playCoroutine = CreatePlayRoutine(3);
         }
         else
         {
-            playCoroutine = CreateResultRoutine(0);
+            playCoroutine = CreatePlayRoutine(0);
         }
 
         SoundManager.PlaySE(4294967109u, true);
@@ -134,7 +134,7 @@ public partial class GachaResultAnimation : BaseMenu
 
     private static void UnlockScreen()
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
     }
 
     //単発ガチャ演出終了
@@ -167,7 +167,7 @@ public partial class GachaResultAnimation : BaseMenu
                     StopCoroutine(finishCoroutine);
                 }
 
-                ScreenManager.SetTouchGuardEnabled(false);
+                ScreenManager.TouchGuardEnabled = false;
 
                 m_FadeObject.FadeIn(1253f, ResetAfterSkipFade);
             }
@@ -200,7 +200,7 @@ public partial class GachaResultAnimation : BaseMenu
 
     private static void ReleaseScreenLock()
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
     }
 
     /// <summary>
@@ -258,7 +258,7 @@ public partial class GachaResultAnimation : BaseMenu
             }
 
             // スクリーンのタッチを抑止する
-            ScreenManager.SetTouchGuardEnabled(true);
+            ScreenManager.TouchGuardEnabled = true;
 
             m_FadeObject.FadeIn(802f, ResetToIdleAfterFade);
         }
@@ -284,7 +284,7 @@ public partial class GachaResultAnimation : BaseMenu
     /// Does the same as OnExit: restores the common layout and footer and releases the cached
     /// resource ids.
     /// </summary>
-    public override void ExitMenu()
+    public void ExitMenu()
     {
         base.OnExit();
         CommonUI.SetDefaultButtonLayout();
@@ -432,7 +432,7 @@ public partial class GachaResultAnimation : BaseMenu
 
         ShowSkinShipLayout();
 
-        StartCoroutine(InitCoroutine(showArgs));
+        StartCoroutine(OnInitialize(showArgs));
     }
 
     /// <summary>
@@ -444,7 +444,7 @@ public partial class GachaResultAnimation : BaseMenu
         if (gachaIds.Count > 1)
         {
             resultMode = BattleMode.Multi;
-            resultCoroutine = PlayMultiSteps(0);
+            resultCoroutine = MoveAnim(0);
             // コルーチンを起動
             StartCoroutine(resultCoroutine);
         }
@@ -461,7 +461,7 @@ public partial class GachaResultAnimation : BaseMenu
         if (gachaIds.Count > 1)
         {
             resultMode = BattleMode.None;
-            resultCoroutine = PlayMultiSteps(0);
+            resultCoroutine = MoveAnim(0);
             // コルーチンを起動
             StartCoroutine(resultCoroutine);
         }
@@ -601,7 +601,7 @@ public partial class GachaResultAnimation : BaseMenu
         }
         // A new routine starts from the current resultIndex, replacing the previous one that was
         // stopped just above.
-        resultCoroutine = PlayMultiSteps(resultIndex);
+        resultCoroutine = MoveAnim(resultIndex);
         StartCoroutine(resultCoroutine);
     }
 
@@ -711,7 +711,7 @@ public partial class GachaResultAnimation : BaseMenu
         if (gachaIds.Count > 1)
         {
             resultMode = BattleMode.Unknown;
-            resultCoroutine = PlayMultiSteps(0);
+            resultCoroutine = MoveAnim(0);
             StartCoroutine(resultCoroutine);
         }
         else
@@ -734,7 +734,7 @@ public partial class GachaResultAnimation : BaseMenu
     /// </summary>
     private void StartSkinPlayback(bool isIndependentDirecting)
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
 
         playbackState = AnimationPhase.PLAYING;
 
@@ -745,11 +745,11 @@ public partial class GachaResultAnimation : BaseMenu
 
         if (isIndependentDirecting)
         {
-            playCoroutine = CreateResultRoutine(0);
+            playCoroutine = CreatePlayRoutine(0);
         }
         else
         {
-            playCoroutine = CreateResultRoutine(1);
+            playCoroutine = CreatePlayRoutine(1);
         }
 
         SoundManager.PlaySE(4294967267u, true);
@@ -851,5 +851,43 @@ public partial class GachaResultAnimation : BaseMenu
         StartCoroutine(playCoroutine);
         targetStateHash = multiResultHash;
         animationDelay = 425f;
+    }
+
+    /// <summary>
+    /// Single draw: reveals the first card.
+    /// </summary>
+    private IEnumerator CreateSingleRoutine()
+    {
+        GachaPlaybackIterator iterator = new GachaPlaybackIterator();
+        iterator.Owner = this;
+        return iterator;
+    }
+
+    /// <summary>
+    /// Sound cues of the reveal; rarity 5 ends on the card's voice and the ultra wipe.
+    /// </summary>
+    private IEnumerator CreatePlayRoutine(int rare)
+    {
+        GachaRevealSequence iterator = new GachaRevealSequence();
+        iterator.Owner = this;
+        iterator.ResultIndex = rare;
+        return iterator;
+    }
+
+    private IEnumerator CreateIdleRoutine()
+    {
+        return new IdleState();
+    }
+
+    /// <summary>
+    /// Sets the stand, blur, name and crest images of slot index, with the crest of unionId.
+    /// </summary>
+    private IEnumerator CreateMultiRoutine(int index, uint unionId)
+    {
+        MultiRoutineState iterator = new MultiRoutineState();
+        iterator.Owner = this;
+        iterator.Index = index;
+        iterator.BushoId = unionId;
+        return iterator;
     }
  }

@@ -230,8 +230,8 @@ public class GachaResultStatus : MonoBehaviour
 			{
 				// Only the first entry of GetItemList is read; an empty list throws here. This
 				// branch runs only when master data for the card exists.
-				uint num = mstItem.GetItemList[0].PCJDFIHOJDB;
-				int num2 = mstItem.GetItemList[0].MLKGDBOPEON;
+				uint num = mstItem.GetItemList[0].MstItemId;
+				int num2 = mstItem.GetItemList[0].Count;
 				ItemMaster itemMaster = MasterDataTable<ItemMaster>.GetRecord(num.ToString());
 				if (itemMaster != null)
 				{
@@ -242,7 +242,7 @@ public class GachaResultStatus : MonoBehaviour
 				m_CardCountLbl.text = string.Format(TextCatalog.GetText(TextKeys.MHGOOBGJGFP, string.Empty), addCard);
 				// The coroutine waits for the icon load; IconSprite and IconResourceId are set
 				// inside the callback, so the icon can be applied only after this yield.
-				yield return StartCoroutine(SpriteLoader.KMFHMGIAJOF(num, delegate(ulong resourceId, AssetHandle handle, Sprite sprite)
+				yield return StartCoroutine(SpriteLoader.LoadItemSprite(num, delegate(ulong resourceId, AssetHandle handle, Sprite sprite)
 				{
 					IconSprite = sprite;
 					IconResourceId = resourceId;

@@ -123,7 +123,7 @@ public class GachaUnionChangeBtnItem : MonoBehaviour
 			m_ItemNameLbl.text = unionItem.ItemName;
 		}
 
-		int haveItemCount = GameDataHub.FindItemValue(need_item_id);
+		int haveItemCount = GameDataHub.GetEntryValue(need_item_id);
 		// Holds what the player has of the exchange item; an empty format text leaves the label
 		// empty.
 		m_HaveItemCountLbl.text = string.Format(TextCatalog.GetText(TextKeys.Item_have_num_format, string.Empty), haveItemCount);

@@ -40,6 +40,25 @@ public partial class GameDataHub
 		}
 	}
 
+	/// <summary>
+	/// The seconds of BP recovery carried over from the last recovered point (the header's BP
+	/// countdown), as ActiveSourceCount is for SP.
+	/// </summary>
+	public static int PlayerGold
+	{
+		get
+		{
+			return CurrentStatus.BpTime;
+		}
+		set
+		{
+			if (!IsStatusMissing)
+			{
+				CurrentStatus.BpTime = value;
+			}
+		}
+	}
+
 	public static int ActiveSourceLevel
 	{
 		get
@@ -297,8 +316,8 @@ public partial class GameDataHub
 
 	public static bool CanAcceptFlick()
 	{
-		return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(InputManager.Position.LEFT)
-			&& !ScreenManager.ReadTutorialTapGuardChecked() && PopupManager.CountActivePopups() == 0;
+		return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(0)
+			&& !ScreenManager.TutorialTapGuardEnabled && PopupManager.CountActivePopups() == 0;
 	}
 
 	public static void LoadMainData()
@@ -398,9 +417,9 @@ public partial class GameDataHub
 
 		for (int i = 0; i < ItemEntries.Count; ++i)
 		{
-			if (ItemEntries[i].GetTargetIdFromStand() == typeId)
+			if (ItemEntries[i].TargetId == typeId)
 			{
-				value = GetRawEntries()[i].GetAmount();
+				value = GetRawEntries()[i].Amount;
 				break;
 			}
 		}
@@ -453,7 +472,7 @@ public partial class GameDataHub
 		values.Add(RankIndex);
 		values.Add(FrameId);
 		values.Add(Slot);
-		values.Add(ONOJPELHDBO());
+		values.Add(LastItemValue);
 		return values;
 	}
 
@@ -566,7 +585,7 @@ public partial class GameDataHub
 		// of at least the same length.
 		for (; idx < GetRawEntries().Count; ++idx)
 		{
-			uint entryType = ItemEntries[idx].GetTargetIdFromStand();
+			uint entryType = ItemEntries[idx].TargetId;
 			// The uint type is cast to int, so the negative cases match type values from
 			// 0xFFFFFF80 upward. Unmatched types are ignored, and when a type repeats, the last
 			// one wins.
@@ -577,21 +596,21 @@ public partial class GameDataHub
 				break;
 
 			case -127:
-				FrameId = ItemEntries[idx].GetAmountFromBattle();
+				FrameId = ItemEntries[idx].Amount;
 				break;
 
 			case -126:
-				Slot = ItemEntries[idx].GetAmountFromBattle();
+				Slot = ItemEntries[idx].Amount;
 				break;
 
 			case -125:
 				LastItemValue = GetRawEntries()[idx].Amount;
 				break;
 			case 4:
-				Tier = ItemEntries[idx].GetAmountFromHp();
+				Tier = ItemEntries[idx].Amount;
 				break;
 			case 0:
-				ItemIndex = GetRawEntries()[idx].GetAmountFromBattle();
+				ItemIndex = GetRawEntries()[idx].Amount;
 				break;
 			}
 		}
@@ -626,11 +645,11 @@ public partial class GameDataHub
 	public static uint FindValueByPair(uint firstKey, uint secondKey)
 	{
 		PairMatchContext context = new PairMatchContext();
-		context.ACKEGGGPLCN = firstKey;
-		context.MNIDBIKEEEP = secondKey;
+		context.ExpectedFirst = firstKey;
+		context.ExpectedSecond = secondKey;
 		List<CardData2> records = MasterDataTable<CardData2>.GetRecordList();
 		// Returns the TotalExp of the first record matching both keys, or 0 if none match.
-		CardData2 record = records.Find(context.LJMOKEHGAHJ);
+		CardData2 record = records.Find(context.MatchBothFirstAndSecond16);
 		if (record != null)
 		{
 			return record.TotalExp;
@@ -717,7 +736,7 @@ public partial class GameDataHub
 
 		// The callback is called without a null check when loading finishes. Its first argument is
 		// the name resolved above, not anything from the loaded asset.
-		return SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(SpriteLoader.ECJAPKEBJOH(masterId, category,
+		return SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(SpriteLoader.LoadCategorySprite(category, masterId,
 			(ulong loadedId, AssetHandle handle, Sprite sprite) => callback(assetName, loadedId, sprite)));
 	}
 
@@ -782,7 +801,7 @@ public partial class GameDataHub
 
 		// Going through Uri normalises the query before it is handed to the browser.
 		System.Uri uri = new System.Uri(directParameterAdd);
-		Browser.PBAFGPOODKB(uri.AbsoluteUri);
+		Browser.OpenUrl(uri.AbsoluteUri);
 	}
 
 	public static string JoinCardNames(List<uint> cardIds, int minRarity = 3)

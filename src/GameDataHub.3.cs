@@ -7,6 +7,8 @@ public partial class GameDataHub
 {
     private sealed partial class ResourceLoadContext
     {
+        internal System.Action<string, ulong, UnityEngine.Sprite> callback;
+        internal string assetName;
         /// <summary>
         /// Every RaiseSpriteEventNN has this same body. The caller's callback receives the asset
         /// name held by this context first, then the id and sprite exactly as they came in.
@@ -369,7 +371,7 @@ public partial class GameDataHub
             // The target is a raw numeric ScreenId. C# allows any int to be cast to an enum, so
             // this value must be kept in step with the enum's numbering. If members are
             // renumbered, this opens a different screen or an undeclared value.
-            UnitySceneManager.KPGHPNKCIJH((ScreenId)(-72), SceneParameters, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-72), SceneParameters, true);
         }
         internal void NavigateScene02()
         {
@@ -377,7 +379,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.FIPJAPECJCA((ScreenId)(-60), SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)(-60), SceneParameters, false);
         }
         internal void NavigateScene03()
         {
@@ -385,7 +387,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.KPGHPNKCIJH((ScreenId)(-18), SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)(-18), SceneParameters, false);
         }
         internal void NavigateScene04()
         {
@@ -393,7 +395,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.KPGHPNKCIJH((ScreenId)122, SceneParameters, true);
+            UnitySceneManager.LoadMenu((ScreenId)122, SceneParameters, true);
         }
         internal void NavigateScene05()
         {
@@ -401,7 +403,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.LHMNAEBGLCM((ScreenId)(-33), SceneParameters, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-33), SceneParameters, true);
         }
         internal void NavigateScene06()
         {
@@ -409,7 +411,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.FIPJAPECJCA((ScreenId)(-70), SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)(-70), SceneParameters, false);
         }
         internal void NavigateScene07()
         {
@@ -417,7 +419,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.LHMNAEBGLCM((ScreenId)97, SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)97, SceneParameters, false);
         }
         internal void NavigateToMenuCoopReward()
         {
@@ -427,7 +429,7 @@ public partial class GameDataHub
             }
             // Named members follow any renumbering of the enum; the numeric casts in the other
             // methods do not.
-            UnitySceneManager.LHMNAEBGLCM(ScreenId.MenuCoopReward, SceneParameters, false);
+            UnitySceneManager.LoadMenu(ScreenId.MenuCoopReward, SceneParameters, false);
         }
         internal void NavigateToMissionDaily()
         {
@@ -435,7 +437,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.KPGHPNKCIJH(ScreenId.MissionDaily, SceneParameters, true);
+            UnitySceneManager.LoadMenu(ScreenId.MissionDaily, SceneParameters, true);
         }
         internal void NavigateToCardStatus()
         {
@@ -453,7 +455,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.LHMNAEBGLCM((ScreenId)77, SceneParameters, true);
+            UnitySceneManager.LoadMenu((ScreenId)77, SceneParameters, true);
         }
         internal void NavigateScene09()
         {
@@ -477,7 +479,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.LHMNAEBGLCM((ScreenId)(-13), SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)(-13), SceneParameters, false);
         }
         internal void NavigateScene12()
         {
@@ -485,7 +487,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.KPGHPNKCIJH((ScreenId)(-35), SceneParameters, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-35), SceneParameters, true);
         }
         internal void NavigateToMenuEventSelect()
         {
@@ -493,7 +495,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.KPGHPNKCIJH(ScreenId.MenuEventSelect, SceneParameters, false);
+            UnitySceneManager.LoadMenu(ScreenId.MenuEventSelect, SceneParameters, false);
         }
         public ScreenTransitionContext() { }
         internal void NavigateScene13()
@@ -502,7 +504,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.LHMNAEBGLCM((ScreenId)57, SceneParameters, true);
+            UnitySceneManager.LoadMenu((ScreenId)57, SceneParameters, true);
         }
         internal void NavigateScene14()
         {
@@ -510,7 +512,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.FIPJAPECJCA((ScreenId)93, SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)93, SceneParameters, false);
         }
         internal void NavigateToProfilePageMenu()
         {
@@ -518,7 +520,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.KPGHPNKCIJH(ScreenId.ProfilePageMenu, SceneParameters, false);
+            UnitySceneManager.LoadMenu(ScreenId.ProfilePageMenu, SceneParameters, false);
         }
         internal void NavigateScene15()
         {
@@ -526,7 +528,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.MCOMMFPHPIF((ScreenId)95, SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)95, SceneParameters, false);
         }
         internal void NavigateScene16()
         {
@@ -534,7 +536,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.KPGHPNKCIJH((ScreenId)(-113), SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)(-113), SceneParameters, false);
         }
         internal void NavigateScene17()
         {
@@ -550,7 +552,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.KPGHPNKCIJH((ScreenId)(-124), SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)(-124), SceneParameters, false);
         }
         internal void NavigateScene19()
         {
@@ -558,7 +560,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.LHMNAEBGLCM((ScreenId)65, SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)65, SceneParameters, false);
         }
         internal void NavigateToMenuCoopMain()
         {
@@ -574,7 +576,7 @@ public partial class GameDataHub
             {
                 BeforeNavigate();
             }
-            UnitySceneManager.LHMNAEBGLCM((ScreenId)108, SceneParameters, false);
+            UnitySceneManager.LoadMenu((ScreenId)108, SceneParameters, false);
         }
     }
 
@@ -592,19 +594,18 @@ public partial class GameDataHub
         /// </summary>
         internal System.Action<FriendStatus> Callback;
         /// <summary>
-        /// The letter picks the helper: A goes to ShowRequestErrorPopup, B to ShowErrorPopup and C
-        /// to ShowConfirmErrorPopup. The number suffix does not change behaviour, so handlers with
-        /// the same letter are interchangeable.
+        /// Every handler goes to ShowConfirmErrorPopup. The letter and number suffixes do not change
+        /// behaviour, so the handlers are interchangeable.
         /// </summary>
         internal void ForwardBindingA01(object response)
         {
             // The response is forwarded as object without any cast or check here; the popup helper
             // interprets it.
-            GameDataHub.ShowRequestErrorPopup(response, ChannelId, BindingKey, Callback);
+            GameDataHub.ShowConfirmErrorPopup(response, ChannelId, BindingKey, Callback);
         }
         internal void ForwardBindingB01(object response)
         {
-            GameDataHub.ShowErrorPopup(response, ChannelId, BindingKey, Callback);
+            GameDataHub.ShowConfirmErrorPopup(response, ChannelId, BindingKey, Callback);
         }
         internal void ForwardBindingC01(object response)
         {
@@ -612,7 +613,7 @@ public partial class GameDataHub
         }
         internal void ForwardBindingB02(object response)
         {
-            GameDataHub.ShowErrorPopup(response, ChannelId, BindingKey, Callback);
+            GameDataHub.ShowConfirmErrorPopup(response, ChannelId, BindingKey, Callback);
         }
         internal void ForwardBindingC02(object response)
         {
@@ -624,7 +625,7 @@ public partial class GameDataHub
         }
         internal void ForwardBindingA02(object response)
         {
-            GameDataHub.ShowRequestErrorPopup(response, ChannelId, BindingKey, Callback);
+            GameDataHub.ShowConfirmErrorPopup(response, ChannelId, BindingKey, Callback);
         }
         internal void ForwardBindingC04(object response)
         {
@@ -632,7 +633,7 @@ public partial class GameDataHub
         }
         internal void ForwardBindingB03(object response)
         {
-            GameDataHub.ShowErrorPopup(response, ChannelId, BindingKey, Callback);
+            GameDataHub.ShowConfirmErrorPopup(response, ChannelId, BindingKey, Callback);
         }
     }
 }

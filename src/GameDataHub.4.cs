@@ -1,9 +1,10 @@
-using UniRx;
 
 public partial class GameDataHub
 {
 	private sealed partial class ApiIdMatcher
 	{
+		internal uint TargetId;
+
 		/// <summary>
 		/// True when the card's MstCardId equals TargetId; the other three matchers below apply the
 		/// same test.

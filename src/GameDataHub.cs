@@ -12,6 +12,108 @@ using Random = UnityEngine.Random;
 
 public partial class GameDataHub
 {
+	// ----- Storage of the hub -----
+
+	private static ActivationHost apiClient;
+
+	private static PageCache accountService;
+
+	private static MenuConfigLoader connectionInfo;
+
+	private static BuildEnvironment buildType;
+
+	private static UserProfile CurrentStatus;
+
+	private static TutorialPageData screenState;
+
+	private static uint lastRequestId;
+
+	private static uint OverrideUserId;
+
+	private static uint currentId;
+
+	private static uint eventId;
+
+	private static string currentLanguage;
+
+	private static string debugUserName;
+
+	private static int baseCount;
+
+	private static int bonusCount;
+
+	private static int bonusSlot;
+
+	private static int cardRank;
+
+	private static int pendingCount;
+
+	private static int rankIndex;
+
+	private static List<ResponseModel> cards;
+
+	private static List<ItemRecord> friendEntries;
+
+	private static Func<IEnumerator> coroutineFactory;
+
+	private static Action exitAction;
+
+	private static readonly DateTime unixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+	private static readonly string base36Digits = "0123456789abcdefghijklmnopqrstuvwxyz";
+
+	private static readonly string dateFormat = "{0}/{1}";
+
+	private static readonly string defaultPair = string.Empty;
+
+	/// <summary>
+	/// Colours of the six unions, in union id order (union 1 takes index 0).
+	/// </summary>
+	public static readonly Color[] RarityColors = new Color[]
+	{
+		new Color(0.8f, 0.2f, 0.2f),
+		new Color(0.2f, 0.4f, 0.8f),
+		new Color(0.2f, 0.7f, 0.3f),
+		new Color(0.9f, 0.8f, 0.2f),
+		new Color(0.6f, 0.3f, 0.8f),
+		new Color(0.9f, 0.9f, 0.9f)
+	};
+
+	/// <summary>
+	/// The entries of the last user update (targetId, amount).
+	/// </summary>
+	public static List<ItemRecord> ItemEntries { get; private set; }
+
+	public static int ItemIndex { get; private set; }
+
+	public static int RankIndex { get; private set; }
+
+	public static int LastItemValue { get; private set; }
+
+	/// <summary>
+	/// Download version of the account, from the last registration, login or save read.
+	/// </summary>
+	public static int DebugFlag { get; set; }
+
+	public static bool IsStatusMissing
+	{
+		get
+		{
+			return GameDataHub.CurrentStatus == null;
+		}
+	}
+
+	/// <summary>
+	/// Upper limit of the SP gauge.
+	/// </summary>
+	public static int PlayerLevel
+	{
+		get
+		{
+			return GameDataHub.CurrentStatus.MaxSp;
+		}
+	}
+
 	public static event Action UserDataChanged;
 
 	public static event Action CardsUpdated;
@@ -99,6 +201,22 @@ public partial class GameDataHub
 	public static void SetScreenState(TutorialPageData value)
 	{
 		GameDataHub.screenState = value;
+	}
+
+	/// <summary>
+	/// The story list of the last story/storyList answer; null until it is fetched and after
+	/// StoryListRequester.DeleteCache.
+	/// </summary>
+	public static TutorialPageData UserSession
+	{
+		get
+		{
+			return GameDataHub.screenState;
+		}
+		set
+		{
+			GameDataHub.screenState = value;
+		}
 	}
 
 	/// <summary>
@@ -285,19 +403,19 @@ public partial class GameDataHub
 				case 1:
 					switch (context.FMLHJBOJHCP.FollowResultType)
 					{
-					case HOGPALFEDLM.BLDOGFCOFLE:
+					case (int)AppStrings.FollowResultCode.SUCCESS:
 						title = TextCatalog.GetText(TextKeys.FGGOJBJGKHP, string.Empty);
 						message = string.Format(TextCatalog.GetText(TextKeys.JGFHPCNKKKM, string.Empty), targetName);
 						break;
-					case HOGPALFEDLM.HFEEJKLMKCG:
+					case (int)AppStrings.FollowResultCode.FOLLOW_LIMIT:
 						title = TextCatalog.GetText(TextKeys.APIAOGPHFJJ, string.Empty);
 						message = string.Format(TextCatalog.GetText(TextKeys.PGNEBJAJBBE, string.Empty), targetName);
 						break;
-					case HOGPALFEDLM.CIDGNDNLPBI:
+					case (int)AppStrings.FollowResultCode.FOLLOWER_LIMIT:
 						title = TextCatalog.GetText(TextKeys.APIAOGPHFJJ, string.Empty);
 						message = string.Format(TextCatalog.GetText(TextKeys.EMOBBLINBLG, string.Empty), targetName);
 						break;
-					case HOGPALFEDLM.CLABCBABONB:
+					case (int)AppStrings.FollowResultCode.FOLLOWE_FOLLOWER_LIMIT:
 						title = TextCatalog.GetText(TextKeys.APIAOGPHFJJ, string.Empty);
 						message = string.Format(TextCatalog.GetText(TextKeys.NIHMCBAEHLC, string.Empty), targetName);
 						break;
@@ -369,6 +487,11 @@ public partial class GameDataHub
 		}
 	}
 
+	/// <summary>
+	/// The user's cards, as the last answer's userCardDataList gave them.
+	/// </summary>
+	public static List<UnitCard> CardList { get; set; }
+
 	public static int Tier
 	{
 		get
@@ -419,16 +542,16 @@ public partial class GameDataHub
 	public static void RequestFollow(uint friendUserId, string friendName, int followType, Action<FriendStatus> onResult = null)
 	{
 		GameDataHub.FollowRequestContext context = new GameDataHub.FollowRequestContext();
-		context.FPOGFNEAHHA = followType;
-		context.PMCLINLBGON = friendName;
-		context.CEIOJNAJCKC = onResult;
+		context.ChannelId = followType;
+		context.BindingKey = friendName;
+		context.Callback = onResult;
 		Hashtable hashtable = new Hashtable();
 		hashtable["userID"] = GameDataHub.UserId;
 		hashtable["friendUserID"] = friendUserId;
-		hashtable["followType"] = context.FPOGFNEAHHA;
+		hashtable["followType"] = context.ChannelId;
 		string method = "friend/followExec";
 		Hashtable hashtable2 = hashtable;
-		Action<object> callback = new Action<object>(context.LJMOKEHGAHJ);
+		Action<object> callback = new Action<object>(context.ForwardBindingC01);
 		// The empty-enumerator factory is created once and cached, so later requests reuse the
 		// same delegate.
 		if (GameDataHub.coroutineFactory == null)
@@ -576,7 +699,7 @@ public partial class GameDataHub
 
 	public static bool IsReadyToSync()
 	{
-		return GameDataHub.apiClient.CMKKJIPPBPO();
+		return GameDataHub.apiClient.HasUserSaveFile();
 	}
 
 	public static string GetPurchaseLabel(GachaListPage.RewardKind kind)
@@ -587,7 +710,7 @@ public partial class GameDataHub
 		case GachaListPage.RewardKind.PAY:
 			result = TextCatalog.GetText(TextKeys.JKKJFOKCJLC, string.Empty);
 			break;
-		case GachaListPage.RewardKind.NJOJFBIFFPP:
+		case GachaListPage.RewardKind.NORMAL:
 			result = TextCatalog.GetText(TextKeys.DBHJDKABIIK, string.Empty);
 			break;
 		default:
@@ -635,17 +758,17 @@ public partial class GameDataHub
 	public static void TransitionToScreen(uint cardId, uint targetUserId, ScreenId backMenu, Dictionary<string, object> backData = null, Action onComplete = null)
 	{
 		GameDataHub.ScreenTransitionContext context = new GameDataHub.ScreenTransitionContext();
-		context.GNOBCLKGCCH = onComplete;
-		context.OMCFHGKMBMB = new Dictionary<string, object>();
-		context.OMCFHGKMBMB.Add("back_menu", (int)backMenu);
-		context.OMCFHGKMBMB.Add("mstCardId", cardId);
-		context.OMCFHGKMBMB.Add("targetUserId", targetUserId);
+		context.BeforeNavigate = onComplete;
+		context.SceneParameters = new Dictionary<string, object>();
+		context.SceneParameters.Add("back_menu", (int)backMenu);
+		context.SceneParameters.Add("mstCardId", cardId);
+		context.SceneParameters.Add("targetUserId", targetUserId);
 		if (backData != null)
 		{
-			context.OMCFHGKMBMB.Add("backData", backData);
+			context.SceneParameters.Add("backData", backData);
 		}
 		ScreenManager.TouchGuardEnabled = true;
-		ScreenManager.FadeOut(new Action(context.LJMOKEHGAHJ));
+		ScreenManager.FadeOut(new Action(context.NavigateToCardStatus));
 	}
 
 	/// <summary>
@@ -688,7 +811,7 @@ public partial class GameDataHub
 	{
 		GameDataHub.ApiIdMatcher matcher = new GameDataHub.ApiIdMatcher();
 		matcher.TargetId = targetId;
-		UnitCard unitCard = Enumerable.FirstOrDefault<UnitCard>(GameDataHub.CardList, new Func<UnitCard, bool>(matcher.MatchesApiId11));
+		UnitCard unitCard = Enumerable.FirstOrDefault<UnitCard>(GameDataHub.CardList, new Func<UnitCard, bool>(matcher.MatchesTargetId));
 		if (unitCard == null)
 		{
 			unitCard = new UnitCard();
@@ -702,7 +825,7 @@ public partial class GameDataHub
 	/// </summary>
 	public static bool IsFlickInputReady()
 	{
-		return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(HGEGAHNLFKF.GOIJCBFHJGE) && !ScreenManager.TouchGuardEnabled && PopupManager.OpenPopupCount2 == 0;
+		return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(0) && !ScreenManager.TouchGuardEnabled && PopupManager.OpenPopupCount2 == 0;
 	}
 
 	public static void RequestReload(Action<bool> callback = null)
@@ -743,7 +866,19 @@ public partial class GameDataHub
 		GameDataHub.ConfirmPopupContext context = new GameDataHub.ConfirmPopupContext();
 		context.PageCallback = callback;
 		context.IsSilent = isSilent;
-		PopupManager.ShowPopupData(TextCatalog.GetText(TextKeys.HDDKKKIEALH, string.Empty), TextCatalog.GetText(TextKeys.CJHDLADLDAO, string.Empty), PopupManager.PopupDataType.PMBPJHAKFGC, PopupManager.PCNNJKBPCCI.PBMKALIPAJP, new Action(context.OpenRegistPage8), null);
+		PopupManager.ShowPopupData(TextCatalog.GetText(TextKeys.HDDKKKIEALH, string.Empty), TextCatalog.GetText(TextKeys.CJHDLADLDAO, string.Empty), (int)PopupDataConfirm.ButtonLayout.BOTH, (int)PopupDataConfirm.ButtonTint.RED, new Action(context.OpenRegistPage8), null);
+	}
+
+	/// <summary>
+	/// Same confirmation as ShowConfirmPopup, but a yes opens the sign-in page to take over the
+	/// account linked there (CONNECT) instead of linking this one.
+	/// </summary>
+	public static void ShowConfirmPopup2(Action<ActivationHost, Action> callback, bool isSilent = false)
+	{
+		GameDataHub.ConfirmPopupContext context = new GameDataHub.ConfirmPopupContext();
+		context.PageCallback = callback;
+		context.IsSilent = isSilent;
+		PopupManager.ShowPopupData(TextCatalog.GetText(TextKeys.HDDKKKIEALH, string.Empty), TextCatalog.GetText(TextKeys.CJHDLADLDAO, string.Empty), (int)PopupDataConfirm.ButtonLayout.BOTH, (int)PopupDataConfirm.ButtonTint.RED, new Action(context.OpenConnectPage), null);
 	}
 
 	public static BuildEnvironment GetElnotecSdkInstance()
@@ -832,7 +967,7 @@ public partial class GameDataHub
 			int buttonType = 8;
 			if (GameDataHub.exitAction == null)
 			{
-				GameDataHub.exitAction = new Action(GameDataHub.ScheduleLocalPushes);
+				GameDataHub.exitAction = new Action(GameDataHub.CancelLocalPushes);
 			}
 			PopupManager.ShowPopupAppExit(title, message, null, buttonType, null, GameDataHub.exitAction, PJIJBOFDBDP.LOKGIIPMLHN);
 		}
@@ -840,12 +975,15 @@ public partial class GameDataHub
 
 	private static void CancelLocalPushes()
 	{
-		SingletonMonoBehaviour<LocalPushManager>.Instance.ScheduleOptionReminder();
-		SingletonMonoBehaviour<LocalPushManager>.Instance.ScheduleAppIdPush();
-		Browser.EAGNMNLFGGK();
+		SingletonMonoBehaviour<LocalPushManager>.Instance.SetLocalPushBPFull();
+		SingletonMonoBehaviour<LocalPushManager>.Instance.SetLocalPushSPFull();
+		Browser.QuitApplication();
 	}
 
 	public static event Action LevelChanged;
+
+	// Set once the main menu has opened the news automatically in this session.
+	public static bool IsDebugMode;
 
 	public static string GetVersionText()
 	{

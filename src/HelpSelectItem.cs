@@ -103,7 +103,7 @@ public class HelpSelectItem : MonoBehaviour
 
 		// The loader returns a queue key that must be released; it is stored so OnDestroy can free
 		// the icon resource.
-		StartCoroutine( SpriteLoader.LoadSprite( card_mst.ResourceId, delegate(ulong _loadingQueueKey, AssetHandle _returnCode, Sprite _resultSprite )
+		StartCoroutine( SpriteLoader.LoadCardThum( card_mst.ResourceId, delegate(ulong _loadingQueueKey, AssetHandle _returnCode, Sprite _resultSprite )
 		{
 			m_ResourceKey = _loadingQueueKey;
 			SpriteExtensions.SetSprite( m_ItemIconImg, _resultSprite, false );
@@ -125,7 +125,7 @@ public class HelpSelectItem : MonoBehaviour
 				arg_dict.Add( "helpTransition", 1 );
 
 				GameDataHub.TransitionToScreen( _inGameLibraryID, _ccMstMapID, ScreenId.MenuStageBattleSelect, arg_dict, longClickCallback );
-			}, BattleCardThum.DISP_MODE.COOP_HELP_SELECT, _num, itemTapCallback );
+			}, 2, _num, itemTapCallback );
 
 	}
 

@@ -124,6 +124,33 @@ public class ItemListCreator : MonoBehaviour
         }
     }
 
+    public virtual void AddList(int addCount, bool moveContent, System.Action onComplete)
+    {
+        AddList(addCount, moveContent);
+        if (onComplete != null)
+        {
+            onComplete();
+        }
+    }
+
+    /// <summary>
+    /// Row bound that a paging screen records once a page comes back empty.
+    /// </summary>
+    public ListLimit limit = new ListLimit();
+
+    public class ListLimit
+    {
+        public int Max;
+    }
+
+    /// <summary>
+    /// Brings the first shown row back into view.
+    /// </summary>
+    public virtual void SetFocusItem()
+    {
+        MoveItem(FirstIndex);
+    }
+
     public virtual void Init(int dataCount, RectTransform itemTemplate, System.Action<int, GameObject> onUpdateItem, System.Action onComplete = null, bool hideOutOfRange = true)
     {
         ResetStateAtStart(dataCount, itemTemplate, onUpdateItem);

@@ -154,7 +154,7 @@ public class ItemListEntry
 				this.owner.Label = string.Format(TextCatalog.GetText(ItemListEntry.DateLimitTextKey, string.Empty), this.request.TimeColor, this.request.TimeLimit);
 				// The yielded value is whatever LoadSprite returns. ItemId and Icon are set only
 				// when its callback fires, which may happen after this step.
-				this.current = SpriteLoader.LoadSprite(this.request.ItemId, new Action<ulong, AssetHandle, Sprite>(this.ApplyItemKeyAndIconDirect));
+				this.current = SpriteLoader.LoadItemSprite(this.request.ItemId, new Action<ulong, AssetHandle, Sprite>(this.ApplyItemKeyAndIconDirect));
 				// Once Dispose has run, the state stays at -1, so the next MoveNext ends the
 				// iteration.
 				if (!this.disposed)

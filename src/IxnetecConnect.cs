@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Elnotec;
 
 /// <summary>
 /// Opens the sign-in page and handles its redirect; all state is static, so only one request can be

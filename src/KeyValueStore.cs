@@ -255,8 +255,8 @@ public class KeyValueStore {
     /// </summary>
     public void LoadRows(string text, int valueColumn = 1) {
         DelimitedTable table = new DelimitedTable(text, '\uFFDC', '\u0014');
-        for (int row = 1; row < table.GetRowCount(); row++) {
-            entries.Add(table[row, 1], valueColumn <= table.GetFirstRowLengthSecond() ? table.GetCellNonNegativeChecked(row, valueColumn) : table.GetCellMixedIndex(row, 0));
+        for (int row = 1; row < table.RowCount; row++) {
+            entries.Add(table[row, 1], valueColumn <= table.FirstRowLength ? table[row, valueColumn] : table[row, 0]);
         }
     }
     /// <summary>

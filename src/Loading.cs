@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UniRx;
 
 /// <summary>
 /// Loading overlay driven by a load counter; the counter is static, so every Loading instance
@@ -20,17 +19,17 @@ public class Loading : MonoBehaviour
 
     public float GetGaugeFill()
     {
-        return m_Gauge.RetrieveAmount();
+        return m_Gauge.Amount;
     }
 
     public void SetGaugeStep(float value)
     {
-        m_Gauge.RefreshFillSize(value);
+        m_Gauge.Amount = value;
     }
 
     public float GetGaugeScale()
     {
-        return m_Gauge.ReadFillValue();
+        return m_Gauge.Amount;
     }
 
     public void SetGaugeValue(float value)
@@ -40,22 +39,22 @@ public class Loading : MonoBehaviour
 
     public float GetGaugeOffset()
     {
-        return m_Gauge.QueryAmount();
+        return m_Gauge.Amount;
     }
 
     public void SetGaugeLevel(float value)
     {
-        m_Gauge.UpdateFillAmount(value);
+        m_Gauge.Amount = value;
     }
 
     public float GetGaugeSpeed()
     {
-        return m_Gauge.PeekAmount();
+        return m_Gauge.Amount;
     }
 
     public float GetGaugeTarget()
     {
-        return m_Gauge.GetFillAmount();
+        return m_Gauge.Amount;
     }
 
     public void SetGaugeAmount(float value)
@@ -65,12 +64,12 @@ public class Loading : MonoBehaviour
 
     public float GetGaugeLevel()
     {
-        return m_Gauge.FetchAmount();
+        return m_Gauge.Amount;
     }
 
     public float GetGaugeFillRatio()
     {
-        return m_Gauge.RetrieveAmount();
+        return m_Gauge.Amount;
     }
 
     /// <summary>

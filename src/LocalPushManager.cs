@@ -64,14 +64,14 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	{
 		// Clearing a kind also removes its pending notification, so turning it off takes effect at
 		// once.
-		if (MathUtility.IsPositive(GameDataHub.GetUserSession().CFDDHMJLNDF)) {
+		if (MathUtility.IsPositive(GameDataHub.GetUserSession().Hints)) {
 			GameHelper.SetFlag(ref pushFlags, 0x02);
 		} else {
 			GameHelper.ClearFlag(ref pushFlags, 0x02);
 			DeleteLocalNotificationWithId(0x02);
 		}
 		
-		if (MathUtility.IsPositive(GameDataHub.GetUserSession().HJAJKFJAJHO)) {
+		if (MathUtility.IsPositive(GameDataHub.GetUserSession().Shields)) {
 			GameHelper.SetFlag(ref pushFlags, 0x04);
 		} else {
 			GameHelper.ClearFlag(ref pushFlags, 0x04);

@@ -70,7 +70,7 @@ public class LoginBonusItem : MonoBehaviour
 
     IEnumerator LoadIconRoutine(Action onComplete)
     {
-        yield return GameDataHub.LoadRewardIcon((AppStrings.ItemCategory)Item.RewardType, Item.RewardValue, (assetName, assetId, sprite) => { AssetName = assetName; m_ItemImage.sprite = sprite; m_LoadingAssetId = assetId; });
+        yield return GameDataHub.LoadResourceSprite((AppStrings.ItemCategory)Item.RewardType, Item.RewardValue, (assetName, assetId, sprite) => { AssetName = assetName; m_ItemImage.sprite = sprite; m_LoadingAssetId = assetId; });
 
         if (onComplete != null) onComplete();
     }

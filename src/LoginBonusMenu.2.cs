@@ -115,12 +115,12 @@ public partial class LoginBonusMenu : BaseMenu {
 	/// ログボ表示
 	/// </summary>
 	/// <param name="parameters"></param>
-	public override void OnOpenWithData (Dictionary< string, object > parameters )
+	public void OnOpenWithData(Dictionary< string, object > parameters )
 	{
         // This calls base.Init rather than the Init override below, so the download-reward setup
         // there (hiding the letter and requesting bonuses) is not run on this path.
         base.Init( parameters );
-        m_Letter.SetAlpha271();
+        m_Letter.Hide();
         CommonUI.DeactivateRootNow();
         RequestFirstRewards();
     }
@@ -131,10 +131,10 @@ public partial class LoginBonusMenu : BaseMenu {
     private void RequestFirstRewards()
     {
         //ログボ一覧を取得する
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         Hashtable param = new Hashtable();
         param["card_limit_id"] = GameDataHub.UserId;
-        Api.Request("first_rewards", param, new System.Action<object>(HandleMainMenuResponse), new System.Func<IEnumerator>(EmptyLoader));
+        Api.Request("first_rewards", param, new System.Action<object>(HandleMainMenuResponse), new System.Func<IEnumerator>(OnLoginBonusFailed));
     }
 
     private void HandleMainMenuResponse(object response)
@@ -159,14 +159,14 @@ public partial class LoginBonusMenu : BaseMenu {
 
     private void HandleBonusResponse(object response)
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         LoginBonusGroups list = new LoginBonusGroups(response);
         //ここからバトル
-        if( list == null || ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.FindRookieBonuses()) &&
-           ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.FindNormalBonuses()) &&
+        if( list == null || ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.RookieLoginBonuses) &&
+           ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.NormalLoginBonuses) &&
            ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.EventLoginBonuses)  ){
             //バトルへ
-            UnitySceneManager.ChangeScene(SceneName.Battle, null, true);
+            UnitySceneManager.LoadScene(SceneName.Battle, null, true);
         }else{
             pendingResponse = list;
             StartCoroutine(ResponseRoutine());
@@ -178,10 +178,10 @@ public partial class LoginBonusMenu : BaseMenu {
     /// ログボ表示
     /// </summary>
     /// <param name="parameters"></param>
-    public override void OnCloseWithData (Dictionary< string, object > parameters )
+    public void OnCloseWithData(Dictionary< string, object > parameters )
 	{
         base.Init( parameters );
-        m_Letter.SetAlpha1866();
+        m_Letter.Hide();
         CommonUI.Hide();
         RequestLoginBonus();
     }
@@ -190,9 +190,9 @@ public partial class LoginBonusMenu : BaseMenu {
     {
         ScreenManager.TouchGuardEnabled = true;
         LoginBonusGroups list = new LoginBonusGroups(response);
-        if (list == null || ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.ListRookieBonuses())
-            && ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.GetNormalLoginBonuses()) 
-            && ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.GetEventLoginBonuses()))
+        if (list == null || ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.RookieLoginBonuses)
+            && ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.NormalLoginBonuses) 
+            && ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.EventLoginBonuses))
         {
             //メニューへ
             UnitySceneManager.LoadScene(SceneName.MainMenu, null, true);
@@ -200,7 +200,7 @@ public partial class LoginBonusMenu : BaseMenu {
         else
         {
             pendingResponse = list;
-            StartCoroutine(WaitForPanelReady());
+            StartCoroutine(ResponseRoutine());
         }
     }
 
@@ -226,10 +226,10 @@ public partial class LoginBonusMenu : BaseMenu {
     private void RequestCommonConf()
     {
         //ログボ一覧を取得する
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.TouchGuardEnabled = true;
         Hashtable param = new Hashtable();
         param["message_start_time"] = GameDataHub.UserId;
-        Api.Request("common_conf", param, new System.Action<object>(HandleDownloadResponse), new System.Func<IEnumerator>(EmptyIterator));
+        Api.Request("common_conf", param, new System.Action<object>(HandleDownloadResponse), new System.Func<IEnumerator>(OnLoginBonusFailed));
     }
 
     private void HandleDownloadResponse(object response)
@@ -238,16 +238,16 @@ public partial class LoginBonusMenu : BaseMenu {
         LoginBonusGroups list = new LoginBonusGroups(response);
         // Same all-empty rule as the other handlers. Here, no pending bonuses leads to the
         // download scene.
-        if (list == null || ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.FindRookieBonuses()) &&
-            ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.ListNormalBonuses()) && 
-            ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.GetEventBonuses()))
+        if (list == null || ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.RookieLoginBonuses) &&
+            ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.NormalLoginBonuses) && 
+            ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.EventLoginBonuses))
         {
-            UnitySceneManager.ChangeScene(SceneName.Download, null, true);
+            UnitySceneManager.LoadScene(SceneName.Download, null, true);
         }
         else
         {
             pendingResponse = list;
-            StartCoroutine(ReloadRoutine());
+            StartCoroutine(ResponseRoutine());
         }
     }
     #endregion
@@ -258,10 +258,10 @@ public partial class LoginBonusMenu : BaseMenu {
     /// タスク報酬
     /// </summary>
     /// <param name="parameters"></param>
-    public override void OnReopenWithData (Dictionary< string, object > parameters )
+    public void OnReopenWithData(Dictionary< string, object > parameters )
 	{
         base.Init( parameters );
-        m_Letter.SetAlpha1032();
+        m_Letter.Hide();
         CommonUI.DeactivateRootNow();
         RequestImageList();
     }
@@ -273,7 +273,7 @@ public partial class LoginBonusMenu : BaseMenu {
     /// 進化報酬
     /// </summary>
     /// <param name="parameters"></param>
-    public override void OnRestoreData ( Dictionary< string, object > parameters )
+    public void OnRestoreData( Dictionary< string, object > parameters )
 	{
         base.Init( parameters );
         m_Letter.Hide();
@@ -287,10 +287,10 @@ public partial class LoginBonusMenu : BaseMenu {
     private void RequestOptionMenu()
     {
         //ログボ一覧を取得する
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         Hashtable param = new Hashtable();
         param["cdf_icon_type_{0}_evolution"] = GameDataHub.UserId; 
-        Api.Request("option_menu_button_datatakeover", param, new System.Action<object>(HandleMainMenuResponse), new System.Func<IEnumerator>(EmptyCloseRoutine));
+        Api.Request("option_menu_button_datatakeover", param, new System.Action<object>(HandleMainMenuResponse), new System.Func<IEnumerator>(OnLoginBonusFailed));
     }
     #endregion
     //////
@@ -300,7 +300,7 @@ public partial class LoginBonusMenu : BaseMenu {
 		YieldInstruction routine = null;
 		// StartCoroutine returns a Coroutine, which is a YieldInstruction, so callers can yield on
 		// it. The sprite itself arrives through StoreIconAndId, not through this return value.
-		routine = StartCoroutine(SpriteLoader.LoadSprite(iconId, new System.Action<ulong, AssetHandle, Sprite>(StoreIconAndId)));
+		routine = StartCoroutine(SpriteLoader.LoadItemSprite(iconId, new System.Action<ulong, AssetHandle, Sprite>(StoreIconAndId)));
 		return routine;
 	}
 

@@ -3,18 +3,16 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Extensions;
-using Ixdalor.UI;
 
 public partial class LoginBonusMenu : BaseMenu
 {
-	protected override IEnumerator OnClose()
+	private IEnumerator ResponseRoutine()
 	{
 		// Each group's reveal is awaited before the next starts, so the beginner, normal and
 		// special rewards always play in that order and never overlap.
-		yield return StartCoroutine(this.LoadGroupRoutineB(this.pendingResponse.BeginnerGroup, Difficulty.Beginner));
-		yield return StartCoroutine(this.LoadGroupRoutineB(this.pendingResponse.NormalGroup, Difficulty.Normal));
-		yield return StartCoroutine(this.LoadGroupRoutineB(this.pendingResponse.SpecialGroup, Difficulty.Special));
+		yield return StartCoroutine(this.LoadGroupRoutineB(this.pendingResponse.RookieLoginBonuses, Difficulty.Beginner));
+		yield return StartCoroutine(this.LoadGroupRoutineB(this.pendingResponse.NormalLoginBonuses, Difficulty.Normal));
+		yield return StartCoroutine(this.LoadGroupRoutineB(this.pendingResponse.EventLoginBonuses, Difficulty.Special));
 		// Fading out is skipped when a fade-out has already finished, so the screen does not fade
 		// twice before the main menu loads.
 		if (ScreenManager.CurrentFadeState != ScreenManager.FadeState.FinishFadeOut)

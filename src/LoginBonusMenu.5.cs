@@ -30,7 +30,7 @@ public partial class LoginBonusMenu:BaseMenu {
 				}
 				return true;
 			case 2:
-				current = menu.StartCoroutine(menu.LoadGroupRoutineD(rewards[index], completion));
+				current = menu.StartCoroutine(menu.BonusClaimRoutine(rewards[index], completion));
 				if (!disposed) {
 					state = 3;
 				}

@@ -23,11 +23,11 @@ public partial class LoginBonusMenu : BaseMenu {
             CharaRecord chara = MasterDataTable<CharaRecord>.GetRecord(effectData.LetterId.ToString());
             if (chara != null)
                 itemName = chara.CharaName;
-            yield return ShowCharaLetter(effectData.LetterId);
+            yield return StartIconLoad(effectData.LetterId);
             if (cachedIcon != null)
-                yield return StartCoroutine(LoadIconRoutineE(cachedIcon));
+                yield return StartCoroutine(MyPageInCoroutine(cachedIcon));
         }
-        yield return StartCoroutine(LoadItemRoutine(bonusData.LoginBonusName, effectData, difficulty, itemName));
+        yield return StartCoroutine(OpenRewardCoroutine(bonusData.LoginBonusName, effectData, itemName));
         // Letter rewards and a not-ready state end without waiting for a click.
         if (effectData.EffectType == 1 || !isReady) {
             yield break;

@@ -45,34 +45,34 @@ public partial class LoginBonusMenu : BaseMenu
     /// </summary>
     private ulong cachedIconId;
 
-    public override void OnEnterScreen(Dictionary<string, object> parameters)
+    public void OnEnterScreen(Dictionary<string, object> parameters)
     {
         // Init runs before anything else so the letter and the request below see this screen's
         // parameters.
         base.Init(parameters);
-        m_Letter.SetAlpha1032();
+        m_Letter.Hide();
         // The shared UI is hidden before the request, so the bonus presentation or the scene
         // change never shows it.
-        CommonUI.Hide();
-        StartLoginBonusRequest();
-    }
-
-    public override void OnShowAndRequest(Dictionary<string, object> parameters)
-    {
-        base.Init(parameters);
-        // Each entry point sets the letter through its own SetAlpha call before the request is
-        // made.
-        m_Letter.SetAlpha948();
         CommonUI.Hide();
         RequestLoginBonus();
     }
 
-    public override void OnShowLocal(Dictionary<string, object> parameters)
+    public void OnShowAndRequest(Dictionary<string, object> parameters)
     {
         base.Init(parameters);
-        m_Letter.SetAlpha1866();
+        // Each entry point sets the letter through its own SetAlpha call before the request is
+        // made.
+        m_Letter.Hide();
         CommonUI.Hide();
-        StartLoginBonusRequest();
+        RequestLoginBonus();
+    }
+
+    public void OnShowLocal(Dictionary<string, object> parameters)
+    {
+        base.Init(parameters);
+        m_Letter.Hide();
+        CommonUI.Hide();
+        RequestLoginBonus();
     }
 
     /// <summary>
@@ -130,20 +130,20 @@ public partial class LoginBonusMenu : BaseMenu
     {
         // Returning the coroutine lets a caller yield until the icon has finished loading. The
         // uint id widens to the ulong the callback receives.
-        return StartCoroutine(SpriteLoader.LoadIcon(iconId, new Action<ulong, AssetHandle, Sprite>(CacheTitleIcon)));
+        return StartCoroutine(SpriteLoader.LoadItemSprite(iconId, new Action<ulong, AssetHandle, Sprite>(CacheTitleIcon)));
     }
 
     private void RouteToDownloadWithFade(object payload)
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         LoginBonusGroups groups = new LoginBonusGroups(payload);
         // The menu shows only when at least one of the rookie, normal or event lists has entries.
         // With all three null or empty, it goes straight to the Download scene and nothing is
         // stored.
         if (groups == null ||
-            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.CollectRookieBonuses()) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.FindNormalBonuses()) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetEventBonuses())))
+            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.RookieLoginBonuses) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.NormalLoginBonuses) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.EventLoginBonuses)))
         {
             UnitySceneManager.LoadScene(SceneName.Download, null, true);
         }
@@ -152,7 +152,7 @@ public partial class LoginBonusMenu : BaseMenu
             // pendingResponse must be set before the coroutine starts, because the presentation
             // coroutine reads the stored groups.
             pendingResponse = groups;
-            StartCoroutine(WaitForDialogReady());
+            StartCoroutine(ResponseRoutine());
         }
     }
 
@@ -163,8 +163,8 @@ public partial class LoginBonusMenu : BaseMenu
         // This is the same empty check as the other routes. Only the target scene and the
         // coroutine that starts differ.
         if (groups == null ||
-            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.FindRookieBonuses()) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetNormalBonuses()) &&
+            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.RookieLoginBonuses) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.NormalLoginBonuses) &&
              ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.EventLoginBonuses)))
         {
             UnitySceneManager.LoadScene(SceneName.Boot, null, false);
@@ -174,7 +174,7 @@ public partial class LoginBonusMenu : BaseMenu
             // Store the response before starting the sequence so that the first frame of the
             // coroutine already sees it.
             pendingResponse = groups;
-            StartCoroutine(ShowBonusSequence());
+            StartCoroutine(ResponseRoutine());
         }
     }
 
@@ -184,7 +184,7 @@ public partial class LoginBonusMenu : BaseMenu
         LoginBonusGroups groups = new LoginBonusGroups(payload);
         if (groups == null ||
             (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.RookieLoginBonuses) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.FindNormalBonuses()) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.NormalLoginBonuses) &&
              ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.EventLoginBonuses)))
         {
             UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, null, false);
@@ -192,25 +192,25 @@ public partial class LoginBonusMenu : BaseMenu
         else
         {
             pendingResponse = groups;
-            StartCoroutine(PlayBonusSequence());
+            StartCoroutine(ResponseRoutine());
         }
     }
 
     private void RouteToDownloadNoFade(object payload)
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         LoginBonusGroups groups = new LoginBonusGroups(payload);
         if (groups == null ||
-            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetRookieBonuses()) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetNormalBonuses()) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetEventBonuses())))
+            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.RookieLoginBonuses) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.NormalLoginBonuses) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.EventLoginBonuses)))
         {
             UnitySceneManager.LoadScene(SceneName.Download, null, false);
         }
         else
         {
             pendingResponse = groups;
-            StartCoroutine(PlayBonusSequence());
+            StartCoroutine(ResponseRoutine());
         }
     }
 
@@ -219,26 +219,26 @@ public partial class LoginBonusMenu : BaseMenu
         ScreenManager.TouchGuardEnabled = true;
         LoginBonusGroups groups = new LoginBonusGroups(payload);
         if (groups == null ||
-            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetRookieLoginBonusList()) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetNormalBonuses()) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetEventLoginBonuses())))
+            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.RookieLoginBonuses) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.NormalLoginBonuses) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.EventLoginBonuses)))
         {
             UnitySceneManager.LoadScene(SceneName.Boot, null, true);
         }
         else
         {
             pendingResponse = groups;
-            StartCoroutine(ShowBonusSequenceWithFade());
+            StartCoroutine(ResponseRoutine());
         }
     }
 
     private void RouteToStory(object payload)
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         LoginBonusGroups groups = new LoginBonusGroups(payload);
         if (groups == null ||
-            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.GetRookieLoginBonusList()) &&
-             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.ListNormalBonuses()) &&
+            (ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.RookieLoginBonuses) &&
+             ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.NormalLoginBonuses) &&
              ArrayUtility.IsNullOrEmpty<LoginBonusData>(groups.EventLoginBonuses)))
         {
             UnitySceneManager.LoadScene(SceneName.Story, null, true);
@@ -246,7 +246,7 @@ public partial class LoginBonusMenu : BaseMenu
         else
         {
             pendingResponse = groups;
-            StartCoroutine(PlayStorySequence());
+            StartCoroutine(ResponseRoutine());
         }
     }
 
@@ -259,9 +259,9 @@ public partial class LoginBonusMenu : BaseMenu
         //ログインボーナスチェック
         Hashtable param = new Hashtable();
         param["userID"] = GameDataHub.UserId;
-        // The response is handled by OnLoginBonusResponse. A failure runs OnLoginBonusFailed as a
-        // coroutine instead.
-        Api.Request("common/loginBonus", param, new Action<object>(OnLoginBonusResponse), new Func<IEnumerator>(OnLoginBonusFailed));
+        // The response is handled by HandleMainMenuResponse. A failure runs OnLoginBonusFailed as
+        // a coroutine instead.
+        Api.Request("common/loginBonus", param, new Action<object>(HandleMainMenuResponse), new Func<IEnumerator>(OnLoginBonusFailed));
     }
 
     private void RequestImageList()
@@ -271,7 +271,7 @@ public partial class LoginBonusMenu : BaseMenu
         param["/"] = GameDataHub.UserId;
         // This request shares the login bonus success handler, so its response is parsed as login
         // bonus groups. Only the failure handler differs.
-        Api.Request("listImage", param, new Action<object>(OnLoginBonusResponse), new Func<IEnumerator>(OnImageListFailed));
+        Api.Request("listImage", param, new Action<object>(HandleMainMenuResponse), new Func<IEnumerator>(OnLoginBonusFailed));
     }
 
     private void ReleaseIconOnHide()

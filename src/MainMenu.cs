@@ -264,7 +264,7 @@ public class MainMenu : BaseMenu
 					else
 					{
 						// ミッションボタン切り替え
-						MissionButtonSet(resultData.MissionData.beginnerMissionType, resultData.MissionData.beginnerMissionNewCount);
+						MissionButtonSet(resultData.MissionData.MissionType, resultData.MissionData.ReceivableCount);
 
 						// プレゼント未読アイテムがある場合は表示切り替え
 						m_PresentBadge.SetActive(resultData.IsPresent);
@@ -312,7 +312,7 @@ public class MainMenu : BaseMenu
 						yield return m_CommanderSet.Init(resultData, null);
 
 						//　背景更新
-						yield return StartCoroutine(SpriteLoader.LoadSprite(resultData.BackgroundName, (key, handle, sprite) =>
+						yield return StartCoroutine(SpriteLoader.LoadMainMenuBackground(resultData.BackgroundName, (key, handle, sprite) =>
 						{
 							SpriteExtensions.SetSprite(m_BackGroundImg, sprite, false);
 							// The key is kept so OnExit can release this sprite.
@@ -344,7 +344,7 @@ public class MainMenu : BaseMenu
 							// matches the unlock in FadeInEnd.
 							InputManager.BackKeyEventPush(() => 
 							{
-								GameDataHub.ShowExitPopup();
+								GameDataHub.ShowExitPopup2();
 							});
 						}
 

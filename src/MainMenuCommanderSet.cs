@@ -144,7 +144,7 @@ public class MainMenuCommanderSet : MonoBehaviour
         for (var index = 0; index < charaMessages.Count; index++)
         {
             // Fill the player's name into each message's placeholder.
-            m_Serif[index] = GameDataHub.ReplaceWithConstant(USERNAME_REPLACE_PATTERN, charaMessages[index].CharaMessage);
+            m_Serif[index] = GameDataHub.ReplaceToken(USERNAME_REPLACE_PATTERN, charaMessages[index].CharaMessage);
         }
     }
     public void OnClickChara()

@@ -76,7 +76,7 @@ public class MainMenuHeader : MonoBehaviour
 		m_Levellbl.text = GameDataHub.ServerLevel.ToString();
 		// Both branches take the fraction of experience between two cumulative totals; with totals
 		// 100 and 250 and 175 experience, the bar is 0.5 and the label shows 50%.
-		if (GameDataHub.ServerLevel == GameDataHub.PlayerId)
+		if (GameDataHub.ServerLevel == GameDataHub.GetActiveSourceLimit())
 		{
 			var fraction = (((double)GameDataHub.ActiveSourceLevel - (double)GetTotalExp(GameDataHub.ServerLevel - 1)) / ((double)GetTotalExp(GameDataHub.ServerLevel) - (double)GetTotalExp(GameDataHub.ServerLevel - 1))) * 100;
 			// Floored so the label never shows a level as complete before it is.

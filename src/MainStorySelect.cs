@@ -87,13 +87,13 @@ public class MainStorySelect : BaseMenu
                 TutorialManager.TutorialProcessRun(m_PageItem.chapterGroup.storyGroup.Items[ 0 ].gameObject);
             }
 
-            this.StartCoroutine(StoryUnlockFlow.UnlockStoryRoutine(storyItem.mainStory.mstUnionID, storyItem.storyData.mstMainStoryID, () =>
+            this.StartCoroutine(StoryUnlockFlow.UnlockStoryRoutine(storyItem.mainStory.MenuStoryId, storyItem.storyData.PrimaryId, () =>
             {
                 if (TutorialManager.IsTutorialIncomplete)
                 {
                     // Tutorial data is set before Unlock so the guidance step after unlocking sees
                     // the updated story.
-                    storyItem.storyData.SetTutorialLab01();
+                    storyItem.storyData.MarkLockOpen();
                     TutorialManager.TutorialProcessRun();
                 }
                 storyItem.Unlock(m_PageItem.UpdatePage);
@@ -106,10 +106,10 @@ public class MainStorySelect : BaseMenu
         // Remember the army shown when the story starts, so returning to this menu without a
         // "select_army_id" reopens the same page. Army IDs are 1-based while page indices are
         // 0-based.
-        s_LastArmyID = m_ArmyPage.currentPageIndex + 1;
+        s_LastArmyID = m_ArmyPage.CurrentPage + 1;
 
         m_SelectStory = storyItem;
-        ReqStartStory(storyItem.mainStory.mstUnionID, storyItem.storyData.mstMainStoryID, OnSuccessStartStory);
+        ReqStartStory(storyItem.mainStory.MenuStoryId, storyItem.storyData.PrimaryId, OnSuccessStartStory);
     }
 
     private static CustomYieldInstruction ReqStartStory(uint mstUnionID, uint mstMainStoryID, System.Action<object> onSuccess)
@@ -168,8 +168,8 @@ public class MainStorySelect : BaseMenu
         hash.Add("first_rewards", rewards);
         // m_SelectStory is set in StartStory before the request, so it still refers to the item
         // tapped when this callback runs.
-        hash.Add("story_id", m_SelectStory.chapterItem.chapterData.no);
-        hash.Add("id", m_SelectStory.mainStory.mstUnionID);
+        hash.Add("story_id", m_SelectStory.chapterItem.chapterData.ChapterId);
+        hash.Add("id", m_SelectStory.mainStory.MenuStoryId);
 
         AssetLoader.EnsureVoiceAvailable(voiceList, (isLoadSuccess) =>
         {
@@ -194,7 +194,7 @@ public class MainStorySelect : BaseMenu
             return;
         }
 
-        if (m_ArmyPage.currentPageIndex == index)
+        if (m_ArmyPage.CurrentPage == index)
         {
             return;
         }
@@ -208,7 +208,7 @@ public class MainStorySelect : BaseMenu
     private void MovePage(int index)
     {
         // Clamp so an out-of-range icon index cannot point past the last page.
-        index = Mathf.Clamp(index, 0, m_ArmyPage.totalPageCount - 1);
+        index = Mathf.Clamp(index, 0, m_ArmyPage.CellCount - 1);
 
         if (m_PrevPageIndex == index)
         {
@@ -226,7 +226,7 @@ public class MainStorySelect : BaseMenu
 
         // ShiftPage may not move at the first or last page, so the sound only plays when the page
         // index really changed.
-        if (m_PrevPageIndex != m_ArmyPage.currentPageIndex)
+        if (m_PrevPageIndex != m_ArmyPage.CurrentPage)
         {
             SoundManager.PlaySE(4u, false);
         }
@@ -236,7 +236,7 @@ public class MainStorySelect : BaseMenu
 
     private void OnArmyShift()
     {
-        var currentArmy = m_ArmyPage.currentPageIndex;
+        var currentArmy = m_ArmyPage.CurrentPage;
 
         // Set before the no-change check so the remembered army always matches the visible page.
         s_LastArmyID = currentArmy + 1;
@@ -262,14 +262,14 @@ public class MainStorySelect : BaseMenu
     {
         for (var i = 0; i < m_ArmyIcons.Length; i++)
         {
-            m_ArmyIcons[i].ImageSet(i == m_ArmyPage.currentPageIndex);
+            m_ArmyIcons[i].ImageSet(i == m_ArmyPage.CurrentPage);
         }
 
         for (var i = 0; i < m_ArmyIconGroup.contentsCount; i++)
         {
             // The current army's icon is disabled so tapping it again does nothing.
             // OnClickArmyIcon also checks for the same page.
-            m_ArmyIconGroup.GetContent(i).button.enabled = (i != m_ArmyPage.currentPageIndex);
+            m_ArmyIconGroup.GetContent(i).button.enabled = (i != m_ArmyPage.CurrentPage);
         }
     }
 
@@ -371,6 +371,6 @@ public class MainStorySelect : BaseMenu
     {
         // The BGM id is offset by the page index, so each army's music id follows on from the
         // first army's id.
-        SoundManager.PlayBGM(AppStrings.SceneId.Yusha + index);
+        SoundManager.PlayBGM(AppStrings.SceneId.ADVOda + index);
     }
 }

@@ -87,9 +87,11 @@ public	abstract class MasterDataTable<T> where T : new()
 
 		string file_path = GameHelper.GetCachePath() + "master/" + MasterDataTable<T>.Instance.BuildFileKey( key ) + ".json";
 
-		// A missing cache file still calls onComplete, but no error flag is set and the state
-		// stays NONE.
+		// A missing cache file still calls onComplete; the table is flagged as missing and ends
+		// its load, so waiters on IsLoaded do not hang.
 		if( ! TransferHelper.PathExists( file_path ) ){
+			SetFileError( FileHelper.FileError.FILE_NOT_FOUND );
+			GameHelper.SetFlag( ref MasterDataTable<T>.Instance.loadState , STATE_FILE_LOAD_COMPLETE );
 			if( onComplete != null ){
 				onComplete();
 			}
@@ -106,7 +108,7 @@ public	abstract class MasterDataTable<T> where T : new()
 			// into it.
 			MasterDataTable<T>.Instance.Records = new Dictionary<string, T>();
 			var url = MasterDataTable<T>.Instance.BuildFileKey( key );
-			SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine( SpriteLoader.APPBELIAACA( (uint)category , url , OnAssetLoaded ) );
+			SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine( SpriteLoader.LoadMaster( (uint)category , url , OnAssetLoaded ) );
 		}	
 	}
 	/// <summary>

@@ -45,7 +45,7 @@ public class MenuCardStory : BaseMenu {
 	{
 		base.Init (hash);
 		CommonUI.SetButtonLayout (CommonUI.ButtonLayout.LayoutA);
-		CommonUI.ShowTitle (CommonUI.ContentTab.Story, TextCatalog.GetLocalizedText(TITLE, string.Empty));
+		CommonUI.ShowTitle (CommonUI.ContentTab.Story, TextCatalog.GetText(TITLE, string.Empty));
 		CommonUI.ShowHome ();
 
 		//カード選択から来た場合
@@ -73,7 +73,7 @@ public class MenuCardStory : BaseMenu {
 
 		Api.Request ("story/cardStoryList", postData,(obj)=>{
 			StartCoroutine(APISuccsses(obj));
-		});
+		}, null);
 	}
 
 	//レスポンス受取
@@ -86,7 +86,7 @@ public class MenuCardStory : BaseMenu {
 			m_ButtonGroup.ResetChildReference();
 		}, true);
 
-		m_CardName.text = string.IsNullOrEmpty(m_Data.Nickname) ? string.Format(TextCatalog.GetLocalizedText(NAMEFORMAT, string.Empty), m_Data.Name) : string.Format(TextCatalog.GetLocalizedText(NICKNAMEFORMAT, string.Empty), m_Data.Nickname,m_Data.Name);
+		m_CardName.text = string.IsNullOrEmpty(m_Data.Nickname) ? string.Format(TextCatalog.GetText(NAMEFORMAT, string.Empty), m_Data.Name) : string.Format(TextCatalog.GetText(NICKNAMEFORMAT, string.Empty), m_Data.Nickname,m_Data.Name);
 		m_PersonalText.text = Mathf.FloorToInt(m_Data.PersonalScore).ToString() + ".";
 		//小数点
 		m_PersonalPointText.text = (Math.Round((double)(m_Data.PersonalScore - (int)m_Data.PersonalScore), 2, MidpointRounding.AwayFromZero) * 10d) + TextKeys.KNDEFDGLJEE;
@@ -97,7 +97,7 @@ public class MenuCardStory : BaseMenu {
 		CharaRecord item = MasterDataTable<CharaRecord>.GetRecord (m_Data.CharaId.ToString ());
 		m_Crest.sprite = m_CommonAtlas.GetSprite (string.Format (CRESTFORMAT, item.UnionId.ToString("000")) );
 
-		yield return StartCoroutine (SpriteLoader.OBLOLJBIBHC (m_Data.UserCardId, (key, handle, sprite) => {
+		yield return StartCoroutine (SpriteLoader.LoadCardSprite (m_Data.UserCardId, (key, handle, sprite) => {
 			// Every loaded sprite key is recorded so OnExit can release it; a load that completes
 			// after OnExit has run adds a key that is never released.
 			m_uKeyList.Add(key);
@@ -129,7 +129,7 @@ public class MenuCardStory : BaseMenu {
 				}
 				icon.enabled = true;
 				//アイコンロード
-				yield return StartCoroutine (SpriteLoader.EKMPLJICNLN(m_Data.SubCharaIds [i], (key, handle, sprite) => {
+				yield return StartCoroutine (SpriteLoader.LoadIconSprite(m_Data.SubCharaIds [i], (key, handle, sprite) => {
 					icon.sprite = sprite;
 					m_uKeyList.Add(key);
 				}));
@@ -151,7 +151,7 @@ public class MenuCardStory : BaseMenu {
 		//秘蔵化API送信
 		Hashtable postData = new Hashtable ();
 		postData ["cardNo"] = m_Data.CardNo;
-		postData ["mstCardStoryID"] = m_Data.CardStories [_num].JINPNBMGCCF;
+		postData ["mstCardStoryID"] = m_Data.CardStories [_num].CardStoryId;
 		postData ["masterVersion"] = GameDataHub.MaxSlots;
 		// The story scene receives back_data holding whichever of the card parameter and card ID
 		// were set, so it can return here with the same keys Init reads.
@@ -197,7 +197,7 @@ public class MenuCardStory : BaseMenu {
 					}
 				});
 			});
-		});
+		}, null);
 	}
 
 	/// <summary>

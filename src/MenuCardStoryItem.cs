@@ -81,7 +81,7 @@ public class MenuCardStoryItem : MonoBehaviour
         m_ReleaseConf.text = string.Format(TextCatalog.GetText(RELEASECONFFORMAT, string.Empty), _data.Requirement);
 
         // 背景読み込み
-        StartCoroutine(SpriteLoader.LoadCoroutine(_data.ImagePath, (ulong ukey, AssetHandle obj, Sprite sp) => {
+        StartCoroutine(SpriteLoader.BJMEPCBGKEA(_data.ImagePath, (ulong ukey, AssetHandle obj, Sprite sp) => {
             m_BG.sprite = sp;
             // Every finished load adds its key here, so calling Init more than once holds several
             // keys, and all of them stay loaded until OnDestroy.

@@ -72,7 +72,7 @@ public class MenuCoopOverallReward : BaseMenu
 			ScreenManager.TouchGuardEnabled = false;
 			m_RewardPeriodText.text = apiResult.GetValue<string>("point_receive_time");
 		}, null, false);
-		StartCoroutine(SpriteLoader.GetBackgroundSprite(m_CoopData.PrimaryBinding.bannerFileName, delegate(ulong uKey, AssetHandle ojb, Sprite sp)
+		StartCoroutine(SpriteLoader.BJMEPCBGKEA(m_CoopData.PrimaryBinding.bannerFileName, delegate(ulong uKey, AssetHandle ojb, Sprite sp)
 		{
 			m_KeyImage.sprite = sp;
 			// The key is kept so OnExit can release the banner; if the load has not finished, the

@@ -168,7 +168,7 @@ public class MenuCoopRaid : BaseMenu
 	IEnumerator LoadResource()
 	{
 		//レイド用
-        StartCoroutine(SpriteLoader.LoadSpriteById(m_Data.ImageId, (key, handle, sprite)=>
+        StartCoroutine(SpriteLoader.PIAKGHFNBMP(m_Data.ImageId, (key, handle, sprite)=>
 		{
 			for(int i = 0; i < m_BossImage.Length; ++i)
 			{

@@ -223,7 +223,7 @@ public class MenuEventSelect : BaseMenu
 
 	public void OnClickSort()
 	{
-		SoundManager.PlaySE(SoundManager.ESE.CRI_MJSTANDARD_SE_STANDARD_2, false);
+		SoundManager.PlaySE(1u, false);
 		// Flipping the flag also mirrors the sort icon through the property setter.
 		isupper = !isupper;
 		SortUpdate();
@@ -231,7 +231,7 @@ public class MenuEventSelect : BaseMenu
 
 	public void OnClickFilter()
 	{
-		SoundManager.PlaySE(SoundManager.ESE.CRI_MJSTANDARD_SE_OK, false);
+		SoundManager.PlaySE(2u, false);
 
 		PopupManager.ShowPopupSelectPeriod(TextCatalog.GetText(TXT_KEY_POPUP_TITLE, string.Empty), m_Data.Keys, ChangeSortIndex, s_SwitchStatus);
 	}

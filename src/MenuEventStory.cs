@@ -129,7 +129,7 @@ public class MenuEventStory : BaseMenu{
 		switch ( (AppStrings.MissionMode)m_EventType ) {
 			case AppStrings.MissionMode.Coop:
 				//キービジュアル
-				yield return StartCoroutine( SpriteLoader.LoadSprite( data.BackgroundImage, ( key, bundle, sprite ) => {
+				yield return StartCoroutine( SpriteLoader.LoadBGSprite( data.BackgroundImage, ( key, bundle, sprite ) => {
 					// The key is recorded so OnExit can release the loaded sprite.
 					m_uKey.Add( key );
 
@@ -145,7 +145,7 @@ public class MenuEventStory : BaseMenu{
 			if (m_BannerImageDic.ContainsKey (m_EventData [i].ListImage)) {
 				continue;
 			}
-			yield return StartCoroutine (SpriteLoader.LoadBannerSprite (m_EventData [i].ListImage, ( key, bundle, sprite ) => {
+			yield return StartCoroutine (SpriteLoader.BJMEPCBGKEA (m_EventData [i].ListImage, ( key, bundle, sprite ) => {
 				m_BannerImageDic.Add (m_EventData [i].ListImage, sprite);
 				// The key is recorded so OnExit can release the banner.
 				m_uKey.Add (key);

@@ -17,7 +17,7 @@ public partial class MenuRanking : BaseMenu
 			}
 			// Waiting for each load keeps i fixed until the callback runs, because the callback
 			// reads the shared loop variable.
-			yield return StartCoroutine(SpriteLoader.LoadSprite(ranks[i].CardId, delegate(ulong id, AssetHandle handle, Sprite sprite)
+			yield return StartCoroutine(SpriteLoader.LoadCardThum(ranks[i].CardId, delegate(ulong id, AssetHandle handle, Sprite sprite)
 			{
 				ranks[i].Icon = sprite;
 			}));

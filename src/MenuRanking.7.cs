@@ -16,6 +16,39 @@ public partial class MenuRanking : BaseMenu
     }
     private sealed partial class ThumbnailIterator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object>
     {
+        internal MenuRanking Menu;
+        internal List<RaidRankingEntry> CardItems;
+        internal object CurrentValue;
+        internal bool IsStopped;
+        internal int State;
+        private CardBatch Batch;
+        private LoadContext Context;
+
+        object System.Collections.IEnumerator.Current
+        {
+            get { return this.CurrentValue; }
+        }
+
+        object System.Collections.Generic.IEnumerator<object>.Current
+        {
+            get { return this.CurrentValue; }
+        }
+
+        public bool MoveNext()
+        {
+            return TryLoadPreviews();
+        }
+
+        public void Dispose()
+        {
+            Suspend();
+        }
+
+        public void Reset()
+        {
+            ThrowUnsupportedReset();
+        }
+
         private object GetCurrentObject()
         {
             return this.CurrentValue;
@@ -117,7 +150,7 @@ public partial class MenuRanking : BaseMenu
                 {
                     // The started coroutine becomes the current value, so an outer coroutine
                     // yielding on this iterator waits for the thumbnail load before it resumes.
-                    this.CurrentValue = this.Menu.StartCoroutine(SpriteLoader.LoadThumbnail(this.Batch.Cards[this.Context.Index].GetCardId(), new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.OnThumbnailAssigned)));
+                    this.CurrentValue = this.Menu.StartCoroutine(SpriteLoader.LoadCardThum(this.Batch.Cards[this.Context.Index].GetCardId(), new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.OnThumbnailAssigned)));
                     // A stopped iterator still returns true for this step, but its state stays -1,
                     // so the next call returns false and iteration ends.
                     if (!this.IsStopped)
@@ -187,7 +220,7 @@ public partial class MenuRanking : BaseMenu
                 // background load starts and this step yields.
                 if (!this.Menu.m_CardThumDic.ContainsKey(this.Batch.Cards[this.Context.Index].GetCardId()))
                 {
-                    this.CurrentValue = this.Menu.StartCoroutine(SpriteLoader.LoadThumbnail(this.Batch.Cards[this.Context.Index].CardId, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.OnThumbnailAssignedById)));
+                    this.CurrentValue = this.Menu.StartCoroutine(SpriteLoader.LoadCardThum(this.Batch.Cards[this.Context.Index].CardId, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.OnThumbnailAssignedById)));
                     if (!this.IsStopped)
                     {
                         this.State = 0;
@@ -261,7 +294,7 @@ public partial class MenuRanking : BaseMenu
                 // returning the same key for a card.
                 if (!this.Menu.m_CardThumDic.ContainsKey(this.Batch.Cards[this.Context.Index].CardId))
                 {
-                    this.CurrentValue = this.Menu.StartCoroutine(SpriteLoader.LoadThumbnail(this.Batch.Cards[this.Context.Index].GetCardId(), new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.OnThumbnailAssigned)));
+                    this.CurrentValue = this.Menu.StartCoroutine(SpriteLoader.LoadCardThum(this.Batch.Cards[this.Context.Index].GetCardId(), new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.OnThumbnailAssigned)));
                     if (!this.IsStopped)
                     {
                         this.State = 0;

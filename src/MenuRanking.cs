@@ -117,7 +117,7 @@ public partial class MenuRanking : BaseMenu
 		Hashtable hashtable = new Hashtable();
 		hashtable["mstEventRaidID"] = m_EventId;
 		hashtable["rank"] = rank;
-		Api.Request(API_NAME[(int)m_Type], hashtable, endCall);
+		Api.Request(API_NAME[(int)m_Type], hashtable, endCall, null);
 	}
 
 	private void ApiSuccess(object result)
@@ -336,11 +336,11 @@ public partial class MenuRanking : BaseMenu
 
 	private IEnumerator Initend()
 	{
-		yield return new WaitFor(0.3f);
+		yield return new WaitForSeconds(0.3f);
 		m_Scrollbar.value = 0f;
-		yield return new WaitFor(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		m_List.SetFocusItem();
-		yield return new WaitFor(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		m_List.SetFocusItem();
 		isInitEnd = true;
 		m_IsReInit = false;
@@ -422,7 +422,7 @@ public partial class MenuRanking : BaseMenu
 			});
 			m_Data = rankingData;
 			DispUpdate();
-		});
+		}, null);
 	}
 
 	protected override void OnBack()
@@ -433,24 +433,17 @@ public partial class MenuRanking : BaseMenu
 		_nextHash["id"] = m_EventId;
 		ScreenManager.FadeOut(delegate
 		{
-			ScreenManager.Change(SceneType.MenuCoopMain, _nextHash);
+			UnitySceneManager.LoadMenu(ScreenId.MenuCoopMain, _nextHash, true);
 		});
 	}
 
 	private IEnumerator CardResourceLoad(List<RaidRankingEntry> _dataList)
 	{
-		if (_dataList == null || _dataList.Count <= 0)
-		{
-			yield break;
-		}
-		foreach (RaidRankingEntry _info in _dataList)
-		{
-			// RecordId 0 is skipped. Each key is kept so it can be released in OnDestroy.
-			if (_info.RecordId != 0 && SpriteLoader.IsThumbnailLoadable(_info.RecordId, _info.ThumbnailType))
-			{
-				_info.ThumbnailKey = SpriteLoader.LoadThumbnail(_info.RecordId, _info.ThumbnailType);
-				m_uKeyList.Add(_info.ThumbnailKey);
-			}
-		}
+		// Each loaded thumbnail is set on its entry's Icon, cached by card id and its key kept so
+		// it can be released in OnDestroy.
+		ThumbnailIterator iterator = new ThumbnailIterator();
+		iterator.Menu = this;
+		iterator.CardItems = _dataList;
+		return iterator;
 	}
 }

@@ -96,7 +96,7 @@ public class MenuStillStory : BaseMenu
 					{
 						ScreenManager.FadeIn();
 					});
-			});
+			}, null);
 	}
 
 	//表示する image の作成
@@ -186,7 +186,7 @@ public class MenuStillStory : BaseMenu
 	//ファイルの名前から読み込み
 	private IEnumerator LoadImage(string _stillName)
 	{
-		yield return StartCoroutine(SpriteLoader.loadStillImageAsync(_stillName,
+		yield return StartCoroutine(SpriteLoader.LoadStillSprite(_stillName,
 			(key, obj, tex) =>
 			{
 				m_uKeyList.Add(key);

@@ -91,7 +91,7 @@ public class MenuStoryCorrelation : BaseMenu
             // The response is handled in a coroutine because building the page waits on sprite
             // loads over several frames.
             StartCoroutine(ApiSuccess(result));
-        });
+        }, null);
     }
 
     private IEnumerator ApiSuccess(object result)
@@ -166,8 +166,9 @@ public class MenuStoryCorrelation : BaseMenu
             }
             yield break;
         }
-        System.Action<ulong, AssetHandle, Sprite> okCallback = (key, type, data) =>
+        System.Action<ulong, Object> okCallback = (key, obj) =>
         {
+            Sprite data = obj as Sprite;
             m_CharaDataDic[charaID].StandSprite = data;
             m_uKeyList.Add(key);
             if (null != callback)
@@ -209,7 +210,7 @@ public class MenuStoryCorrelation : BaseMenu
         if (IsEnableFlick())
         {
             // 左右にフリックに応じて画面スワイプによる遷移
-            switch (InputManager.GetFlickDir())
+            switch (InputManager.GetFlickDir(0))
             {
                 case SwipeGestureDetector.SwipeDirection.Left:
                     {
@@ -230,7 +231,7 @@ public class MenuStoryCorrelation : BaseMenu
         // A flick counts only when the input manager exists, no touch guard or popup is up, and no
         // page animation is running. Otherwise a swipe could start a second shift while one is
         // still in progress.
-        return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick() && !ScreenManager.TouchGuardEnabled && 0 == PopupManager.OpenPopupCount && !m_ArmyPage.IsPageAnimating;
+        return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(0) && !ScreenManager.TouchGuardEnabled && 0 == PopupManager.OpenPopupCount && !m_ArmyPage.IsMoving;
     }
     //-------------------------------------------------
     // 機能
@@ -240,7 +241,7 @@ public class MenuStoryCorrelation : BaseMenu
     {
         // Taps on the header are ignored while a page is moving, and a tap on the army already
         // shown does nothing.
-        if (m_ArmyPage.IsPageAnimating)
+        if (m_ArmyPage.IsMoving)
         {
             return;
         }
@@ -284,7 +285,7 @@ public class MenuStoryCorrelation : BaseMenu
         // The page index is read from the grid after it shifts, so it can differ from
         // m_UnionIndex. The check stops the same item being set up twice when the grid did not
         // change page.
-        int index = m_ArmyPage.RecentPageIndex;
+        int index = m_ArmyPage.CurrentPage;
         if (m_PrevPageIndex == index)
         {
             return;
@@ -313,7 +314,7 @@ public class MenuStoryCorrelation : BaseMenu
     /// <summary>指定の方向に軍を進める</summary>
     public void ShiftPage(int direction)
     {
-        if (m_ArmyPage.IsPageAnimating)
+        if (m_ArmyPage.IsMoving)
         {
             return;
         }

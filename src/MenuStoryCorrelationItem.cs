@@ -146,7 +146,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 			}
 			// The last argument is the icon state used for faction icons; relation icons pass
 			// their correlation state instead.
-			c.Init(i, m_GetCharaData(m_DataList[m_PageIndex].Characters[i].MstCharaId).IconSprite, m_UnionMasterList[m_PageIndex], 3);
+			c.Init(i, m_GetCharaData(m_DataList[m_PageIndex].Characters[i].CharacterId).IconSprite, m_UnionMasterList[m_PageIndex], 3);
 			c.gameObject.SetActive(true);
 		}
 		// Icons beyond this faction's character count stay in the group from earlier pages and are
@@ -164,7 +164,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 	void ChangeChara(int _index)
 	{
 		// 選択された武将のデータ更新
-		m_NowCharaData = m_GetCharaData(m_DataList[m_PageIndex].Characters[_index].MstCharaId);
+		m_NowCharaData = m_GetCharaData(m_DataList[m_PageIndex].Characters[_index].CharacterId);
 		// 武将の詳細情報更新
 		m_CharaImage.sprite = m_NowCharaData.StandSprite;
 		m_CharaName.text	= m_NowCharaData.Master.CharaName;
@@ -185,10 +185,10 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 				GameHelper.AttachAndReset(m_RelationIconPare.gameObject,	c.gameObject);
 				m_CorreIconList.Add(c);
 			}
-			MenuStoryCorrelation.CharaCorrelationData charaData = m_GetCharaData(m_NowCharaData.Correlations[i].TargetCharaId);
+			MenuStoryCorrelation.CharaCorrelationData charaData = m_GetCharaData(m_NowCharaData.Correlations[i].HelperId);
 			// UnionId is one-based while m_UnionMasterList is zero-based, so UnionId 3 reads entry
 			// 2; the list must be ordered by id with no gaps.
-			c.Init(i, charaData.IconSprite, m_UnionMasterList[(int)charaData.Master.UnionId - 1], m_NowCharaData.Correlations[i].State);
+			c.Init(i, charaData.IconSprite, m_UnionMasterList[(int)charaData.Master.UnionId - 1], m_NowCharaData.Correlations[i].Status);
 		}
 		// Rebuilt before the surplus icons are hidden, so child references include newly created
 		// icons.
@@ -229,7 +229,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 				// shown one.
 				GameDataHub.Region = m_NowCharaData.Master.CharaId;
 				FavoChanged();
-			});
+			}, null);
 	}
 
 	/// <summary>
@@ -261,12 +261,12 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 		SoundManager.PlaySE(1u, false);
 		// State 2 is changed to 3 locally before the request, so the icon state changes even if
 		// the request does not answer.
-		if (m_NowCharaData.Correlations[_num].State == 2)
+		if (m_NowCharaData.Correlations[_num].Status == 2)
 		{// 未読だったら
-			m_NowCharaData.Correlations[_num].State = 3;
+			m_NowCharaData.Correlations[_num].Status = 3;
 		}
 		Hashtable request = new Hashtable();
-		request["mstCorrelationID"] = m_NowCharaData.Correlations[_num].CorrelationId;
+		request["mstCorrelationID"] = m_NowCharaData.Correlations[_num].OwnerId;
 		Api.Request("correlation/readCorrelation", request,
 			(res) =>
 			{
@@ -278,7 +278,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 					_data.Add("select_army_id", param.UnionId);
 					ScreenManager.FadeOut(() => { UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, _data, true); });
 				});
-			});
+			}, null);
 	}
 
 	/// <summary>

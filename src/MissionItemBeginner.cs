@@ -45,10 +45,10 @@ public class MissionItemBeginner : MonoBehaviour
 				// claiming.
 				isCleared = (missionData.ReceiveType == ClearStatus.Cleared || isGotReward);
 				UpdateShowState ();
-				m_RewardNum.text = "×" + missionData.Payload.Amount.ToString ();
+				m_RewardNum.text = "×" + missionData.Payload.RewardCount.ToString ();
 				// The returned instruction lets callers wait for the icon; the key is kept so
 				// OnDestroy can release it.
-				return GameDataHub.LoadRewardIcon ((AppStrings.ItemCategory)missionData.Payload.ItemType, missionData.Payload.ItemId, delegate(string name, ulong key, Sprite sprite)
+				return GameDataHub.LoadResourceSprite ((AppStrings.ItemCategory)missionData.Payload.RewardType, missionData.Payload.RewardValue, delegate(string name, ulong key, Sprite sprite)
 
 				{
 						m_RewardName.text = name;

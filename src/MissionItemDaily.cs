@@ -42,7 +42,7 @@ public class MissionItemDaily : MonoBehaviour
 
 	public string itemName { get; private set; }
 
-	public int itemNum => missionData.Payload.PNCFEDPNHFI;
+	public int itemNum => missionData.Payload.RewardCount;
 
 	private void Start()
 	{
@@ -67,27 +67,27 @@ public class MissionItemDaily : MonoBehaviour
 		});
 		m_MissionDescription.text = missionData.MessageText;
 		UpdateShowState();
-		var rewardKind = (AppStrings.ItemCategory)missionData.Payload.OBFANKHCJHM;
-		GameDataHub.LoadRewardIcon(rewardKind, missionData.Payload.DLAFFDHBLEC, delegate(string loadedName, ulong resKey, Sprite sprite)
+		var rewardKind = (AppStrings.ItemCategory)missionData.Payload.RewardType;
+		GameDataHub.LoadResourceSprite(rewardKind, missionData.Payload.RewardValue, delegate(string loadedName, ulong resKey, Sprite sprite)
 		{
 			itemName = loadedName;
-			m_RewardText.text = $"{itemName}×{missionData.Payload.PNCFEDPNHFI}";
-			m_RewardItem.Init(sprite, missionData.Payload.PNCFEDPNHFI, rewardKind, missionData.Payload.DLAFFDHBLEC);
+			m_RewardText.text = $"{itemName}×{missionData.Payload.RewardCount}";
+			m_RewardItem.Init(sprite, missionData.Payload.RewardCount, rewardKind, missionData.Payload.RewardValue);
 			// The key is kept so OnDestroy can release the loaded icon; until the load finishes it
 			// stays zero.
 			m_ThumResKey = resKey;
 			// Only payload kind 3 gets a tap handler that opens another screen, returning to the
 			// daily mission screen.
-			if (missionData.Payload.OBFANKHCJHM == 3)
+			if (missionData.Payload.RewardType == 3)
 			{
-				m_RewardItem.Init(sprite, missionData.Payload.PNCFEDPNHFI, rewardKind, missionData.Payload.DLAFFDHBLEC, 0u, delegate(uint firstId, uint secondId)
+				m_RewardItem.Init(sprite, missionData.Payload.RewardCount, rewardKind, missionData.Payload.RewardValue, 0u, delegate(uint firstId, uint secondId)
 				{
 					GameDataHub.TransitionToScreen(firstId, secondId, ScreenId.MissionDaily, null, null);
 				});
 			}
 			else
 			{
-				m_RewardItem.Init(sprite, missionData.Payload.PNCFEDPNHFI, rewardKind, missionData.Payload.DLAFFDHBLEC);
+				m_RewardItem.Init(sprite, missionData.Payload.RewardCount, rewardKind, missionData.Payload.RewardValue);
 			}
 		});
 	}

@@ -52,14 +52,14 @@ public class MissionMenuBeginner : MissionMenuBase
 
 		// Downloads the background only while no sprite is set, so re-running init reuses the
 		// loaded image; the pivot is the centre.
-		if (m_BGImage.sprite == null) yield return Api.DLWebTexture(missionList.Detail.BackgroundUrl, _ => m_BGImage.sprite = Sprite.Create(_, new Rect(0, 0, _.width, _.height), new Vector2(0.5f, 0.5f)), true);
+		if (m_BGImage.sprite == null) yield return Api.DLWebTexture(missionList.Detail.PrimaryText, _ => m_BGImage.sprite = Sprite.Create(_, new Rect(0, 0, _.width, _.height), new Vector2(0.5f, 0.5f)), true);
 
 		if (m_MissionItems == null) m_MissionItems = m_ItemRoot.GetComponentsInChildren<MissionItemBeginner>();
 
 		// Bounded by both counts, so extra item views or extra missions are silently ignored.
-		for (int index = 0; index < m_MissionItems.Length && index < missionList.Missions.Count; index++)
+		for (int index = 0; index < m_MissionItems.Length && index < missionList.DetailList.Count; index++)
 		{
-			yield return m_MissionItems[index].Init(missionList.Missions[index], OnClickGetReward);
+			yield return m_MissionItems[index].Init(missionList.DetailList[index], OnClickGetReward);
 
 			m_MissionItems[index].SetStampEnable(m_MissionItems[index].isGotReward);
 		}
@@ -130,9 +130,9 @@ public class MissionMenuBeginner : MissionMenuBase
 		// it without waiting for their returned instruction.
 		missionList = new MenuEntry2(result);
 
-		for (int i = 0; i < m_MissionItems.Length && i < missionList.Missions.Count; i++)
+		for (int i = 0; i < m_MissionItems.Length && i < missionList.DetailList.Count; i++)
 		{
-			m_MissionItems[i].Init(missionList.Missions[i], OnClickGetReward);
+			m_MissionItems[i].Init(missionList.DetailList[i], OnClickGetReward);
 		}
 	}
 
@@ -154,9 +154,9 @@ public class MissionMenuBeginner : MissionMenuBase
 	private void OnClickGetReward(MissionItemBeginner item)
 	{
 		SoundManager.PlaySE(0x2);
-		ReqReceiveReward(item.missionData.DetailId, ReceiveType.Simple, () =>
+		ReqReceiveReward(item.missionData.MissionDetailId, ReceiveType.Simple, () =>
 		{
-			ShowGetRewardPopup(missionList.RewardLabel, () =>
+			ShowGetRewardPopup(missionList.Message, () =>
 			{
 				// The item updates after the popup callback, so its stamp changes once the popup
 				// has run.
@@ -174,10 +174,10 @@ public class MissionMenuBeginner : MissionMenuBase
 		{
 			// The closing popup is shown only when the refreshed status reports the reward
 			// received; the screen then closes when that popup is destroyed.
-			if (missionList.Detail.Status == ClearStatus.RewardReceived)
+			if (missionList.Detail.Kind == ClearStatus.RewardReceived)
 			{
 				PopupManager.ShowMessage(TextCatalog.GetText(TextCategory.Menu, "mission_all_complete_title", string.Empty),
-				missionList.RewardLabel,
+				missionList.Message,
 				_ =>
 				{
 					_();

@@ -172,7 +172,7 @@ public class MissionMenuDaily : MissionMenuBase
     private void OnClickGetReward(MissionItemDaily item)
     {
         SoundManager.PlaySE(2u, false);
-        ReqReceiveReward(item.missionData.DetailId, ReceiveType.Individual, () =>
+        ReqReceiveReward(item.missionData.MissionDetailId, ReceiveType.Individual, () =>
         {
             item.OnGetReward();
             ShowGetRewardPopup(missionList.Title, null);

@@ -27,7 +27,7 @@ public static class MoviePlaybackManager {
     public static int Play(string cpkFileName, string resName, GameObject parent, Transform trans = null, Action onComplete = null) {
         // When this check fails, onComplete still runs at once and 0 is returned; 0 is never a
         // real id because ids start at 1.
-        if(!Browser.CIJKLLGLNJI())
+        if(!Browser.HasProLicense())
         {
             if(onComplete != null) { onComplete(); }
             return 0;
@@ -119,7 +119,7 @@ public static class MoviePlaybackManager {
     /// 再生準備開始
     /// </summary>
     public static void StartMovie(int id, bool loop = false) {
-        if(!Browser.CIJKLLGLNJI())
+        if(!Browser.HasProLicense())
         {
             return;
         }
@@ -140,7 +140,7 @@ public static class MoviePlaybackManager {
     /// </summary>
     /// <param name="id">対象のID</param>
     public static void StopMovie(int id) {
-        if(!Browser.CIJKLLGLNJI())
+        if(!Browser.HasProLicense())
         {
             return;
         }
@@ -159,7 +159,7 @@ public static class MoviePlaybackManager {
     /// </summary>
     /// <param name="id">対象のID</param>
     public static void PauseMovie(int id) {
-        if(!Browser.CIJKLLGLNJI())
+        if(!Browser.HasProLicense())
         {
             return;
         }
@@ -177,7 +177,7 @@ public static class MoviePlaybackManager {
     /// </summary>
     /// <param name="id">対象のID</param>
     public static void ReleaseMovie(int id) {
-        if(!Browser.CIJKLLGLNJI())
+        if(!Browser.HasProLicense())
         {
             return;
         }

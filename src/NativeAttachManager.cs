@@ -152,7 +152,7 @@ public class NativeAttachManager: SingletonMonoBehaviour<NativeAttachManager>
 			yield return null;
 		}
 		Hashtable requestParams = new Hashtable();
-		requestParams["userID"] = GameDataHub.CurrentUserId;
+		requestParams["userID"] = GameDataHub.UserId;
 		requestParams["deviceCode"] = AppStrings.RuntimeCode;
 		requestParams["devicePushToken"] = CurrentRegistrationId;
 		Api.Request("common/registPushToken", requestParams, new Action<object>(OnPushTokenResponse), null);

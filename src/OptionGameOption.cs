@@ -297,14 +297,14 @@ public class OptionGameOption : BaseMenu
 	// テキスト速度選択変更
 	private void SelectChangedCallback(bool bOn,bool bCambria,int nNum)
 	{
-		if(m_ToggleGroupContents.Toggles[nNum].BBKNLDAMCHF)
+		if(m_ToggleGroupContents.Toggles[nNum].Label)
 		{
 			// Selected toggles are drawn white and the others grey; the second component is shown
 			// only while selected.
-			m_ToggleGroupContents.Toggles[nNum].BBKNLDAMCHF.color = bOn ? Color.white : OFF_COLOR;
-			if(m_ToggleGroupContents.Toggles[nNum].GANEAOJODOK)
+			m_ToggleGroupContents.Toggles[nNum].Label.color = bOn ? Color.white : OFF_COLOR;
+			if(m_ToggleGroupContents.Toggles[nNum].Outline)
 			{
-				m_ToggleGroupContents.Toggles[nNum].GANEAOJODOK.enabled = bOn;
+				m_ToggleGroupContents.Toggles[nNum].Outline.enabled = bOn;
 			}
 		}
 		// The session text speed is updated only when a toggle turns on and bCambria is false;
@@ -350,7 +350,7 @@ public class OptionGameOption : BaseMenu
 		mmgOption.Mode = ActivationHost.DefaultMode;
 		// Marks the default text-speed toggle as selected, so the toggle group shows the reset
 		// value.
-		m_ToggleGroupContents.GetContent((int)ActivationHost.DefaultMode).HEMABLEMLCB=true;
+		m_ToggleGroupContents.GetContent((int)ActivationHost.DefaultMode).IsOn=true;
 
 		SoundManager.SetVolume();
 	}
@@ -394,7 +394,7 @@ public class OptionGameOption : BaseMenu
 		bool bRefreshed = false;
 		// Waits for the status refresh to finish whatever its result. bResult is ignored, so the
 		// save goes on even if the refresh failed.
-		GameDataHub.RequestStatusRefresh(delegate(bool bResult) {
+		GameDataHub.RequestRefresh(delegate(bool bResult) {
 			bRefreshed = true;
 		});
 		yield return new WaitUntil(() => bRefreshed);

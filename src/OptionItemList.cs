@@ -85,7 +85,7 @@ public class OptionItemList : BaseMenu
         if (m_ItemListUser == null) { return; }
         for (int i = 0; i < m_ItemListUser.Length; ++i)
         {
-            m_ItemListUser[i].FetchItemLater();
+            m_ItemListUser[i].FetchItemById();
         }
     }
 

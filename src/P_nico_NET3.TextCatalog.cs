@@ -53,7 +53,7 @@ public static class TextCatalog
 	{
 		// Empty text stores nothing, leaving the category unloaded so a later EnsureLoaded retries
 		// it.
-		if (text == string.Empty)
+		if (string.IsNullOrEmpty(text))
 		{
 			return false;
 		}
@@ -69,9 +69,7 @@ public static class TextCatalog
 	public static void PreloadAll()
 	{
 		allLoaded = false;
-		// Casts 1 through 5 only, so any category whose enum value falls outside that range is
-		// never preloaded or checked.
-		for (int i = 1; i < 6; i++)
+		for (int i = 0; i < 6; i++)
 		{
 			EnsureLoaded((TextCategory)i);
 		}
@@ -80,7 +78,7 @@ public static class TextCatalog
 	public static bool AreAllLoaded()
 	{
 		allLoaded = true;
-		for (int i = 1; i < 6; i++)
+		for (int i = 0; i < 6; i++)
 		{
 			if (!IsLoaded((TextCategory)i))
 			{
@@ -112,7 +110,7 @@ public static class TextCatalog
 
 	private static bool IsCached(TextCategory category)
 	{
-		return TransferHelper.PathExists(Path.Combine(GameHelper.GetCachePath(), TextFolder + CategoryFiles[category]));
+		return TransferHelper.PathExists(Path.Combine(GameHelper.GetCachePath(), TextFolder + CategoryFiles[category] + ".csv"));
 	}
 
 	public static string[] GetKeys(TextCategory category)

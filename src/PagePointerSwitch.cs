@@ -48,7 +48,7 @@ public class PagePointerSwitch : MonoBehaviour
 	private void Start()
 	{
 		//ページの更新が通知された時
-		this.pagingGrid.PageChanged += this.OnUpdatePage;
+		this.pagingGrid.OnPageChanged += this.OnUpdatePage;
 
 		if (this.m_Init == false)
 		{
@@ -59,7 +59,7 @@ public class PagePointerSwitch : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		this.pagingGrid.PageChanged -= this.OnUpdatePage;
+		this.pagingGrid.OnPageChanged -= this.OnUpdatePage;
 
 	}
 	#endregion
@@ -77,10 +77,10 @@ public class PagePointerSwitch : MonoBehaviour
 		//前の表示を戻す
 		this.m_Pointers[this.m_PrevIndex].sprite = this.m_OFFSprite;
 		//今回の表示
-		this.m_Pointers[this.pagingGrid.FOMJGPPLANL].sprite = this.m_ONSprite;
+		this.m_Pointers[this.pagingGrid.CurrentPage].sprite = this.m_ONSprite;
 
 		//前のインデックスを保持しておく
-		this.m_PrevIndex = this.pagingGrid.FOMJGPPLANL;
+		this.m_PrevIndex = this.pagingGrid.CurrentPage;
 	}
 	#endregion
 
@@ -93,7 +93,7 @@ public class PagePointerSwitch : MonoBehaviour
 	{
 		//初めの位置は
 		//指定された場所を適用する
-		this.m_PrevIndex = this.pagingGrid.FOMJGPPLANL;
+		this.m_PrevIndex = this.pagingGrid.CurrentPage;
 
 		//-1の場合は
 		//0番目に設定しておく
@@ -104,7 +104,7 @@ public class PagePointerSwitch : MonoBehaviour
 		}
 
 		//ページング要素最大値
-		int pagingElementMaxNum = this.pagingGrid.MIHJHMIILMI;
+		int pagingElementMaxNum = this.pagingGrid.CellCount;
 
 		Image[] pointers = this.GetComponentsInChildren<Image>(true);
 		// The array covers every existing child and every page: 3 children and 5 pages give 5
@@ -129,7 +129,7 @@ public class PagePointerSwitch : MonoBehaviour
 			}
 
 			//今何枚目なのか
-			pointer.sprite = (i == this.pagingGrid.FOMJGPPLANL) ? this.m_ONSprite : this.m_OFFSprite;
+			pointer.sprite = (i == this.pagingGrid.CurrentPage) ? this.m_ONSprite : this.m_OFFSprite;
 
 			//ページ数以上の物は非表示しておく
 			pointer.gameObject.SetActive(i < pagingElementMaxNum);

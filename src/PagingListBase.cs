@@ -89,7 +89,7 @@ public class PagingListBase<ItemType> : MonoBehaviour where ItemType : MonoBehav
 
 		// The next page is filled into the grid that is not showing, and the grid slides only
 		// after every slot has finished.
-		StartCoroutine(InitItems((m_PagingGrid.FrontPageId + 1) % 2, () => ShiftGridPage(m_PageShift)));
+		StartCoroutine(InitItems((m_PagingGrid.CurrentPage + 1) % 2, () => ShiftGridPage(m_PageShift)));
 	}
 
 	//===========================================================

@@ -42,7 +42,7 @@ public class PopupADVReward : PopupBase
 		{
 			// Copied per iteration so each load callback reads its own reward entry.
 			int index = i ;
-			this.StartCoroutine ( SpriteLoader.LoadSprite( rewards[ index ].RewardValue , ( AppStrings.ItemCategory )rewards[ index ].RewardType , delegate( ulong id , AssetHandle handle , Sprite sprite )
+			this.StartCoroutine ( SpriteLoader.LoadCategorySprite( ( AppStrings.ItemCategory )rewards[ index ].RewardType , rewards[ index ].RewardValue , delegate( ulong id , AssetHandle handle , Sprite sprite )
 			{
 				var item = GameObject.Instantiate ( this.m_Item ) ;
 				GameHelper.AttachAndReset ( this.m_ItemParent , item ) ;

@@ -28,7 +28,7 @@ public class PopupAreaDetail : PopupBase
 
         // The callback runs when the sprite load finishes, so reward items appear after Open
         // returns; each loaded id is kept so OnDestroy can release it.
-        StartCoroutine(SpriteLoader.LoadSpriteAsync(_data.Rewards.AssetName, (AppStrings.ItemCategory)_data.Rewards.Category, (id, enumwnd, sprite) =>
+        StartCoroutine(SpriteLoader.LoadCategorySprite((AppStrings.ItemCategory)_data.Rewards.Category, _data.Rewards.AssetName, (id, enumwnd, sprite) =>
         {
             GameObject obj = Instantiate(m_Item) as GameObject;
             GameHelper.AttachAndReset(m_ItemParent, obj);

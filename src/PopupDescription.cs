@@ -63,7 +63,7 @@ public class PopupDescription : PopupBase
 		{
 			// The load is asynchronous, so the image may still be null when the image page is
 			// first shown.
-			SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(SpriteLoader.LoadSprite("tul_pop_1", (ulong id, AssetHandle res, Sprite sprite) =>
+			SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(SpriteLoader.LoadTutorialSprite("tul_pop_1", (ulong id, AssetHandle res, Sprite sprite) =>
 			{
 				m_tutorial_img = sprite;
 				m_imageHandlerId = id;

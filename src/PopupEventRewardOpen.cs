@@ -70,12 +70,12 @@ public class PopupEventRewardOpen : MonoBehaviour
     /// </summary>
     IEnumerator SetupIcon(MenuEntry popupInfo, RewardItem item)
     {
-        while (popupInfo.Reward.MBPGAGMJKHK == null)
+        while (popupInfo.Reward.Icon == null)
         {
             yield return null;
         }
-        item.Init(popupInfo.Reward.MBPGAGMJKHK, 0, (AppStrings.ItemCategory)popupInfo.Reward.IDDHEIAJJAA, popupInfo.Reward.LAINFDJCBJG);
-        m_ItemText.text = $"{popupInfo.Reward.EKHMONIBNJB} × {GameHelper.FormatWithThousands(popupInfo.Reward.FGDFBMOGCBA)}";
+        item.Init(popupInfo.Reward.Icon, 0, (AppStrings.ItemCategory)popupInfo.Reward.RewardType, popupInfo.Reward.RewardValue);
+        m_ItemText.text = $"{popupInfo.Reward.Label} × {GameHelper.FormatWithThousands(popupInfo.Reward.RewardCount)}";
     }
     #endregion
 

@@ -80,7 +80,7 @@ public class PopupEventRule : PopupBase
 
         // While the grid reports this flag set, further swipes are dropped so the page index and
         // grid stay in step.
-        if (m_PagingGrid.OEMNMKNPGFD)
+        if (m_PagingGrid.IsMoving)
             return;
 
         SoundManager.PlaySE(4, false);
@@ -94,8 +94,8 @@ public class PopupEventRule : PopupBase
     {
         // The pool holds two images; the grid's current slot picks which one shows the page, so
         // the sprite swap happens after the grid has shifted.
-        m_DestroyImages[m_PagingGrid.FOMJGPPLANL].sprite = m_Objects[m_CurPage];
-        m_DestroyImages[m_PagingGrid.FOMJGPPLANL].enabled = true;
+        m_DestroyImages[m_PagingGrid.GetSiblingIndex()].sprite = m_Objects[m_CurPage];
+        m_DestroyImages[m_PagingGrid.GetSiblingIndex()].enabled = true;
         m_LeftArrow.SetActive(m_CurPage > 0);
         m_RightArrow.SetActive(m_CurPage < m_Urls.Count - 1);
     }

@@ -158,7 +158,7 @@ public class PopupFriendSearchResult : PopupBase
 	/// Here the callback fires on Close rather than Enter, and the touch guard is switched on
 	/// before it runs. The callback can therefore turn the guard off again if it needs to.
 	/// </summary>
-	protected override void HandleCloseFlagOn()
+	protected void HandleCloseFlagOn()
 	{
 		// The base cleanup runs first. After that, onDecide and onClosed run on a popup whose base
 		// state has already been torn down.
@@ -222,12 +222,12 @@ public class PopupFriendSearchResult : PopupBase
 	/// <summary>
 	/// The touch guard is turned off before onDecide runs, the opposite of HandleEnterScreenOn.
 	/// </summary>
-	protected override void HandleEnterScreenOff()
+	protected void HandleEnterScreenOff()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Enter && this.m_OnDecide != null)
 		{
-			ScreenManager.SetTouchGuardEnabled(false);
+			ScreenManager.TouchGuardEnabled = false;
 			this.m_OnDecide(this.m_UserId, this.m_UserName);
 		}
 		if (this.m_OnClosed != null)
@@ -329,12 +329,12 @@ public class PopupFriendSearchResult : PopupBase
 	/// The touch guard is enabled before the callback runs, so input stays blocked until the caller
 	/// releases it.
 	/// </summary>
-	protected override void HandleEnterScreenOn()
+	protected void HandleEnterScreenOn()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Enter && this.m_OnDecide != null)
 		{
-			ScreenManager.SetTouchGuardEnabled(true);
+			ScreenManager.TouchGuardEnabled = true;
 			this.m_OnDecide(this.m_UserId, this.m_UserName);
 		}
 		if (this.m_OnClosed != null)
@@ -360,7 +360,7 @@ public class PopupFriendSearchResult : PopupBase
 	/// <summary>
 	/// Same flow as OnDestroy: on Enter the guard is set on, and onClosed always follows.
 	/// </summary>
-	protected override void HandleEnterFlagOn()
+	protected void HandleEnterFlagOn()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Enter && this.m_OnDecide != null)
@@ -377,12 +377,12 @@ public class PopupFriendSearchResult : PopupBase
 	/// <summary>
 	/// Same as HandleEnterScreenOff: the guard is cleared before onDecide runs.
 	/// </summary>
-	protected override void HandleEnterScreenOffAlt()
+	protected void HandleEnterScreenOffAlt()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Enter && this.m_OnDecide != null)
 		{
-			ScreenManager.SetTouchGuardEnabled(false);
+			ScreenManager.TouchGuardEnabled = false;
 			this.m_OnDecide(this.m_UserId, this.m_UserName);
 		}
 		if (this.m_OnClosed != null)
@@ -611,7 +611,7 @@ public class PopupFriendSearchResult : PopupBase
 	/// <summary>
 	/// This mirrors HandleCloseFlagOn: it calls onDecide on Close and enables the guard first.
 	/// </summary>
-	protected override void HandleCloseFlagOnAlt()
+	protected void HandleCloseFlagOnAlt()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Close && this.m_OnDecide != null)
@@ -681,7 +681,7 @@ public class PopupFriendSearchResult : PopupBase
 		this.Close();
 	}
 
-	protected override void HandleEnterFlagOnAlt()
+	protected void HandleEnterFlagOnAlt()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Enter && this.m_OnDecide != null)
@@ -695,12 +695,12 @@ public class PopupFriendSearchResult : PopupBase
 		}
 	}
 
-	protected override void HandleEnterScreenOnAlt()
+	protected void HandleEnterScreenOnAlt()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Enter && this.m_OnDecide != null)
 		{
-			ScreenManager.SetTouchGuardEnabled(true);
+			ScreenManager.TouchGuardEnabled = true;
 			this.m_OnDecide(this.m_UserId, this.m_UserName);
 		}
 		if (this.m_OnClosed != null)
@@ -731,7 +731,7 @@ public class PopupFriendSearchResult : PopupBase
 	/// On Enter, the guard is cleared before onDecide runs. onClosed still runs whatever the
 	/// result.
 	/// </summary>
-	protected override void HandleEnterFlagOff()
+	protected void HandleEnterFlagOff()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Enter && this.m_OnDecide != null)
@@ -815,7 +815,7 @@ public class PopupFriendSearchResult : PopupBase
 	/// This calls onDecide on Close and disables the guard first, the counterpart of
 	/// HandleCloseFlagOn.
 	/// </summary>
-	protected override void HandleCloseFlagOff()
+	protected void HandleCloseFlagOff()
 	{
 		base.OnDestroy();
 		if (this.m_Result == PopupFriendSearchResult.PopupResult.Close && this.m_OnDecide != null)

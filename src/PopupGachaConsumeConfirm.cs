@@ -287,7 +287,7 @@ public class PopupGachaConsumeConfirm : PopupBase
 			SetConsumeContent(item, displayName, requiredCount, unitSuffix, subText, extraCount, haveCount, consumeLabel);
 			// The coroutine waits for the load; OnSpriteLoaded stores the sprite and its id before
 			// SetSprite reads m_ItemSprite.
-			yield return StartCoroutine(SpriteLoader.LoadSprite(itemId, OnSpriteLoaded));
+			yield return StartCoroutine(SpriteLoader.LoadItemSprite(itemId, OnSpriteLoaded));
 			SpriteExtensions.SetSprite(m_ConsumeItemImg, m_ItemSprite, false);
 			break;
 		case ConsumeMode.NotEnoughBillingItem:
@@ -295,7 +295,7 @@ public class PopupGachaConsumeConfirm : PopupBase
 			break;
 		case ConsumeMode.NotEnoughItem:
 			SetNotEnoughItemContent(item, displayName);
-			yield return StartCoroutine(SpriteLoader.LoadSprite(itemId, OnSpriteLoaded));
+			yield return StartCoroutine(SpriteLoader.LoadItemSprite(itemId, OnSpriteLoaded));
 			SpriteExtensions.SetSprite(m_NotEnoughItemImg, m_ItemSprite, false);
 			// This label shows billingCount, not requiredCount, joined straight to the unit with
 			// no space, for example 30 and "pcs" give "30pcs".

@@ -24,7 +24,7 @@ public class PopupGachaDisChargeDetail : PopupBase {
 
 	public void OnCancelPressed()
 	{
-		global::ScreenManager.SetTouchGuardEnabled(false);
+		global::ScreenManager.TouchGuardEnabled = false;
 		global::SoundManager.PlaySE(3u, false);
 		Close();
 	}
@@ -49,7 +49,7 @@ public class PopupGachaDisChargeDetail : PopupBase {
 
 	public void OnBackToMenuPressed()
 	{
-		global::ScreenManager.SetTouchGuardEnabled(false);
+		global::ScreenManager.TouchGuardEnabled = false;
 		global::SoundManager.PlaySE(8u, false);
 		Close();
 	}
@@ -94,7 +94,7 @@ public class PopupGachaDisChargeDetail : PopupBase {
 	{
 		// Unlike the other close handlers, this one and the accept and confirm handlers leave the
 		// touch guard enabled after closing.
-		global::ScreenManager.SetTouchGuardEnabled(true);
+		global::ScreenManager.TouchGuardEnabled = true;
 		global::SoundManager.PlaySE(3u, false);
 		Close();
 	}

@@ -2,10 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using TalkSetting;
-using TalkCharacter;
-using TalkResource;
-using TalkScenario.Module;
 public partial class PopupGachaDisChargeList :PopupBase
 {
 	IEnumerator OpenListRoutine(ResponseBinder data)
@@ -29,11 +25,11 @@ public partial class PopupGachaDisChargeList :PopupBase
 		int columnCount = 0;
         for (int index = 0; index < data.SecondaryItems.Count; index += 1)
         {
-            itemCount = data.SecondaryItems[index].FKJBFGMCAPB.Count;
+            itemCount = data.SecondaryItems[index].Emissions.Count;
         }
         for (int index = 0; index < data.PrimaryItems.Count; index += 1)
         {
-            columnCount = data.PrimaryItems[index].FKJBFGMCAPB.Count;
+            columnCount = data.PrimaryItems[index].Emissions.Count;
         }
         ScreenManager.LoadingSubCount();
         // Waits one frame after the reset before opening.

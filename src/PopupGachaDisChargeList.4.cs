@@ -7,6 +7,44 @@ public partial class PopupGachaDisChargeList : PopupBase
 {
     private sealed partial class GachaItemLoadIterator : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal ResponseBinder ItemPool;
+        internal string ExplainKey;
+        internal PopupGachaDisChargeList owner;
+        internal bool hasItems;
+        internal int rareIndex;
+        internal int normalIndex;
+        internal GachaTable RareItemSource;
+        internal GachaTable NextRareItemSource;
+        internal string rareName;
+        internal string normalName;
+        internal GachaDisChargeRareItem RareItem;
+        internal GachaDisChargeRareItem NextRareItem;
+        internal GachaDisChargeTitleItem TitleItem;
+        internal GachaDisChargeExplain ExplainItem;
+        internal object current;
+        internal bool IsDisposed;
+        internal int state;
+
+        public void Dispose()
+        {
+            this.IsDisposed = true;
+            this.state = -1;
+        }
+
+        /// <summary>
+        /// When the popup is destroyed, every row and the root are hidden and the loading count
+        /// raised by Open is lowered.
+        /// </summary>
+        internal void HideAllChildrenAndLoad(PopupBase popup)
+        {
+            for (int i = 0; i < this.owner.m_RootContent.childCount; i++)
+            {
+                this.owner.m_RootContent.GetChild(i).gameObject.SetActive(false);
+            }
+            this.owner.GetRoot().gameObject.SetActive(false);
+            ScreenManager.LoadingSubCount();
+        }
+
         object IEnumerator<object>.Current
         {
             get { return this.current; }
@@ -108,7 +146,7 @@ public partial class PopupGachaDisChargeList : PopupBase
                 this.RareItemSource = this.ItemPool.SecondaryItems[this.rareIndex];
                 this.rareName = TextKeyResolver.GetRarityLabel(this.RareItemSource.Rare);
                 this.RareItem.Init(this.rareName, this.RareItemSource.Rare, this.RareItemSource.RareRate);
-                this.owner.SpawnItems(PopupGachaDisChargeList.DisplayKind.Decision, this.RareItemSource.FKJBFGMCAPB);
+                this.owner.SpawnItems(PopupGachaDisChargeList.DisplayKind.Decision, this.RareItemSource.Emissions);
                 return this.YieldAndContinueAt(2);
             }
             this.TitleItem = UnityEngine.Object.Instantiate<GachaDisChargeTitleItem>(this.owner.m_GachaDisChargeTitleItem, this.owner.m_RootContent, false);
@@ -129,7 +167,7 @@ public partial class PopupGachaDisChargeList : PopupBase
                 this.NextRareItemSource = this.ItemPool.PrimaryItems[this.normalIndex];
                 this.normalName = TextKeyResolver.GetRarityLabel(this.NextRareItemSource.Rare);
                 this.NextRareItem.Init(this.normalName, this.NextRareItemSource.Rare, this.NextRareItemSource.RareRate);
-                this.owner.SpawnItems(PopupGachaDisChargeList.DisplayKind.Normal, this.NextRareItemSource.FKJBFGMCAPB);
+                this.owner.SpawnItems(PopupGachaDisChargeList.DisplayKind.Normal, this.NextRareItemSource.Emissions);
                 return this.YieldAndContinueAt(3);
             }
             // Decision rates start only when the guaranteed section was built, matching the setup

@@ -8,6 +8,22 @@ public partial class PopupGachaDisChargeList : PopupBase {
 		private PopupGachaDisChargeList.CoroutineIterator.GroupState groupState;
 		private PopupGachaDisChargeList.CoroutineIterator.GroupCursor GroupPosition;
 		private PopupGachaDisChargeList.CoroutineIterator.InnerState ItemScope;
+		internal System.Collections.Generic.List<GachaTable> Groups;
+		internal int StartGroup;
+		internal int StartGroupIndex;
+		internal int ResumeItem;
+		internal PopupGachaDisChargeList Owner;
+		internal object CurrentResult;
+		internal bool IsDisposed;
+		internal int State;
+		object System.Collections.IEnumerator.Current {
+			get {
+				return CurrentResult;
+			}
+		}
+		public void Reset() {
+			throw new System.NotSupportedException();
+		}
 		public bool MoveNext() {
 			int state = State;
 			State = -1;
@@ -47,9 +63,9 @@ public partial class PopupGachaDisChargeList : PopupBase {
 					ItemScope.ItemIndex = ResumeItem;
 				}
 				resuming = false;
-				if (ItemScope.ItemIndex < groupState.Groups[GroupPosition.GroupIndex].FKJBFGMCAPB.Count) {
+				if (ItemScope.ItemIndex < groupState.Groups[GroupPosition.GroupIndex].Emissions.Count) {
 					Owner.decisionCursor.Column = ItemScope.ItemIndex;
-					CurrentResult = Owner.StartCoroutine(SpriteLoader.OEBOEDOPCGP(groupState.Groups[GroupPosition.GroupIndex].FKJBFGMCAPB[ItemScope.ItemIndex].BICAPMBGLEH, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(ItemScope.BindRewardIconAdvance09)));
+					CurrentResult = Owner.StartCoroutine(SpriteLoader.LoadCardThum(groupState.Groups[GroupPosition.GroupIndex].Emissions[ItemScope.ItemIndex].RewardTypeValue, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(ItemScope.BindRewardIconAdvance09)));
 					// After Dispose the state stays at -1, so the next MoveNext returns false
 					// instead of continuing with the next item.
 					if (!IsDisposed) {
@@ -90,6 +106,17 @@ public partial class PopupGachaDisChargeList : PopupBase {
 			internal PopupGachaDisChargeList.CoroutineIterator Loader;
 			internal PopupGachaDisChargeList.CoroutineIterator.GroupState Context;
 			internal PopupGachaDisChargeList.CoroutineIterator.GroupCursor Cursor;
+
+			/// <summary>
+			/// Puts the loaded thumbnail on the guaranteed row it belongs to and moves the row
+			/// counter on; the resource is kept for release on close.
+			/// </summary>
+			internal void BindRewardIconAdvance09(ulong key, AssetHandle handle, UnityEngine.Sprite sprite) {
+				Loader.Owner.resourceIds.Add(key);
+				Loader.Owner.decisionItems[Context.ItemIndexBase].SetThumnail(sprite, Context.Groups[Cursor.GroupIndex].Emissions[ItemIndex].RewardTypeValue);
+				Loader.Owner.decisionCursor.Depth = Context.ItemIndexBase;
+				Context.ItemIndexBase = Context.ItemIndexBase + 1;
+			}
 		}
 	}
 }

@@ -22,7 +22,7 @@ public partial class PopupGachaDisChargeList : PopupBase
 			switch (state)
 			{
 			case 0:
-				Owner.m_ScrollRectSe.ScrollEnabled = false;
+				Owner.m_ScrollRectSe.IsListening = false;
 				ScreenManager.TouchGuardEnabled = false;
 				SoundManager.PlaySE(6u, false);
 				// Yielding null waits one frame before the routines are stopped and the pop-up

@@ -28,8 +28,8 @@ public partial class PopupGachaDisChargeList : PopupBase
 				case 0:
 					// Touch guard and sound start here, one frame before the popup actually
 					// closes.
-					Owner.m_ScrollRectSe.MLAMJGBKGAE(false);
-					ScreenManager.SetTouchGuardEnabled(true);
+					Owner.m_ScrollRectSe.IsListening = false;
+					ScreenManager.TouchGuardEnabled = true;
 					SoundManager.PlaySE(0u, false);
 					Current = null;
 					// If the routine was disposed during this step, State stays -1, so the next

@@ -92,9 +92,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
     }
 
     private IEnumerator CreateResetRoutine() {
-        ChildRevealIterator Routine = new ChildRevealIterator();
-        Routine.Owner = this;
-        return Routine;
+        return ActivationEtcButton();
     }
 
     /// <summary>
@@ -110,7 +108,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
     /// stay up while rows are hidden.
     /// </summary>
     public void HideAndClose() {
-        ScreenManager.CompleteLoadingSegment();
+        ScreenManager.LoadingSubCount();
         StartCoroutine(CreateHideCloseRoutine());
     }
 
@@ -130,9 +128,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
     }
 
     private IEnumerator CreateResetRoutineAlt() {
-        ChildRevealIterator Routine = new ChildRevealIterator();
-        Routine.Owner = this;
-        return Routine;
+        return ActivationEtcButton();
     }
 
     /// <summary>
@@ -140,8 +136,8 @@ public partial class PopupGachaDisChargeList : PopupBase {
     /// play it. OpenEnd turns it back on.
     /// </summary>
     public void OpenWithLoading(string HASHKEY, ResponseBinder DATA) {
-        ScreenManager.CloseLoadingStep();
-        m_ScrollRectSe.SetListeningLatched(false);
+        ScreenManager.LoadingSubCount();
+        m_ScrollRectSe.IsListening = false;
         currentGachaId = HASHKEY;
         StartCoroutine(CreateOpenCoroutineWithDelay(currentGachaId, DATA));
     }
@@ -155,14 +151,12 @@ public partial class PopupGachaDisChargeList : PopupBase {
     }
 
     private IEnumerator CreateRevealRoutine() {
-        ChildRevealIterator Routine = new ChildRevealIterator();
-        Routine.Owner = this;
-        return Routine;
+        return ActivationEtcButton();
     }
 
     public void ReopenWithLoading(string HASHKEY, ResponseBinder DATA) {
-        ScreenManager.CompleteLoadingSegment();
-        m_ScrollRectSe.SetListeningLatched(true);
+        ScreenManager.LoadingSubCount();
+        m_ScrollRectSe.IsListening = true;
         currentGachaId = HASHKEY;
         StartCoroutine(CreateReopenRoutine(currentGachaId, DATA));
     }
@@ -188,10 +182,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
     private List<GachaDisChargeItem> normalItems = new List<GachaDisChargeItem>();
 
     private IEnumerator CreateResourceRoutine(ResponseBinder DATA) {
-        OpenListSequence Routine = new OpenListSequence();
-        Routine.Data = DATA;
-        Routine.Owner = this;
-        return Routine;
+        return OpenListRoutine(DATA);
     }
 
     /// <summary>
@@ -199,7 +190,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
     /// only when it is made on this type.
     /// </summary>
     public new void ClosePopup() {
-        ScreenManager.LoadingAddCount();
+        ScreenManager.LoadingSubCount();
         StartCoroutine(CreateCloseRoutine());
     }
 
@@ -294,7 +285,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
     }
 
     public void CloseWithScreen() {
-        ScreenManager.CompleteLoadingSegment();
+        ScreenManager.LoadingSubCount();
         StartCoroutine(CreateCloseRoutine());
     }
 
@@ -326,9 +317,9 @@ public partial class PopupGachaDisChargeList : PopupBase {
         StartCoroutine(decisionRoutine);
     }
 
-    public override void GHCBFCFFANM() {
+    public void GHCBFCFFANM() {
         base.OpenEnd();
-        m_ScrollRectSe.SetListeningForHandler(false);
+        m_ScrollRectSe.IsListening = false;
     }
 
     /// <summary>
@@ -344,24 +335,24 @@ public partial class PopupGachaDisChargeList : PopupBase {
     }
 
     public void OpenDecisionList(string HASHKEY, ResponseBinder DATA) {
-        ScreenManager.CloseLoadingStep();
-        m_ScrollRectSe.SetListeningAfterWait(true);
+        ScreenManager.LoadingSubCount();
+        m_ScrollRectSe.IsListening = true;
         currentGachaId = HASHKEY;
         StartCoroutine(CreateOpenListRoutine(currentGachaId, DATA));
     }
 
     private void SetupDecisionListWithExplain(ResponseBinder DATA) {
         GachaDecisionDisChargeRareTypeListItem Item = Instantiate(m_GachaDecisionDisChargeRareTypeListItem, m_RootContent, true);
-        Item.SetDecisionFlags14();
+        Item.DecisionInit();
         Item.Init();
-        Item.SetExplainText24(TextCatalog.GetLocalizedText(TextKeys.GachaDecisionExplain, string.Empty));
+        Item.SetExplain(TextCatalog.GetText(TextKeys.GachaDecisionExplain, string.Empty));
         for (int i = 1; i < DATA.GetSecondaryRaidBoss().Count; i++) {
             GachaTable Table = DATA.GetSecondaryRaidBoss()[i];
-            Item.SetDecisionRateOption12(Table.Rare, Table.GetRareRate());
+            Item.SetDecisionRateLbl(Table.Rare, Table.GetRareRate());
         }
         for (int i = 0; i < DATA.GetPrimaryRaidSuffix().Count; i++) {
             GachaTable Table = DATA.GetPrimaryHelpers()[i];
-            Item.SetNormalRareValue05(Table.FetchRareLevel(), Table.GetRareRate());
+            Item.SetNormalRateLbl(Table.FetchRareLevel(), Table.GetRareRate());
         }
     }
 
@@ -380,7 +371,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
     }
 
     public void OpenNormalList(string HASHKEY, ResponseBinder DATA) {
-        ScreenManager.CloseLoadingStep();
+        ScreenManager.LoadingSubCount();
         m_ScrollRectSe.IsListening = false;
         currentGachaId = HASHKEY;
         StartCoroutine(CreateOpenListRoutine(currentGachaId, DATA));
@@ -419,10 +410,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
     }
 
     private IEnumerator CreateOpenStateRoutine(ResponseBinder DATA) {
-        OpenListSequence Routine = new OpenListSequence();
-        Routine.Data = DATA;
-        Routine.Owner = this;
-        return Routine;
+        return OpenListRoutine(DATA);
     }
 
     /// <summary>
@@ -433,7 +421,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
         GachaDecisionDisChargeRareTypeListItem Item = Instantiate(m_GachaDecisionDisChargeRareTypeListItem, m_RootContent, false);
         Item.DecisionInit();
         Item.Init();
-        Item.SetExplain(TextCatalog.GetLocalizedText(TextKeys.GachaDecisionExplain, string.Empty));
+        Item.SetExplain(TextCatalog.GetText(TextKeys.GachaDecisionExplain, string.Empty));
         for (int i = 0; i < DATA.SecondaryItems.Count; i++) {
             GachaTable Table = DATA.SecondaryItems[i];
             Item.SetDecisionRateLbl(Table.Rare, Table.RareRate);
@@ -454,17 +442,67 @@ public partial class PopupGachaDisChargeList : PopupBase {
     /// are built.
     /// </summary>
     public void OpenWithResources(ResponseBinder DATA) {
-        ScreenManager.FinishLoading();
-        m_ScrollRectSe.SetListeningLatched(false);
+        ScreenManager.LoadingSubCount();
+        m_ScrollRectSe.IsListening = false;
         StartCoroutine(CreateResourceRoutine(DATA));
     }
 
     private void SetupRareTypeListItem(ResponseBinder DATA) {
         GachaDisChargeRareTypeListItem Item = Instantiate(m_GachaDisChargeRareTypeItem, m_RootContent, true);
-        Item.SetRateTextsFromSecondK();
+        Item.Init();
         for (int i = 0; i < DATA.PrimaryItems.Count; i++) {
             GachaTable Table = DATA.GetPrimaryAlpha()[i];
-            Item.SetRateTextAtIndexC(Table.ViewRareCount(), Table.ViewRateText());
+            Item.SetRateLabel(Table.ViewRareCount(), Table.ViewRateText());
+        }
+    }
+
+    /// <summary>
+    /// Loads the card thumbnails of the normal rows one at a time, group by group, and keeps the
+    /// position in normalCursor so StartNextRates can resume there.
+    /// </summary>
+    private sealed class SpriteLoadEnumerator : IEnumerator, IDisposable, IEnumerator<object> {
+        internal List<GachaTable> Groups;
+        internal int StartGroup;
+        internal int StartCursor;
+        internal int ResumeItem;
+        internal PopupGachaDisChargeList Owner;
+        private IEnumerator steps;
+
+        public bool MoveNext() {
+            if (steps == null) {
+                steps = LoadThumbnails();
+            }
+            return steps.MoveNext();
+        }
+
+        private IEnumerator LoadThumbnails() {
+            int row = StartGroup;
+            for (int group = StartCursor; group < Groups.Count; group++) {
+                Owner.normalCursor.Row = group;
+                for (int item = ResumeItem; item < Groups[group].Emissions.Count; item++) {
+                    Owner.normalCursor.Column = item;
+                    GachaDisChargeItem rowItem = Owner.normalItems[row];
+                    uint cardId = Groups[group].Emissions[item].RewardTypeValue;
+                    Owner.normalCursor.Depth = row;
+                    row++;
+                    yield return Owner.StartCoroutine(SpriteLoader.LoadCardThum(cardId, (key, handle, sprite) => {
+                        Owner.resourceIds.Add(key);
+                        rowItem.SetThumnail(sprite, cardId);
+                    }));
+                }
+                ResumeItem = 0;
+            }
+        }
+
+        public object Current {
+            get { return steps != null ? steps.Current : null; }
+        }
+
+        public void Reset() {
+            throw new NotSupportedException();
+        }
+
+        public void Dispose() {
         }
     }
 
@@ -493,6 +531,36 @@ public partial class PopupGachaDisChargeList : PopupBase {
             throw new NotSupportedException();
         }
 
+        public bool MoveNext() {
+            State = -1;
+            return false;
+        }
+
+        public void Reset() {
+            throw new NotSupportedException();
+        }
+
+        public void Dispose() {
+            Disposed = true;
+            State = -1;
+        }
+
+        object IEnumerator.Current {
+            get { return Current; }
+        }
+
+        object IEnumerator<object>.Current {
+            get { return Current; }
+        }
+
+        internal void HideContentOnDismiss(PopupBase POPUP) {
+            HideAllRows(POPUP);
+        }
+
+        internal void HideItemsHideHeader(PopupBase POPUP) {
+            HideAllRows(POPUP);
+        }
+
         public void Dispose2() {
             throw new NotSupportedException();
         }
@@ -507,7 +575,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
                 // Subscribes to the owner's Destroyed event so the rows are hidden when the popup
                 // is dismissed.
                 Owner.Destroyed += HideContentOnDismiss;
-                ScreenManager.IsFading = true;
+                ScreenManager.TouchGuardEnabled = true;
                 Current = Owner.CreateResetRoutineAlt();
                 // Once Disposed is set, the state stays at -1 and no further steps run.
                 if (!Disposed) {
@@ -576,7 +644,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
             switch (step) {
             case 0:
                 Owner.Destroyed += HideItemsHideHeader;
-                ScreenManager.IsFading = false;
+                ScreenManager.TouchGuardEnabled = false;
                 Current = Owner.CreateRevealRoutine();
                 if (!Disposed) {
                     State = 0;

@@ -15,7 +15,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the back button is pressed.
     /// </summary>
-    protected override void OnBackPressed(int index)
+    protected void OnBackPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(7u, false);
@@ -25,7 +25,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the confirm button is pressed.
     /// </summary>
-    protected override void OnConfirmPressed(int index)
+    protected void OnConfirmPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(0u, false);
@@ -54,18 +54,18 @@ public class PopupGachaUnionChange : PopupBase
                 // plain setup and the same callback.
                 if (i == id_index)
                 {
-                    gachaBtnList[i].SetupReceiveView(i, list[i].GetEventRateLabelId(), list[i].GetBattleImageRef().BFLDEMKIFAD(), call, false);
+                    gachaBtnList[i].Init(i, list[i].GetEventRateLabelId(), list[i].GetBattleImageRef().PriceValue, call, false);
                 }
                 else
                 {
-                    gachaBtnList[i].SetupReceiveView(i, list[i].GetSingleLabelId(), list[i].GetSingleImageRef().NGEMGDDINPD, call, false);
+                    gachaBtnList[i].Init(i, list[i].GetSingleLabelId(), list[i].GetSingleImageRef().PriceValue, call, false);
                 }
             }
         }
 
         // Touch input stays blocked from here until a close handler releases it. AcceptAndClose
         // keeps it set.
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.TouchGuardEnabled = true;
         gameObject.SetActive(true);
 
         // The call passes a message and a close callback, so it resolves to the base Open rather
@@ -86,7 +86,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the yes button is pressed.
     /// </summary>
-    protected override void OnYesPressed(int index)
+    protected void OnYesPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(5u, true);
@@ -96,7 +96,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the no button is pressed.
     /// </summary>
-    protected override void OnNoPressed(int index)
+    protected void OnNoPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(4u, true);
@@ -116,7 +116,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the alternative no button is pressed.
     /// </summary>
-    protected override void OnAltNoPressed(int index)
+    protected void OnAltNoPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(4u, true);
@@ -142,16 +142,16 @@ public class PopupGachaUnionChange : PopupBase
             {
                 if (i == id_index)
                 {
-                    gachaBtnList[i].Init(i, list[i].GetBootLabelId(), list[i].GetTypeImageRefAlt().NGEMGDDINPD, call, true);
+                    gachaBtnList[i].Init(i, list[i].GetBootLabelId(), list[i].GetTypeImageRefAlt().PriceValue, call, true);
                 }
                 else
                 {
-                    gachaBtnList[i].SetupReleaseAltView(i, list[i].GetInfoLabelId(), list[i].GetTypeImageRefAlt().NGEMGDDINPD, call, false);
+                    gachaBtnList[i].Init(i, list[i].GetInfoLabelId(), list[i].GetTypeImageRefAlt().PriceValue, call, false);
                 }
             }
         }
 
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.TouchGuardEnabled = true;
         // The popup object is deactivated before Open, so the list is built while it is hidden.
         gameObject.SetActive(false);
         // ポップアップ
@@ -179,10 +179,10 @@ public class PopupGachaUnionChange : PopupBase
 				{
 					// Both branches use the same label and image. Only the last argument marks the
 					// selected entry.
-					gachaBtnList[i].Init(i, list[i].MstUnionLabelId, list[i].SingleAsset.NGEMGDDINPD, call, true);
+					gachaBtnList[i].Init(i, list[i].MstUnionLabelId, list[i].SingleAsset.PriceValue, call, true);
 				} else
 				{
-					gachaBtnList[i].Init(i, list[i].MstUnionLabelId, list[i].SingleAsset.NGEMGDDINPD, call, false);
+					gachaBtnList[i].Init(i, list[i].MstUnionLabelId, list[i].SingleAsset.PriceValue, call, false);
 				}
 			}
 		}
@@ -211,12 +211,12 @@ public class PopupGachaUnionChange : PopupBase
 			{
 				if (i == id_index)
 				{
-					j_gachaBtnItem[i].SetupCardAltView(i, list[i].GetContinueMessageLabelId(), list[i].GetOpenMenuImageRefAlt().BFLDEMKIFAD(), call, false);
+					j_gachaBtnItem[i].Init(i, list[i].GetContinueMessageLabelId(), list[i].GetOpenMenuImageRefAlt().PriceValue, call, false);
 					// continue stands in for an else, so the selected entry never gets the release
 					// setup as well.
 					continue;
 				}
-				j_gachaBtnItem[i].SetupReleaseView(i, list[i].GetInfoLabelId(), list[i].GetUserLevelImageRef().KEGOHCOHBAL(), call, false);
+				j_gachaBtnItem[i].Init(i, list[i].GetInfoLabelId(), list[i].GetUserLevelImageRef().PriceValue, call, false);
 			}
 		}
 
@@ -245,7 +245,7 @@ public class PopupGachaUnionChange : PopupBase
 	public void CancelAndClose()
     {
 		// Same release as ClosePopup, differing only in the sound flag.
-		ScreenManager.SetTouchGuardEnabled(false);
+		ScreenManager.TouchGuardEnabled = false;
 		SoundManager.PlaySE(6u, true);
 		Close();
 	}
@@ -255,7 +255,7 @@ public class PopupGachaUnionChange : PopupBase
 	/// </summary>
 	public void SkipAndClose()
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         SoundManager.PlaySE(3u, true);
         Close();
     }
@@ -274,7 +274,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the alternative yes button is pressed.
     /// </summary>
-    protected override void OnAltYesPressed(int index)
+    protected void OnAltYesPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(5u, true);
@@ -287,7 +287,7 @@ public class PopupGachaUnionChange : PopupBase
     /// </summary>
     public void ReturnAndClose()
     {
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.TouchGuardEnabled = true;
         SoundManager.PlaySE(3u, false);
         Close();
     }
@@ -297,7 +297,7 @@ public class PopupGachaUnionChange : PopupBase
     /// </summary>
     public void ReleaseAndClose()
     {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         SoundManager.PlaySE(4u, true);
         Close();
     }
@@ -321,16 +321,16 @@ public class PopupGachaUnionChange : PopupBase
             {
                 if (i == id_index)
                 {
-                    gachaBtnList[i].SetupReleaseView(i, list[i].GetContinueLabelId(), list[i].GetSkillImageRef().KEGOHCOHBAL(), call, false);
+                    gachaBtnList[i].Init(i, list[i].GetContinueLabelId(), list[i].GetSkillImageRef().PriceValue, call, false);
                     continue;
                 }
-                gachaBtnList[i].SetupReleaseAltView(i, list[i].MstUnionLabelId, list[i].GetContinueImageRef().BBFJJIIDOHI(), call, true);
+                gachaBtnList[i].Init(i, list[i].MstUnionLabelId, list[i].GetContinueImageRef().PriceValue, call, true);
 
             }
         }
 
 
-		ScreenManager.SetTouchGuardEnabled(true);
+		ScreenManager.TouchGuardEnabled = true;
 		// Built while hidden. Closing through ProceedAndClose leaves the touch guard set.
 		gameObject.SetActive(false);
         // ポップアップ
@@ -355,18 +355,18 @@ public class PopupGachaUnionChange : PopupBase
             {
                 if (i == id_index)
                 {
-                    gachaBtnList[i].SetupCardAltView(i, list[i].GetMultiLabelId(), list[i].SingleAsset.KEGOHCOHBAL(), call, true);
+                    gachaBtnList[i].Init(i, list[i].GetMultiLabelId(), list[i].SingleAsset.PriceValue, call, true);
                 }
                 else
                 {
-                    gachaBtnList[i].Init(i, list[i].GetUseIdLabelId(), list[i].GetSingleImageRef().BFLDEMKIFAD(), call, false);
+                    gachaBtnList[i].Init(i, list[i].GetUseIdLabelId(), list[i].GetSingleImageRef().PriceValue, call, false);
                 }
             }
         }
 
 		// The guard is released before opening, so touch input stays live while this popup is
 		// shown. ReturnAndClose sets it again on close.
-		ScreenManager.SetTouchGuardEnabled(false);
+		ScreenManager.TouchGuardEnabled = false;
 		gameObject.SetActive(false);
 		// ポップアップ
 		Open(message, ReturnAndClose);
@@ -378,7 +378,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the extra button is pressed.
     /// </summary>
-    protected override void OnExtraPressed(int index)
+    protected void OnExtraPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(8u, true);
@@ -388,7 +388,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the second extra button is pressed.
     /// </summary>
-    protected override void OnExtraTwoPressed(int index)
+    protected void OnExtraTwoPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(8u, true);
@@ -414,15 +414,15 @@ public class PopupGachaUnionChange : PopupBase
             {
                 if (i == id_index)
                 {
-                    gachaBtnList[i].SetupReleaseAltView(i, list[i].GetUseIdLabelId(), list[i].GetBattleImageRef().HCCHGGGPIMC(), call, true);
+                    gachaBtnList[i].Init(i, list[i].GetUseIdLabelId(), list[i].GetBattleImageRef().PriceValue, call, true);
                     continue;
                 }
-                gachaBtnList[i].SetupReleaseAltView(i, list[i].MstUnionLabelId, list[i].GetContinueImageRef().HCCHGGGPIMC(), call, true);
+                gachaBtnList[i].Init(i, list[i].MstUnionLabelId, list[i].GetContinueImageRef().PriceValue, call, true);
             }
         }
         
         // Guard released and object hidden. ReleaseAndClose also leaves the guard released.
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
         gameObject.SetActive(false);
         // ポップアップ
         Open(message, ReleaseAndClose);
@@ -447,15 +447,15 @@ public class PopupGachaUnionChange : PopupBase
             {
                 if(i == id_index)
                 {
-                    gachaBtnList[i].SetupMasterView(i, list[i].MstUnionLabelId, list[i].GetMultiImageRef().NGEMGDDINPD, call, true);
+                    gachaBtnList[i].Init(i, list[i].MstUnionLabelId, list[i].GetMultiImageRef().PriceValue, call, true);
                 } else
                 {
-                    gachaBtnList[i].SetupReleaseAltView(i, list[i].GetTypeLabelId(), list[i].GetSingleImageRef().NGEMGDDINPD, call, false);
+                    gachaBtnList[i].Init(i, list[i].GetTypeLabelId(), list[i].GetSingleImageRef().PriceValue, call, false);
                 }
             }
         }
         
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.TouchGuardEnabled = true;
         gameObject.SetActive(true);
 
         Open(message, ConfirmAndClose);
@@ -477,7 +477,7 @@ public class PopupGachaUnionChange : PopupBase
 	/// <summary>
 	///     Called when the help button is pressed.
 	/// </summary>
-	protected override void OnHelpPressed(int index)
+	protected void OnHelpPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(7u, false);
@@ -488,7 +488,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the menu button is pressed.
     /// </summary>
-    protected override void OnMenuPressed(int index)
+    protected void OnMenuPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(7u, false);
@@ -498,7 +498,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the retry button is pressed.
     /// </summary>
-    protected override void OnRetryPressed(int index)
+    protected void OnRetryPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(1u, true);
@@ -508,7 +508,7 @@ public class PopupGachaUnionChange : PopupBase
     /// <summary>
     ///     Called when the skip button is pressed.
     /// </summary>
-    protected override void OnSkipPressed(int index)
+    protected void OnSkipPressed(int index)
     {
         base.OnButtonClicked(index);
         SoundManager.PlaySE(0u, true);

@@ -52,14 +52,14 @@ public class PopupHelpSelect : PopupBase
 
 	public void OpenHelpList(int questListType, Action<MasterDataEntry> onSelected, Action onClose)
 	{
-		this.m_ScrollSe.SetListeningFromSe(true);
+		this.m_ScrollSe.IsListening = true;
 		base.Init();
 		this.Open(TextCatalog.GetText("0.0.0", string.Empty), questListType, onSelected, onClose);
 	}
 
 	public void OpenOptionHelp(int questListType, Action<MasterDataEntry> onSelected, Action onClose)
 	{
-		this.m_ScrollSe.SetListeningForHandler(false);
+		this.m_ScrollSe.IsListening = false;
 		base.Init();
 		this.Open(TextCatalog.GetText("option_menu_button_help", string.Empty), questListType, onSelected, onClose);
 	}
@@ -88,7 +88,7 @@ public class PopupHelpSelect : PopupBase
 			this.ButtonGroup.ResetChildReference();
 			// While the tutorial check is true, no close callback is passed, so closing reports
 			// nothing to the caller.
-			this.Open(title, (!TutorialManager.NDMNOGPDMOB()) ? onClose : null);
+			this.Open(title, (!TutorialManager.IsTutorialIncomplete) ? onClose : null);
 			base.StartCoroutine(this.LoadHelpItems());
 		}, null);
 	}
@@ -109,7 +109,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void CloseAndHideScroll()
 	{
-		this.m_ScrollSe.SetListeningOnInit(true);
+		this.m_ScrollSe.IsListening = true;
 		this.Close();
 	}
 
@@ -159,7 +159,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void OpenEnemyHelp(int questListType, Action<MasterDataEntry> onSelected, Action onClose)
 	{
-		this.m_ScrollSe.SetListeningPlain(false);
+		this.m_ScrollSe.IsListening = false;
 		base.Init();
 		this.OpenEnemyList(TextCatalog.GetText("enemyUserID", string.Empty), questListType, onSelected, onClose);
 	}
@@ -177,15 +177,15 @@ public class PopupHelpSelect : PopupBase
 		this.Open(TextCatalog.GetText(HelpSelectTitleKey, string.Empty), questListType, onSelected, onClose);
 	}
 
-	public override void OnOpenStart()
+	public void OnOpenStart()
 	{
-		this.m_ScrollSe.SetListeningOnInit(true);
+		this.m_ScrollSe.IsListening = true;
 		base.Init();
 	}
 
-	public override void OnCloseStart()
+	public void OnCloseStart()
 	{
-		if (TutorialManager.NDMNOGPDMOB())
+		if (TutorialManager.IsTutorialIncomplete)
 		{
 			this.m_Scroll.enabled = false;
 			TutorialManager.TutorialProcessRun(new object[]
@@ -216,12 +216,12 @@ public class PopupHelpSelect : PopupBase
 		{
 			GameObject itemObject = UnityEngine.Object.Instantiate<GameObject>(this.m_HelperPref);
 			itemObject.transform.SetParent(this.m_HelpParent);
-			ArrayUtility.FPPMPMBJPLI(itemObject.transform, new Vector3(0f, 0f, 0f));
-			ArrayUtility.HOBPHDIGCNB(itemObject.transform, new Vector3(1f, 1f, 1f));
+			ArrayUtility.SetLocalPosition(itemObject.transform, new Vector3(0f, 0f, 0f));
+			ArrayUtility.SetLocalScale(itemObject.transform, new Vector3(1f, 1f, 1f));
 			this.helpItems.Add(itemObject.GetComponent<HelpSelectItem>());
 			// itemIndex is declared inside the loop, so each callback captures its own index and
 			// row object.
-			yield return base.StartCoroutine(SpriteLoader.OEBOEDOPCGP(this.helpUsers[itemIndex].DisplayId, delegate(ulong resourceId, AssetHandle handle, Sprite sprite)
+			yield return base.StartCoroutine(SpriteLoader.LoadCardThum(this.helpUsers[itemIndex].DisplayId, delegate(ulong resourceId, AssetHandle handle, Sprite sprite)
 			{
 				HelpSelectItem component = itemObject.GetComponent<HelpSelectItem>();
 				component.Init(itemIndex, this.helpUsers[itemIndex], sprite, delegate

@@ -16,7 +16,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // third argument, and openers differ only in that string, the flag and which Open
             // variant they call.
             Popup = InstantiatePopup<PopupADVReward>("yellow", manager, true);
-            Popup.OpenYellowReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             // The popup is registered only after its Open call returns; if Open throws, the
             // instance has already been created but is never added to openPopups.
             openPopups.Add(Popup);
@@ -27,49 +27,49 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // This uses the same string as ShowSecondCautionPopup but a different Open variant, so
             // the two openers show different contents from the same key.
             Popup = InstantiatePopup<PopupADVReward>("注意", manager, true);
-            Popup.OpenNewUserRewardOKBtn(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowBattleUserDataPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("battleUserData", manager, false);
-            Popup.OnOpenBattleUserDataReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowAppIdTokenPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("appIdToken", manager, true);
-            Popup.OpenForBattleUnionMasterEither(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowEmotionPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("emotion_show", manager, false);
-            Popup.OpenEmotionReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowBillingProductPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("TempBillingData_ProductCode", manager, true);
-            Popup.OpenPortalBillingReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowGachaEmissionPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("gacha/gachaEmissions", manager, false);
-            Popup.OpenGachaEmissionsReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowDoubleAttackPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("DoubleAttack_022", manager, true);
-            Popup.OpenDoubleAttack_022(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
@@ -78,14 +78,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // ShowOkPopup and ShowStartTimePopup both call OpenLoginBonusReward; only the key and
             // the flag tell them apart.
             Popup = InstantiatePopup<PopupADVReward>("OK", manager, false);
-            Popup.OpenLoginBonusReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowFailedIdPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("Failed to ID", manager, true);
-            Popup.OpenBinarySaveLoadFailedReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
@@ -95,21 +95,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // to match character for character, including the line break, for the lookup to find
             // it.
             Popup = InstantiatePopup<PopupADVReward>("- バトルから撤退しますか？\n今まで獲得した報酬はすべて失われます。", manager, true);
-            Popup.OpenRetireConfirmation(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowHelpCardPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("helpCardID", manager, false);
-            Popup.OpenBreakThroughCardReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowPresentThumbPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("present/present_thum_", manager, false);
-            Popup.OpenPresentReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
@@ -118,35 +118,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // ShowZeroPopup, ShowPresentThumbPopup and ShowConstantKeyPopup all call
             // OpenPresentReward with different keys.
             Popup = InstantiatePopup<PopupADVReward>("0", manager, false);
-            Popup.OpenPresentReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowCorrelationTitlePopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("correlation_title", manager, false);
-            Popup.OpenTransferReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowRewardPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("reward", manager, true);
-            Popup.OpenBeginnerMissionReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowMovieNotPlayingPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("Movie not Playing", manager, false);
-            Popup.OpenMovieNotPlaying(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowStartTimePopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("start_time", manager, false);
-            Popup.OpenLoginBonusReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
@@ -155,7 +155,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // "userID" is used by several openers, each with a different flag or Open variant;
             // changing the key here does not affect the others.
             Popup = InstantiatePopup<PopupADVReward>("userID", manager, true);
-            Popup.OpenNewUserReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
@@ -178,35 +178,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowBackgroundImagePopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("backgroundImage", manager, false);
-            Popup.OpenBackGroundImage(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowBeginnerMissionPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("mission/receiveBeginnerMissionReward", manager, true);
-            Popup.OpenReceiveBeginnerMissionReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowProtagonistPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("<主人公>", manager, false);
-            Popup.OpenTeamStoryReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowBreakawayCardsPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("breakawayCardIDs", manager, false);
-            Popup.OpenBreakThroughCardReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowDebugPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("Debug", manager, false);
-            Popup.OpenDoubleAttack_022(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
@@ -215,7 +215,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // This is the only opener in this class whose key comes from the OkSpriteName member
             // instead of a literal, so its value is fixed wherever that member is defined.
             Popup = InstantiatePopup<PopupADVReward>(OkSpriteName, manager, false);
-            Popup.OpenPresentReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
@@ -224,28 +224,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // Same key and flag as ShowCautionPopup, but this one calls OpenDoubleAttack_022, the
             // variant also used by ShowDoubleAttackPopup and ShowDebugPopup.
             Popup = InstantiatePopup<PopupADVReward>("注意", manager, true);
-            Popup.OpenDoubleAttack_022(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowUserIdSecondPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("userID", manager, false);
-            Popup.OpenForBattleUnionMasterEither(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowUserUpdatePopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("download/userUpdate", manager, true);
-            Popup.OpenBillingReward(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
 
         internal void ShowMenuTextPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupADVReward>("menu_text", manager, true);
-            Popup.OpenBattleMenu(Title, Message, Items, OnClose);
+            Popup.Open(Title, Message, Items, OnClose);
             openPopups.Add(Popup);
         }
     }
@@ -490,7 +490,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Popup = InstantiatePopup<PopupBattleMissionDic>("?", manager, false);
             // Even though this method is named Hide, the popup is still added to openPopups right
             // after, just like the Show and Open variants.
-            Popup.HideMissionPopup35(Text, Filter);
+            Popup.Open(Text, Filter);
             openPopups.Add(Popup);
         }
 
@@ -505,7 +505,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowNewFlagPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupBattleMissionDic>("new_flg", manager, false);
-            Popup.HideMissionPopup32(Text, Filter);
+            Popup.Open(Text, Filter);
             openPopups.Add(Popup);
         }
 
@@ -514,7 +514,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // ShowCharaThumbPopup and ShowKeyedMissionPopup both call ShowMissionPopup13 and
             // differ only by key.
             Popup = InstantiatePopup<PopupBattleMissionDic>("chara_thum/chara_thum_", manager, false);
-            Popup.ShowMissionPopup13(Text, Filter);
+            Popup.Open(Text, Filter);
             openPopups.Add(Popup);
         }
 
@@ -522,7 +522,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is used exactly as written and must match that spelling, including case.
             Popup = InstantiatePopup<PopupBattleMissionDic>("wYgkYPjTHDsY2gAhFDWdES", manager, false);
-            Popup.ShowMissionPopup13(Text, Filter);
+            Popup.Open(Text, Filter);
             openPopups.Add(Popup);
         }
     }

@@ -11,7 +11,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// Popup is overwritten on every call, so this object only keeps the dialog it built
 			// last. Earlier dialogs stay reachable only through openPopups.
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("back_data", manager, true);
-			Popup.HideMissionPopup37 (Text, Filter);
+			Popup.Open (Text, Filter);
 			// The dialog is added only after the fill call returns. If filling throws, the new
 			// dialog is never placed in openPopups.
 			PopupManager.openPopups.Add (Popup);
@@ -21,13 +21,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// The placeholder in this name is passed on exactly as written. Nothing in this method
 			// formats it.
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("{0}://connect", manager, false);
-			Popup.HideMissionPopup38 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void InTimePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("in_time", manager, true);
-			Popup.HideMissionPopup20 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
@@ -50,13 +50,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		/// </summary>
 		internal void VoiceDeleteAskPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("voice_delete_ask", manager, true);
-			Popup.HideMissionPopup14 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void CautionPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("注意", manager, false);
-			Popup.HideMissionPopup32 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
@@ -69,147 +69,147 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void SpawnInfoPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("battlemenu_ereainfo_spawninfo", manager, true);
-			Popup.ShowMissionPopup36 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void NewlinePopup (PopupManager manager) {
 			// The layout name is a single newline character. It is passed on without trimming.
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("\n", manager, true);
-			Popup.ShowMissionPopup42 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void AreaMasterMissingPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("エリアマスタは読み込まれていない", manager, false);
-			Popup.ShowMissionPopup36 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void FriendFollowerLimitPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("friend_follower_limit", manager, false);
-			Popup.HideMissionPopup09 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void SlashPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("/", manager, false);
-			Popup.HideMissionPopup27 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void CardSkillEffectPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("battle_effect/ef_battle_cardskill_", manager, false);
-			Popup.HideMissionPopup29 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void AreaIdPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("areaID", manager, false);
-			Popup.ShowMissionPopup12 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void JsonPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("json/", manager, false);
-			Popup.ShowMissionPopup16 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void StoragePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("storage", manager, false);
-			Popup.ShowMissionPopup12 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void PossibleFlagPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("possibleFlg", manager, false);
-			Popup.ShowMissionPopup21 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void LegalPagePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("/webview/tos/legal.html", manager, false);
-			Popup.HideMissionPopup17 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		//ガチャ結果ポップアップ
 		internal void GachaResultListPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("gachaResultList", manager, true);
-			Popup.ShowMissionPopup02 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void VoiceDownloadDataPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("voiceDownloadData", manager, false);
-			Popup.ShowMissionPopup41 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void ZeroCodePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("000", manager, true);
-			Popup.HideMissionPopup31 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void UnusedResourceMemPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("Total Unused Res-Mem:", manager, true);
-			Popup.ShowMissionPopup25 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void SystemUiVisibilityPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("setSystemUiVisibility", manager, true);
-			Popup.ShowMissionPopup22 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void AchieveIdPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("achieve_id", manager, true);
-			Popup.HideMissionPopup10 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void CommonFilterPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("common_filter", manager, false);
-			Popup.ShowMissionPopup22 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void CardPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("card/", manager, false);
-			Popup.HideMissionPopup30 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void SengokuishiPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("common_sengokuishi", manager, false);
-			Popup.ShowMissionPopup21 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void ReplaceCardIdPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("replace_card_id", manager, true);
-			Popup.HideMissionPopup38 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void AppAccessTokenPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("appAccessToken", manager, true);
-			Popup.ShowMissionPopup39 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void SpdPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("spd", manager, true);
-			Popup.ShowMissionPopup41 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void UserUpdatePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("bitemark/userUpdate", manager, false);
-			Popup.HideMissionPopup34 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
@@ -217,25 +217,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// The format specifiers stay in the name as literal text. No values are substituted
 			// here.
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("ca_name_{0:D2}{1:D5}", manager, true);
-			Popup.ShowMissionPopup13 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void ChapterBackgroundPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("chapter_background_image", manager, false);
-			Popup.ShowMissionPopup03 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void UserIdPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("userID", manager, false);
-			Popup.ShowMissionPopup21 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void EventRaidIdPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupBattleMissionDic> ("mst_event_raid_id", manager, true);
-			Popup.ShowMissionPopup07 (Text, Filter);
+			Popup.Open (Text, Filter);
 			PopupManager.openPopups.Add (Popup);
 		}
 	}
@@ -271,7 +271,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("{0}<size=16>%</size>", manager, true);
 			// The same eleven arguments go to every fill variant, always in the same order. If a
 			// field is added, every call in this class must be updated together.
-			Popup.ShowBatch (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
@@ -279,61 +279,61 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("月", manager, true);
 			// ShowCached and the other Show variants share one argument list. Only the chosen
 			// variant and the layout name separate these methods.
-			Popup.ShowCached (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void TargetUserPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("targetUserId", manager, true);
-			Popup.ShowCached (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void RetireMessagePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("battle_retire_message", manager, false);
-			Popup.ShowSafe (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void CardDetailPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("card/cardDetail", manager, true);
-			Popup.ShowCached (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void MissionCompleteTitlePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("mission_complete_title", manager, false);
-			Popup.ShowCached (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void FourPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("4", manager, false);
-			Popup.ShowFallback (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void IdTokenPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("IDToken", manager, false);
-			Popup.ShowSingle (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void AllocationRatePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("Allocation rate:", manager, false);
-			Popup.ShowBatch (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void TypePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("type", manager, false);
-			Popup.ShowDirect (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void UnderscorePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("_", manager, true);
-			Popup.ShowSafe (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
@@ -348,25 +348,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// Two methods use this same layout name. This one passes true and fills with
 			// ShowDirect.
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("userCardDataList", manager, true);
-			Popup.ShowDirect (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void ColorWhitePopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("#ffffffff", manager, false);
-			Popup.ShowSafe (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void UserApPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("userAp", manager, true);
-			Popup.ShowCached (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void ErrorPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("エラー", manager, true);
-			Popup.ShowSingle (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
@@ -374,7 +374,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// This reuses the layout name from UserCardDataListPopup but passes false and fills
 			// with ShowQuick. Changing either method does not affect the other.
 			Popup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm> ("userCardDataList", manager, false);
-			Popup.ShowQuick (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
+			Popup.Open (Text, Style, Duration, Columns, Rows, Spacing, Title, Priority, OnConfirm, Footer, Mode);
 			PopupManager.openPopups.Add (Popup);
 		}
 
@@ -400,19 +400,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist> ("Custom/ToonCharacter Transparent", manager, false);
 			// OpenRegistrationPopup and Open both take the same two arguments. Which one is called
 			// differs per method, so check both when changing the callback.
-			Popup.OpenRegistrationPopup (Text, OnSelected);
+			Popup.Open (Text, OnSelected);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void OpenMenuPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist> ("open_menu", manager, false);
-			Popup.OpenRegistrationPopup (Text, OnSelected);
+			Popup.Open (Text, OnSelected);
 			PopupManager.openPopups.Add (Popup);
 		}
 
 		internal void CharaThumbPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist> ("chara_thum/chara_thum_", manager, true);
-			Popup.OpenRegistrationPopup (Text, OnSelected);
+			Popup.Open (Text, OnSelected);
 			PopupManager.openPopups.Add (Popup);
 		}
 
@@ -432,7 +432,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CurrentActivityPopup (PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist> ("currentActivity", manager, false);
-			Popup.OpenRegistrationPopup (Text, OnSelected);
+			Popup.Open (Text, OnSelected);
 			PopupManager.openPopups.Add (Popup);
 		}
 

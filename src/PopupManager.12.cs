@@ -19,19 +19,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("ja-JP", manager, false);
             // OpenRegistrationPopup and Open both take Text and OnSelected. Which one a key uses
             // is fixed per method, so the same text can be shown through two different fill paths.
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             // Popup is overwritten on the next call from this opener. openPopups is then the only
             // reference this manager keeps to earlier instances.
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowGachaDetailTitleRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("gacha_detail_popup_title", manager, false);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowPersonalBonusRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("getPersonalBonusIDs", manager, false);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowGoldSpRegist(PopupManager manager) {
@@ -50,7 +50,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
         }
         internal void ShowUserIdRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("usrId", manager, true);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCoopBattleRegist(PopupManager manager) {
@@ -65,7 +65,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
         }
         internal void ShowCommonAlertRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("common_alert", manager, false);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCharaIllustratorRegist(PopupManager manager) {
@@ -75,7 +75,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
         }
         internal void ShowIdleResultRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("Base Layer.Idle_Result", manager, true);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowBackgroundImageRegist(PopupManager manager) {
@@ -85,7 +85,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
         }
         internal void ShowGoldRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("gold", manager, true);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowContinueFlagRegist(PopupManager manager) {
@@ -95,7 +95,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
         }
         internal void ShowEmotionRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("emotion/emt_", manager, false);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowFriendFollowCountRegist(PopupManager manager) {
@@ -110,7 +110,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
         }
         internal void ShowBgNewRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("bg_new", manager, false);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowInRegist(PopupManager manager) {
@@ -127,7 +127,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
         }
         internal void ShowUserIdTextRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("userID", manager, false);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowSelfRegist(PopupManager manager) {
@@ -143,22 +143,22 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
         }
         internal void ShowBattleOptionRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("battle_option_button", manager, false);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowUseIdFormatRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("UseID={0}", manager, true);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowBattleMenuRewardRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("battlemenu_ereainfo_reward", manager, true);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowRaidBossRegist(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupUserRegist>("raidBossData", manager, false);
-            Popup.OpenRegistrationPopup(Text, OnSelected);
+            Popup.Open(Text, OnSelected);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowTargetUserRegist(PopupManager manager) {

@@ -56,7 +56,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// RewardItemPopup is overwritten on every Load call, and only the newest popup stays
 			// reachable through this field. Older popups can still be reached through openPopups.
 			RewardItemPopup = InstantiatePopup<PopupRewardItem>( "/", manager, true );
-			RewardItemPopup.OpenBlocking( ItemName, ItemDescription, RewardItemData );
+			RewardItemPopup.Open( ItemName, ItemDescription, RewardItemData );
 			openPopups.Add( RewardItemPopup );
 		}
 		internal void LoadBackRewardItem(PopupManager manager)
@@ -65,25 +65,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// pairs a true flag with non-blocking, so the flag and the open mode do not follow
 			// from each other.
 			RewardItemPopup = InstantiatePopup<PopupRewardItem>( "back", manager, false );
-			RewardItemPopup.OpenNonBlocking( ItemName, ItemDescription, RewardItemData );
+			RewardItemPopup.Open( ItemName, ItemDescription, RewardItemData );
 			openPopups.Add( RewardItemPopup );
 		}
 		internal void LoadMainRewardItem(PopupManager manager)
 		{
 			RewardItemPopup = InstantiatePopup<PopupRewardItem>( "main/alwaysProcess", manager, true );
-			RewardItemPopup.OpenBlocking( ItemName, ItemDescription, RewardItemData );
+			RewardItemPopup.Open( ItemName, ItemDescription, RewardItemData );
 			openPopups.Add( RewardItemPopup );
 		}
 		internal void LoadCautionRewardItem(PopupManager manager)
 		{
 			RewardItemPopup = InstantiatePopup<PopupRewardItem>( "注意", manager, true );
-			RewardItemPopup.OpenNonBlocking( ItemName, ItemDescription, RewardItemData );
+			RewardItemPopup.Open( ItemName, ItemDescription, RewardItemData );
 			openPopups.Add( RewardItemPopup );
 		}
 		internal void LoadCharaRewardItem(PopupManager manager)
 		{
 			RewardItemPopup = InstantiatePopup<PopupRewardItem>( "mst_chara_id", manager, false );
-			RewardItemPopup.OpenBlocking( ItemName, ItemDescription, RewardItemData );
+			RewardItemPopup.Open( ItemName, ItemDescription, RewardItemData );
 			openPopups.Add( RewardItemPopup );
 		}
 		internal void LoadSkinshipRewardItem(PopupManager manager)
@@ -136,55 +136,55 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowQuestTypeSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "quest_type", manager, false );
-			RankingSortPopup.DKKCFIALBMF( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowBillingErrorSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "billing_and_store_upd_error_ttl", manager, true );
-			RankingSortPopup.CNOPGOIFNAI( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowBattleEffectSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "battle_effect/ef_battle_cardskill_", manager, false );
-			RankingSortPopup.DKKCFIALBMF( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowLimitFlagSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "limitFlg", manager, false );
-			RankingSortPopup.CDGFGEJCINP( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowNoElementSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "NO Element", manager, true );
-			RankingSortPopup.CNCJEIBMMGN( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowUserIdSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "userID", manager, false );
-			RankingSortPopup.GICLMNOIABF( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowPersonalStatusSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "mst_personal_status", manager, false );
-			RankingSortPopup.CNOPGOIFNAI( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowYellowSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "yellow", manager, false );
-			RankingSortPopup.GICLMNOIABF( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowOffSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "off", manager, false );
-			RankingSortPopup.CNCJEIBMMGN( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowEndTimeSort(PopupManager manager)
@@ -196,7 +196,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowMoveFileSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "MoveFile", manager, true );
-			RankingSortPopup.NDFDCDJKMJP( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowDefaultSort(PopupManager manager)
@@ -205,13 +205,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// but call different open methods. Check which open method you need before merging the
 			// two.
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "PopupRankingSort", manager, false );
-			RankingSortPopup.NNNBCDAKFKA( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowChapterBackgroundSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "chapter_background_image", manager, true );
-			RankingSortPopup.MAAFEJOBGBE( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowFallbackSort(PopupManager manager)
@@ -223,13 +223,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowCharaIdSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "charaID", manager, true );
-			RankingSortPopup.NDFDCDJKMJP( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowUnitIconOffSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "btl_unit_icon_off", manager, true );
-			RankingSortPopup.BEKJEKMGMDG( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowDevUrlSort(PopupManager manager)
@@ -237,25 +237,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// This string is passed as given to InstantiatePopup, like the other arguments.
 			// Changing it changes which popup is created.
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "https://staging-server.example", manager, true );
-			RankingSortPopup.GADEHHFDIFM( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowPlaySort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "Play", manager, false );
-			RankingSortPopup.NBNBGHIGNAH( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowIdSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "id", manager, true );
-			RankingSortPopup.OKIMDHOPOEH( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowNumberFormatSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "#,0", manager, true );
-			RankingSortPopup.NDFDCDJKMJP( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowReceivePopupTitleSort(PopupManager manager)
@@ -267,19 +267,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowColorSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "#ffe5bfff", manager, true );
-			RankingSortPopup.CNCJEIBMMGN( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowDeviceVersionSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( "device_version", manager, true );
-			RankingSortPopup.NDFDCDJKMJP( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 		internal void ShowAcbSort(PopupManager manager)
 		{
 			RankingSortPopup = InstantiatePopup<PopupRankingSort>( ".acb", manager, false );
-			RankingSortPopup.NDFDCDJKMJP( RankingSortKey, SortIndex, OnSortSelected );
+			RankingSortPopup.Open( RankingSortKey, SortIndex, OnSortSelected );
 			openPopups.Add( RankingSortPopup );
 		}
 	}
@@ -307,13 +307,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// Several pairs share the same method but use a different InstantiatePopup argument or
 			// flag, for example ShowJsonHelp and ShowDownloadUrlHelp.
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "userItemDataList", manager, false );
-			RaidHelpPopup.OpenListSecondary( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowPresentTypeHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "present_type", manager, true );
-			RaidHelpPopup.InitListThree( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowBackupFailedHelp(PopupManager manager)
@@ -321,7 +321,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// The first argument must stay exactly as written, newline included. It is passed
 			// straight to InstantiatePopup.
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "バックアップデータの読み込みに失敗しました。\n再度ユーザーの登録を行ってください。", manager, false );
-			RaidHelpPopup.OpenListNonary( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowDefaultHelp(PopupManager manager)
@@ -333,61 +333,61 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowBootHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "Boot", manager, true );
-			RaidHelpPopup.InitListSix( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowPurchaseCancelHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "購入がキャンセルされました。", manager, false );
-			RaidHelpPopup.OpenListOctonary( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowJsonHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( ".json", manager, false );
-			RaidHelpPopup.InitListFour( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowDownloadUrlHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "download_url", manager, false );
-			RaidHelpPopup.InitListFour( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowScriptHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "script", manager, true );
-			RaidHelpPopup.OpenListQuinary( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowSeparatorHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( ",", manager, false );
-			RaidHelpPopup.OpenListQuinary( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowSettlementHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "settlementID", manager, false );
-			RaidHelpPopup.InitListFour( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowUnionHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "mstUnionID", manager, true );
-			RaidHelpPopup.InitListOne( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowTulPopHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "tul_pop_1", manager, false );
-			RaidHelpPopup.OpenListNonary( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowOpenMenuHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "open_menu", manager, false );
-			RaidHelpPopup.InitListSix( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowAreaHelp(PopupManager manager)
@@ -399,43 +399,43 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowDeviceCodeHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "deviceCode", manager, false );
-			RaidHelpPopup.InitListTwo( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowExpHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "exp", manager, false );
-			RaidHelpPopup.InitListFour( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowFirstRewardsHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "first_rewards", manager, true );
-			RaidHelpPopup.OpenListOctonary( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowEffectHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "effect_show", manager, false );
-			RaidHelpPopup.InitListSix( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowRaidBossHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "raid_boss_image", manager, true );
-			RaidHelpPopup.InitListThree( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowBeginnerMissionHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "beginner_mission_receive_type", manager, true );
-			RaidHelpPopup.InitListFive( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 		internal void ShowAutoEditHelp(PopupManager manager)
 		{
 			RaidHelpPopup = InstantiatePopup<PopupRaidHelpSelect>( "popup_autoedit_title", manager, false );
-			RaidHelpPopup.OpenListQuinary( HelpEntries, IconSprites, OnHelpSelected );
+			RaidHelpPopup.Open( HelpEntries, IconSprites, OnHelpSelected );
 			openPopups.Add( RaidHelpPopup );
 		}
 	}
@@ -455,7 +455,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void LoadFriendFollowNews(PopupManager manager)
 		{
 			NewsPopup = InstantiatePopup<PopupNews>( "friend_follow", manager, false );
-			NewsPopup.OpenAskUseTitle();
+			NewsPopup.Open();
 			// Each Load variant subscribes a different handler. Because a new popup is created on
 			// every call, one subscription is made per popup instance, not repeated on the same
 			// popup.
@@ -465,7 +465,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void LoadDefaultNews(PopupManager manager)
 		{
 			NewsPopup = InstantiatePopup<PopupNews>( "000", manager, true );
-			NewsPopup.OpenExpRewardTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed10;
 			openPopups.Add( NewsPopup );
 		}

@@ -10,7 +10,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// through this field. Earlier ones remain in openPopups until something else removes
 			// them.
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("enemyHP", manager, true);
-			NewsPopup.OpenSettlementTitle();
+			NewsPopup.Open();
 			// The handler is attached after the open call, so anything the popup raises while
 			// opening reaches no subscriber from here.
 			NewsPopup.Closed += OnNewsPopupClosed26;
@@ -58,7 +58,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowNPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("N", manager, true);
-			NewsPopup.OpenCoopBattleTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed04;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -66,7 +66,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCommonConfirmPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("PopupCommonConfirmMessage", manager, true);
-			NewsPopup.OpenUserNameTitle();
+			NewsPopup.Open();
 			// HandleNewsOpened is attached to Closed, so it runs when this dialog closes, not when
 			// it opens.
 			NewsPopup.Closed += HandleNewsOpened;
@@ -84,7 +84,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowTitlePopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("title", manager, false);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed23;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -92,7 +92,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowMultiPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("multi", manager, true);
-			NewsPopup.OpenDownloadTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += HandleNewsOpened;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -108,7 +108,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAllPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("All", manager, true);
-			NewsPopup.OpenUserNameTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed28;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -116,7 +116,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCharaIdPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("mstCharaID", manager, true);
-			NewsPopup.OpenUserNameTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += HandleNewsOpened;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -149,7 +149,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// Two methods load the same layout and differ only in the open call and the handler.
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("は無効なデータです！", manager, false);
-			NewsPopup.OpenDownloadTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed06;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -173,7 +173,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCardId2Popup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("mstCardID2", manager, false);
-			NewsPopup.OpenSettlementTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed18;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -221,7 +221,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowYesPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("はい", manager, true);
-			NewsPopup.OpenCoopBattleTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed31;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -253,7 +253,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowMovieAlreadyPlayedPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("Movie already played.", manager, true);
-			NewsPopup.OpenExpRewardTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed05;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -261,7 +261,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRightButtonPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("rightBtnName", manager, true);
-			NewsPopup.OpenExpRewardTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed36;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -279,7 +279,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The leading space is part of the layout name passed to InstantiatePopup and must be
 			// kept as written.
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>(" instance", manager, false);
-			NewsPopup.OpenCoopBattleTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed04;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -319,7 +319,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowTwoPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("2", manager, false);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed21;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -327,7 +327,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowEnablePopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("enable", manager, true);
-			NewsPopup.OpenDownloadTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed11;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -335,7 +335,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSlideUpPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("slideU", manager, false);
-			NewsPopup.OpenDownloadTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed33;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -367,7 +367,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowDamageListPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("damageList", manager, true);
-			NewsPopup.OpenAskUseTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed26;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -399,7 +399,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowPlusPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("+", manager, true);
-			NewsPopup.OpenUserNameTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed30;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -457,7 +457,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The braces are passed through literally; nothing formats this layout name before the
 			// lookup.
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("com_btn_l_special{0}", manager, false);
-			NewsPopup.OpenAskUseTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed28;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -481,7 +481,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowTempBillingPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("TempBillingData_ProductCode", manager, false);
-			NewsPopup.OpenSettlementTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed26;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -505,7 +505,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowVoiceDeleteAskPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("voice_delete_ask", manager, false);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed35;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -521,7 +521,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowTabButtonPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("com_btn_tab_{0}", manager, true);
-			NewsPopup.OpenAskUseTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed20;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -537,7 +537,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowEventStorySelectPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("MenuEventStorySelect", manager, false);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed08;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -561,7 +561,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAggregationFlagPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("aggregationFlg", manager, true);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed25;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -569,7 +569,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowStorySelectEventPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("story/selectEvent", manager, true);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed27;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -577,7 +577,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAttackSeNoPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("atkSeNo", manager, true);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed22;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -586,7 +586,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The layout name is a single tab character.
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("\t", manager, false);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed11;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -612,7 +612,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCharaIconPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("charaIcon", manager, false);
-			NewsPopup.OpenAskUseTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed14;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -620,7 +620,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCommaPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("、", manager, true);
-			NewsPopup.OpenUserNameTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed38;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -628,7 +628,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowItemLimitPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("item_limit_count", manager, true);
-			NewsPopup.OpenStoryTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed10;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -644,7 +644,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBannerPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("banner/", manager, false);
-			NewsPopup.OpenCoopBattleTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed09;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -654,7 +654,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The same layout name as ShowPlusPopup is used, with a different third argument, open
 			// call and handler.
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("+", manager, false);
-			NewsPopup.OpenExpRewardTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed40;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -670,7 +670,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowTakeoverSuccessPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("data_takeover_regist_success_title", manager, false);
-			NewsPopup.OpenAskUseTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed07;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -678,7 +678,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowIdleResultPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("Base Layer.Idle_Result", manager, false);
-			NewsPopup.OpenUserNameTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed07;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -686,7 +686,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSendPopup(PopupManager manager)
 		{
 			NewsPopup = PopupManager.InstantiatePopup<PopupNews>("send", manager, true);
-			NewsPopup.OpenAskUseTitle();
+			NewsPopup.Open();
 			NewsPopup.Closed += OnNewsPopupClosed31;
 			PopupManager.openPopups.Add(NewsPopup);
 		}
@@ -737,7 +737,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			string message = string.Format(TextCatalog.GetText("end_flag", string.Empty), Context.ToString());
 			// This variant passes the same three arguments to a different PopupRecovery member
 			// than ShowPlayerRecovery does.
-			Popup.EPJJBABCLHH(message, Context, OnClosed);
+			Popup.Open(message, Context, OnClosed);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -747,7 +747,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// above.
 			Popup = PopupManager.InstantiatePopup<PopupRecovery>("pvp_icon_lose", manager, true);
 			string message = string.Format(TextCatalog.GetText("cad_base_skill_yellow", string.Empty), Context.ToString());
-			Popup.HDHKPLEFFAK(message, Context, OnClosed);
+			Popup.Open(message, Context, OnClosed);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -757,7 +757,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The catalog key is looked up exactly as written; a key containing a path separator
 			// needs no special handling here.
 			string message = string.Format(TextCatalog.GetText("Util/RnderTextureCamera", string.Empty), Context.ToString());
-			Popup.LOPCCAMLKAG(message, Context, OnClosed);
+			Popup.Open(message, Context, OnClosed);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -765,7 +765,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			Popup = PopupManager.InstantiatePopup<PopupRecovery>("userID", manager, true);
 			string message = string.Format(TextCatalog.GetText("busho_status_card_flame/img_cardflame_", string.Empty), Context.ToString());
-			Popup.IMAHCJCFCPI(message, Context, OnClosed);
+			Popup.Open(message, Context, OnClosed);
 			PopupManager.openPopups.Add(Popup);
 		}
 	}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Cute;
 
 public partial class PopupManager : CommonBehaviour<PopupManager> {
 	private sealed partial class PopupBuilderPrimary

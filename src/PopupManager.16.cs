@@ -168,7 +168,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenCloseButtonEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("OnClickCloseButton", manager, false);
-            popup.OpenResultMissionInfo(onComplete);
+            popup.Open(onComplete);
             // openPopups is reached through the type name, so it is shared by all managers and all
             // helpers. Every successful open adds exactly one entry and nothing here removes it.
             PopupManager.openPopups.Add(popup);
@@ -177,35 +177,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenObjectEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>(" Object", manager, false);
-            popup.OpenCharaFace(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenReceiptErrorEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("レシートエラー", manager, true);
-            popup.OpenEventStoryList(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenZeroIdEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("000", manager, true);
-            popup.OpenCharaList(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenAggregationEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("aggregationFlg", manager, false);
-            popup.OpenBattleLoseNoStone(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenUserBpEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("user_bp", manager, false);
-            popup.OpenCharaList(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -219,21 +219,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenAnnounceEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("event/announce/", manager, true);
-            popup.OpenBattleLoseNoStone(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenUserIdEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("userID", manager, true);
-            popup.OpenResultMissionInfo(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenDeveloperPayloadEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("developerPayload", manager, true);
-            popup.OpenUserCardId(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -254,21 +254,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenMasterEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("master/", manager, false);
-            popup.OpenUserCardId(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenDotEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>(".", manager, false);
-            popup.OpenEventStoryList(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenHpEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("hp", manager, false);
-            popup.OpenCharaList(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -282,7 +282,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenMainStoryEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("mstMainStoryID", manager, false);
-            popup.OpenBattleLoseNoStone(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -300,14 +300,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // Same name as OpenSpdEditor, but passes true and calls OpenEventStoryList instead of
             // Open.
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("spd", manager, true);
-            popup.OpenEventStoryList(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenZeroNineEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("000000000", manager, false);
-            popup.OpenMultiNext(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -317,21 +317,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // formatting. Whatever is inside the string reaches InstantiatePopup exactly as
             // written.
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>(" <color=#ff3c3cff><size=20>(+{0})</size></color>", manager, true);
-            popup.OpenEventStoryList(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenKanjiTenEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("十", manager, false);
-            popup.OpenCharaFace(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenNewFlagEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("new_flg", manager, false);
-            popup.OpenEventStoryList(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -347,7 +347,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenBetrayalEditor(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupAutoUnitEdit>("betrayal", manager, true);
-            popup.OpenMultiNext(onComplete);
+            popup.Open(onComplete);
             PopupManager.openPopups.Add(popup);
         }
     }
@@ -372,7 +372,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("mst_union_id", manager, true);
             // If selectedIds is null it is passed along as null. This helper does no check of its
             // own.
-            popup.OpenForSelection(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -386,14 +386,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenSearchResultFilter(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("friend_search_result_popup_title", manager, false);
-            popup.OpenBackData(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenTroopSelectFilter(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("battlemenu_troopselect_bp", manager, false);
-            popup.OpenBackData(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -414,42 +414,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenRaidRewardFilter(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("eventRaid/allReward", manager, true);
-            popup.OpenEventDescription(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenIdFilter(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("id", manager, false);
-            popup.OpenEventDescription(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenBlockSizeFilter(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("getBlockSize", manager, true);
-            popup.OpenForSelection(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenCharaFilter(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("chara", manager, false);
-            popup.OpenMenuPreboxTitle(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenCardStatusFilter(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("cardStatus", manager, false);
-            popup.OpenStillStoryClass(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void OpenHFilter(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupCardFilter>("h=", manager, false);
-            popup.OpenForSelection(selectedIds, onApply);
+            popup.Open(selectedIds, onApply);
             PopupManager.openPopups.Add(popup);
         }
     }

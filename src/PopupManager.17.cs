@@ -14,8 +14,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     private sealed class CardSortClosure
     {
         internal PopupCardSort CardSortPopup;
-        internal List<IOCOPOPPCFE> Cards;
-        internal Action<List<IOCOPOPPCFE>> OnSorted;
+        internal List<UnitCard> Cards;
+        internal Action<List<UnitCard>> OnSorted;
 
         /// <summary>
         /// Cards and OnSorted must be set before this call, since they are passed to Open

@@ -40,17 +40,17 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void OpenOffWhiteCheckList(PopupManager manager)
 		{
-			// noFoundPopupError: false is passed only for some names. The other openers rely on
+			// useFrontRoot: false is passed only for some names. The other openers rely on
 			// the default value of this parameter, so the two groups can behave differently when
 			// the popup name cannot be found.
-			CheckList = PopupManager.InstantiatePopup<PopupCheckList>("com_btn_m_off_white", manager, noFoundPopupError: false);
+			CheckList = PopupManager.InstantiatePopup<PopupCheckList>("com_btn_m_off_white", manager, useFrontRoot: false);
 			CheckList.ShowWithCegB(ContentKey, TextCatalog.GetText("enemyUnitSkillDataList", string.Empty), TextCatalog.GetText("story_id", string.Empty), ButtonText, OnAnswered);
 			PopupManager.openPopups.Add(CheckList);
 		}
 
 		internal void OpenTipsTypeCheckList(PopupManager manager)
 		{
-			CheckList = PopupManager.InstantiatePopup<PopupCheckList>("tipsType", manager, noFoundPopupError: false);
+			CheckList = PopupManager.InstantiatePopup<PopupCheckList>("tipsType", manager, useFrontRoot: false);
 			CheckList.ShowWithBkago(ContentKey, TextCatalog.GetText("voice_manage_menu_title", string.Empty), TextCatalog.GetText("確認", string.Empty), ButtonText, OnAnswered);
 			PopupManager.openPopups.Add(CheckList);
 		}
@@ -78,7 +78,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void OpenBiteMarkFinishCheckList(PopupManager manager)
 		{
-			CheckList = PopupManager.InstantiatePopup<PopupCheckList>("biteMarkFinish", manager, noFoundPopupError: false);
+			CheckList = PopupManager.InstantiatePopup<PopupCheckList>("biteMarkFinish", manager, useFrontRoot: false);
 			CheckList.ShowWithCgdiaB(ContentKey, TextCatalog.GetText("OK", string.Empty), TextCatalog.GetText("unitedit_sell_rair_check_text_1", string.Empty), ButtonText, OnAnswered);
 			PopupManager.openPopups.Add(CheckList);
 		}
@@ -99,7 +99,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void OpenBattleResultCheckList(PopupManager manager)
 		{
-			CheckList = PopupManager.InstantiatePopup<PopupCheckList>("tutorial/battleResult", manager, noFoundPopupError: false);
+			CheckList = PopupManager.InstantiatePopup<PopupCheckList>("tutorial/battleResult", manager, useFrontRoot: false);
 			CheckList.ShowWithNgmpo(ContentKey, TextCatalog.GetText("bonusDataList", string.Empty), TextCatalog.GetText("userID", string.Empty), ButtonText, OnAnswered);
 			PopupManager.openPopups.Add(CheckList);
 		}
@@ -126,34 +126,34 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Read is replaced on each call. After several openers run on one context, the field
 			// holds only the last popup, while openPopups keeps all of them.
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("common/getUserGameData", manager);
-			Read.ShowRetryPopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenAmpersandRead(PopupManager manager)
 		{
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("&", manager);
-			Read.ShowSkipPopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenBackDataRead(PopupManager manager)
 		{
-			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("back_data", manager, noFoundPopupError: false);
-			Read.ShowQuestionPopup(Options, OnComplete);
+			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("back_data", manager, useFrontRoot: false);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenBottleIconRead(PopupManager manager)
 		{
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("skp_icon_bottle_{0}", manager);
-			Read.ShowSavePopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenCorrelationRead(PopupManager manager)
 		{
-			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("PopupCorrelationRead", manager, noFoundPopupError: false);
+			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("PopupCorrelationRead", manager, useFrontRoot: false);
 			// This opener calls the general Open entry point, unlike its siblings, which call a
 			// specific Show variant. It receives the same Options and OnComplete.
 			Read.Open(Options, OnComplete);
@@ -162,78 +162,78 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void OpenRegistSuccessRead(PopupManager manager)
 		{
-			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("data_takeover_regist_success_content", manager, noFoundPopupError: false);
-			Read.ShowSavePopup(Options, OnComplete);
+			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("data_takeover_regist_success_content", manager, useFrontRoot: false);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenBillingProductRead(PopupManager manager)
 		{
-			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("TempBillingData_ProductCode", manager, noFoundPopupError: false);
-			Read.ShowCompletePopup(Options, OnComplete);
+			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("TempBillingData_ProductCode", manager, useFrontRoot: false);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenBootRead(PopupManager manager)
 		{
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("Boot", manager);
-			Read.ShowRetryPopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenStoryNameRead(PopupManager manager)
 		{
-			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("story_name", manager, noFoundPopupError: false);
-			Read.ShowRetryPopup(Options, OnComplete);
+			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("story_name", manager, useFrontRoot: false);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenCharaFaceRead(PopupManager manager)
 		{
-			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("chara_face", manager, noFoundPopupError: false);
-			Read.ShowCompletePopup(Options, OnComplete);
+			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("chara_face", manager, useFrontRoot: false);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenDetailUrlRead(PopupManager manager)
 		{
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("detailUrl", manager);
-			Read.ShowLinkPopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenNewFlagRead(PopupManager manager)
 		{
-			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("newflag", manager, noFoundPopupError: false);
-			Read.ShowErrorPopup(Options, OnComplete);
+			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("newflag", manager, useFrontRoot: false);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenSellCheckRead(PopupManager manager)
 		{
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("unitedit_sell_rair_check_text_1", manager);
-			Read.ShowWarningPopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenRewardExpRead(PopupManager manager)
 		{
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("result_reward_getexp", manager);
-			Read.ShowErrorPopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenUserIdRead(PopupManager manager)
 		{
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("userID", manager);
-			Read.ShowErrorPopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 
 		internal void OpenLoginBonusRead(PopupManager manager)
 		{
 			Read = PopupManager.InstantiatePopup<PopupCorrelationRead>("LoginBonus", manager);
-			Read.ShowUpdatePopup(Options, OnComplete);
+			Read.Open(Options, OnComplete);
 			PopupManager.openPopups.Add(Read);
 		}
 	}
@@ -261,62 +261,62 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("UnitEdit", manager);
 			// Open is called before the popup is added to openPopups. If this call throws, the
 			// popup is instantiated but never registered.
-			AgeCheck.OpenHiddenCancelSe5(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenDebugAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("senburadebug", manager);
-			AgeCheck.OpenDismissWithSe2(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenOnAgeCheck(PopupManager manager)
 		{
-			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("on", manager, noFoundPopupError: false);
-			AgeCheck.OpenHiddenClosePopup(ContentKey, OnSelected, OnClosed);
+			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("on", manager, useFrontRoot: false);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenRewardListAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("rewardDataList", manager);
-			AgeCheck.OpenCloseWithSe5Shown(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenRightButtonUrlAgeCheck(PopupManager manager)
 		{
-			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("rightBtnUrl", manager, noFoundPopupError: false);
-			AgeCheck.OpenHiddenClosePopup(ContentKey, OnSelected, OnClosed);
+			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("rightBtnUrl", manager, useFrontRoot: false);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenOptionMenuAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("option_menu_button_opening", manager);
-			AgeCheck.OpenCloseWithSe7(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenGroupRootAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("GroupRoot", manager);
-			AgeCheck.OpenHiddenClosePopup(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenNewlineAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("\n", manager);
-			AgeCheck.OpenHiddenCancelSe5(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenHashFormatAgeCheck(PopupManager manager)
 		{
-			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("#,0", manager, noFoundPopupError: false);
+			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("#,0", manager, useFrontRoot: false);
 			// This opener and OpenAgeCheck use the plain Open entry point, while the others use a
 			// named variant.
 			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
@@ -326,56 +326,56 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void OpenSlashAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("/", manager);
-			AgeCheck.OpenHiddenCloseSe5(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenCardIdAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("mst_card_id", manager);
-			AgeCheck.OpenHiddenCloseSe5(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenBackMenuAgeCheck(PopupManager manager)
 		{
-			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("back_menu", manager, noFoundPopupError: false);
-			AgeCheck.OpenHiddenClosePopup(ContentKey, OnSelected, OnClosed);
+			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("back_menu", manager, useFrontRoot: false);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenNicknameAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("userNickname", manager);
-			AgeCheck.OpenCloseWithSe5(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenMmAgeCheck(PopupManager manager)
 		{
 			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("mm", manager);
-			AgeCheck.OpenCloseWithSe5(ContentKey, OnSelected, OnClosed);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenAgeCheck(PopupManager manager)
 		{
-			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("PopupShopAgeCheck", manager, noFoundPopupError: false);
+			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("PopupShopAgeCheck", manager, useFrontRoot: false);
 			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenAchieveAgeCheck(PopupManager manager)
 		{
-			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("achieveID", manager, noFoundPopupError: false);
-			AgeCheck.OpenHiddenClosePopup(ContentKey, OnSelected, OnClosed);
+			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("achieveID", manager, useFrontRoot: false);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 
 		internal void OpenStorageAgeCheck(PopupManager manager)
 		{
-			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("storage", manager, noFoundPopupError: false);
-			AgeCheck.OpenCloseWithSe5(ContentKey, OnSelected, OnClosed);
+			AgeCheck = PopupManager.InstantiatePopup<PopupShopAgeCheck>("storage", manager, useFrontRoot: false);
+			AgeCheck.Open(ContentKey, OnSelected, OnClosed);
 			PopupManager.openPopups.Add(AgeCheck);
 		}
 	}
@@ -416,31 +416,31 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void OpenMasterVersionShopList(PopupManager manager)
 		{
-			ShopList = PopupManager.InstantiatePopup<PopupShopList>("masterVersion", manager, noFoundPopupError: false);
+			ShopList = PopupManager.InstantiatePopup<PopupShopList>("masterVersion", manager, useFrontRoot: false);
 			// StartOpenCoroutine is used here in place of Open. The popup is added to openPopups
 			// as soon as this call returns, which may be before the coroutine has finished its
 			// work.
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void OpenLastLoginShopList(PopupManager manager)
 		{
-			ShopList = PopupManager.InstantiatePopup<PopupShopList>("last_login_time", manager, noFoundPopupError: false);
+			ShopList = PopupManager.InstantiatePopup<PopupShopList>("last_login_time", manager, useFrontRoot: false);
 			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void OpenAppVersionShopList(PopupManager manager)
 		{
-			ShopList = PopupManager.InstantiatePopup<PopupShopList>("appVersion", manager, noFoundPopupError: false);
+			ShopList = PopupManager.InstantiatePopup<PopupShopList>("appVersion", manager, useFrontRoot: false);
 			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void OpenMessageShopList(PopupManager manager)
 		{
-			ShopList = PopupManager.InstantiatePopup<PopupShopList>("message", manager, noFoundPopupError: false);
+			ShopList = PopupManager.InstantiatePopup<PopupShopList>("message", manager, useFrontRoot: false);
 			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
@@ -448,14 +448,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void OpenNewFlagShopList(PopupManager manager)
 		{
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("newflag", manager);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void OpenTargetsShopList(PopupManager manager)
 		{
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("targetsData", manager);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -468,8 +468,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void OpenDateErrorShopList(PopupManager manager)
 		{
-			ShopList = PopupManager.InstantiatePopup<PopupShopList>("{0}月{1}日は存在しない日付です。", manager, noFoundPopupError: false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList = PopupManager.InstantiatePopup<PopupShopList>("{0}月{1}日は存在しない日付です。", manager, useFrontRoot: false);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -485,20 +485,20 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void OpenCharaShopList(PopupManager manager)
 		{
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("mst_chara_id", manager);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void OpenNumShopList(PopupManager manager)
 		{
-			ShopList = PopupManager.InstantiatePopup<PopupShopList>("num", manager, noFoundPopupError: false);
+			ShopList = PopupManager.InstantiatePopup<PopupShopList>("num", manager, useFrontRoot: false);
 			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void OpenElnotecShopList(PopupManager manager)
 		{
-			ShopList = PopupManager.InstantiatePopup<PopupShopList>("ElnotecToitu.acf", manager, noFoundPopupError: false);
+			ShopList = PopupManager.InstantiatePopup<PopupShopList>("ElnotecToitu.acf", manager, useFrontRoot: false);
 			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
@@ -506,7 +506,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void OpenMbShopList(PopupManager manager)
 		{
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>(" MB", manager);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 	}

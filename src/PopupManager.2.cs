@@ -161,7 +161,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.OnCancel = onCancel;
 		context.DisplayMode = displayMode;
 		context.Message = null;
-		Access(context.QueuePopupVariant25);
+		Access(context.QueuePopupVariant35);
 		return context.Message;
 	}
 
@@ -176,7 +176,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.OnConfirm = onConfirm;
 		context.RaycastEnabled = raycastEnabled;
 		context.Message = null;
-		Access(context.ShowBlankPopup);
+		Access(context.QueueRaycastPopup07);
 		return context.Message;
 	}
 
@@ -224,7 +224,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.OnCancel = onGotoCertKey;
 		context.OnClose = cancel;
 		context.TakeOver = null;
-		Access(context.ShowStorageTakeOver);
+		Access(context.ShowTakeOverPopup);
 		return context.TakeOver;
 	}
 
@@ -247,7 +247,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		var context = new OptionMainClosure();
 		context.onConfirm = cls;
 		context.popup = null;
-		Access(context.ShowHundredOption);
+		Access(context.ShowMainOption);
 
 		return context.popup;
 	}
@@ -282,7 +282,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.ButtonText = subContent;
 		context.OnAnswered = onValidateClick;
 		context.CheckList = null;
-		Access(context.ShowFollowLimitMenu);
+		Access(context.ShowSellCheckMenu);
 		return context.CheckList;
 	}
 
@@ -294,7 +294,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.Message = title;
 		context.OnResult = onChangeNameClick;
 		context.NameListPopup = null;
-		Access(context.ShowElnotecNameList);
+		Access(context.ShowSellNameList);
 		return context.NameListPopup;
 	}
 
@@ -308,7 +308,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.Message = title;
 		context.OnResult = onChangeNameClick;
 		context.NameListPopup = null;
-		Access(context.ShowBackMenuList);
+		Access(context.ShowSellNameList);
 		return context.NameListPopup;
 	}
 
@@ -344,7 +344,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.thirdValue = purchasedGemCount;
 		context.onClose = onClose;
 		context.popup = null;
-		Access(context.ShowUserCardList);
+		Access(context.ShowPopupShopStoneBreakDown3);
 		return context.popup;
 	}
 
@@ -371,7 +371,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.OnSelected = onSelect;
 		context.OnClosed = onClose;
 		context.AgeCheck = null;
-		Access(context.OpenHashFormatAgeCheck);
+		Access(context.OpenAgeCheck);
 		return context.AgeCheck;
 	}
 
@@ -441,7 +441,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.ImagePath = content;
 		context.Label = link;
 		context.GachaDetailPopup = null;
-		Access(context.ShowStoneDetail);
+		Access(context.ShowSelfDetail);
 		return context.GachaDetailPopup;
 	}
 
@@ -453,7 +453,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.ImagePath = content;
 		context.Label = link;
 		context.GachaDetailPopup = null;
-		Access(context.ShowThumbnailDetail);
+		Access(context.ShowSelfDetail);
 		return context.GachaDetailPopup;
 	}
 
@@ -527,7 +527,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.sprites = sprites;
 		context.onValueChanged = onValueChanged;
 		context.slider = null;
-		Access(context.ShowSliderQuestList);
+		Access(context.ShowSliderByTypeName);
 		return context.slider;
 	}
 
@@ -607,7 +607,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.Cards = cardSortOptionList;
 		context.OnSorted = cardSortOption;
 		context.CardSortPopup = null;
-		Access(context.OpenTutorialCardSort);
+		Access(context.OpenCardSortByName);
 		return context.CardSortPopup;
 	}
 
@@ -661,7 +661,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.Context = kind;
 		context.OnClosed = cbOnPayment;
 		context.Popup = null;
-		Access(context.ShowRecoveryPopup27);
+		Access(context.ShowRecoveryPopup26);
 
 		return context.Popup;
 	}
@@ -675,7 +675,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		context.Context = kind;
 		context.OnClosed = cbOnPayment;
 		context.Popup = null;
-		Access(context.ShowSecondaryPopup06);
+		Access(context.ShowSecondaryPopup13);
 
 		return context.Popup;
 	}

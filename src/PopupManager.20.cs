@@ -26,7 +26,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The popup is registered as soon as StartOpenCoroutine returns, whether or not its
 			// opening has finished. Code that walks openPopups can therefore meet a popup that is
 			// still opening.
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -40,19 +40,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Uses the same prefab name as ShowZeroCodeOpen; the two differ only in
 			// StartOpenCoroutine versus Open.
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("00", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void ShowMenuPreboxList(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("menu_prebox_list_title", manager, true);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void ShowEventName(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("event_name", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -66,19 +66,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Same prefab, flag and open call as ShowCountLabel, so the two produce identical
 			// popups.
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("count", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void ShowUserCardDataList(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("userCardDataList", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void ShowTutorialMainStoryList(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("tutorial/mainStoryList", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -104,14 +104,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void ShowMstPersonal(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("mst_personal", manager, true);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void ShowBytesAsset(PopupManager manager){
 			// The prefab name is passed unchanged, leading dot included.
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>(".bytes", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -135,19 +135,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void ShowGachaConsumeItem(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("gacha_consume_item_ko", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void ShowMstCardId(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("mstCardID", manager, true);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void ShowPersonalBonusIds(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("personal_bonus_ids", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -159,7 +159,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void ShowCoopBattleData(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("coopBattleData", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -183,13 +183,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void ShowUserName(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("userName", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
 		internal void ShowCountLabel(PopupManager manager){
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("count", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 
@@ -210,7 +210,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUnionDescription(PopupManager manager){
 			// The prefab name is used exactly as given, trailing underscore included.
 			ShopList = PopupManager.InstantiatePopup<PopupShopList>("union_description_", manager, false);
-			ShopList.StartOpenCoroutine(ContentKey, Items, OnConfirmed, Choices, OnClosed);
+			ShopList.Open(ContentKey, Items, OnConfirmed, Choices, OnClosed);
 			PopupManager.openPopups.Add(ShopList);
 		}
 	}
@@ -244,13 +244,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The numbered ShowStoneCounts variants all take the same arguments; which one a
 			// method calls is the only thing besides the prefab name and flag that sets it apart
 			// from the others.
-			popup.ShowStoneCounts22(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowTips(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("tips", manager, false);
-			popup.ShowStoneCounts17(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
@@ -258,37 +258,37 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The prefab name here is passed exactly as written, braces included; nothing in this
 			// method fills the placeholder before lookup.
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("{0}/", manager, true);
-			popup.ShowStoneCounts17(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowScript(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("script", manager, false);
-			popup.ShowStoneCounts13(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowUserCardDataListRequired(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("userCardDataList", manager, true);
-			popup.ShowStoneCounts13(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowBackCardStatus(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("back_cardStatusFlg", manager, false);
-			popup.ShowStoneCounts18(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowUserCardId(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("userCardID", manager, true);
-			popup.ShowStoneCounts12(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowRaidBossName(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("raid_boss_name", manager, true);
-			popup.ShowStoneCounts5(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
@@ -302,91 +302,91 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
 		internal void ShowRootPath(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("/", manager, true);
-			popup.ShowStoneCounts5(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowStorage(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("storage", manager, true);
-			popup.ShowStoneCounts21(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowId(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("id", manager, false);
-			popup.ShowStoneCounts6(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowItemListDateLimit(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("option_itemlist_date_limit", manager, true);
-			popup.ShowStoneCounts16(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowSkillInfo(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("skill_info", manager, false);
-			popup.ShowStoneCounts17(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowBackgroundImage(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("backgroundImage", manager, true);
-			popup.ShowStoneCounts9(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowMstItemId(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("mst_item_id", manager, false);
-			popup.ShowStoneCounts5(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowLinkUrl(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("link_url", manager, true);
-			popup.ShowStoneCounts4(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowSettlementId(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("settlementID", manager, false);
-			popup.ShowStoneCounts8(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowRuleImage(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("rule_image", manager, false);
-			popup.ShowStoneCounts22(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowUserCardList(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("userCardList", manager, false);
-			popup.ShowStoneCounts10(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowUnionGachaList(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("unionGachaList", manager, false);
-			popup.ShowStoneCounts9(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowAtkSeNo(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("atkSeNo", manager, true);
-			popup.ShowStoneCounts16(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowMstCardIdPlain(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("mstCardID", manager, false);
-			popup.ShowStoneCounts15(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 
 		internal void ShowAppIdToken(PopupManager manager){
 			popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("appIdToken", manager, false);
-			popup.ShowStoneCounts10(message, firstValue, secondValue, thirdValue, onClose);
+			popup.Open(message, firstValue, secondValue, thirdValue, onClose);
 			PopupManager.openPopups.Add(popup);
 		}
 	}
@@ -414,7 +414,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		/// </summary>
 		internal void ShowAreaDisplayRelation(PopupManager manager){
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("com_icon_areadisplay_relation", manager, false);
-			Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+			Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
 			PopupManager.openPopups.Add(Message);
 		}
 
@@ -422,13 +422,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("enemyUserName", manager, true);
 			// This is the only confirmation method that opens through OpenSkippingFirstButton; the
 			// other two use OpenWithHiddenWindow with the same arguments.
-			Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+			Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
 			PopupManager.openPopups.Add(Message);
 		}
 
 		internal void ShowStoryIds(PopupManager manager){
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("story_ids", manager, false);
-			Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+			Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
 			PopupManager.openPopups.Add(Message);
 		}
 	}

@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using ServerDataDefine;
-using Dialog;
-using SDG;
-using CryptCompressUtil;
 
 /// <summary>
 /// ポップアップマネージャー
@@ -28,7 +24,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("(", manager, false);
             // All seven fields are forwarded as stored, including null callbacks. This context
             // adds no defaults of its own.
-            Message.OpenAllButtonsActive(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             // Registering in the shared list lets the popup still be closed after another popup
             // covers it. Leaving this out leaves a covered dialog with no way to close.
             PopupManager.openPopups.Add(Message);
@@ -43,7 +39,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("event_desc", manager, true);
             // OpenSkippingFirstButton receives the same arguments as the other open methods. Only
             // the method chosen changes the display mode.
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -52,49 +48,49 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("errorCode", manager, false);
             // OpenWithHiddenWindow takes the same seven arguments, so the contents of the context
             // can be reused across display modes unchanged.
-            Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant04(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("option_credit_title", manager, false);
-            Message.OpenAllButtonsActive(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant05(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("battleState", manager, false);
-            Message.OpenAllButtonsActive(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant06(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("id", manager, true);
-            Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant07(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("1", manager, false);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant08(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("receiveRewardFlg", manager, true);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant09(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("appIdToken", manager, false);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -103,7 +99,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("off", manager, true);
             // OpenInactiveWithStepZero has the same signature as the other open methods. Swapping
             // which one is called changes no other line.
-            Message.OpenInactiveWithStepZero(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -119,14 +115,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueuePopupVariant12(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("Documents/", manager, true);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant13(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("rewardDataList", manager, false);
-            Message.OpenInactiveWithStepZero(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -147,14 +143,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueuePopupVariant16(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("B", manager, false);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant17(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("PopupUnlockStory", manager, true);
-            Message.OpenAllButtonsActive(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -168,49 +164,49 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueuePopupVariant19(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("story_name", manager, false);
-            Message.OpenInactiveWithStepZero(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant20(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("bgm", manager, false);
-            Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant21(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("raid_spr", manager, false);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant22(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("userID", manager, true);
-            Message.OpenAllButtonsActive(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant23(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("ja-JP", manager, true);
-            Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant24(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("00", manager, false);
-            Message.OpenAllButtonsActive(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant25(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("push_text", manager, true);
-            Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -231,28 +227,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueuePopupVariant28(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("deviceName", manager, true);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant29(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("back_menu", manager, false);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant30(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("resultData", manager, false);
-            Message.OpenAllButtonsActive(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant31(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("unitedit_deck_empty_text", manager, true);
-            Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -266,7 +262,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueuePopupVariant33(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("menu_prebox_btn_filter_all", manager, true);
-            Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -287,21 +283,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueuePopupVariant36(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("result_busho_exp_format", manager, true);
-            Message.OpenWithHiddenWindow(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant37(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("effectResouse : ", manager, true);
-            Message.OpenInactiveWithStepZero(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant38(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("area_name", manager, false);
-            Message.OpenAllButtonsActive(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -315,28 +311,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueuePopupVariant40(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("GachaMenu", manager, false);
-            Message.OpenInactiveWithStepZero(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant41(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("userID", manager, false);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant42(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("バトル演出", manager, true);
-            Message.OpenSkippingFirstButton(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
         internal void QueuePopupVariant43(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("battle/getHelpUserDataList", manager, false);
-            Message.OpenInactiveWithStepZero(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
+            Message.Open(Title, Body, SubText, ButtonMode, OnConfirm, OnCancel, DisplayMode);
             PopupManager.openPopups.Add(Message);
         }
 
@@ -386,12 +382,12 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("h=", manager, true);
             // The button mode and display mode are both 0 here, and the subtext and cancel
             // callback are null. Any change to these literals applies only to this variant.
-            Message.OpenAllButtonsActive(Text, Body, null, 0, OnConfirm, null, 0);
+            Message.Open(Text, Body, null, 0, OnConfirm, null, 0);
             // インスタンスは共通のリストに入れておかないと 他のポップアップにより隠れた時に閉じれなくなる問題がある
             PopupManager.openPopups.Add(Message);
             // Raycast blocking is set on the opened instance after registration, so RaycastEnabled
             // takes effect only for the popup created in this call.
-            Message.SetWindowRaycastFirst(RaycastEnabled);
+            Message.SetWindowsRaycast(RaycastEnabled);
         }
 
         internal void QueueRaycastPopup02(PopupManager manager)
@@ -399,7 +395,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("back_menu", manager, true);
             // The display mode here is 1, whereas QueueRaycastPopup01 uses 0 with the same open
             // method.
-            Message.OpenAllButtonsActive(Text, Body, null, 0, OnConfirm, null, 1);
+            Message.Open(Text, Body, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Message);
             // This variant uses SetWindowsRaycast rather than one of the numbered setters. The
             // setter chosen is part of what distinguishes each variant.
@@ -409,10 +405,10 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueueRaycastPopup03(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("Base Layer.Bushou_Roop_B", manager, true);
-            Message.OpenAllButtonsActive(Text, Body, null, 0, OnConfirm, null, 1);
+            Message.Open(Text, Body, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Message);
             // Only this variant uses SetWindowRaycastThird.
-            Message.SetWindowRaycastThird(RaycastEnabled);
+            Message.SetWindowsRaycast(RaycastEnabled);
         }
 
         internal void QueueRaycastPopup04(PopupManager manager)
@@ -420,16 +416,16 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("Battle", manager, true);
             // Here the button mode is 1 and the display mode is 0, the reverse of
             // QueueRaycastPopup02.
-            Message.OpenWithHiddenWindow(Text, Body, null, 1, OnConfirm, null, 0);
+            Message.Open(Text, Body, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Message);
-            Message.SetWindowRaycastFirst(RaycastEnabled);
+            Message.SetWindowsRaycast(RaycastEnabled);
         }
 
         internal void QueueRaycastPopup05(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("BillingManager", manager, true);
             // Both the button mode and the display mode are 1.
-            Message.OpenInactiveWithStepZero(Text, Body, null, 1, OnConfirm, null, 1);
+            Message.Open(Text, Body, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Message);
             Message.SetWindowsRaycast(RaycastEnabled);
         }
@@ -437,7 +433,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void QueueRaycastPopup06(PopupManager manager)
         {
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("rewardDataList", manager, true);
-            Message.OpenAllButtonsActive(Text, Body, null, 1, OnConfirm, null, 1);
+            Message.Open(Text, Body, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Message);
             Message.SetWindowsRaycast(RaycastEnabled);
         }
@@ -460,7 +456,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message.Open(Text, Body, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Message);
             // Only this variant uses SetWindowRaycastSecond.
-            Message.SetWindowRaycastSecond(RaycastEnabled);
+            Message.SetWindowsRaycast(RaycastEnabled);
         }
 
         internal void QueueRaycastPopup09(PopupManager manager)
@@ -468,11 +464,11 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("deckDataList", manager, true);
             // Both modes are 0 here, the same as QueueRaycastPopup01, but the popup opens through
             // OpenInactiveWithStepZero.
-            Message.OpenInactiveWithStepZero(Text, Body, null, 0, OnConfirm, null, 0);
+            Message.Open(Text, Body, null, 0, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Message);
             // As in the other raycast variants, the raycast setting is applied after the popup is
             // added to openPopups.
-            Message.SetWindowRaycastFirst(RaycastEnabled);
+            Message.SetWindowsRaycast(RaycastEnabled);
         }
     }
 }

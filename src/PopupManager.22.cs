@@ -16,14 +16,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Message is overwritten on each call, so it only keeps the most recent popup. If this
 			// runs twice, two instances exist and both go into openPopups.
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("selected_card_id", manager, false);
-			Message.OpenWithHiddenWindow(Text, Body, null, 1, OnConfirm, null, 0);
+			Message.Open(Text, Body, null, 1, OnConfirm, null, 0);
 			// openPopups is used here with no PopupManager instance, so it is a static member
 			// shared by every context. The manager argument only goes to InstantiatePopup.
 			openPopups.Add(Message);
 			// The raycast switch is set after the popup is opened and registered, so it is the
 			// last thing to change the window's click state. Moving it before the Open call would
 			// let the open step apply its own state afterwards.
-			Message.SetWindowRaycastSecond(RaycastEnabled);
+			Message.SetWindowsRaycast(RaycastEnabled);
 		}
 
 		internal void ShowNicknamePopup(PopupManager manager)
@@ -31,7 +31,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Uses the same open variant as ShowZeroCodePopup and ShowRaidBossTypePopup, but with
 			// its own int arguments and its own raycast setter.
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("userNickname", manager, false);
-			Message.OpenInactiveWithStepZero(Text, Body, null, 1, OnConfirm, null, 0);
+			Message.Open(Text, Body, null, 1, OnConfirm, null, 0);
 			openPopups.Add(Message);
 			Message.SetWindowsRaycast(RaycastEnabled);
 		}
@@ -41,9 +41,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// This helper and ShowZeroAmountPopup share the open call and its arguments. They
 			// differ in resource name and raycast setter.
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("_", manager, true);
-			Message.OpenSkippingFirstButton(Text, Body, null, 0, OnConfirm, null, 0);
+			Message.Open(Text, Body, null, 0, OnConfirm, null, 0);
 			openPopups.Add(Message);
-			Message.SetWindowRaycastThird(RaycastEnabled);
+			Message.SetWindowsRaycast(RaycastEnabled);
 		}
 
 		internal void ShowZeroCodePopup(PopupManager manager)
@@ -51,9 +51,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The first int is 0 and the last is 1 here, the reverse of ShowNicknamePopup with the
 			// same open variant.
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("000000000", manager, false);
-			Message.OpenInactiveWithStepZero(Text, Body, null, 0, OnConfirm, null, 1);
+			Message.Open(Text, Body, null, 0, OnConfirm, null, 1);
 			openPopups.Add(Message);
-			Message.SetWindowRaycastFourth(RaycastEnabled);
+			Message.SetWindowsRaycast(RaycastEnabled);
 		}
 
 		internal void ShowTipsPopup(PopupManager manager)
@@ -62,32 +62,32 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("tips", manager, true);
 			Message.Open(Text, Body, null, 1, OnConfirm, null, 0);
 			openPopups.Add(Message);
-			Message.SetWindowRaycastFourth(RaycastEnabled);
+			Message.SetWindowsRaycast(RaycastEnabled);
 		}
 
 		internal void ShowCharaDataListPopup(PopupManager manager)
 		{
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("charaDataList", manager, true);
-			Message.OpenAllButtonsActive(Text, Body, null, 0, OnConfirm, null, 0);
+			Message.Open(Text, Body, null, 0, OnConfirm, null, 0);
 			openPopups.Add(Message);
-			Message.SetWindowRaycastAlt(RaycastEnabled);
+			Message.SetWindowsRaycast(RaycastEnabled);
 		}
 
 		internal void ShowZeroAmountPopup(PopupManager manager)
 		{
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("0.00", manager, true);
-			Message.OpenSkippingFirstButton(Text, Body, null, 0, OnConfirm, null, 0);
+			Message.Open(Text, Body, null, 0, OnConfirm, null, 0);
 			openPopups.Add(Message);
-			Message.SetWindowRaycastAlt(RaycastEnabled);
+			Message.SetWindowsRaycast(RaycastEnabled);
 		}
 
 		internal void ShowRaidBossTypePopup(PopupManager manager)
 		{
 			Message = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("raid_boss_type", manager, true);
 			// Both int arguments are 1. No other helper in this class passes that pair.
-			Message.OpenInactiveWithStepZero(Text, Body, null, 1, OnConfirm, null, 1);
+			Message.Open(Text, Body, null, 1, OnConfirm, null, 1);
 			openPopups.Add(Message);
-			Message.SetWindowRaycastSecond(RaycastEnabled);
+			Message.SetWindowsRaycast(RaycastEnabled);
 		}
 	}
 
@@ -124,7 +124,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The bool passed to InstantiatePopup varies from helper to helper and is kept as
 			// written for each resource.
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("personal_bonus_ids", manager, false);
-			Popup.OpenAllButtonsActive(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			// The popup is added to openPopups only after Open returns. If Open throws, the popup
 			// was created but is never listed.
 			openPopups.Add(Popup);
@@ -133,21 +133,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowPaidOnlyPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("paid_only", manager, false);
-			Popup.OpenInactiveWithStepZero(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowFavoriteCharaPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("correlation/favoriteChara", manager, true);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowBattleResultEventPointPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("battle_result_eventpoint_title", manager, true);
-			Popup.OpenSkippingFirstButton(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -156,35 +156,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The resource name is passed exactly as written. No string formatting is applied to
 			// it here.
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("img_thum_{0:D2}", manager, true);
-			Popup.OpenInactiveWithStepZero(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowRandomKeyPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("wYgkYPjTHDsY2gAhFDWdES", manager, true);
-			Popup.OpenSkippingFirstButton(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowBottleTypePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("bottleType", manager, false);
-			Popup.OpenSkippingFirstButton(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowUnitEditUnsavedPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("unitedit_not_save_text", manager, false);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowHundredPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("百", manager, true);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -198,14 +198,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowIdPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("id", manager, true);
-			Popup.OpenInactiveWithStepZero(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowCardThumbnailPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("MenuPrefabs/CardThumnail", manager, false);
-			Popup.OpenAllButtonsActive(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -214,7 +214,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Shares the "open_menu" resource with ShowOpenMenuWithOpenPopup but opens through
 			// OpenInactiveWithStepZero instead of Open. Both pass true on instantiation.
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("open_menu", manager, true);
-			Popup.OpenInactiveWithStepZero(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -235,14 +235,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowDownloadTextTypePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("dl_txt_type", manager, false);
-			Popup.OpenAllButtonsActive(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowMissionCompletePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("mission_all_complete_title", manager, false);
-			Popup.OpenSkippingFirstButton(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -258,7 +258,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBgmPlayPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("bgm_play", manager, false);
-			Popup.OpenInactiveWithStepZero(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -272,7 +272,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowApiHealPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("APIHeal", manager, false);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -302,7 +302,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowPersonalStatusNamePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("personal_status_name", manager, false);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -311,42 +311,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Passed without formatting, so the braces stay in the name handed to
 			// InstantiatePopup.
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("{0}/{1}", manager, true);
-			Popup.OpenAllButtonsActive(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowTutorialTextPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("tutorial/tul_text_", manager, true);
-			Popup.OpenAllButtonsActive(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowStillStoryClassPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("stillstory_class", manager, true);
-			Popup.OpenSkippingFirstButton(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowGachaConsumeConfirmPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("PopupGachaConsumeConfirm", manager, false);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowSkillEffectPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("skill_effect1", manager, true);
-			Popup.OpenSkippingFirstButton(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowVoiceAllEventPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("voice_all_event", manager, false);
-			Popup.OpenAllButtonsActive(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
@@ -374,42 +374,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowMoviePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("movie/", manager, false);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowTroopItemPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("MenuPrefabs/TroopItem", manager, true);
-			Popup.OpenInactiveWithStepZero(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowCardThumbPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("card_thum/ca_thum_", manager, false);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowEqualsPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("=", manager, true);
-			Popup.OpenWithHiddenWindow(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowConnectionFailedPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("通信に失敗しました\nタイトルに戻ります。", manager, true);
-			Popup.OpenInactiveWithStepZero(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowEndRankPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("end_rank", manager, true);
-			Popup.OpenInactiveWithStepZero(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
+			Popup.Open(Text, Title, Detail, Mode, OnConfirm, OnCancel, Flags);
 			openPopups.Add(Popup);
 		}
 	}
@@ -432,7 +432,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Each helper pairs one resource with one open variant. The variants are not
 			// interchangeable here.
 			Popup = PopupManager.InstantiatePopup<PopupFriendListSort>("common/loginBonus", manager, true);
-			Popup.OpenItemListHiddenAlt(Label, Index, OnSelect);
+			Popup.Open(Label, Index, OnSelect);
 			// Registered in the same static openPopups list as the confirm popups, so both kinds
 			// share one list of open popups.
 			openPopups.Add(Popup);
@@ -441,14 +441,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowEvolutionSortPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendListSort>("skinship/evolution", manager, false);
-			Popup.OpenWithoutScreenFlag(Label, Index, OnSelect);
+			Popup.Open(Label, Index, OnSelect);
 			openPopups.Add(Popup);
 		}
 
 		internal void ShowTabSortPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendListSort>("com_btn_tab_{0}", manager, true);
-			Popup.OpenHiddenMstChara(Label, Index, OnSelect);
+			Popup.Open(Label, Index, OnSelect);
 			openPopups.Add(Popup);
 		}
 
@@ -463,7 +463,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBattleNumSortPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendListSort>("battle_num", manager, false);
-			Popup.OpenWithSingleLayout(Label, Index, OnSelect);
+			Popup.Open(Label, Index, OnSelect);
 			openPopups.Add(Popup);
 		}
 	}

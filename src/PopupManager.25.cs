@@ -1,4 +1,3 @@
-using Earth;
 using System;
 using UnityEngine;
 
@@ -9,6 +8,10 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 {
 	private sealed partial class StillFilterContext
 	{
+		internal PopupStillFilter Filter;
+		internal System.Collections.Generic.List<StillData> Entries;
+		internal Action<System.Collections.Generic.List<StillData>> OnSelected;
+
 		/// <summary>
 		/// Creates the filter popup for this key with the flag set to true, opens it on the
 		/// OpenPopup path with the current entries and selection callback, and records it as open.
@@ -22,7 +25,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Entries and OnSelected are read at this moment, so they must be assigned before this
 			// method is called. Changing them afterwards does not reach the popup through this
 			// call.
-			Filter.OpenPopup(Entries, OnSelected);
+			Filter.Open(Entries, OnSelected);
 			// The popup is added to the shared list only after it has opened. If opening throws,
 			// the list never holds a popup that failed to open.
 			PopupManager.openPopups.Add(Filter);
@@ -49,7 +52,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Filter = PopupManager.InstantiatePopup<PopupStillFilter>("deviceVersion", manager, true);
 			// Each of the three filter methods calls a different open method. Swapping them
 			// changes how the popup starts even though the arguments are the same.
-			Filter.ShowPopup(Entries, OnSelected);
+			Filter.Open(Entries, OnSelected);
 			// The shared list is static, so every context adds to the same list. Calling this
 			// twice adds two separate instances.
 			PopupManager.openPopups.Add(Filter);
@@ -103,7 +106,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("PopupOptionHelp", manager, false);
 			// Starts on the second page rather than the first. The key alone does not decide the
 			// starting page.
-			Popup.OpenAtSecondPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -112,7 +115,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("unit/unitList", manager, false);
 			// This open path starts on the second page with a back option, so the first page can
 			// be reached from it.
-			Popup.OpenSecondPageWithBack(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -124,7 +127,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("story_id", manager, true);
 			// Opens on the first page with a refresh, unlike the plain Open path.
-			Popup.OpenAtFirstPageWithRefresh(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -133,14 +136,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The key is passed as given, and this method uses it only as the lookup key for the
 			// popup.
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("https://staging.example", manager, false);
-			Popup.OpenSecondPageWithBack(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowLotsIdErrorPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("lotsID error", manager, true);
-			Popup.OpenAtFirstPageWithRefresh(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -156,14 +159,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("currentActivity", manager, false);
 			// This is the stepped second-page path. It is shared with several other keys in this
 			// class.
-			Popup.OpenAtSecondPageWithSteps(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowQuestTypePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("quest_type", manager, false);
-			Popup.OpenAtFirstPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -178,35 +181,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("path", manager, true);
 			// The quick second-page path. Keep it distinct from the stepped variant when editing.
-			Popup.OpenAtSecondPageQuick(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowEmptyOptionListPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("option_itemlist_empy", manager, true);
-			Popup.OpenAtSecondPageWithSteps(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowCardParamPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("cardParam", manager, false);
-			Popup.OpenAtFirstPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowRaidBossPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("mst_raid_boss_id", manager, true);
-			Popup.OpenAtSecondPageWithSteps(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowUnionSelectPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("popup_unionselect_title", manager, false);
-			Popup.OpenSecondPageWithBack(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -227,21 +230,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowGachaWindowPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("gacha_window_title", manager, false);
-			Popup.OpenAtFirstPageWithRefresh(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowStopPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("Stop", manager, false);
-			Popup.OpenAtSecondPageQuick(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowUnitEditMenuPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("unitedit_menu_title", manager, true);
-			Popup.OpenAtSecondPageWithSteps(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -255,7 +258,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCardNoPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("card_no", manager, true);
-			Popup.OpenAtFirstPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -263,14 +266,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The key is passed unformatted, so its placeholders stay literally in the lookup key.
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("[{0}]{1}", manager, true);
-			Popup.OpenSecondPageWithBack(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowNinePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("九", manager, true);
-			Popup.OpenAtFirstPageWithRefresh(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -278,14 +281,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The placeholder in this key is not filled in before the lookup.
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("kamon_blur_{0}", manager, false);
-			Popup.OpenAtFirstPageWithRefresh(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowNewFlagPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("new_flg", manager, false);
-			Popup.OpenAtFirstPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -293,28 +296,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The placeholder is likewise passed through unfilled.
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("cdf_icon_star_{0}", manager, false);
-			Popup.OpenAtSecondPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowZeroPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("000", manager, false);
-			Popup.OpenAtSecondPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowBreakawayListPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("skinship_breakaway_list_popup_title", manager, true);
-			Popup.OpenSecondPageWithBack(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowCrossSymbolPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("common_symbol_cross", manager, false);
-			Popup.OpenAtFirstPageWithRefresh(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -323,28 +326,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Same key as ShowStoryIdPopup, but a different flag and open path, so the resulting
 			// popup starts differently.
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("story_id", manager, false);
-			Popup.OpenAtSecondPageQuick(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowRewardTypePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("reward_type_value", manager, false);
-			Popup.OpenAtFirstPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowBreakawayReleasePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("skinship_breakaway_release_popup_titlte", manager, false);
-			Popup.OpenAtFirstPage(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowBackDataPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupDescription>("back_data", manager, true);
-			Popup.OpenAtSecondPageWithSteps(Text, OnClose, Buttons);
+			Popup.Open(Text, OnClose, Buttons);
 			PopupManager.openPopups.Add(Popup);
 		}
 	}

@@ -10,7 +10,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // front layer, false in the normal layer, so swapping it changes which popups this one
             // draws over.
             CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("gacha/gch_bg_1", manager, true);
-            CreatedPopup.ShowTempBillingUser();
+            CreatedPopup.Open();
             // Every builder registers its popup in openPopups only after content and callbacks are
             // set, so anything walking that list never sees a half-configured popup; if a setup
             // call throws, the popup is left instantiated but unrecorded.
@@ -40,7 +40,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             CreatedPopup.Init();
             // Every variant passes string.Empty as the first argument; only Args and OnComplete
             // carry caller data.
-            CreatedPopup.ShowPeriodDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -48,7 +48,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("masterVersion", manager, true);
             CreatedPopup.Init();
-            CreatedPopup.ShowGachaDisplayDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -56,7 +56,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("skinship_breakaway_release_popup_content", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowGachaDisplayDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -72,7 +72,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("necessary_personal", manager, true);
             CreatedPopup.Init();
-            CreatedPopup.ShowOpenMenuDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -88,7 +88,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("rewardList", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowCacheDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -96,7 +96,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("battle_result_eventpoint_title", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowCommonNoDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -106,7 +106,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // loads from it.
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("//d ", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowSeDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -114,7 +114,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("option_menu_button_officialsite", manager, true);
             CreatedPopup.Init();
-            CreatedPopup.ShowEnableDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -122,7 +122,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("mst_correlation_id", manager, true);
             CreatedPopup.Init();
-            CreatedPopup.ShowStoryDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -130,7 +130,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("com_icon_areadisplay_relation", manager, true);
             CreatedPopup.Init();
-            CreatedPopup.ShowNetworkErrorDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -138,7 +138,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("mst_union_id", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowNetworkErrorDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -146,7 +146,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("PopupCardSort", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowStandMiniDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -156,7 +156,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // ShowContinueDetail.
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("r", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowContinueDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -164,7 +164,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("waveNo", manager, true);
             CreatedPopup.Init();
-            CreatedPopup.ShowStorageAlertDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -172,7 +172,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("emotion/emt_", manager, true);
             CreatedPopup.Init();
-            CreatedPopup.ShowSpecialSkillDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -180,7 +180,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("ShopData", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowQuestSelectDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -188,7 +188,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("mst_main_story", manager, true);
             CreatedPopup.Init();
-            CreatedPopup.ShowUnionDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -196,7 +196,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupAreaDetail>("IDToken", manager, false);
             CreatedPopup.Init();
-            CreatedPopup.ShowUserDeckDetail(string.Empty, Args, OnComplete);
+            CreatedPopup.Open(string.Empty, Args, OnComplete);
             PopupManager.openPopups.Add(CreatedPopup);
         }
     }
@@ -219,28 +219,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("menu_gacha", manager, false);
             // Binding happens before registration so a popup found in openPopups already has its
             // sliders wired to OnDone.
-            CreatedPopup.BindSlidersForTextPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowIdOption(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("id", manager, true);
-            CreatedPopup.BindSlidersForGamePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowCharaLetter(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("chara_letter/chara_letter_", manager, false);
-            CreatedPopup.BindSlidersForBgmPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowNewlineOption(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("\n", manager, true);
-            CreatedPopup.BindSlidersForSePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -256,21 +256,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowUnitVoiceType(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("unit_voice_type", manager, true);
-            CreatedPopup.BindSlidersForDefaultPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowOffOption(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("off", manager, true);
-            CreatedPopup.BindSlidersForSePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowSkinshipPoint(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("skinshipPoint2", manager, true);
-            CreatedPopup.BindSlidersForEffectPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -284,28 +284,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowUserGameData(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("common/getUserGameData", manager, false);
-            CreatedPopup.BindSlidersForBgmPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowUserNickname(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("user_nickname", manager, false);
-            CreatedPopup.BindSlidersForTextPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowAdvSkipConfirm(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("adv_skip_conf_message", manager, true);
-            CreatedPopup.BindSlidersForDefaultPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowTutorialSkipSkinship(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("Tutorial_Skip_Skinship", manager, true);
-            CreatedPopup.BindSlidersForBgmPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -319,7 +319,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowAtkType(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("atk_type", manager, true);
-            CreatedPopup.BindSlidersForMusicPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -328,28 +328,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // Reuses the "PopupAreaDetail" path but instantiates it as PopupGameOption on the
             // front layer, unlike ShowAreaDetail, which uses PopupAreaDetail on the normal layer.
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("PopupAreaDetail", manager, true);
-            CreatedPopup.BindSlidersForBgmPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowFriendFlag(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("friendFlg", manager, true);
-            CreatedPopup.BindSlidersForGamePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowBgmPlay(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("bgm_play", manager, false);
-            CreatedPopup.BindSlidersForSystemPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowUnionSelect(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("MenuUnionSelect", manager, false);
-            CreatedPopup.BindSlidersForSystemPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -357,28 +357,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The path is a non-ASCII literal and reaches InstantiatePopup as-is.
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("は無効なデータです！", manager, true);
-            CreatedPopup.BindSlidersForGamePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowHp(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("hp", manager, true);
-            CreatedPopup.BindSlidersForDefaultPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowNullOption(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("null", manager, false);
-            CreatedPopup.BindSlidersForSystemPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowStoryIds(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("story_ids", manager, false);
-            CreatedPopup.BindSlidersForTextPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -392,35 +392,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowAggregationFlag(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("aggregationFlg", manager, true);
-            CreatedPopup.BindSlidersForGamePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowStatusAfterEvolution(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("status_after_evolution", manager, false);
-            CreatedPopup.BindSlidersForEffectPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowFaceGreeting(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("なにやら充実したお顔をなさっていますね", manager, true);
-            CreatedPopup.BindSlidersForVoicePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowDotOption(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>(".", manager, false);
-            CreatedPopup.BindSlidersForSePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowDecorView(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("getDecorView", manager, true);
-            CreatedPopup.BindSlidersForTextPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -428,7 +428,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The path is the literal string shown, not a parsed number or colour.
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("000000", manager, true);
-            CreatedPopup.BindSlidersForTextPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
@@ -442,28 +442,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowRewardInfo(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("rewardInfo", manager, true);
-            CreatedPopup.BindSlidersForGamePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowGuide(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("guide", manager, true);
-            CreatedPopup.BindSlidersForVoicePanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowMulti(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("multi", manager, false);
-            CreatedPopup.BindSlidersForMusicPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
 
         internal void ShowPlayerId(PopupManager manager)
         {
             CreatedPopup = PopupManager.InstantiatePopup<PopupGameOption>("player_id", manager, true);
-            CreatedPopup.BindSlidersForCustomPanel(OnDone);
+            CreatedPopup.Open(OnDone);
             PopupManager.openPopups.Add(CreatedPopup);
         }
     }
@@ -498,35 +498,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("mstCardID5", manager, true);
             // The layout method runs before registration, so the dialog's text and callbacks are
             // in place by the time it enters openPopups.
-            ConfirmPopup.ShowDialogCenterLayout(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
 
         internal void ShowInteractConfirm(PopupManager manager)
         {
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("Base Layer.Interact_02", manager, true);
-            ConfirmPopup.ShowDialogToggleLayout(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
 
         internal void ShowBackCardStatusConfirm(PopupManager manager)
         {
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("back_cardStatusFlg", manager, false);
-            ConfirmPopup.ShowDialogCenterLayout(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
 
         internal void ShowCorrelationListConfirm(PopupManager manager)
         {
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("correlation/correlationList", manager, true);
-            ConfirmPopup.ShowHiddenDialog(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
 
         internal void ShowUserNameConfirm(PopupManager manager)
         {
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("userName", manager, true);
-            ConfirmPopup.ShowHiddenDialog(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
 
@@ -541,14 +541,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowScriptNameConfirm(PopupManager manager)
         {
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("scriptName", manager, true);
-            ConfirmPopup.ShowDialogToggleLayout(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
 
         internal void ShowResumeConfirm(PopupManager manager)
         {
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("再開", manager, true);
-            ConfirmPopup.ShowHiddenDialog(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
 
@@ -556,14 +556,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("Base Layer.Bushou", manager, true);
             // The only variant using ShowDialogDeactivated; the other arguments match the rest.
-            ConfirmPopup.ShowDialogDeactivated(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
 
         internal void ShowBefPointTextConfirm(PopupManager manager)
         {
             ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("getBefPointText", manager, true);
-            ConfirmPopup.ShowDialogToggleLayout(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
+            ConfirmPopup.Open(FirstText, Message, FirstValue, Flags, OnConfirm, OnCancel);
             PopupManager.openPopups.Add(ConfirmPopup);
         }
     }

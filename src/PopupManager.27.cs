@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using DeviceKit;
-using DG.Tweening;
-using GameDataEditor;
 
 public partial class PopupManager : CommonBehaviour<PopupManager>
 {
@@ -19,7 +16,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// always refers to the most recently created confirm popup, even if the open call that
 			// follows throws.
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("atk", manager, true);
-			this.ConfirmPopup.ShowDialogCenterLayout(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			// Registration comes last, so openPopups only ever receives a popup whose open call
 			// has returned.
 			PopupManager.openPopups.Add(this.ConfirmPopup);
@@ -28,14 +25,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowStoryNameConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("story_name", manager, true);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowOfficialSiteConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("option_menu_button_officialsite", manager, false);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
@@ -46,7 +43,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// key, the boolean passed to InstantiatePopup and the PopupDataConfirm entry point
 			// change: ShowDialogCenterLayout, ShowDialogOffsetA, ShowDialogToggleLayout,
 			// ShowDialogBothLayout, ShowDialogFromOffset, ShowDialogDeactivated or Open.
-			this.ConfirmPopup.ShowDialogToggleLayout(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
@@ -60,7 +57,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowPresentTypeConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("presentType", manager, false);
-			this.ConfirmPopup.ShowDialogToggleLayout(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
@@ -68,35 +65,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The URL is used only as a popup key here. No request is made by this method.
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("https://dev-cdn.example", manager, true);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowGachaDisplayConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("mstGachaDisplayID", manager, true);
-			this.ConfirmPopup.ShowDialogToggleLayout(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowGoogleSiteConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("https://www.google.co.jp/", manager, false);
-			this.ConfirmPopup.ShowDialogCenterLayout(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowPersonalStatusConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("personal_status_name", manager, false);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowInfoTimeConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("info_time", manager, false);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
@@ -105,14 +102,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("userID", manager, false);
 			// This uses ShowDialogDeactivated, which ShowDotConfirm also uses. The other helpers
 			// call an entry point whose name does not include Deactivated.
-			this.ConfirmPopup.ShowDialogDeactivated(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowMainBgConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("mainbg_01", manager, false);
-			this.ConfirmPopup.ShowDialogToggleLayout(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
@@ -120,21 +117,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// "0" is a literal key string and is unrelated to FirstValue.
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("0", manager, true);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowPathConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("path", manager, true);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowDailyMissionConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("mst_daily_mission_id", manager, false);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
@@ -150,14 +147,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAcfConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>(".acf", manager, true);
-			this.ConfirmPopup.ShowDialogToggleLayout(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowUrlReceiverConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("MyUrlReceiver", manager, false);
-			this.ConfirmPopup.ShowDialogOffsetA(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
@@ -165,7 +162,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("pvpBattleData", manager, false);
 			// This is the only helper that uses ShowDialogBothLayout.
-			this.ConfirmPopup.ShowDialogBothLayout(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
@@ -173,21 +170,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("playerID", manager, true);
 			// ShowDialogFromOffset is used only here and in ShowElnotecToituConfirm.
-			this.ConfirmPopup.ShowDialogFromOffset(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowDotConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>(".", manager, false);
-			this.ConfirmPopup.ShowDialogDeactivated(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 
 		internal void ShowElnotecToituConfirm(PopupManager manager)
 		{
 			this.ConfirmPopup = PopupManager.InstantiatePopup<PopupDataConfirm>("ElnotecToitu.acb", manager, false);
-			this.ConfirmPopup.ShowDialogFromOffset(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
+			this.ConfirmPopup.Open(this.FirstText, this.Message, this.FirstValue, this.Flags, this.OnConfirm, this.OnCancel);
 			PopupManager.openPopups.Add(this.ConfirmPopup);
 		}
 	}
@@ -215,7 +212,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			this.BattleMenuPopup = PopupManager.InstantiatePopup<PopupBattleMenu>("open_stone_count", manager, true);
 			// This helper opens the menu through OpenMenuHideRetireButton instead of Open. The
 			// retire-button variants also appear in ShowBaseLayerMenu and ShowOffMenu.
-			this.BattleMenuPopup.OpenMenuHideRetireButton(this.Context, this.OnSuccess, this.OnFailure);
+			this.BattleMenuPopup.Open(this.Context, this.OnSuccess, this.OnFailure);
 			// The popup is added to openPopups only after its open call returns. If that call
 			// throws, the popup is never registered.
 			PopupManager.openPopups.Add(this.BattleMenuPopup);
@@ -249,14 +246,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBaseLayerMenu(PopupManager manager)
 		{
 			this.BattleMenuPopup = PopupManager.InstantiatePopup<PopupBattleMenu>("Base Layer.", manager, true);
-			this.BattleMenuPopup.OpenMenuAlwaysShowRetire(this.Context, this.OnSuccess, this.OnFailure);
+			this.BattleMenuPopup.Open(this.Context, this.OnSuccess, this.OnFailure);
 			PopupManager.openPopups.Add(this.BattleMenuPopup);
 		}
 
 		internal void ShowOffMenu(PopupManager manager)
 		{
 			this.BattleMenuPopup = PopupManager.InstantiatePopup<PopupBattleMenu>("off", manager, false);
-			this.BattleMenuPopup.OpenMenuWithRetireButtonKey(this.Context, this.OnSuccess, this.OnFailure);
+			this.BattleMenuPopup.Open(this.Context, this.OnSuccess, this.OnFailure);
 			PopupManager.openPopups.Add(this.BattleMenuPopup);
 		}
 	}
@@ -280,21 +277,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowGachaRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("gachaDisplayId", manager, false);
-			this.RetireConfPopup.OpenDefaultC(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
 		internal void ShowZeroDecimalRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("0.00", manager, false);
-			this.RetireConfPopup.OpenDefault(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
 		internal void ShowHpRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("hp", manager, false);
-			this.RetireConfPopup.OpenAtOriginB(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
@@ -303,28 +300,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The key contains format placeholders and a newline. It reaches InstantiatePopup as a
 			// literal string, because nothing here calls string.Format on it.
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("[{0}]\n{1}", manager, true);
-			this.RetireConfPopup.OpenDefaultD(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
 		internal void ShowDoubleZeroRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("00", manager, true);
-			this.RetireConfPopup.OpenDefaultC(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
 		internal void ShowFilterCardRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("menu_prebox_btn_filter_card", manager, true);
-			this.RetireConfPopup.OpenDefaultB(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
 		internal void ShowDefRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("def", manager, true);
-			this.RetireConfPopup.OpenDefaultC(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
@@ -341,21 +338,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowMultiRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("multi", manager, true);
-			this.RetireConfPopup.OpenDefault(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
 		internal void ShowScenarioRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("start_scenario_id", manager, true);
-			this.RetireConfPopup.OpenAtOrigin(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 
 		internal void ShowBonusRetire(PopupManager manager)
 		{
 			this.RetireConfPopup = PopupManager.InstantiatePopup<PopupBattleRetireConf>("personal_bonus_value", manager, false);
-			this.RetireConfPopup.OpenAtOriginB(this.OnYes, this.OnNo, this.OnClose);
+			this.RetireConfPopup.Open(this.OnYes, this.OnNo, this.OnClose);
 			PopupManager.openPopups.Add(this.RetireConfPopup);
 		}
 	}
@@ -383,14 +380,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The key looks like a color literal, but it is passed unchanged as the popup key,
 			// just like every other key.
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("#ffe5bfff", manager, false);
-			this.ContinuePopup.OpenDefaultB(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
 		internal void ShowCharaFilterContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("PopupCharaFilter", manager, false);
-			this.ContinuePopup.OpenDefaultC(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
@@ -407,14 +404,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCharaSprContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("chara_spr", manager, true);
-			this.ContinuePopup.OpenAtOriginB(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
 		internal void ShowTermsContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("利用規約・プライバシーポリシー", manager, true);
-			this.ContinuePopup.OpenDefault(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
@@ -435,21 +432,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBackDataAltContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("backData", manager, false);
-			this.ContinuePopup.OpenDefaultD(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
 		internal void ShowMissionContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("battlemenu_ereainfo_mission", manager, false);
-			this.ContinuePopup.OpenDefault(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
 		internal void ShowTripleZeroContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("000", manager, false);
-			this.ContinuePopup.OpenDefaultB(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
@@ -472,21 +469,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowChapterListContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("chapter_list_image", manager, true);
-			this.ContinuePopup.OpenDefaultC(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
 		internal void ShowCardNoContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("card_no", manager, false);
-			this.ContinuePopup.OpenDefaultD(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
 		internal void ShowDashContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("-", manager, false);
-			this.ContinuePopup.OpenAtOrigin(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
@@ -495,7 +492,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// This is a numeric format pattern used verbatim as a key. No number is formatted
 			// here.
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("{0:#,0}", manager, false);
-			this.ContinuePopup.OpenDefaultC(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
@@ -512,14 +509,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// with a space. Whitespace is kept exactly, so trimming either string would pass a
 			// different key.
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>("billingNotSupportedEvent: ", manager, true);
-			this.ContinuePopup.OpenDefault(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 
 		internal void ShowInstanceContinue(PopupManager manager)
 		{
 			this.ContinuePopup = PopupManager.InstantiatePopup<PopupBattleContinue>(" instance", manager, false);
-			this.ContinuePopup.OpenDefaultB(this.OnConfirm, this.OnCancel, this.OnClose);
+			this.ContinuePopup.Open(this.OnConfirm, this.OnCancel, this.OnClose);
 			PopupManager.openPopups.Add(this.ContinuePopup);
 		}
 	}

@@ -375,7 +375,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             TermsPopup = PopupManager.InstantiatePopup<PopupTermsOfService>("voice/card/", manager, true);
             // This variant and the ones below all take only OnClose. The choice of method is the
             // only difference between these dialogs' openings.
-            TermsPopup.ShowHiddenBothOffVisible(OnClose);
+            TermsPopup.Open(OnClose);
             PopupManager.openPopups.Add(TermsPopup);
         }
 
@@ -391,35 +391,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowCommonFilterPopup(PopupManager manager)
         {
             TermsPopup = PopupManager.InstantiatePopup<PopupTermsOfService>("common_filter", manager, false);
-            TermsPopup.ShowWithYesCleared(OnClose);
+            TermsPopup.Open(OnClose);
             PopupManager.openPopups.Add(TermsPopup);
         }
 
         internal void ShowWeaponIdPopup(PopupManager manager)
         {
             TermsPopup = PopupManager.InstantiatePopup<PopupTermsOfService>("weapon_id", manager, true);
-            TermsPopup.ShowWithCheckboxesOnA(OnClose);
+            TermsPopup.Open(OnClose);
             PopupManager.openPopups.Add(TermsPopup);
         }
 
         internal void ShowUserIdPopup(PopupManager manager)
         {
             TermsPopup = PopupManager.InstantiatePopup<PopupTermsOfService>("userID", manager, true);
-            TermsPopup.ShowWithYesCleared(OnClose);
+            TermsPopup.Open(OnClose);
             PopupManager.openPopups.Add(TermsPopup);
         }
 
         internal void ShowFriendUserIdPopup(PopupManager manager)
         {
             TermsPopup = PopupManager.InstantiatePopup<PopupTermsOfService>("friendUserID", manager, true);
-            TermsPopup.ShowHiddenBothOffVisible(OnClose);
+            TermsPopup.Open(OnClose);
             PopupManager.openPopups.Add(TermsPopup);
         }
 
         internal void ShowEnemySpritePopup(PopupManager manager)
         {
             TermsPopup = PopupManager.InstantiatePopup<PopupTermsOfService>("enemy_spr", manager, false);
-            TermsPopup.ShowHiddenCheckOn(OnClose);
+            TermsPopup.Open(OnClose);
             PopupManager.openPopups.Add(TermsPopup);
         }
     }
@@ -454,7 +454,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("FriendListMenu", manager, false);
             // Every layout variant takes the same four arguments in the same order, Title,
             // Message, Callback, Choices. Only the method name differs between layouts.
-            AlertPopup.ShowWithFiveButtonsHidden(Title, Message, Callback, Choices);
+            AlertPopup.Open(Title, Message, Callback, Choices);
             PopupManager.openPopups.Add(AlertPopup);
         }
 
@@ -462,7 +462,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The string is passed to InstantiatePopup unchanged as the resource name.
             AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("#ffffffff", manager, true);
-            AlertPopup.ShowWithFiveButtons(Title, Message, Callback, Choices);
+            AlertPopup.Open(Title, Message, Callback, Choices);
             PopupManager.openPopups.Add(AlertPopup);
         }
 
@@ -471,14 +471,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("option_gameoption_section_bgm", manager, true);
             // The same seven-button variant is also used by ShowUserCardDataListAlert.
             // ShowBottleTypeAlert uses ShowAltSevenButtons instead.
-            AlertPopup.ShowWithSevenButtons(Title, Message, Callback, Choices);
+            AlertPopup.Open(Title, Message, Callback, Choices);
             PopupManager.openPopups.Add(AlertPopup);
         }
 
         internal void ShowBottleTypeAlert(PopupManager manager)
         {
             AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("bottleType", manager, false);
-            AlertPopup.ShowAltSevenButtons(Title, Message, Callback, Choices);
+            AlertPopup.Open(Title, Message, Callback, Choices);
             PopupManager.openPopups.Add(AlertPopup);
         }
 
@@ -494,7 +494,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowUserCardDataListAlert(PopupManager manager)
         {
             AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("userCardDataList", manager, true);
-            AlertPopup.ShowWithSevenButtons(Title, Message, Callback, Choices);
+            AlertPopup.Open(Title, Message, Callback, Choices);
             PopupManager.openPopups.Add(AlertPopup);
         }
 
@@ -509,7 +509,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("mstCardID", manager, true);
             // Choices is still passed here, as it is to every other alert variant.
-            AlertPopup.ShowHideYesNo(Title, Message, Callback, Choices);
+            AlertPopup.Open(Title, Message, Callback, Choices);
             PopupManager.openPopups.Add(AlertPopup);
         }
 
@@ -517,7 +517,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("message", manager, false);
             // The full Choices array is passed here as well, alongside the single-button layout.
-            AlertPopup.ShowWithOneButton(Title, Message, Callback, Choices);
+            AlertPopup.Open(Title, Message, Callback, Choices);
             PopupManager.openPopups.Add(AlertPopup);
         }
     }

@@ -9,11 +9,6 @@ using UnityEngine;
 public partial class PopupManager : CommonBehaviour<PopupManager>
 {
     /// <summary>
-    /// 現在表示されているポップアップの数を取得
-    /// </summary>
-	public static int OpenPopupCount { get { return PopupManager.openPopups.Count; }}
-
-    /// <summary>
     /// Same value as OpenPopupCount; it counts every tracked popup, whether or not it is active.
     /// </summary>
     public static int GetOpenPopupCount()
@@ -40,16 +35,17 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         Action actNo = null,
         int yesButtonType = 1)
     {
-        // The result is only assigned inside the Access callback, so it stays null unless Access
-        // runs that callback before returning.
-        PopupCommonConfirmMessage ret = null;
-        // The instance method is reached only through Access, which hands over the shared manager.
-        // Callers must handle a null return.
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupCommonCustomeMessage(title, message, selectCancelText, cancelButtonType, actYes, actNo, yesButtonType);
-        });
-        return ret;
+        var context = new CommonConfirmContext();
+        context.Title = title;
+        context.Body = message;
+        context.SubText = selectCancelText;
+        context.ButtonMode = cancelButtonType;
+        context.OnConfirm = actYes;
+        context.OnCancel = actNo;
+        context.DisplayMode = yesButtonType;
+        context.Message = null;
+        Access(context.QueuePopupVariant35);
+        return context.Message;
     }
 
     /// <summary>
@@ -61,12 +57,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         Action actYes = null,
         bool actionWithNothingTransition = true)
     {
-        PopupCommonConfirmMessage ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupCommon(title, message, actYes, actionWithNothingTransition);
-        });
-        return ret;
+        var context = new ConfirmContext();
+        context.Text = title;
+        context.Body = message;
+        context.OnConfirm = actYes;
+        context.RaycastEnabled = actionWithNothingTransition;
+        context.Message = null;
+        Access(context.QueueRaycastPopup07);
+        return context.Message;
     }
 
     public static PopupCommonConfirmMessage ShowSimpleConfirm(
@@ -102,12 +100,17 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         Action actNo = null,
         int yesButtonType = 1)
     {
-        PopupCommonConfirmMessage ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupCommonConfirmMessage(title, message, select1, cancelButtonType, actYes, actNo, yesButtonType);
-        });
-        return ret;
+        var context = new CommonConfirmContext();
+        context.Title = title;
+        context.Body = message;
+        context.SubText = select1;
+        context.ButtonMode = cancelButtonType;
+        context.OnConfirm = actYes;
+        context.OnCancel = actNo;
+        context.DisplayMode = yesButtonType;
+        context.Message = null;
+        Access(context.QueuePopupVariant35);
+        return context.Message;
     }
 
     public static PopupCommonConfirmMessage ShowCommonConfirmFull(
@@ -170,12 +173,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// </summary>
 	public static PopupCheckList ShowPopupCheckRare(string title ,string checkText, Action<bool> act)
     {
-        PopupCheckList ret = null;
-		Access((obj) =>
-		{
-			ret = obj._ShowPopupCheckRare(title, checkText, act);
-		});
-		return ret;
+        var context = new CheckListClosure();
+        context.ContentKey = title;
+        context.ButtonText = checkText;
+        context.OnAnswered = act;
+        context.CheckList = null;
+        Access(context.ShowSellCheckMenu);
+        return context.CheckList;
     }
 
     public static PopupCheckList ShowCheckListSelect(string title, string checkText, Action<bool> act)
@@ -197,12 +201,12 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     public static PopupAreaDetail ShowAreaDetail2(MissionData data)
     {
-        PopupAreaDetail ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupAreaDetail(data);
-        });
-        return ret;
+        var context = new AreaDetailContext();
+        context.Args = data;
+        context.CreatedPopup = null;
+        context.OnComplete = null;
+        Access(context.ShowAreaDetail);
+        return context.CreatedPopup;
     }
 
     /// <summary>
@@ -210,12 +214,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     public static PopupSkinShipReleaseStoryList ShowReleaseStoryList(string title, string message, Action actYes, Action actCancel)
     {
-        PopupSkinShipReleaseStoryList ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupSkinShipReleaseStoryList(title, message, actYes, actCancel);
-        });
-        return ret;
+        var context = new ReleaseStoryContext();
+        context.Message2 = title;
+        context.Message = message;
+        context.OnConfirm = actYes;
+        context.OnCancel = actCancel;
+        context.Popup = null;
+        Access(context.ShowShipReleaseStoryPopup);
+        return context.Popup;
     }
     
     /// <summary>
@@ -223,12 +229,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary> 
 	public static PopupHelpSelect ShowPopupHelpSelect(int shipId ,Action<MasterDataEntry> act ,Action cancelAct)
     {
-        PopupHelpSelect ret = null;
-		Access((obj) =>
-		{
-			ret = obj._ShowPopupHelpSelect(shipId, act, cancelAct);
-		});
-		return ret;
+        var context = new HelpSelectContext();
+        context.InitialIndex = shipId;
+        context.OnSelect = act;
+        context.OnCancel = cancelAct;
+        context.Popup = null;
+        Access(context.ShowBattleHelpSelectPopup);
+        return context.Popup;
     }
     
     /// <summary>
@@ -236,12 +243,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary> 
 	public static PopupRaidHelpSelect ShowPopupRaidHelpSelect(List<MasterDataEntry> pairs, Dictionary<uint, Sprite> dictionary, Action<int> onDecide)
     {
-        PopupRaidHelpSelect ret = null;
-		Access((obj) =>
-		{
-			ret = obj._ShowPopupRaidHelpSelect(pairs, dictionary, onDecide);
-		});
-		return ret;
+        var context = new RaidHelpContext();
+        context.HelpEntries = pairs;
+        context.IconSprites = dictionary;
+        context.OnHelpSelected = onDecide;
+        context.RaidHelpPopup = null;
+        Access(context.ShowDefaultHelp);
+        return context.RaidHelpPopup;
     }
 
     /// <summary>
@@ -252,12 +260,16 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="message">Message.</param>
     public static PopupDataConfirm ShowDataConfirm(string title, string message, int select0, int select1, Action bodAct, Action gachaInfoAct)
     {
-        PopupDataConfirm ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupDataConfirm(title, message, select0, select1, bodAct, gachaInfoAct);
-        });
-        return ret;
+        var context = new ConfirmPopupOpener();
+        context.FirstText = title;
+        context.Message = message;
+        context.FirstValue = select0;
+        context.Flags = select1;
+        context.OnConfirm = bodAct;
+        context.OnCancel = gachaInfoAct;
+        context.ConfirmPopup = null;
+        Access(context.ShowDataConfirm);
+        return context.ConfirmPopup;
     }
 
     /// <summary>
@@ -270,12 +282,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="titles">Titles.</param>
     public static PopupMultiSelect ShowMultiSelect(string title, string message, Action<int, Action> act, params string[] titles)
     {
-        PopupMultiSelect ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowMultiSelect(title, message, act, titles);
-        });
-        return ret;
+        var context = new MultiSelectClosure();
+        context.Title = title;
+        context.Message = message;
+        context.ResultCallback = act;
+        context.Options = titles;
+        context.Popup = null;
+        Access(context.CreateMultiSelectOpenPopup);
+        return context.Popup;
     }
 
     /// <summary>
@@ -287,12 +301,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="act">Act.</param>
     public static PopupMultiSelect ShowTwoSelect(string title, string message, Action<bool, Action> act)
     {
-        PopupMultiSelect ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowTwoSelect(title, message, act);
-        });
-        return ret;
+        var context = new MultiSelectContext();
+        context.ChoiceCallback = act;
+        context.Title = title;
+        context.Message = message;
+        context.Popup = null;
+        context.ResultCallback = context.RelaySecondChoice1;
+        Access(context.CreateMultiSelectPopup);
+        return context.Popup;
     }
     /// <summary>
     /// 通常の2択ポップアップの表示
@@ -320,12 +336,16 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="act">Act.</param>
     public static PopupMultiSelect ShowTwoSelect(string title, string message, Action<bool, Action> act, string selectOKText,string selectNGText)
     {
-        PopupMultiSelect ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowTwoSelect(title, message, act, selectOKText, selectNGText);
-        });
-        return ret;
+        var context = new PopupBuilder();
+        context.ToggleHandler = act;
+        context.Title = title;
+        context.Message = message;
+        context.FirstOption = selectNGText;
+        context.SecondOption = selectOKText;
+        context.MultiSelectPopup = null;
+        context.SelectionHandler = context.InvokeAcceptIfOne;
+        Access(context.CreateMultiSelectPopup);
+        return context.MultiSelectPopup;
     }
 
     /// <summary>
@@ -393,12 +413,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="onCancel">On cancel.</param>
     public static PopupShopAgeCheck ShowPopupShopAgeCheck(string title, Action<int> onAccept, Action onCancel = null)
     {
-        PopupShopAgeCheck ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupShopAgeCheck(title, onAccept, onCancel);
-        });
-        return ret;
+        var context = new AgeCheckContext();
+        context.ContentKey = title;
+        context.OnSelected = onAccept;
+        context.OnClosed = onCancel;
+        context.AgeCheck = null;
+        Access(context.OpenAgeCheck);
+        return context.AgeCheck;
     }
 
     /// <summary>
@@ -412,12 +433,15 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="confirmCloseAction">Confirm close action.</param>
     public static PopupShopStoneBreakDown ShowPopupShopStoneBreakDown(string title, int prevLimit, int addCount, int nextLimit, Action confirmCloseAction = null)
     {
-        PopupShopStoneBreakDown ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupShopStoneBreakDown(title, prevLimit, addCount, nextLimit, confirmCloseAction);
-        });
-        return ret;
+        var context = new PopupShopStoneBreakDownRequest();
+        context.message = title;
+        context.firstValue = prevLimit;
+        context.secondValue = addCount;
+        context.thirdValue = nextLimit;
+        context.onClose = confirmCloseAction;
+        context.popup = null;
+        Access(context.ShowPopupShopStoneBreakDown3);
+        return context.popup;
     }
 
     public static PopupShopStoneBreakDown ShowStoneBreakDown(string title, int prevLimit, int addCount, int nextLimit, Action confirmCloseAction = null)
@@ -444,12 +468,12 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="data">Data.</param>
     public static PopupBattleMissionDic ShowPopupMissionDic(string title, MissionData data)
     {
-        PopupBattleMissionDic ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupMissionDic(title, data);
-        });
-        return ret;
+        var context = new BattleMissionClosure();
+        context.Text = title;
+        context.Filter = data;
+        context.Popup = null;
+        Access(context.BattleMissionPopup);
+        return context.Popup;
     }
 
     public static PopupBattleMissionDic ShowBattleMissionDic(string title, MissionData data)
@@ -484,7 +508,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         context.Entries = selectedList;
         context.OnSelected = onAccept;
         context.Filter = null;
-        Access(context.ShowCdnUrlFilter);
+        Access(context.ShowStillFilter);
         return context.Filter;
     }
 
@@ -527,7 +551,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         closure.onValueChanged = decideAct;
         closure.slider = null;
         // Same fields as ShowSkinShipPerfumeSlider; only the opening method differs.
-        Access(closure.ShowSliderOutlineColor);
+        Access(closure.ShowSliderByTypeName);
         return closure.slider;
     }
 
@@ -547,7 +571,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         closure.onValueChanged = decideAct;
         closure.slider = null;
         // Same fields again; only ShowSliderChapterId is used to open the popup.
-        Access(closure.ShowSliderChapterId);
+        Access(closure.ShowSliderByTypeName);
         return closure.slider;
     }
 
@@ -571,7 +595,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         context.onClose = actYes;
         context.paramUpPopup = null;
         // actYes is stored as the close callback. It may be null because of the default parameter.
-        Access(context.ShowParamUpRewardValue);
+        Access(context.ShowParamUpByTypeName);
         return context.paramUpPopup;
     }
 
@@ -602,25 +626,27 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     // 着任選択ポップ用
     public static PopupSelectPeriod ShowSelectPeriod(string title, List<MenuDataRecord> data, Action act, bool[] AvailableOffice)
     {
-        PopupSelectPeriod ret = null;
-        Access((obj) =>
-        {
-            // AvailableOffice is passed through unchanged. Its length is not checked against data
-            // here.
-            ret = obj._ShowPopupSelectPeriod(title, data, act, AvailableOffice);
-        });
-        return ret;
+        var context = new SelectPeriodContext();
+        context.Title = title;
+        context.Items = data;
+        context.OnComplete = act;
+        context.Flags = AvailableOffice;
+        context.SelectPeriodPopup = null;
+        Access(context.ShowSelectPeriodSelect);
+        return context.SelectPeriodPopup;
     }
 
     // 同時着任ポップ
     public static PopupADVReward ShowPopupADVReward(string title, string message, List<RewardPresentData> itemList, Action actYes)
     {
-        PopupADVReward ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupADVReward(title, message, itemList, actYes);
-        });
-        return ret;
+        var context = new AdvRewardContext();
+        context.Title = title;
+        context.Message = message;
+        context.Items = itemList;
+        context.OnClose = actYes;
+        context.Popup = null;
+        Access(context.ShowAdvRewardPopup);
+        return context.Popup;
     }
 	
     /// <summary>
@@ -630,14 +656,11 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule ShowEventRuleList(
         List<string> szInfoList)
     {
-		PopupEventRule ret = null;
-		Access((obj) =>
-		{
-			// ShowEventRuleList and ShowPopupEventRule both call the same instance method with the
-			// same argument.
-			ret = obj._ShowPopupEventRule(szInfoList);
-		});
-		return ret;
+        var context = new EventRuleContext();
+        context.Items = szInfoList;
+        context.Popup = null;
+        Access(context.OpenEventRule);
+        return context.Popup;
     }
 	/// <summary>
 	/// 書き込みボタンを実装した使い方ダイアログの表示
@@ -646,24 +669,24 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule ShowPopupEventRule(
         List<string> szInfoList)
     {
-		PopupEventRule ret = null;
-		Access((obj) =>
-		{
-			ret = obj._ShowPopupEventRule(szInfoList);
-		});
-		return ret;
+        var context = new EventRuleContext();
+        context.Items = szInfoList;
+        context.Popup = null;
+        Access(context.OpenEventRule);
+        return context.Popup;
     }
     
     // ガチャポップアップだよ～
     public static PopupGachaDisChargeDetail ShowPopupGachaDisChargeDetail(string title, uint tableId, string boustTitle, string boustUrl)
     {
-        PopupGachaDisChargeDetail ret = null;
-        Access((obj) =>
-        {
-            // The title, table id and both boust strings are forwarded without any checks.
-            ret = obj._ShowPopupGachaDisChargeDetail(title, tableId, boustTitle, boustUrl);
-        });
-        return ret;
+        var context = new GachaDetailContext();
+        context.CaptionText = title;
+        context.ItemId = tableId;
+        context.ImagePath = boustTitle;
+        context.Label = boustUrl;
+        context.GachaDetailPopup = null;
+        Access(context.ShowSelfDetail);
+        return context.GachaDetailPopup;
     }
 
     /// <summary>
@@ -672,12 +695,11 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     public static PopupTermsOfService ShowTermsOfService(Action onAgree)
     {
-        PopupTermsOfService ret = null;
-        Access((obj) =>
-        {
-            ret = obj._ShowPopupTermsOfService(onAgree);
-        });
-        return ret;
+        var context = new TermsContext();
+        context.OnClose = onAgree;
+        context.TermsPopup = null;
+        Access(context.ShowTermsOfServicePopup);
+        return context.TermsPopup;
     }
 
     public static PopupLackCube ShowLackCube(string title, int count)
@@ -706,14 +728,15 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// </summary>
     public static PopupShopList ShowShopList(string title, List<ShopProductRecord> haveUseItemDatas, Action<uint, int, string> act, List<ConfigRecord2> limitDatas, Action confirmCloseAction = null)
     {
-        PopupShopList ret = null;
-        Access((obj) =>
-        {
-            // limitDatas and confirmCloseAction are forwarded as given. A null confirmCloseAction
-            // comes from the default parameter.
-            ret = obj._ShowPopupShopList(title, haveUseItemDatas, act, limitDatas, confirmCloseAction);
-        });
-        return ret;
+        var context = new PopupShopListRequest();
+        context.ContentKey = title;
+        context.Items = haveUseItemDatas;
+        context.OnConfirmed = act;
+        context.Choices = limitDatas;
+        context.OnClosed = confirmCloseAction;
+        context.ShopList = null;
+        Access(context.ShowPopupShopList2);
+        return context.ShopList;
     }
 
     /// <summary>
@@ -722,12 +745,10 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <returns>The popup game option.</returns>
     public static PopupGameOption ShowGameOption(Action onAccept)
     {
-        PopupGameOption ret = null;
-        Access((obj) =>
-        {
-            // onAccept is forwarded to the instance method without a null check.
-            ret = obj._ShowPopupGameOption(onAccept);
-        });
-        return ret;
+        var context = new GameOptionClosure();
+        context.OnDone = onAccept;
+        context.CreatedPopup = null;
+        Access(context.ShowGameOption);
+        return context.CreatedPopup;
     }
 }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Popup;
-using mpsClientUtils;
 
 public partial class PopupManager : CommonBehaviour<PopupManager> {
 	private sealed partial class AlertContext {
@@ -12,7 +10,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// This overwrites AlertPopup, so the context only keeps the latest popup. Earlier ones
 			// stay reachable only through openPopups.
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("back", manager, true);
-			AlertPopup.ShowWithOneButton(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			// Registration happens after the show call. If the show call throws, the popup is
 			// never added to openPopups.
 			PopupManager.openPopups.Add(AlertPopup);
@@ -20,7 +18,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CreateOffPopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("off", manager, true);
-			AlertPopup.ShowWithTwoButtonsHidden(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
@@ -28,38 +26,38 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// Unlike the back, off and color popups, this one passes false as the third argument.
 			// Keep that flag per layout when copying a method.
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("atkEff", manager, false);
-			AlertPopup.ShowWithFiveButtons(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
 		internal void CreateColorPopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("color", manager, true);
-			AlertPopup.ShowWithSevenButtons(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
 		internal void CreateCadRibbonPopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("cad_ribbon_{0}", manager, true);
-			AlertPopup.ShowWithFiveButtons(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
 		internal void CreateCommonConfPopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("common_conf", manager, true);
-			AlertPopup.ShowWithSevenButtons(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
 		internal void CreateMbPopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>(" MB", manager, true);
 			// Choices is still passed on even though this arrangement uses no buttons.
-			AlertPopup.ShowWithZeroButtons(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
 		internal void CreateReadFlagPopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("readFlg", manager, true);
-			AlertPopup.ShowWithEightButtons(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
@@ -82,19 +80,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CreateResponseTypePopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("responseType", manager, false);
-			AlertPopup.ShowWithFiveButtons(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
 		internal void CreateQuestTitlePopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("quest_title", manager, false);
-			AlertPopup.ShowWithFiveButtons(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 
 		internal void CreatePlayerTeamPopup(PopupManager manager) {
 			AlertPopup = PopupManager.InstantiatePopup<PopupAlert>("playerTeam", manager, false);
-			AlertPopup.ShowWithTwoButtonsHidden(Title, Message, Callback, Choices);
+			AlertPopup.Open(Title, Message, Callback, Choices);
 			PopupManager.openPopups.Add(AlertPopup);
 		}
 	}

@@ -22,7 +22,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		// Each popup hands itself to RemoveOpenPopup when it finishes closing. Attaching this
 		// here, once per instance, means callers never subscribe it themselves, and no popup can
 		// be subscribed twice.
-		popup.onEndCloseEvent += RemoveOpenPopup;
+		popup.Closed += RemoveOpenPopup;
 		// 自分をHierarchyの一番下へ
 		popup.transform.SetAsLastSibling();
 		return popup;
@@ -47,54 +47,36 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirmSimple(string title, string message, Action onConfirm = null, bool raycastEnabled = true)
 	{
-		PopupCommonConfirmMessage popup = null;
-		// popup is assigned inside the Access callback. The method returns null unless that
-		// callback has run before Access returns, so callers should check for null.
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupCommonConfirmMessage>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, PlaySeThreeAndInvoke, onConfirm, raycastEnabled);
-			popup.Show();
-		});
-		return popup;
+		var context = new ConfirmContext();
+		context.Text = title;
+		context.Body = message;
+		context.OnConfirm = onConfirm;
+		context.RaycastEnabled = raycastEnabled;
+		context.Message = null;
+		Access(context.QueueRaycastPopup07);
+		return context.Message;
 	}
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirm(string title, string message, Action onConfirm = null, bool raycastEnabled = true)
 	{
-		PopupCommonConfirmMessage popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupCommonConfirmMessage>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, PlaySeThreeAndInvoke, onConfirm, raycastEnabled);
-			popup.Show();
-		});
-		return popup;
+		var context = new ConfirmContext();
+		context.Text = title;
+		context.Body = message;
+		context.OnConfirm = onConfirm;
+		context.RaycastEnabled = raycastEnabled;
+		context.Message = null;
+		Access(context.QueueRaycastPopup07);
+		return context.Message;
 	}
 	public static PopupMultiSelect ShowPopupMultiSelectSimple(string title, string message, Action<bool, Action> choiceCallback)
 	{
-		PopupMultiSelect popup = null;
-		// Turns the dialog's button index into a yes or no answer. Index 1 means true and index 0
-		// means false; any other index is ignored and no callback runs.
-		Action<int, Action> resultCallback = (index, close) =>
-		{
-			switch (index)
-			{
-				// The close action given to choiceCallback calls popup.EndClose itself rather than
-				// using the dialog's own close argument. The caller decides when the popup closes,
-				// for example after an async step.
-				case 1: choiceCallback(true, () => popup.EndClose()); break;
-				case 0: choiceCallback(false, () => popup.EndClose()); break;
-			}
-		};
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupMultiSelect>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, 2, PlaySeThreeAndInvoke, resultCallback);
-			popup.Show();
-		});
-		return popup;
+		var context = new MultiSelectContext();
+		context.ChoiceCallback = choiceCallback;
+		context.Title = title;
+		context.Message = message;
+		context.Popup = null;
+		context.ResultCallback = context.RelaySecondChoice1;
+		Access(context.CreateMultiSelectPopup);
+		return context.Popup;
 	}
 	public static PopupMultiSelect ShowPopupMultiSelectWithChoices(string title, string message, Action<bool, Action> toggleHandler, string firstOption, string secondOption)
 	{
@@ -105,17 +87,15 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// three-button dialog never call it.
 			switch (index)
 			{
-				case 1: toggleHandler(true, () => popup.EndClose()); break;
+				case 1: toggleHandler(true, () => popup.Close()); break;
 			}
 		};
 		Access(manager =>
 		{
-			popup = InstantiatePopup<PopupMultiSelect>(null, manager);
-			popup.Init();
-			// 3 is the button count. firstOption and secondOption give labels to the extra
-			// choices.
-			popup.SetInfo(title, message, 3, PlaySeThreeAndInvoke, selectionHandler, firstOption, secondOption);
-			popup.Show();
+			popup = InstantiatePopup<PopupMultiSelect>("PopupMultiSelect", manager);
+			// firstOption and secondOption give labels to the choices.
+			popup.Open(title, message, selectionHandler, firstOption, secondOption);
+			openPopups.Add(popup);
 		});
 		return popup;
 	}
@@ -135,24 +115,22 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupMultiSelect popup = null;
 		Access(manager =>
 		{
-			popup = InstantiatePopup<PopupMultiSelect>(null, manager);
-			popup.Init();
+			popup = InstantiatePopup<PopupMultiSelect>("PopupMultiSelect", manager);
 			// A single-button dialog. The index is ignored, and callback receives an action that
 			// closes this popup when invoked.
-			popup.SetInfo(title, message, 1, PlaySeThreeAndInvoke, (index, close) => { callback(() => popup.EndClose()); }, fallbackText);
-			popup.Show();
+			popup.Open(title, message, (index, close) => { callback(() => popup.Close()); }, fallbackText);
+			openPopups.Add(popup);
 		});
 		return popup;
 	}
 	/// <summary>
-	/// Closes the popup through EndClose, so the onEndCloseEvent hook set in InstantiatePopup still
-	/// runs.
+	/// Closes the popup through Close, so the Closed hook set in InstantiatePopup still runs.
 	/// </summary>
 	public static void ReleasePopup(PopupBase popup)
 	{
 		Access(manager =>
 		{
-			popup.EndClose();
+			popup.Close();
 		});
 	}
 	#region Popup
@@ -166,126 +144,93 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupNameList ShowPopupAddAlbum(string message, Action<bool> onResult)
 	{
-		PopupNameList popup = null;
-		Access(manager =>
-		{
-			// Goes under the front root so it shows above popups on the normal root.
-			popup = InstantiatePopup<PopupNameList>(null, manager, true);
-			popup.Init();
-			popup.SetInfo(message, onResult);
-			popup.Show();
-		});
-		return popup;
+		var context = new NameListContext();
+		context.Message = message;
+		context.OnResult = onResult;
+		context.NameList = null;
+		Access(context.ShowAddAlbumNameList);
+		return context.NameList;
 	}
 	public static PopupOptionHelp ShowPopupOptionHelp()
 	{
-		PopupOptionHelp popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupOptionHelp>(null, manager);
-			popup.Init();
-			popup.Show();
-		});
-		return popup;
+		var context = new HelpPopupBuilder();
+		context.CreatedPopup = null;
+		Access(context.ShowOptionHelp);
+		return context.CreatedPopup;
 	}
 	public static PopupOptionHelp OpenPopupOptionHelp()
 	{
-		PopupOptionHelp popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupOptionHelp>(null, manager);
-			popup.Init();
-			popup.Show();
-		});
-		return popup;
+		var context = new HelpPopupBuilder();
+		context.CreatedPopup = null;
+		Access(context.ShowOptionHelp);
+		return context.CreatedPopup;
 	}
 	public static PopupOptionMain ShowPopupOptionMain(Action onConfirm)
 	{
-		PopupOptionMain popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupOptionMain>(null, manager);
-			popup.Init(onConfirm);
-			popup.Show();
-		});
-		return popup;
+		var context = new OptionMainClosure();
+		context.onConfirm = onConfirm;
+		context.popup = null;
+		Access(context.ShowMainOption);
+		return context.popup;
 	}
 	public static PopupOptionSns ShowPopupOptionSns(Action callback)
 	{
-		PopupOptionSns popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupOptionSns>(null, manager);
-			popup.Init(callback);
-			popup.Show();
-		});
-		return popup;
+		var context = new OptionSnsContext();
+		context.Callback = callback;
+		context.Popup = null;
+		Access(context.AddSelfNamedOption);
+		return context.Popup;
 	}
 	public static PopupOptionSnsRecieved ShowPopupOptionSnsReceived()
 	{
-		PopupOptionSnsRecieved popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupOptionSnsRecieved>(null, manager);
-			popup.Init();
-			popup.Show();
-		});
-		return popup;
+		var context = new OptionSnsReceivedContext();
+		context.Popup = null;
+		Access(context.ShowSelfNamedRecieved);
+		return context.Popup;
 	}
 	public static PopupOptionSnsRecieved ShowPopupOptionSnsReceivedDetail()
 	{
-		PopupOptionSnsRecieved popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupOptionSnsRecieved>(null, manager);
-			popup.Init();
-			popup.Show();
-		});
-		return popup;
+		var context = new OptionSnsReceivedContext();
+		context.Popup = null;
+		Access(context.ShowSelfNamedRecieved);
+		return context.Popup;
 	}
 	public static PopupTermsOfService ShowPopupTermsOfService(Action onClose)
 	{
-		PopupTermsOfService popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupTermsOfService>(null, manager);
-			popup.Init(onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new TermsContext();
+		context.OnClose = onClose;
+		context.TermsPopup = null;
+		Access(context.ShowTermsOfServicePopup);
+		return context.TermsPopup;
 	}
 	public static PopupBattleMenu ShowPopupBattleMenu2(BattleManager.BattleType context, Action onSuccess, Action onFailure)
 	{
-		PopupBattleMenu popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupBattleMenu>(null, manager);
-			popup.Init(context, onSuccess, onFailure);
-			popup.Show();
-		});
-		return popup;
+		var closure = new BattleMenuClosure();
+		closure.Context = context;
+		closure.OnSuccess = onSuccess;
+		closure.OnFailure = onFailure;
+		closure.BattleMenuPopup = null;
+		Access(closure.ShowBattleMenu);
+		return closure.BattleMenuPopup;
 	}
 	public static PopupBattleContinue ShowPopupBattleContinue(Action onConfirm, Action onCancel, Action onClose)
 	{
-		PopupBattleContinue popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupBattleContinue>(null, manager);
-			popup.Init(onConfirm, onCancel, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new BattleContinueContext();
+		context.OnConfirm = onConfirm;
+		context.OnCancel = onCancel;
+		context.OnClose = onClose;
+		context.ContinuePopup = null;
+		Access(context.ShowContinue);
+		return context.ContinuePopup;
 	}
 	public static PopupBattleMissionDic ShowPopupBattleMissionDic(string text, MissionData filter)
 	{
-		PopupBattleMissionDic popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupBattleMissionDic>(null, manager);
-			popup.Init(text, filter);
-			popup.Show();
-		});
-		return popup;
+		var context = new BattleMissionClosure();
+		context.Text = text;
+		context.Filter = filter;
+		context.Popup = null;
+		Access(context.BattleMissionPopup);
+		return context.Popup;
 	}
 	public static PopupFriendListSort ShowFriendListSortPopup(string label, int index, Action<int> onSelect)
 	{
@@ -293,141 +238,111 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupFriendListSort ShowPopupFriendListSort(string label, int index, Action<int> onSelect)
 	{
-		PopupFriendListSort popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupFriendListSort>(null, manager);
-			popup.Init();
-			popup.SetInfo(label, index, onSelect);
-			popup.Show();
-		});
-		return popup;
+		var context = new FriendListPopupBuilder();
+		context.Label = label;
+		context.Index = index;
+		context.OnSelect = onSelect;
+		context.Popup = null;
+		Access(context.ShowFriendListPopup);
+		return context.Popup;
 	}
 	public static PopupFriendSearchResult ShowPopupFriendSearchResult(string text, UserProfileResponse searchFilter, Sprite icon, Action<uint, string> onSelect, Action onClose = null)
 	{
-		PopupFriendSearchResult popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupFriendSearchResult>(null, manager);
-			popup.Init();
-			popup.SetInfo(text, searchFilter, icon, onSelect, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new FriendSearchContext();
+		context.text = text;
+		context.searchFilter = searchFilter;
+		context.icon = icon;
+		context.onSelect = onSelect;
+		context.onClose = onClose;
+		context.popup = null;
+		Access(context.ShowSearchResultPopup);
+		return context.popup;
 	}
 	public static PopupNews ShowPopupNews(Action closeCallback = null)
 	{
-		PopupNews popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupNews>(null, manager);
-			popup.Init(closeCallback);
-			popup.Show();
-		});
-		return popup;
+		var context = new NewsContext();
+		context.CloseCallback = closeCallback;
+		context.NewsPopup = null;
+		Access(context.ShowNewsPopup);
+		return context.NewsPopup;
 	}
 	public static PopupNews ShowPopupNewsLegacy(Action closeCallback = null)
 	{
-		PopupNews popup = null;
-		Access(manager =>
-		{
-			// Passes an empty path instead of null; which prefab loads depends on how
-			// LoadPopupPrefab treats each value.
-			popup = InstantiatePopup<PopupNews>("", manager);
-			popup.Init(closeCallback);
-			popup.Show();
-		});
-		return popup;
+		var context = new NewsContext();
+		context.CloseCallback = closeCallback;
+		context.NewsPopup = null;
+		Access(context.ShowNewsPopup);
+		return context.NewsPopup;
 	}
 	public static PopupGachaDisChargeDetail ShowPopupGachaDisChargeDetail2(string captionText, uint itemId, string imagePath, string label)
 	{
-		PopupGachaDisChargeDetail popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupGachaDisChargeDetail>(null, manager);
-			popup.Init();
-			popup.SetInfo(captionText, itemId, imagePath, label);
-			popup.Show();
-		});
-		return popup;
+		var context = new GachaDetailContext();
+		context.CaptionText = captionText;
+		context.ItemId = itemId;
+		context.ImagePath = imagePath;
+		context.Label = label;
+		context.GachaDetailPopup = null;
+		Access(context.ShowSelfDetail);
+		return context.GachaDetailPopup;
 	}
 	public static PopupGachaDisChargeList ShowPopupGachaDisChargeList(string message, ResponseBinder listData)
 	{
-		PopupGachaDisChargeList popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupGachaDisChargeList>(null, manager);
-			popup.Init();
-			popup.SetInfo(message, listData);
-			popup.Show();
-		});
-		return popup;
+		var context = new GachaDisChargeListContext();
+		context.message = message;
+		context.listData = listData;
+		context.gachaListPopup = null;
+		Access(context.ShowSelfList);
+		return context.gachaListPopup;
 	}
 	public static PopupSkinShipParamUpResult ShowPopupSkinShipParamUp(string title, string message, Action onClose = null)
 	{
-		PopupSkinShipParamUpResult popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupSkinShipParamUpResult>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new ParamUpContext();
+		context.title = title;
+		context.message = message;
+		context.onClose = onClose;
+		context.paramUpPopup = null;
+		Access(context.ShowParamUpByTypeName);
+		return context.paramUpPopup;
 	}
 	public static PopupSkinShipParamUpResult ShowPopupSkinShipParamUpConfirm(string title, string message, Action onClose = null)
 	{
-		PopupSkinShipParamUpResult popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupSkinShipParamUpResult>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new ParamUpContext();
+		context.title = title;
+		context.message = message;
+		context.onClose = onClose;
+		context.paramUpPopup = null;
+		Access(context.ShowParamUpByTypeName);
+		return context.paramUpPopup;
 	}
 	public static PopupRecovery ShowPopupRecovery(AppStrings.CurrencyKind context, Action<int> onClosed)
 	{
-		PopupRecovery popup = null;
-		Access(manager =>
-		{
-			// Recovery and shortage popups use the front root so they stay visible above the
-			// dialog that triggered them.
-			popup = InstantiatePopup<PopupRecovery>(null, manager, true);
-			popup.Init();
-			popup.SetInfo(context, onClosed);
-			popup.Show();
-		});
-		return popup;
+		var closure = new PopupBuilderPrimary();
+		closure.Context = context;
+		closure.OnClosed = onClosed;
+		closure.Popup = null;
+		Access(closure.ShowRecoveryPopup26);
+		return closure.Popup;
 	}
 	/// <summary>
 	/// Same front-root setup and arguments as ShowPopupRecovery.
 	/// </summary>
 	public static PopupRecovery ShowPopupLackStamina(AppStrings.CurrencyKind context, Action<int> onClosed)
 	{
-		PopupRecovery popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupRecovery>(null, manager, true);
-			popup.Init();
-			popup.SetInfo(context, onClosed);
-			popup.Show();
-		});
-		return popup;
+		var closure = new PopupBuilderSecondary();
+		closure.Context = context;
+		closure.OnClosed = onClosed;
+		closure.Popup = null;
+		Access(closure.ShowSecondaryPopup13);
+		return closure.Popup;
 	}
 	public static PopupLackCube ShowPopupLackCube(string message, int number)
 	{
-		PopupLackCube popup = null;
-		Access(manager =>
-		{
-			// number is passed through to SetInfo unchanged, with no range check here.
-			popup = InstantiatePopup<PopupLackCube>(null, manager, true);
-			popup.Init();
-			popup.SetInfo(message, number);
-			popup.Show();
-		});
-		return popup;
+		var context = new LackCubeContext();
+		context.Message = message;
+		context.Number = number;
+		context.Popup = null;
+		Access(context.OpenPopupLackCube);
+		return context.Popup;
 	}
 	public static PopupLackCube ShowLackCubePopup(string message, int number)
 	{
@@ -435,15 +350,12 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupCorrelationRead ShowPopupCorreiationRead(CorrelationDialog options, Action onComplete)
 	{
-		PopupCorrelationRead popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupCorrelationRead>(null, manager);
-			popup.Init();
-			popup.SetInfo(options, onComplete);
-			popup.Show();
-		});
-		return popup;
+		var context = new CorrelationReadContext();
+		context.Options = options;
+		context.OnComplete = onComplete;
+		context.Read = null;
+		Access(context.OpenCorrelationRead);
+		return context.Read;
 	}
 	public static PopupCorrelationRead OpenCorrelationReadWithCallback(CorrelationDialog options, Action onComplete)
 	{
@@ -455,135 +367,116 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupAreaDetail ShowPopupAreaDetail2(MissionData args)
 	{
-		PopupAreaDetail popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupAreaDetail>(null, manager);
-			popup.Init();
-			popup.SetInfo(args);
-			popup.Show();
-		});
-		return popup;
+		var context = new AreaDetailContext();
+		context.Args = args;
+		context.CreatedPopup = null;
+		context.OnComplete = null;
+		Access(context.ShowAreaDetail);
+		return context.CreatedPopup;
 	}
 	public static PopupAutoUnitEdit ShowPopupAutoUnitEdit(Action<List<UnitCard>> onComplete)
 	{
-		PopupAutoUnitEdit popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupAutoUnitEdit>(null, manager);
-			popup.Init();
-			popup.EDOCHLKDLLD(onComplete);
-			popup.Show();
-		});
-		return popup;
+		var context = new AutoUnitEditClosure();
+		context.onComplete = onComplete;
+		context.popup = null;
+		Access(context.OpenAutoUnitEditor);
+		return context.popup;
 	}
 	public static PopupShopAgeCheck ShowPopupShopAgeCheck3(string contentKey, Action<int> onSelected, Action onClosed = null)
 	{
-		PopupShopAgeCheck popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupShopAgeCheck>(null, manager);
-			popup.Init();
-			popup.SetInfo(contentKey, onSelected, onClosed);
-			popup.Show();
-		});
-		return popup;
+		var context = new AgeCheckContext();
+		context.ContentKey = contentKey;
+		context.OnSelected = onSelected;
+		context.OnClosed = onClosed;
+		context.AgeCheck = null;
+		Access(context.OpenAgeCheck);
+		return context.AgeCheck;
 	}
 	public static PopupShopStoneBreakDown ShowPopupShopStoneBreakDown2(string message, int firstValue, int secondValue, int thirdValue, Action onClose = null)
 	{
-		PopupShopStoneBreakDown popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupShopStoneBreakDown>(null, manager);
-			popup.Init();
-			popup.SetInfo(message, firstValue, secondValue, thirdValue, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new PopupShopStoneBreakDownRequest();
+		context.message = message;
+		context.firstValue = firstValue;
+		context.secondValue = secondValue;
+		context.thirdValue = thirdValue;
+		context.onClose = onClose;
+		context.popup = null;
+		Access(context.ShowPopupShopStoneBreakDown3);
+		return context.popup;
 	}
 	public static PopupRewardItem ShowPopupRewardItem(string itemName, string itemDescription, RewardPresentData rewardItemData)
 	{
-		PopupRewardItem popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupRewardItem>(null, manager);
-			popup.Init();
-			popup.SetInfo(itemName, itemDescription, rewardItemData);
-			popup.Show();
-		});
-		return popup;
+		var context = new RewardItemLoader();
+		context.ItemName = itemName;
+		context.ItemDescription = itemDescription;
+		context.RewardItemData = rewardItemData;
+		context.RewardItemPopup = null;
+		Access(context.LoadDefaultRewardItem);
+		return context.RewardItemPopup;
 	}
 	public static PopupADVReward ShowPopupADVRewardReceive(string title, string message, List<RewardPresentData> items, Action onClose)
 	{
-		PopupADVReward popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupADVReward>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, items, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new AdvRewardContext();
+		context.Title = title;
+		context.Message = message;
+		context.Items = items;
+		context.OnClose = onClose;
+		context.Popup = null;
+		Access(context.ShowAdvRewardPopup);
+		return context.Popup;
 	}
 	public static PopupADVReward ShowPopupADVRewardList(string title, string message, List<RewardPresentData> items, Action onClose)
 	{
-		PopupADVReward popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupADVReward>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, items, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new AdvRewardContext();
+		context.Title = title;
+		context.Message = message;
+		context.Items = items;
+		context.OnClose = onClose;
+		context.Popup = null;
+		Access(context.ShowAdvRewardPopup);
+		return context.Popup;
 	}
 	public static PopupUnionSelect ShowPopupUnionSelect2(string title, string body, Action onSelected)
 	{
-		PopupUnionSelect popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupUnionSelect>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, body, onSelected);
-			popup.Show();
-		});
-		return popup;
+		var context = new UnionSelectContext();
+		context.Title = title;
+		context.Body = body;
+		context.OnSelected = onSelected;
+		context.Popup = null;
+		Access(context.OpenUnionSelect);
+		return context.Popup;
 	}
 	public static PopupSelectPeriod ShowPopupSelectPeriod2(string title, List<MenuDataRecord> items, Action onComplete, bool[] flags)
 	{
-		PopupSelectPeriod popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupSelectPeriod>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, items, onComplete, flags);
-			popup.Show();
-		});
-		return popup;
+		var context = new SelectPeriodContext();
+		context.Title = title;
+		context.Items = items;
+		context.OnComplete = onComplete;
+		context.Flags = flags;
+		context.SelectPeriodPopup = null;
+		Access(context.ShowSelectPeriodSelect);
+		return context.SelectPeriodPopup;
 	}
 	public static PopupSkinShipReleaseStoryList ShowPopupSkinShipReleaseStory(string message2, string message, Action onConfirm, Action onCancel)
 	{
-		PopupSkinShipReleaseStoryList popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupSkinShipReleaseStoryList>(null, manager);
-			popup.Init();
-			popup.SetInfo(message2, message, onConfirm, onCancel);
-			popup.Show();
-		});
-		return popup;
+		var context = new ReleaseStoryContext();
+		context.Message2 = message2;
+		context.Message = message;
+		context.OnConfirm = onConfirm;
+		context.OnCancel = onCancel;
+		context.Popup = null;
+		Access(context.ShowShipReleaseStoryPopup);
+		return context.Popup;
 	}
 	public static PopupSkinShipBreakAwayList ShowSkinShipBreakAwayList(string title, string message, Action onClose)
 	{
-		PopupSkinShipBreakAwayList popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupSkinShipBreakAwayList>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new BreakAwayListClosure();
+		context.title = title;
+		context.message = message;
+		context.onClose = onClose;
+		context.shipList = null;
+		Access(context.ShowShipBreakAwayPopup);
+		return context.shipList;
 	}
 	#endregion
 	#region 引数","があるもの
@@ -593,15 +486,17 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// </summary>
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirmMessageWithOptions(string title, string body, string detail = null, int buttonMode = 1, Action onConfirm = null, Action onCancel = null, int displayMode = 1)
 	{
-		PopupCommonConfirmMessage popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupCommonConfirmMessage>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, body, PlaySeThreeAndInvoke, onConfirm, CLFHPFGLDKP.IAFDDKEHDEC, detail, buttonMode, onCancel, displayMode);
-			popup.Show();
-		});
-		return popup;
+		var context = new CommonConfirmContext();
+		context.Title = title;
+		context.Body = body;
+		context.SubText = detail;
+		context.ButtonMode = buttonMode;
+		context.OnConfirm = onConfirm;
+		context.OnCancel = onCancel;
+		context.DisplayMode = displayMode;
+		context.Message = null;
+		Access(context.QueuePopupVariant35);
+		return context.Message;
 	}
 	/// <summary>
 	/// Same shape as ShowPopupCommonConfirmMessageWithOptions but with sound 1 and
@@ -609,15 +504,17 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// </summary>
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirmMessageWithCallbacks(string title, string body, string detail = null, int buttonMode = 1, Action onConfirm = null, Action onCancel = null, int displayMode = 1)
 	{
-		PopupCommonConfirmMessage popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupCommonConfirmMessage>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, body, PlaySeOneAndInvoke, onConfirm, CLFHPFGLDKP.OFOGCAODHNK, detail, buttonMode, onCancel, displayMode);
-			popup.Show();
-		});
-		return popup;
+		var context = new CommonConfirmContext();
+		context.Title = title;
+		context.Body = body;
+		context.SubText = detail;
+		context.ButtonMode = buttonMode;
+		context.OnConfirm = onConfirm;
+		context.OnCancel = onCancel;
+		context.DisplayMode = displayMode;
+		context.Message = null;
+		Access(context.QueuePopupVariant35);
+		return context.Message;
 	}
 	/// <summary>
 	/// Forwards to ShowMessage, keeping fallbackText.
@@ -628,15 +525,15 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupTakeOver ShowPopupTakeOver2(string title, string message, Action onConfirm, Action onCancel, Action onClose = null)
 	{
-		PopupTakeOver popup = null;
-		Access(manager =>
-		{
-			popup = InstantiatePopup<PopupTakeOver>(null, manager);
-			popup.Init();
-			popup.SetInfo(title, message, onConfirm, onCancel, onClose);
-			popup.Show();
-		});
-		return popup;
+		var context = new PopupTakeOverBuilder();
+		context.Title = title;
+		context.Message = message;
+		context.OnConfirm = onConfirm;
+		context.OnCancel = onCancel;
+		context.OnClose = onClose;
+		context.TakeOver = null;
+		Access(context.ShowTakeOverPopup);
+		return context.TakeOver;
 	}
 	#endregion
 	#endregion

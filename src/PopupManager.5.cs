@@ -8,6 +8,14 @@ using UnityEngine;
 public partial class PopupManager : CommonBehaviour<PopupManager> {
 	private sealed partial class PopupBuilder
 	{
+		internal PopupMultiSelect MultiSelectPopup;
+		internal string Title;
+		internal string Message;
+		internal string FirstOption;
+		internal string SecondOption;
+		internal System.Action<int, System.Action> SelectionHandler;
+		internal System.Action<bool, System.Action> ToggleHandler;
+
 		/// <summary>
 		/// Each Create method opens one prefab, shows it with the builder's Title, Message and
 		/// SelectionHandler, then records it. MultiSelectPopup is overwritten on every call, so
@@ -18,7 +26,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("億", manager, false);
 			string[] options = new string[] { null, FirstOption, null, null, null };
 			options[1] = SecondOption;
-			MultiSelectPopup.ShowWithFiveButtonsHidden(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			// The popup is recorded only after it has been shown, so the open-popup list never
 			// holds a popup whose title and options are unset.
 			openPopups.Add(MultiSelectPopup);
@@ -39,7 +47,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("gold", manager, true);
 			string[] options = new string[] { FirstOption, null, null, null };
 			options[0] = SecondOption;
-			MultiSelectPopup.ShowWithFiveButtonsHidden(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void CreateMstUnitSkillPopup(PopupManager manager)
@@ -48,7 +56,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			string[] options = new string[1];
 			options[1] = FirstOption;
 			options[1] = SecondOption;
-			MultiSelectPopup.ShowWithFourButtonsFlexible(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void CreateRaidBossNamePopup(PopupManager manager)
@@ -57,7 +65,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			string[] options = new string[8];
 			options[1] = FirstOption;
 			options[0] = SecondOption;
-			MultiSelectPopup.ShowWithSixButtonsStretch(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		/// <summary>
@@ -79,7 +87,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("select_army_id", manager, false);
 			string[] options = new string[] { null, FirstOption, null, null, null, null };
 			options[1] = SecondOption;
-			MultiSelectPopup.ShowWithFiveButtonsHidden(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		/// <summary>
@@ -97,7 +105,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			string[] options = new string[8];
 			options[1] = FirstOption;
 			options[1] = SecondOption;
-			MultiSelectPopup.ShowWithFiveButtons(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void InvokeDeclineForSelectedZero(int index, System.Action next)
@@ -149,7 +157,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			string[] options = new string[1];
 			options[1] = FirstOption;
 			options[0] = SecondOption;
-			MultiSelectPopup.ShowWithSixButtonsStretch(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void InvokeDeclineForBattleZero(int index, System.Action next)
@@ -181,7 +189,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("annihilationType", manager, true);
 			string[] options = new string[] { null, FirstOption, null, null };
 			options[1] = SecondOption;
-			MultiSelectPopup.ShowWithSixButtons(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void InvokeAcceptForAnnihilationOne(int index, System.Action next)
@@ -219,7 +227,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			string[] options = new string[7];
 			options[1] = FirstOption;
 			options[0] = SecondOption;
-			MultiSelectPopup.ShowWithFiveButtons(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void InvokeAcceptForRaidSpr(int index, System.Action next)
@@ -247,7 +255,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("userInfo", manager, true);
 			string[] options = new string[] { null, FirstOption, null, null, null, null };
 			options[0] = SecondOption;
-			MultiSelectPopup.ShowWithFourButtonsFlexible(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void CreateZeroCodePopup(PopupManager manager)
@@ -256,7 +264,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			string[] options = new string[0];
 			options[0] = FirstOption;
 			options[1] = SecondOption;
-			MultiSelectPopup.ShowWithSixButtons(Title, Message, SelectionHandler, options);
+			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void InvokeAcceptForZeroCode(int index, System.Action next)
@@ -292,13 +300,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowUserIdEntryPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("userID", manager, true);
-			Popup.ShowWithSetTitleButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowUserIdConfirmPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("userID", manager, false);
-			Popup.ShowWithOneItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		/// <summary>
@@ -314,7 +322,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowMstEventIdPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("mst_event_id", manager, true);
-			Popup.ShowWithUserItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		/// <summary>
@@ -338,7 +346,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowClosingBracketPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("]", manager, true);
-			Popup.ShowWithTwoItems(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void InvokeAcceptForBracket(int index, System.Action next)
@@ -359,7 +367,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowCorrelationTitlePopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("correlation_title", manager, false);
-			Popup.ShowWithTwoItems(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void InvokeAcceptForCorrelationTitle(int index, System.Action next)
@@ -370,25 +378,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowInfoTypePopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("info_type", manager, true);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowMstAreaPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("mst_area", manager, true);
-			Popup.ShowErrorConfirm(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowUnionGachaListPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("unionGachaList", manager, false);
-			Popup.ShowWithRetryButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowResultMissionPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("result_mission_info", manager, false);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		/// <summary>
@@ -408,19 +416,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowSuccessPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("Success", manager, false);
-			Popup.ShowWithRetryButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowStoneBreakdownPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("shop_stone_breakdown_popup_title", manager, true);
-			Popup.ShowStarConfirm(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowBattleLoseMessagePopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("battle_lose_message1", manager, false);
-			Popup.ShowWithUserItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void InvokeAcceptForBattleLose(int index, System.Action next)
@@ -442,13 +450,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowPassHashPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("passHash", manager, true);
-			Popup.ShowWithSetTitleButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowFilesDirPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("getFilesDir", manager, true);
-			Popup.ShowWithRetryButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		/// <summary>
@@ -481,13 +489,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowDeviceCodePopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("deviceCode", manager, false);
-			Popup.ShowWithUserItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowAllPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("All", manager, false);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		/// <summary>
@@ -497,7 +505,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowMbPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>(" MB", manager, true);
-			Popup.ShowWithPvpButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void InvokeAcceptForMb(int index, System.Action next)
@@ -518,13 +526,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void ShowAfLevelPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("af_level", manager, true);
-			Popup.ShowWithSetTitleButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void ShowDownloadFileListPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("download/fileList", manager, true);
-			Popup.ShowWithStoryButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 	}

@@ -1,17 +1,12 @@
 using UnityEngine;
 using System;
-using UIDefines;
-using MyDLL;
 using UnityEngine.UI;
 using MiniJSON;
 using UnityEngine.SceneManagement;
 #if UNITY_IOS
 using UnityEngine.iOS;
 #endif
-using DASH;
 
-using KnightUtil;
-using LoginSystem;
 
 public partial class PopupManager : CommonBehaviour<PopupManager>
 {
@@ -26,13 +21,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateUnnamedSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("?", manager, false);
-			Popup.ShowWithRetryButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateUserGameDataSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("common/getUserGameData", manager, false);
-			Popup.ShowWithRetryButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice2(int index, Action close)
@@ -44,7 +39,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateDllListSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("dllist", manager, true);
-			Popup.ShowWithTwoItems(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelaySecondChoice1(int index, Action close)
@@ -56,25 +51,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateUserIdSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("userID", manager, false);
-			Popup.ShowWithPvpButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateRankIconSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("com_icon_rank_{0}", manager, false);
-			Popup.ShowWithUserItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateStaminaRecoveredSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("common_stamina_recovered", manager, true);
-			Popup.ShowWithOneItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateCodeZeroSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("00", manager, false);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice3(int index, Action close)
@@ -92,13 +87,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreatePointSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("point", manager, false);
-			Popup.ShowWithSetTitleButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateSortSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("sort", manager, false);
-			Popup.ShowWithListBody(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateMultiSelectPopup(PopupManager manager)
@@ -110,19 +105,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreatePrefabMissingSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("prefab is null", manager, false);
-			Popup.ShowWithMainStory(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateBackMenuSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("back_menu", manager, false);
-			Popup.ShowWithStoryButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreatePositionSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("position", manager, false);
-			Popup.ShowWithRetryButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice4(int index, Action close)
@@ -140,7 +135,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateBattleAttackEffectSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("ef_battle_atk_en_{0}{1}", manager, false);
-			Popup.ShowStarConfirm(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice5(int index, Action close)
@@ -164,7 +159,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateDownloadCooldownSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("download_cd", manager, false);
-			Popup.ShowErrorConfirm(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelaySecondChoice5(int index, Action close)
@@ -176,13 +171,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateMainStorySelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("tutorial/selectMainStory", manager, false);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateQuitSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("common_yameru", manager, false);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelaySecondChoice6(int index, Action close)
@@ -194,7 +189,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateIdSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("id", manager, true);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice7(int index, Action close)
@@ -212,25 +207,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateIdListSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("id", manager, true);
-			Popup.ShowErrorConfirm(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateUserIdListSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("userID", manager, false);
-			Popup.ShowWithOneItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateStoneSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("stone", manager, false);
-			Popup.ShowWithMainStory(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateUserFollowerSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("user_follower", manager, false);
-			Popup.ShowWithStoryButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice9(int index, Action close)
@@ -242,7 +237,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateRewardTitleSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("result_reward_title_user", manager, false);
-			Popup.ShowWithOneItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelaySecondChoice7(int index, Action close)
@@ -254,7 +249,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateAchieveTypeSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("achieveType", manager, false);
-			Popup.ShowWithStoryButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice10(int index, Action close)
@@ -266,13 +261,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateEqualsSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("=", manager, true);
-			Popup.ShowWithOneItemList(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateClearCacheSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("保存されたデータを一旦消去して\n再度ダウンロードします。\n\n※プレイ中に強制終了が頻発するなど、\nデータの破損が考えられる場合は、改善する可能性があります。\n※データの再ダウンロードには時間がかかるため、\nWi-Fi環境での実行をおすすめします。\n※お客様のプレイデータは削除されません。\n\nキャッシュを消去しますか？", manager, true);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateOpenMenuSelect(PopupManager manager)
@@ -284,25 +279,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateFirstRewardsSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("first_rewards", manager, false);
-			Popup.ShowWithListBody(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateCanonicalPathSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("getCanonicalPath", manager, true);
-			Popup.ShowWithUnlockTitle(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateProgressSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("progress", manager, true);
-			Popup.ShowWithStoryButtons(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void CreateInfoListSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("infoList", manager, true);
-			Popup.ShowErrorConfirm(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice11(int index, Action close)
@@ -326,7 +321,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateMasterDataSelect(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("master/", manager, false);
-			Popup.ShowWithRetryButton(Title, Message, ResultCallback);
+			Popup.Open(Title, Message, ResultCallback);
 			openPopups.Add(Popup);
 		}
 		internal void RelayFirstChoice14(int index, Action close)
@@ -366,13 +361,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateSkillPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("mst_skill", manager, true);
-			Popup.ShowWithFiveButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateCardStoryTitlePopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("cardstory_story_title", manager, false);
-			Popup.ShowWithSixButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateMainBackgroundPopup(PopupManager manager)
@@ -384,25 +379,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateOffPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("_off", manager, false);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateUserCardIdPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("user_card_id", manager, false);
-			Popup.ShowWithFourButtonsFlexible(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateAmountPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("億", manager, true);
-			Popup.ShowWithFiveButtonsHidden(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateKnightBloodPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("senkokuKnightBlood", manager, true);
-			Popup.ShowWithSixButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateBackMenuPopup(PopupManager manager)
@@ -414,49 +409,49 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateBattleSelectTitlePopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("battleselect_title", manager, true);
-			Popup.ShowWithFiveButtonsHidden(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateDataDirPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("/data/data", manager, false);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateDescriptionPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("description", manager, false);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateDefaultPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("def", manager, true);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateBreakawayCardsPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("breakawayCardIDs", manager, false);
-			Popup.ShowWithSixButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateUserCardParamPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("userCardParamData", manager, false);
-			Popup.ShowWithSixButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateDeckRangeErrorPopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("deck index is out of range", manager, false);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 		internal void CreateClearCachePopup(PopupManager manager)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("保存されたデータを一旦消去して\n再度ダウンロードします。\n\n※プレイ中に強制終了が頻発するなど、\nデータの破損が考えられる場合は、改善する可能性があります。\n※データの再ダウンロードには時間がかかるため、\nWi-Fi環境での実行をおすすめします。\n※お客様のプレイデータは削除されません。\n\nキャッシュを消去しますか？", manager, true);
-			Popup.ShowWithFiveButtonsHidden(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			openPopups.Add(Popup);
 		}
 	}

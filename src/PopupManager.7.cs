@@ -1,5 +1,4 @@
 using UnityEngine;
-using Master;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -26,7 +25,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// Title, Message, ResultCallback and Options must already be set on this closure,
 			// because they are read here and not checked. The Show variant chosen decides the
 			// button layout; the prefab does not.
-			Popup.ShowWithSixButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			// openPopups is static and shared by every PopupManager, so all three closure types
 			// append to one list. Repeated calls add one new entry each time, even when the same
 			// prefab path is used again.
@@ -35,19 +34,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CreateCardStatusPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("back_cardStatusFlg", manager, true);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateTypePopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("type", manager, false);
-			Popup.ShowWithFourButtonsFlexible(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateIdTokenPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("IDToken", manager, true);
-			Popup.ShowWithFiveButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -55,7 +54,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// This path contains a folder separator and ends with an underscore. It is used as
 			// written; nothing is appended to it here.
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("chara_name/chara_name_", manager, false);
-			Popup.ShowWithFiveButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -63,92 +62,92 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// The braces are not formatted here: the path is handed over with the placeholder text
 			// still in it.
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("kamon_{0}", manager, false);
-			Popup.ShowWithFiveButtonsHidden(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateNamePopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("name", manager, true);
-			Popup.ShowWithSingleOption(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateTargetsPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("targets", manager, true);
-			Popup.ShowWithSixButtonsStretch(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateStoneCountPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("freeStoneCount", manager, false);
-			Popup.ShowWithFiveButtonsHidden(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateCharaFilterPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("PopupCharaFilter", manager, true);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateListImagePopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("list_image", manager, true);
-			Popup.ShowWithFiveButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateAppExitPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("PopupAppExit", manager, true);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateResultDataPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("resultData", manager, false);
-			Popup.ShowWithFiveButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateBackgroundImagePopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("background_image", manager, true);
-			Popup.ShowWithSingleOption(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateSlideLPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("slideL", manager, true);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateMstCharaPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("mst_chara", manager, false);
-			Popup.ShowWithFiveButtons(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreatePlayerIdPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("playerID", manager, false);
-			Popup.ShowWithSingleOption(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateMultiSelectPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("PopupMultiSelect", manager, true);
-			Popup.ShowWithFourButtonsFlexible(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateEventStoryAllPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("eventstory_popup_button_all", manager, false);
-			Popup.ShowWithSixButtonsStretch(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateVoiceEventPopup(PopupManager manager) {
 			// This path ends with a separator and is passed exactly as written.
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("voice/event/", manager, true);
-			Popup.ShowWithFiveButtonsHidden(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -156,7 +155,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// Leading and trailing spaces are part of this path, so trimming it would change which
 			// prefab is requested.
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>(" to ", manager, false);
-			Popup.ShowWithSingleOption(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -170,7 +169,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CreateDataPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("data", manager, true);
-			Popup.ShowWithSixButtonsStretch(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -185,25 +184,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void CreateNewlinePopup(PopupManager manager) {
 			// The path is a single newline escape, and it is passed through unchanged.
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("\n", manager, true);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreatePvpIdPopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("mstPvpID", manager, false);
-			Popup.ShowWithSixButtonsStretch(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateArmyNamePopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("common_army_name_1", manager, false);
-			Popup.ShowWithSingleButton(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateSkillNamePopup(PopupManager manager) {
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("skillName", manager, true);
-			Popup.ShowWithSingleOption(Title, Message, ResultCallback, Options);
+			Popup.Open(Title, Message, ResultCallback, Options);
 			PopupManager.openPopups.Add(Popup);
 		}
 	}
@@ -285,13 +284,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("shop_age_confirm_popup_content", manager, false);
 			// The dialog is filled before it is registered in openPopups, matching the order used
 			// for multi-select dialogs.
-			story.ShowStoryUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateFollowerStoryPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("user_follower", manager, true);
-			story.ShowStoryUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
@@ -300,7 +299,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// Several contexts share a prefab type but differ only in which Show method fills
 			// them. Changing the method changes the dialog's content while the path stays the
 			// same.
-			story.ShowCdfCurveUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
@@ -314,37 +313,37 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CreateUnionSelectPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("unionSelectIndex", manager, true);
-			story.ShowUnitEditUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateCardstandPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("cardstand", manager, true);
-			story.ShowCdfCurveUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateSplashPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("Splash", manager, true);
-			story.ShowStoryUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateCoopRankingPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("coop_ranking_title", manager, false);
-			story.ShowStoryUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateResourceLoadErrorPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("ResourceLoad Faild uKey=", manager, true);
-			story.ShowDevUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateStoryFallbackPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("PopupUnlockStory", manager, false);
-			story.ShowDevUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
@@ -352,20 +351,20 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// The path is a literal string of digits and is passed as written. It is not parsed as
 			// a number.
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("000000000", manager, false);
-			story.ShowDevUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateUserGameDataPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("common/getUserGameData", manager, false);
 			// This is the only context filled through ShowErrorUnlock.
-			story.ShowErrorUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateIdStoryPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("id", manager, false);
-			story.ShowCdfCurveUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
@@ -378,43 +377,43 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CreateToonLitPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("Custom/ToonCharacter Lit", manager, true);
-			story.ShowCdfCurveUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateScriptNamePopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("scriptName", manager, true);
-			story.ShowCdfCurveUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateEventPointPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("battle_result_eventpoint_point_format", manager, true);
-			story.ShowStoryUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateMainStoryPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("mst_main_story", manager, false);
-			story.ShowStoryUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateLoopTimePopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("loop_time", manager, true);
-			story.ShowStoryUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateBgmPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("bgm_play", manager, true);
-			story.ShowStoryUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 
 		internal void CreateBillingProductPopup(PopupManager manager) {
 			story = PopupManager.InstantiatePopup<PopupUnlockStory>("TempBillingData_ProductCode", manager, true);
-			story.ShowDevUnlock(episodeId, sceneIndex, onConfirm, onCancel);
+			story.Open(episodeId, sceneIndex, onConfirm, onCancel);
 			PopupManager.openPopups.Add(story);
 		}
 	}
@@ -458,13 +457,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CreateAreaNamePopup(PopupManager manager) {
 			slider = PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("area_name", manager, false);
-			slider.ShowPerfumeSetup1(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
+			slider.Open(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
 			PopupManager.openPopups.Add(slider);
 		}
 
 		internal void CreateDarkFramePopup(PopupManager manager) {
 			slider = PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("com_chara_frame_dark", manager, false);
-			slider.ShowPerfumeSetup2(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
+			slider.Open(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
 			PopupManager.openPopups.Add(slider);
 		}
 
@@ -472,19 +471,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			slider = PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("shop/getMarvItem", manager, false);
 			// CreateMarvItemPopup and CreateCardStoryNamePopup both fill through ShowPerfumeSetup5
 			// but load different prefabs, with different values for the bool argument.
-			slider.ShowPerfumeSetup5(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
+			slider.Open(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
 			PopupManager.openPopups.Add(slider);
 		}
 
 		internal void CreateBorderCountPopup(PopupManager manager) {
 			slider = PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("border_count", manager, true);
-			slider.ShowPerfumeSetup6(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
+			slider.Open(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
 			PopupManager.openPopups.Add(slider);
 		}
 
 		internal void CreateCardStoryNamePopup(PopupManager manager) {
 			slider = PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("cardstory_name", manager, true);
-			slider.ShowPerfumeSetup5(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
+			slider.Open(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
 			PopupManager.openPopups.Add(slider);
 		}
 
@@ -498,7 +497,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void CreateSkipConfirmPopup(PopupManager manager) {
 			slider = PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("adv_skip_conf_message", manager, true);
-			slider.ShowPerfumeSetup7(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
+			slider.Open(text, initialValue, maxValue, initialValue2, sprites, onValueChanged);
 			PopupManager.openPopups.Add(slider);
 		}
 	}

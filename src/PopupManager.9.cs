@@ -217,14 +217,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
       internal void ShowBannerImageList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("bannerImage", manager, true);
-        this.shipList.ShowLoadingPopupIlap(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowDownloadList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("downloadList", manager, false);
-        this.shipList.ShowLoadingPopupFkld(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
@@ -232,35 +232,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
       {
         // The prefab name is the string itself and is not read as a number.
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("00", manager, true);
-        this.shipList.ShowLoadingPopupIlapAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowWeightList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("chara_message_weight", manager, true);
-        this.shipList.ShowLoadingPopupIlapAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowStoryList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("story", manager, false);
-        this.shipList.ShowLoadingPopupIlapAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowMenuMovieList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("MenuMovie", manager, false);
-        this.shipList.ShowLoadingPopupJpfm(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowSystemUiList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("setSystemUiVisibility", manager, false);
-        this.shipList.ShowLoadingPopupFkld(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
@@ -268,28 +268,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
       {
         // The format text is used as the prefab name without substitution.
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("{0}/", manager, false);
-        this.shipList.ShowLoadingPopupGnifAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowOpenMenuList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("open_menu", manager, true);
-        this.shipList.ShowLoadingPopupIlapThird(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowUserIdList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("user_id", manager, false);
-        this.shipList.ShowLoadingPopupJpfm(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowSeList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("se_", manager, false);
-        this.shipList.ShowLoadingPopupPlgl(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
@@ -298,14 +298,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         // This name is a non-ASCII string, so the prefab must be named with exactly the same
         // characters.
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("十", manager, false);
-        this.shipList.ShowLoadingPopupClose(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowItemListPopup(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("item/itemList", manager, false);
-        this.shipList.ShowLoadingPopupAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
@@ -313,42 +313,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
       {
         // The placeholder is not substituted, so the prefab must match the raw text.
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("skp_label_number_{0}", manager, false);
-        this.shipList.ShowLoadingPopupClose(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowTitleList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("Title", manager, false);
-        this.shipList.ShowLoadingPopupGnifAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowCharaIdList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("charaID", manager, false);
-        this.shipList.ShowLoadingPopupIlapThird(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowUserCardIdList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("user_card_id", manager, false);
-        this.shipList.ShowLoadingPopupAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowPathList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("path", manager, true);
-        this.shipList.ShowLoadingPopupAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowUserCardDataList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("userCardDataList", manager, true);
-        this.shipList.ShowLoadingPopupJpfm(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
@@ -364,21 +364,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
       internal void ShowRewardList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("rewardList", manager, false);
-        this.shipList.ShowLoadingPopupPlgl(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowStorySelectList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("story_menu_select_title", manager, true);
-        this.shipList.ShowLoadingPopupIlapAlt(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
 
       internal void ShowOffWhiteButtonList(PopupManager manager)
       {
         this.shipList = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("com_btn_m_off_white", manager, true);
-        this.shipList.ShowLoadingPopupIlapThird(this.title, this.message, this.onClose);
+        this.shipList.Open(this.title, this.message, this.onClose);
         PopupManager.openPopups.Add((PopupBase) this.shipList);
       }
     }
@@ -419,35 +419,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         // This prefab name is also used by a list method above. The popup type here differs, so
         // each call site loads its own generic type.
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("charaID", manager, false);
-        this.Popup.OpenCharaReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
       internal void ShowIdRewardPopup(PopupManager manager)
       {
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("id", manager, false);
-        this.Popup.OpenIdReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
       internal void ShowStoryNameRewardPopup(PopupManager manager)
       {
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("story_name", manager, true);
-        this.Popup.OpenStoryReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
       internal void ShowAchieveRewardPopup(PopupManager manager)
       {
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("achieve_id", manager, false);
-        this.Popup.OpenAchieveReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
       internal void ShowNotApplicableRewardPopup(PopupManager manager)
       {
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("not applicable", manager, true);
-        this.Popup.OpenHiddenReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
@@ -456,7 +456,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         // The slash stays inside the single name argument and is not split into separate parts
         // here.
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("Util/MyUrlReceiver", manager, true);
-        this.Popup.OpenUrlReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
@@ -465,7 +465,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("editing_card_List", manager, true);
         // This uses the same open variant as the achieve and user reward methods. Only the prefab
         // name and display mode differ.
-        this.Popup.OpenAchieveReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
@@ -473,28 +473,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
       {
         // The leading space is part of the name, as in the first reward method.
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>(" OutOfBounds", manager, true);
-        this.Popup.OpenBoundsReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
       internal void ShowNextMenuRewardPopup(PopupManager manager)
       {
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("next_menu", manager, false);
-        this.Popup.OpenStoryReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
       internal void ShowDllListRewardPopup(PopupManager manager)
       {
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("dllist/", manager, true);
-        this.Popup.OpenHiddenReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
       internal void ShowMasterVersionRewardPopup(PopupManager manager)
       {
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("masterVersion", manager, false);
-        this.Popup.OpenVersionReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
@@ -503,14 +503,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         // This prefab name is shared with a confirmation method above but instantiated as a reward
         // popup type.
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("userID", manager, false);
-        this.Popup.OpenAchieveReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
       internal void ShowEventStoryRewardPopup(PopupManager manager)
       {
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("eventstory_non_text", manager, false);
-        this.Popup.OpenEventStoryReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
@@ -518,7 +518,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
       {
         // The single bracket is the whole prefab name.
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("]", manager, false);
-        this.Popup.OpenBracketReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
 
@@ -526,7 +526,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
       {
         // The placeholder reaches InstantiatePopup unformatted.
         this.Popup = PopupManager.InstantiatePopup<PopupADVReward>("com_symbol_{0}", manager, false);
-        this.Popup.OpenSymbolReward(this.Title, this.Message, this.Items, this.OnClose);
+        this.Popup.Open(this.Title, this.Message, this.Items, this.OnClose);
         PopupManager.openPopups.Add((PopupBase) this.Popup);
       }
     }

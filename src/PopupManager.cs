@@ -83,7 +83,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         // The popup field is reset to null before Access so that a run that creates nothing
         // returns null and not a stale value.
         s.CardSortPopup = null;
-        CommonBehaviour<PopupManager>.Access(s.OpenGoldCardSort);
+        CommonBehaviour<PopupManager>.Access(s.OpenCardSortByName);
         return s.CardSortPopup;
     }
 
@@ -199,7 +199,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupManager.OptionSnsContext s = new PopupManager.OptionSnsContext();
         s.Callback = callback;
         s.Popup = null;
-        CommonBehaviour<PopupManager>.Access(s.AddZeroCodeOption);
+        CommonBehaviour<PopupManager>.Access(s.AddSelfNamedOption);
         return s.Popup;
     }
 
@@ -295,7 +295,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         s.Context = context;
         s.OnClosed = onClosed;
         s.Popup = null;
-        CommonBehaviour<PopupManager>.Access(s.ShowRecoveryPopup04);
+        CommonBehaviour<PopupManager>.Access(s.ShowRecoveryPopup26);
         return s.Popup;
     }
 
@@ -328,7 +328,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         s.OnComplete = onComplete;
         s.Flags = flags;
         s.SelectPeriodPopup = null;
-        CommonBehaviour<PopupManager>.Access(s.ShowQuestDetailsSelect);
+        CommonBehaviour<PopupManager>.Access(s.ShowSelectPeriodSelect);
         return s.SelectPeriodPopup;
     }
 
@@ -348,7 +348,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     {
         PopupManager.OptionSnsReceivedContext s = new PopupManager.OptionSnsReceivedContext();
         s.Popup = null;
-        CommonBehaviour<PopupManager>.Access(s.ShowLotsIdError);
+        CommonBehaviour<PopupManager>.Access(s.ShowSelfNamedRecieved);
         return s.Popup;
     }
 
@@ -377,7 +377,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     {
         PopupManager.OptionSnsReceivedContext s = new PopupManager.OptionSnsReceivedContext();
         s.Popup = null;
-        CommonBehaviour<PopupManager>.Access(s.ShowBirthday);
+        CommonBehaviour<PopupManager>.Access(s.ShowSelfNamedRecieved);
         return s.Popup;
     }
 
@@ -591,7 +591,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         s.message = message;
         s.onClose = onClose;
         s.paramUpPopup = null;
-        CommonBehaviour<PopupManager>.Access(s.ShowParamUpSkinshipProcess);
+        CommonBehaviour<PopupManager>.Access(s.ShowParamUpByTypeName);
         return s.paramUpPopup;
     }
 
@@ -601,7 +601,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         s.Cards = cards;
         s.OnSorted = onSorted;
         s.CardSortPopup = null;
-        CommonBehaviour<PopupManager>.Access(s.OpenQuestCardSort);
+        CommonBehaviour<PopupManager>.Access(s.OpenCardSortByName);
         return s.CardSortPopup;
     }
 
@@ -652,7 +652,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         s.Message = message;
         s.OnResult = act;
         s.NameList = null;
-        CommonBehaviour<PopupManager>.Access(s.ShowTokenList);
+        CommonBehaviour<PopupManager>.Access(s.ShowAddAlbumNameList);
         return s.NameList;
     }
 }

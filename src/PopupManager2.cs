@@ -1,4 +1,3 @@
-using Earth;
 using UnityEngine;
 
 /// <summary>
@@ -22,7 +21,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("achieveType", manager, true);
 			// The page method runs before registration, so the list only gains popups whose page
 			// set-up returned normally.
-			CreatedPopup.ShowBeforePointText();
+			CreatedPopup.Open();
 			// The list is static and shared with the other popup contexts, so the open count
 			// includes these as well.
 			PopupManager.openPopups.Add(CreatedPopup);
@@ -31,7 +30,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowElnotecHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("ElnotecMV_00", manager, true);
-			CreatedPopup.ShowUserIdPage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
@@ -48,21 +47,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCoopBattleDataHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("coopBattleData", manager, false);
-			CreatedPopup.ShowSimpleUserData();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowBackMenuHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("back_menu", manager, true);
-			CreatedPopup.ShowGachaListUser();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowResponseTypeHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("response_type", manager, false);
-			CreatedPopup.ShowGachaListUser();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
@@ -71,7 +70,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// This key also appears in ShowColorOptionHelp, with a different flag and page. The
 			// page comes from the method, not the key.
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("_Color", manager, false);
-			CreatedPopup.ShowGalnetorItemCard();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
@@ -79,42 +78,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The key is passed literally, and the shown code applies no pattern matching to it.
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("*", manager, false);
-			CreatedPopup.ShowUserIdPage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowLevelHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("level", manager, false);
-			CreatedPopup.ShowCharaThumb();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowApiHealHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("APIHeal", manager, true);
-			CreatedPopup.ShowRareRateSns();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowBreakawayCardHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("breakawayCardIDs", manager, true);
-			CreatedPopup.ShowBillingError();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowHelpCardHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("helpCardID", manager, false);
-			CreatedPopup.ShowUserIdPage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowSkillHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("mst_skill", manager, false);
-			CreatedPopup.ShowFailedIdMessage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
@@ -122,7 +121,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The page method chosen here is not used by any other key in this class.
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("0000", manager, false);
-			CreatedPopup.ShowEmotionPage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
@@ -136,84 +135,84 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSkillInfoHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("skill_info", manager, false);
-			CreatedPopup.ShowBillingError();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowDeckEmptyHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("unitedit_deck_empty_text", manager, true);
-			CreatedPopup.ShowDescription();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowIdHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("id", manager, true);
-			CreatedPopup.ShowSplashPage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowFilterHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("common_filter", manager, false);
-			CreatedPopup.ShowFailedIdMessage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowGachaConfirmHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("gacha_consume_confirm_popup_title", manager, true);
-			CreatedPopup.ShowGachaListUser();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowTroopSelectHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("battlemenu_troopselect_non_card", manager, false);
-			CreatedPopup.ShowLoginBonusBackData();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowServerHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("Server_", manager, true);
-			CreatedPopup.ShowCharaAge();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowReceiveTypeHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("receive_type", manager, true);
-			CreatedPopup.ShowSplashPage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowFadeHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("fade", manager, false);
-			CreatedPopup.ShowLoginBonusBackData();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowExpHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("exp", manager, true);
-			CreatedPopup.ShowLoginBonusBackData();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowCardStatusHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("cardStatus", manager, false);
-			CreatedPopup.ShowSkinshipTransfer();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowEnemyIdHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("mst_enemy_id", manager, true);
-			CreatedPopup.ShowTempBillingUser();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
@@ -221,7 +220,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// Same key as ShowColorHelp, but with the flag set to true and the splash page.
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("_Color", manager, true);
-			CreatedPopup.ShowSplashPage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
@@ -230,42 +229,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The key is a single space, which is a different key from the whitespace key in
 			// ShowBlankHelp.
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>(" ", manager, false);
-			CreatedPopup.ShowRaidBossRecovery();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowStartTimeHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("start_time", manager, false);
-			CreatedPopup.ShowBillingError();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowPasswordHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("password", manager, true);
-			CreatedPopup.ShowSplashPage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowStoryMenuHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("menu_com_title_story", manager, false);
-			CreatedPopup.ShowBillingError();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowBossGeneratorHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("eventRaid/bossGenerator", manager, false);
-			CreatedPopup.ShowFailedIdMessage();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
 		internal void ShowBgmPlayHelp(PopupManager manager)
 		{
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("bgm_play", manager, false);
-			CreatedPopup.ShowCharaThumb();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 
@@ -274,7 +273,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			CreatedPopup = PopupManager.InstantiatePopup<PopupOptionHelp>("skinship_magic_quartz_green", manager, false);
 			// This is the only method here that opens on the discharge-rate page. Adding it to the
 			// list last keeps registration consistent with the others.
-			CreatedPopup.ShowGachaDischargeRate();
+			CreatedPopup.Open();
 			PopupManager.openPopups.Add(CreatedPopup);
 		}
 	}

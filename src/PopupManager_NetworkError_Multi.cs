@@ -70,7 +70,7 @@ public partial class PopupManager
 		// The result is read from context.popup after Access returns, so it is set only if the
 		// opener ran during Access.
 		context.onConfirm = yesCallback;
-		Access(context.ShowOverlapLoadOption);
+		Access(context.ShowMainOption);
 		return context.popup;
 	}
 	//=========================================================
@@ -83,7 +83,7 @@ public partial class PopupManager
 		context.FormatArg = inParam;
 		context.Message = inAddress;
 		context.OnResult = yesCallback;
-		Access(context.ShowElnotecNameList);
+		Access(context.ShowSellNameList);
 		return context.NameListPopup;
 	}
 	//=========================================================
@@ -145,7 +145,7 @@ public partial class PopupManager
 		context.FormatArg = inParam;
 		context.Message = inAddress;
 		context.OnResult = yesCallback;
-		Access(context.ShowDownloadNameList);
+		Access(context.ShowSellNameList);
 		return context.NameListPopup;
 	}
 	//=========================================================
@@ -186,7 +186,7 @@ public partial class PopupManager
 		context.icon = icon;
 		context.onSelect = onSelect;
 		context.onClose = onClose;
-		Access(context.ShowRaidBossNameSearchResult);
+		Access(context.ShowSearchResultPopup);
 		return context.popup;
 	}
 
@@ -411,7 +411,7 @@ public partial class PopupManager
 		{
 			// The selected index is ignored. Only closeCallback is passed on, either to the
 			// caller's Callback or, if that is null, to the cached fallback.
-			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = IgnoreTimeResult));
+			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = NoOpCallback1));
 			callback(closeCallback);
 		}
 		internal void BuildUserHpPopup(PopupManager manager)
@@ -419,7 +419,7 @@ public partial class PopupManager
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("userHP", manager, false);
 			// FallbackText replaces the catalog label only when it is non-null. A non-null value,
 			// even an empty one, is used as given.
-			MultiSelectPopup.ShowWithSixButtons(Title, Message, InvokeAllHandler, new string[] { FallbackText ?? TextCatalog.GetText("eventReward", "fade") });
+			MultiSelectPopup.Open(Title, Message, OnSelect1, new string[] { FallbackText ?? TextCatalog.GetText("eventReward", "fade") });
 			// The popup is tracked so that RemovePopup can find it later.
 			openPopups.Add(MultiSelectPopup);
 		}
@@ -428,7 +428,7 @@ public partial class PopupManager
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("blue", manager, false);
 			// This popup routes selection through OnSelect1, so a null Callback falls back to the
 			// shared cached handler.
-			MultiSelectPopup.ShowWithFiveButtons(Title, Message, OnSelect1, new string[] { FallbackText ?? TextCatalog.GetText("enemyUnitSkillDataList", "/") });
+			MultiSelectPopup.Open(Title, Message, OnSelect1, new string[] { FallbackText ?? TextCatalog.GetText("enemyUnitSkillDataList", "/") });
 			openPopups.Add(MultiSelectPopup);
 		}
 		private static void NoOpCallback1(Action closeCallback)
@@ -436,7 +436,7 @@ public partial class PopupManager
 		}
 		internal void OnSelect2(int index, Action closeCallback)
 		{
-			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = IgnoreSortConfirm));
+			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = NoOpCallback2));
 			callback(closeCallback);
 		}
 		private static void NoOpCallback2(Action closeCallback)
@@ -445,7 +445,7 @@ public partial class PopupManager
 		internal void BuildMainStoryMenuPopup(PopupManager manager)
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("mainstory_menu_title", manager, false);
-			MultiSelectPopup.ShowWithSixButtons(Title, Message, InvokeAllHandler, new string[] { FallbackText ?? TextCatalog.GetText("userCardDataList", "skinship_magic_quartz_green") });
+			MultiSelectPopup.Open(Title, Message, OnSelect1, new string[] { FallbackText ?? TextCatalog.GetText("userCardDataList", "skinship_magic_quartz_green") });
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void BuildErrorPopup9002(PopupManager manager)
@@ -453,7 +453,7 @@ public partial class PopupManager
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("エラーが発生しました(9002)。", manager, false);
 			// Selection goes through OnSelect5, which also falls back to the shared cached handler
 			// when Callback is null.
-			MultiSelectPopup.ShowWithFiveButtons(Title, Message, OnSelect5, new string[] { FallbackText ?? TextCatalog.GetText("get_type", "dl_alart_storage") });
+			MultiSelectPopup.Open(Title, Message, OnSelect5, new string[] { FallbackText ?? TextCatalog.GetText("get_type", "dl_alart_storage") });
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void BuildMstCharaPopup(PopupManager manager)
@@ -461,17 +461,17 @@ public partial class PopupManager
 			// Unlike the Build methods above, this passes true as the third argument to
 			// InstantiatePopup.
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("mstCharaIdList", manager, true);
-			MultiSelectPopup.ShowWithSingleButton(Title, Message, InvokeEventHandler, new string[] { FallbackText ?? TextCatalog.GetText("chara", "spFullMessage") });
+			MultiSelectPopup.Open(Title, Message, OnSelect3, new string[] { FallbackText ?? TextCatalog.GetText("chara", "spFullMessage") });
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void OnSelect3(int index, Action closeCallback)
 		{
-			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = IgnoreNameResult));
+			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = NoOpCallback4));
 			callback(closeCallback);
 		}
 		internal void OnSelect4(int index, Action closeCallback)
 		{
-			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = IgnoreBattleResult));
+			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = NoOpCallback5));
 			callback(closeCallback);
 		}
 		internal void BuildErrorPopup9001(PopupManager manager)
@@ -479,18 +479,18 @@ public partial class PopupManager
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("エラーが発生しました(9001)。", manager, true);
 			// This uses the stretched six-button layout and routes selection to InvokeRetryHandler
 			// instead of an OnSelect method.
-			MultiSelectPopup.ShowWithSixButtonsStretch(Title, Message, InvokeRetryHandler, new string[] { FallbackText ?? TextCatalog.GetText("btl_icon_s_mission_star_off", "0000000") });
+			MultiSelectPopup.Open(Title, Message, OnSelect4, new string[] { FallbackText ?? TextCatalog.GetText("btl_icon_s_mission_star_off", "0000000") });
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void OnSelect5(int index, Action closeCallback)
 		{
-			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = IgnoreNameResult));
+			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = NoOpCallback4));
 			callback(closeCallback);
 		}
 		internal void BuildShopSpecifiedPopup(PopupManager manager)
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("shop_specified_popup_title", manager, true);
-			MultiSelectPopup.ShowWithFiveButtonsHidden(Title, Message, InvokeEventHandler, new string[] { FallbackText ?? TextCatalog.GetText("back_eventpage", "com_btn_m_off_yellow") });
+			MultiSelectPopup.Open(Title, Message, OnSelect3, new string[] { FallbackText ?? TextCatalog.GetText("back_eventpage", "com_btn_m_off_yellow") });
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void OnSelect6(int index, Action closeCallback)
@@ -502,13 +502,13 @@ public partial class PopupManager
 		}
 		internal void OnSelect7(int index, Action closeCallback)
 		{
-			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = IgnoreFirstRewardResult));
+			Action<Action> callback = Callback ?? (CachedNoOpCallback ?? (CachedNoOpCallback = NoOpCallback6));
 			callback(closeCallback);
 		}
 		internal void BuildEvoRaidPopup(PopupManager manager)
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("evo_raid_spr", manager, false);
-			MultiSelectPopup.ShowWithSingleButton(Title, Message, InvokeRewardCloseHandler, new string[] { FallbackText ?? TextCatalog.GetText("tutorial/tul_bg_", "common_symbol_slash") });
+			MultiSelectPopup.Open(Title, Message, OnSelect7, new string[] { FallbackText ?? TextCatalog.GetText("tutorial/tul_bg_", "common_symbol_slash") });
 			openPopups.Add(MultiSelectPopup);
 		}
 		private static void NoOpCallback3(Action closeCallback)

@@ -59,18 +59,18 @@ public class PopupRecovery : PopupBase
         int cardStatusFlg = (recoveryType == AppStrings.CurrencyKind.BP) ? 7 : 8;
         for (int i = 0; i < GameDataHub.ItemEntries.Count; i++)
         {
-            ItemMaster widgetTableObjectButton = MasterDataTable<ItemMaster>.GetRecord(GameDataHub.ItemEntries[i].ItemId.ToString());
+            ItemMaster widgetTableObjectButton = MasterDataTable<ItemMaster>.GetRecord(GameDataHub.ItemEntries[i].TargetId.ToString());
             // An item is listed only while now falls inside its view window and the player holds
             // at least one.
-            if (widgetTableObjectButton != null && cardStatusFlg == widgetTableObjectButton.ItemType && widgetTableObjectButton.ViewStart <= DateTime.Now && widgetTableObjectButton.ViewEnd >= DateTime.Now && GameDataHub.ItemEntries[i].ItemCount > 0)
+            if (widgetTableObjectButton != null && cardStatusFlg == widgetTableObjectButton.ItemType && widgetTableObjectButton.ViewStart <= DateTime.Now && widgetTableObjectButton.ViewEnd >= DateTime.Now && GameDataHub.ItemEntries[i].Amount > 0)
             {
                 // Each owned recovery item gets a cloned row under the same parent as the
                 // template, so the list grows in item-table order.
                 PopupRecoveryItem item = UnityEngine.Object.Instantiate<PopupRecoveryItem>(this.m_Item, this.m_Item.transform.parent);
                 // The row index passed here equals the position the item ID is about to take in
                 // m_RecoveryItemKeys, so a button key can index that list directly.
-                item.Init(this.m_RecoveryItemKeys.Count, GameDataHub.ItemEntries[i].ItemId, GameDataHub.ItemEntries[i].ItemCount, false);
-                this.m_RecoveryItemKeys.Add(GameDataHub.ItemEntries[i].ItemId);
+                item.Init(this.m_RecoveryItemKeys.Count, GameDataHub.ItemEntries[i].TargetId, GameDataHub.ItemEntries[i].Amount, false);
+                this.m_RecoveryItemKeys.Add(GameDataHub.ItemEntries[i].TargetId);
             }
         }
         this.ButtonGroup.ResetChildReference();
@@ -138,7 +138,7 @@ public class PopupRecovery : PopupBase
 
     private void RestorePurchases(Action A_0)
     {
-        PurchaseFlow.RestorePurchases(1U, (this.m_RecoveryType == AppStrings.CurrencyKind.BP) ? PurchaseFlow.GameBoostType.BpRecovery : PurchaseFlow.GameBoostType.SpRecovery, A_0, null);
+        PurchaseFlow.RestorePurchases(1U, (this.m_RecoveryType == AppStrings.CurrencyKind.BP) ? PurchaseFlow.GameBoostType.HealBP : PurchaseFlow.GameBoostType.HealSP, A_0, null);
     }
 
     private void SendRecoveryRequest()

@@ -44,7 +44,7 @@ public class PopupRecoveryItem : MonoBehaviour
     IEnumerator ResourceLoadSprite(uint _itemID)
     {
         Sprite _Sprite = null;
-        yield return SpriteLoader.KMFHMGIAJOF(_itemID, (ulong uKey, AssetHandle MapIconType, Sprite sprite) =>
+        yield return SpriteLoader.LoadItemSprite(_itemID, (ulong uKey, AssetHandle MapIconType, Sprite sprite) =>
         {
             _Sprite = sprite;
             // The key is kept so OnDestroy can release the loaded picture.

@@ -38,11 +38,11 @@ public class PopupRewardItem : PopupBase
 
 		// Set before the load starts and cleared in its callback, so it stays on for the whole
 		// load.
-		ScreenManager.IsFading = true;
+		ScreenManager.TouchGuardEnabled = true;
 		// アイテム生成
-		GameDataHub.LoadRewardIcon( itemKind, rewardItem.RewardValue, ( name, serialID, sprite ) =>
+		GameDataHub.LoadResourceSprite( itemKind, rewardItem.RewardValue, ( name, serialID, sprite ) =>
 		{
-			ScreenManager.IsFading = false;
+			ScreenManager.TouchGuardEnabled = false;
 			
 			// テキスト設定
 			m_Text.text = string.Format( format, name, rewardItem.RewardCount );

@@ -185,7 +185,7 @@ public class PopupSelectPeriod : FilterPopupBase
 	public static List<IBannerData> Filtering(MenuConfigLoader loader)
 	{
 		List<MenuDataRecord> selectedPeriods = Filtering(loader.Keys);
-		if (ArrayUtility.JKBEBHHCBAD(selectedPeriods))
+		if (ArrayUtility.IsNullOrEmpty(selectedPeriods))
 		{
 			return new List<IBannerData>();
 		}

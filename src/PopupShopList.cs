@@ -181,7 +181,7 @@ public class PopupShopList : PopupBase
 	private IEnumerator ItemsRoutine(List<ShopProductRecord> items)
 	{
 		// このポップアップの為だけにダウンロードするとユーザへの処理に遅れが出るため１つに固定
-		yield return StartCoroutine(SpriteLoader.KMFHMGIAJOF(AppStrings.ZeroCount, (resourceId, handle, sprite) =>
+		yield return StartCoroutine(SpriteLoader.LoadItemSprite(AppStrings.ZeroCount, (resourceId, handle, sprite) =>
 			{
 				// One sprite is shared by every item. If it fails to load, every itemSprite entry
 				// stays null and ShopItem.Init receives null.

@@ -46,7 +46,7 @@ public class PopupTermsOfService : PopupBase
 		base.gameObject.SetActive(true);
 		base.Open(TextKeys.GLFAAANCGED, new Action(this.OnClosePopup));
 		// An empty base URL closes the popup at once, before any web view is created.
-		string url = WebviewManager.JMLDCNMMLNH;
+		string url = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(url))
 		{
 			this.OnClosePopup();

@@ -132,7 +132,7 @@ public class PopupTroopSelect : MonoBehaviour
 		{
 			// The reward object is created once and reused, so calling Init again re-attaches the
 			// same object instead of adding another; its key is still added on every load.
-			StartCoroutine( SpriteLoader.ECJAPKEBJOH( m_AreaData.Rewards.DLAFFDHBLEC, (AppStrings.ItemCategory)m_AreaData.Rewards.OBFANKHCJHM, ( ulong ukey, AssetHandle resObj, Sprite sprite ) => {
+			StartCoroutine( SpriteLoader.LoadCategorySprite( (AppStrings.ItemCategory)m_AreaData.Rewards.OBFANKHCJHM, m_AreaData.Rewards.DLAFFDHBLEC, ( ulong ukey, AssetHandle resObj, Sprite sprite ) => {
 				if( m_ItemObj == null )
 				{
 					m_ItemObj = Instantiate(m_RewardItem);
@@ -174,7 +174,7 @@ public class PopupTroopSelect : MonoBehaviour
 				++loadCount;
 
 				uint uUID = deckList[i].CardIds[j];
-				StartCoroutine( SpriteLoader.OEBOEDOPCGP( uUID,
+				StartCoroutine( SpriteLoader.LoadCardThum( uUID,
 					( ulong ukey, AssetHandle resObj, Sprite sprite ) => {
 						--loadCount;
 						// The same card id can appear in several decks or as the friend; only the
@@ -192,7 +192,7 @@ public class PopupTroopSelect : MonoBehaviour
 		{
 			++loadCount;
 
-			StartCoroutine( SpriteLoader.OEBOEDOPCGP( friend.DisplayId,
+			StartCoroutine( SpriteLoader.LoadCardThum( friend.DisplayId,
 				( ulong ukey, AssetHandle resObj, Sprite sprite ) => {
 					--loadCount;
 					if( !m_CardList.ContainsKey( friend.DisplayId ) )

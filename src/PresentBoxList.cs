@@ -359,7 +359,7 @@ public class PresentBoxList : MonoBehaviour
     {
         // The first pending gift's ID goes along with the claim-all request. The button is
         // disabled when the list is empty, so element 0 exists whenever it can be clicked.
-        ApiReceive((int)ReceiveType.eAllReceive, m_PresentBoxData.CurrentPresents[0].BNCMINFIHDA);
+        ApiReceive((int)ReceiveType.eAllReceive, m_PresentBoxData.CurrentPresents[0].Id);
     }
     private void onReceive(uint id)
     {

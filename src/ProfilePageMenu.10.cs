@@ -10,7 +10,7 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			// Loads run strictly one after another; the callback reads the shared loop index i, so
 			// it must fire before i advances.
-			yield return base.StartCoroutine(SpriteLoader.MultipleRequest(msgImgLongId[i], delegate (ulong id, AssetHandle result, global::UnityEngine.Sprite image)
+			yield return base.StartCoroutine(SpriteLoader.LoadCardSprite(msgImgLongId[i], delegate (ulong id, AssetHandle result, global::UnityEngine.Sprite image)
 			{
 				this.CardSprites[i] = image;
 				this.PendingRequestIds.Add(id);

@@ -10,6 +10,8 @@ public partial class ProfilePageMenu : BaseMenu
 	{
 		USERNAME = 1,
 		USERNICKNAME = 2,
+		NICKNAME = 3,
+		ADD_HELPER_MAX_MSG = 4,
 	};
 	private enum MenuCategory
 	{

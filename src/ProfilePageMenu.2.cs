@@ -22,7 +22,7 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			flag = true;
 		}
-		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.GetSpriteForName(string.Format(" is nothing", (flag ? "." : "gachaResultList"))), false);
+		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format(" is nothing", (flag ? "." : "gachaResultList"))), false);
 		m_UserProfileUI.m_UserNameChangeBtnlbl.color = ((!flag) ? EnabledTextColor : DisabledTextColor);
 		// The button's enabled state follows the same check, so the change handler cannot fire
 		// while this check fails.
@@ -42,7 +42,7 @@ public partial class ProfilePageMenu : BaseMenu
 	public void OnFriendActionButton()
 	{
 		SoundManager.PlaySE(8u, true);
-		// Only Follow and FollowRelease send a request: 1 for follow, 4 for release. Any other
+		// Only Follow and FollowRelease send a request: 1 for follow, 2 for release. Any other
 		// state does nothing beyond the sound.
 		switch (CurrentFollowState)
 		{
@@ -50,7 +50,7 @@ public partial class ProfilePageMenu : BaseMenu
 			GameDataHub.RequestFollow(TargetUserId, TargetUserName, 1, HandleFollowResponse);
 			break;
 		case FollowState.FollowRelease:
-			GameDataHub.RequestFollow(TargetUserId, TargetUserName, 4, HandleFollowResponse);
+			GameDataHub.RequestFollow(TargetUserId, TargetUserName, 2, HandleFollowResponse);
 			break;
 		default:
 			break;
@@ -67,12 +67,12 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreatePendingRoutine()
 	{
-		return new PendingRoutine();
+		return new EmptyCoroutine();
 	}
 
 	private IEnumerator CreateWaitRoutine()
 	{
-		return new ReturnRoutine();
+		return new EmptyCoroutine();
 	}
 
 	public void OnFollowerRelease()
@@ -93,7 +93,7 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			flag = true;
 		}
-		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNickNameChangeBtnImg, m_CommonUIAtlas.LookupSprite(string.Format("億", (flag ? "billing_Confirmation" : "areaID"))), false);
+		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNickNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format("億", (flag ? "billing_Confirmation" : "areaID"))), false);
 		m_UserProfileUI.m_UserNickNameChangeBtnlbl.color = ((!flag) ? EnabledTextColor : DisabledTextColor);
 		m_UserProfileUI.m_UserNickNameChangeBtn.enabled = flag;
 	}
@@ -131,15 +131,15 @@ public partial class ProfilePageMenu : BaseMenu
 	private void RequestNameChange(NameChangeMode mode, string newName)
 	{
 		NameChangeRequest request = new NameChangeRequest();
-		request.IAHKJNHIAOE = mode;
-		request.AHMEGPJLBHK = this;
+		request.action = mode;
+		request.owner = this;
 		Hashtable hashtable = new Hashtable();
 		hashtable["userID"] = GameDataHub.UserId;
 		hashtable["name"] = newName;
-		hashtable["mode"] = (int)request.IAHKJNHIAOE;
+		hashtable["mode"] = (int)request.action;
 		// The mode goes to the server as the enum's int value, so the NameChangeMode values must
 		// match the codes the server expects.
-		Api.Request("user/nameChange", hashtable, request.LJMOKEHGAHJ, CreateReturnRoutineB, true);
+		Api.Request("user/nameChange", hashtable, request.RunStep01, CreateReturnRoutineB, true);
 	}
 
 	public void OnUserNickNameChangeBtn()
@@ -167,18 +167,15 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreateFriendListRoutine(List<uint> userIds)
 	{
-		FriendListRoutine routine = new FriendListRoutine();
-		routine.AGDHCCMKOEK = userIds;
-		routine.AHMEGPJLBHK = this;
-		return routine;
+		return qGetRequestImage(userIds);
 	}
 
 	private static void ReturnToTitleScene()
 	{
-		UnitySceneManager.FIPJAPECJCA(ScreenId.FriendListMenu, null, false);
+		UnitySceneManager.LoadMenu(ScreenId.FriendListMenu, null, false);
 	}
 
-	protected override void OnScreenClosed()
+	protected void OnScreenClosed()
 	{
 		// Unlike OnBack, this turns the touch guard off before the fade starts.
 		base.OnBack();

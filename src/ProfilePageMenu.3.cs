@@ -49,7 +49,7 @@ public partial class ProfilePageMenu : BaseMenu
                 case 0:
                 {
                     Hashtable param = new Hashtable();
-                    param["userID"] = GameDataHub.CurrentUserId;
+                    param["userID"] = GameDataHub.UserId;
                     uint num = 0;
                     // A "targetUserID" argument selects the friend view; without it the page shows
                     // the signed-in player's own profile.
@@ -65,7 +65,7 @@ public partial class ProfilePageMenu : BaseMenu
                     else
                     {
                         this.Owner.CurrentOwnerKind = ProfilePageMenu.MenuCategory.User;
-                        num = GameDataHub.CurrentUserId;
+                        num = GameDataHub.UserId;
                         CommonUI.ShowTitle(CommonUI.ContentTab.Other, TextCatalog.GetText(TextKeys.MyProfileTitle, string.Empty));
                     }
                     // "friendUserID" always carries the profile to show, and for the player's own
@@ -98,5 +98,35 @@ public partial class ProfilePageMenu : BaseMenu
         internal int State;
 
         private static Action BackCallback;
+
+        object IEnumerator<object>.Current
+        {
+            [DebuggerHidden]
+            get
+            {
+                return this.CurrentValue;
+            }
+        }
+
+        object IEnumerator.Current
+        {
+            [DebuggerHidden]
+            get
+            {
+                return this.CurrentValue;
+            }
+        }
+
+        [DebuggerHidden]
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void OnCardStandLoadedHide6(ulong key, AssetHandle handle, Sprite sprite)
+        {
+            Owner.PendingRequestIds.Add(key);
+            SpriteExtensions.SetSprite(Owner.m_CardStandTexture, sprite, false);
+        }
     }
 }

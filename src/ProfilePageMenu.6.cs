@@ -64,7 +64,7 @@ public partial class ProfilePageMenu : BaseMenu
                     Owner.m_TotalPowerLbl.text = Context.Deck.TotalPower.ToString("#,0");
                     // Yields the card routine, so the artwork lookup in step 1 waits until the
                     // deck cards have been created.
-                    CurrentValue = Owner.CreateCardRoutine(Context.Deck.CardList, Context.UserId);
+                    CurrentValue = Owner.CreateCardRoutine(Context.Deck.CardIds, Context.UserId);
                     // If Dispose ran during this step, State stays -1 and the next MoveNext ends
                     // the routine.
                     if (!Completed)
@@ -76,7 +76,7 @@ public partial class ProfilePageMenu : BaseMenu
                     CardEntry = MasterDataTable<CardData>.GetRecord(Context.CardId.ToString());
                     if (CardEntry != null)
                     {
-                        CurrentValue = Owner.StartCoroutine(SpriteLoader.LoadCardStand(Context.CardId, new Action<ulong, AssetHandle, Sprite>(OnCardStandLoadedHide6)));
+                        CurrentValue = Owner.StartCoroutine(SpriteLoader.LoadCardSprite(Context.CardId, new Action<ulong, AssetHandle, Sprite>(OnCardStandLoadedHide6)));
                         if (!Completed)
                         {
                             State = 2;
@@ -110,7 +110,7 @@ public partial class ProfilePageMenu : BaseMenu
         {
             if (BackCallback == null)
             {
-                BackCallback = new Action(ClearScreenFlag);
+                BackCallback = new Action(ClearScreenLock);
             }
             ScreenManager.FadeIn(BackCallback);
         }

@@ -472,7 +472,7 @@ public partial class ProfilePageMenu : BaseMenu
                     if (fieldType == NameChangeMode.NICKNAME)
                     {
                         GameDataHub.Nickname = simpleData.GetValue<string>("scenario/");
-                        GameDataHub.GetUserSession().JJJELKKFHCL(simpleData.GetValue<string>("nextMenu"));
+                        GameDataHub.GetUserSession().Label = simpleData.GetValue<string>("nextMenu");
                         // The flag is reset before the refresh is requested. A callback that fires
                         // at once is then not overwritten, and a value left from an earlier run
                         // cannot end the wait early.
@@ -490,9 +490,9 @@ public partial class ProfilePageMenu : BaseMenu
                     if (fieldType == NameChangeMode.ADD_HELPER_MAX_MSG)
                     {
                         GameDataHub.CurrentLanguage = simpleData.GetValue<string>("limit_add_max_level");
-                        GameDataHub.GetUserSession().PHEBKILGGFL(simpleData.GetValue<string>("targetUserId"));
+                        GameDataHub.GetUserSession().SetRegion(simpleData.GetValue<string>("targetUserId"));
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmOpen));
                         if (!disposed)
                         {
@@ -555,11 +555,11 @@ public partial class ProfilePageMenu : BaseMenu
                     if (fieldType == NameChangeMode.NICKNAME)
                     {
                         GameDataHub.Nickname = simpleData.GetValue<string>("end_scenario_id");
-                        GameDataHub.GetUserSession().JJJELKKFHCL(simpleData.GetValue<string>("overlapping load coroutine"));
+                        GameDataHub.GetUserSession().Label = simpleData.GetValue<string>("overlapping load coroutine");
                         // This flag starts true, unlike the other branches. The wait predicate is
                         // read against that starting value, so change the two together.
                         callbacks.ChoiceSelected = true;
-                        GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.ClearChoiceOnNo));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.ClearChoiceOnNo));
                         current = new WaitUntil(new Func<bool>(callbacks.IsChoiceAbsent));
                         if (!disposed)
                         {
@@ -570,9 +570,9 @@ public partial class ProfilePageMenu : BaseMenu
                     if (fieldType == NameChangeMode.ADD_HELPER_MAX_MSG)
                     {
                         GameDataHub.CurrentLanguage = simpleData.GetValue<string>("Title");
-                        GameDataHub.GetUserSession().JAOHKJDOACN(simpleData.GetValue<string>("num"));
+                        GameDataHub.GetUserSession().SetRegion(simpleData.GetValue<string>("num"));
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.MarkConfirmOnPick));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnPick));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {
@@ -628,11 +628,11 @@ public partial class ProfilePageMenu : BaseMenu
                     if (fieldType == NameChangeMode.USERNAME)
                     {
                         GameDataHub.Nickname = simpleData.GetValue<string>("start_time");
-                        GameDataHub.GetUserSession().JJJELKKFHCL(simpleData.GetValue<string>("new_flg"));
+                        GameDataHub.GetUserSession().Label = simpleData.GetValue<string>("new_flg");
                         // Reset before the refresh request for the same reason as in
                         // AdvanceUserCard.
                         callbacks.ChoiceSelected = false;
-                        GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.SetChoiceOnConfirm));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.SetChoiceOnConfirm));
                         current = new WaitUntil(new Func<bool>(callbacks.IsChoiceAnswered));
                         if (!disposed)
                         {
@@ -643,9 +643,9 @@ public partial class ProfilePageMenu : BaseMenu
                     if (fieldType == NameChangeMode.NICKNAME)
                     {
                         GameDataHub.CurrentLanguage = simpleData.GetValue<string>("Boot");
-                        GameDataHub.GetUserSession().GMJGELCLGJE(simpleData.GetValue<string>("PopupSkinShipBreakAwayList"));
+                        GameDataHub.GetUserSession().SetRegion(simpleData.GetValue<string>("PopupSkinShipBreakAwayList"));
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.MarkConfirmOnPick));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnPick));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmHidden));
                         if (!disposed)
                         {
@@ -700,11 +700,11 @@ public partial class ProfilePageMenu : BaseMenu
                     if (fieldType == NameChangeMode.USERNAME)
                     {
                         GameDataHub.SetStoredText(simpleData.GetValue<string>("ミッション達成"));
-                        GameDataHub.GetUserSession().JJJELKKFHCL(simpleData.GetValue<string>("common_yameru"));
+                        GameDataHub.GetUserSession().Label = simpleData.GetValue<string>("common_yameru");
                         // Reset before the refresh request so that an immediate callback is not
                         // lost.
                         callbacks.ChoiceSelected = false;
-                        GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.ClearChoiceOnNo));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.ClearChoiceOnNo));
                         current = new WaitUntil(new Func<bool>(callbacks.IsChoiceUnselected));
                         if (!disposed)
                         {
@@ -715,9 +715,9 @@ public partial class ProfilePageMenu : BaseMenu
                     if (fieldType == NameChangeMode.NICKNAME)
                     {
                         GameDataHub.SetCurrentLanguage(simpleData.GetValue<string>("common/getUserGameData"));
-                        GameDataHub.GetUserSession().ECEKGPCMAPN = simpleData.GetValue<string>("charaMessage");
+                        GameDataHub.GetUserSession().Region = simpleData.GetValue<string>("charaMessage");
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmUnset));
                         if (!disposed)
                         {

@@ -40,17 +40,17 @@ public partial class ProfilePageMenu : BaseMenu
                     }
                     popupTitle = TextCatalog.GetText(TextKeys.DLCGFDBDPHI, string.Empty);
                     callbacks = new ProfilePageMenu.ActionRoutine.StepCallbacks();
-                    callbacks.LOIILHHKNFO = this;
+                    callbacks.Flow = this;
                     switch (fieldType)
                     {
                         case NameChangeMode.USERNAME:
                             GameDataHub.Nickname = simpleData.GetValue<string>("user_name");
-                            GameDataHub.GetUserSession().CENINIPPBBC = simpleData.GetValue<string>("user_name");
+                            GameDataHub.GetUserSession().Label = simpleData.GetValue<string>("user_name");
                             // The flag is cleared before the refresh request so the WaitUntil
                             // below only releases once the callback for this request sets it.
-                            callbacks.NEMFJBKDAKL = false;
-                            GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.LJMOKEHGAHJ));
-                            current = new WaitUntil(new Func<bool>(callbacks.DMEEKNFBBDD));
+                            callbacks.ChoiceSelected = false;
+                            GameDataHub.RequestRefresh(new Action<bool>(callbacks.SetChoiceOnConfirm));
+                            current = new WaitUntil(new Func<bool>(callbacks.IsChoiceAnswered));
                             // After disposal the state stays -1, so the next MoveNext returns
                             // false without touching the input field.
                             if (!disposed)
@@ -60,10 +60,10 @@ public partial class ProfilePageMenu : BaseMenu
                             return true;
                         case NameChangeMode.USERNICKNAME:
                             GameDataHub.CurrentLanguage = simpleData.GetValue<string>("user_nickname");
-                            GameDataHub.GetUserSession().ECEKGPCMAPN = simpleData.GetValue<string>("user_nickname");
-                            callbacks.CFJHDANJBNE = false;
-                            GameDataHub.RequestStatusRefresh(new Action<bool>(callbacks.FDNLJOAFHII));
-                            current = new WaitUntil(new Func<bool>(callbacks.ELIGGNMAEJB));
+                            GameDataHub.GetUserSession().Region = simpleData.GetValue<string>("user_nickname");
+                            callbacks.ConfirmDone = false;
+                            GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                            current = new WaitUntil(new Func<bool>(callbacks.IsConfirmOpen));
                             if (!disposed)
                             {
                                 state = 2;
@@ -108,6 +108,94 @@ public partial class ProfilePageMenu : BaseMenu
             get
             {
                 return current;
+            }
+        }
+
+        [DebuggerHidden]
+        public void Dispose()
+        {
+            disposed = true;
+            state = -1;
+        }
+
+        [DebuggerHidden]
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Holds the refresh flags that the WaitUntil steps poll. The refresh callbacks set them.
+        /// </summary>
+        private sealed class StepCallbacks
+        {
+            internal ActionRoutine Flow;
+            internal bool ChoiceSelected;
+            internal bool ConfirmDone;
+
+            internal void SetChoiceOnConfirm(bool result)
+            {
+                ChoiceSelected = true;
+            }
+
+            internal void ClearChoiceOnNo(bool result)
+            {
+                ChoiceSelected = false;
+            }
+
+            internal void ClearChoiceOnNotify(bool result)
+            {
+                ChoiceSelected = false;
+            }
+
+            internal void MarkConfirmOnApply(bool result)
+            {
+                ConfirmDone = true;
+            }
+
+            internal void MarkConfirmOnPick(bool result)
+            {
+                ConfirmDone = true;
+            }
+
+            internal bool IsChoiceAnswered()
+            {
+                return ChoiceSelected;
+            }
+
+            internal bool IsChoiceUnanswered()
+            {
+                return !ChoiceSelected;
+            }
+
+            internal bool IsChoiceAbsent()
+            {
+                return !ChoiceSelected;
+            }
+
+            internal bool IsChoiceUnselected()
+            {
+                return !ChoiceSelected;
+            }
+
+            internal bool IsConfirmOpen()
+            {
+                return ConfirmDone;
+            }
+
+            internal bool IsConfirmPendingFlag()
+            {
+                return !ConfirmDone;
+            }
+
+            internal bool IsConfirmHidden()
+            {
+                return !ConfirmDone;
+            }
+
+            internal bool IsConfirmUnset()
+            {
+                return !ConfirmDone;
             }
         }
     }

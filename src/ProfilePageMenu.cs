@@ -149,15 +149,15 @@ public partial class ProfilePageMenu : BaseMenu
 	private void SendProfileEditRequest(NameChangeMode mode, string value)
 	{
 		NameChangeRequest request = new NameChangeRequest();
-		request.Mode = mode;
-		request.Owner = this;
+		request.action = mode;
+		request.owner = this;
 		Hashtable hashtable = new Hashtable();
 		hashtable["MenuPrefabs/TroopItem2"] = GameDataHub.UserId;
 		hashtable["mission/receiveDailyMissionReward"] = value;
-		hashtable["cardstand"] = (int)request.Mode;
+		hashtable["cardstand"] = (int)request.action;
 		// The final true and the return-routine factory are passed through to Api.Request. How
 		// they are used depends on Api.
-		Api.Request("cad_flame_strip_{0}", hashtable, new Action<object>(request.OnResponse), CreateReturnRoutineAlt, true);
+		Api.Request("cad_flame_strip_{0}", hashtable, new Action<object>(request.RunStep01), CreateReturnRoutineAlt, true);
 	}
 
 	private static void ClearScreenLock()
@@ -200,7 +200,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreateReturnRoutine()
 	{
-		ReturnRoutine routine = new ReturnRoutine();
+		EmptyCoroutine routine = new EmptyCoroutine();
 		return routine;
 	}
 
@@ -218,7 +218,7 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			if (text.Length >= AppStrings.DefaultLevelTwo && text.Length <= AppStrings.SixCount)
 			{
-				RequestNameChange(NameChangeMode.NICKNAM, text);
+				RequestNameChange(NameChangeMode.USERNICKNAME, text);
 			}
 			else
 			{
@@ -246,7 +246,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private void ShowLayoutEight()
 	{
-		CommonUI.Show(CommonUI.MenuKind.FriendConfirm);
+		CommonUI.Show(CommonUI.MenuKind.PvPConfirm);
 		CommonUI.ResetState();
 		CommonUI.ShowHome();
 		CommonUI.SetButtonLayout(CommonUI.ButtonLayout.LayoutA);
@@ -254,7 +254,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreateShowLayoutRoutine()
 	{
-		PendingRoutine routine = new PendingRoutine();
+		EmptyCoroutine routine = new EmptyCoroutine();
 		return routine;
 	}
 
@@ -269,7 +269,7 @@ public partial class ProfilePageMenu : BaseMenu
 	/// <summary>
 	/// The footer is shown again after the base exit, because the layouts used here hide it.
 	/// </summary>
-	public override void ExitAndShowFooter()
+	public void ExitAndShowFooter()
 	{
 		base.OnExit();
 		CommonUI.ShowFooter();
@@ -298,9 +298,9 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private void SendUnfollowRequest()
 	{
-		// 4 is the action code for this request. The result flows into ApplyFriendProfile as with
-		// follow.
-		GameDataHub.SendWebViewRequest(TargetUserId, TargetUserName, 4, ApplyFriendProfile);
+		// 2 is the release code of friend/followExec. The result flows into ApplyFriendProfile as
+		// with follow.
+		GameDataHub.RequestFollow(TargetUserId, TargetUserName, 2, ApplyFriendProfile);
 	}
 
 	private IEnumerator CreateActionRoutine(object source, NameChangeMode mode)
@@ -314,10 +314,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreateListRoutine(List<uint> ids)
 	{
-		FriendListRoutine routine = new FriendListRoutine();
-		routine.FriendIds = ids;
-		routine.Owner = this;
-		return routine;
+		return qGetRequestImage(ids);
 	}
 
 	private static void LoadMainMenu()
@@ -327,7 +324,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private static void LoadLoginBonus()
 	{
-		UnitySceneManager.ChangeScene(ScreenId.LoginBonus, null, true);
+		UnitySceneManager.LoadMenu(ScreenId.LoginBonus, null, true);
 	}
 
 	/// <summary>
@@ -356,7 +353,7 @@ public partial class ProfilePageMenu : BaseMenu
 	/// Touch is guarded before the fade-out starts, so a second back press cannot queue another
 	/// scene load.
 	/// </summary>
-	protected override void HandleBackPress()
+	protected void HandleBackPress()
 	{
 		base.OnBack();
 		ScreenManager.TouchGuardEnabled = true;
@@ -411,7 +408,7 @@ public partial class ProfilePageMenu : BaseMenu
 	public void OnQuitToMenu()
 	{
 		SoundManager.PlaySE(4u, true);
-		ScreenManager.SetTouchGuardEnabled(true);
+		ScreenManager.TouchGuardEnabled = true;
 		if (HomeFadeAction == null)
 		{
 			HomeFadeAction = LoadMainMenu;
@@ -427,7 +424,7 @@ public partial class ProfilePageMenu : BaseMenu
 	public void OnReturnToMainMenu()
 	{
 		SoundManager.PlaySE(7u, true);
-		ScreenManager.SetTouchGuardEnabled(true);
+		ScreenManager.TouchGuardEnabled = true;
 		if (HomeFadeAction == null)
 		{
 			HomeFadeAction = ChangeToMainMenu;
@@ -496,7 +493,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private static void ChangeToMainMenu()
 	{
-		UnitySceneManager.ChangeScene(ScreenId.MainMenu, null, false);
+		UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, false);
 	}
 
 	private IEnumerator RefreshProfileRoutine(Dictionary<string, object> args)
@@ -520,7 +517,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreateReturnRoutineAlt()
 	{
-		ReturnRoutine routine = new ReturnRoutine();
+		EmptyCoroutine routine = new EmptyCoroutine();
 		return routine;
 	}
 
@@ -551,7 +548,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private static void LoadMainMenuAlt()
 	{
-		UnitySceneManager.ChangeScene(ScreenId.MainMenu, null, false);
+		UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, false);
 	}
 
 	private IEnumerator CreateActionRoutineC(object source, NameChangeMode mode)
@@ -600,14 +597,14 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			flag = false;
 		}
-		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.ResolveSprite(string.Format("unitedit_addalbum_popup_text", flag ? "areaID" : "appAccessToken")), true);
+		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format("unitedit_addalbum_popup_text", flag ? "areaID" : "appAccessToken")), true);
 		((UnityEngine.UI.Graphic)m_UserProfileUI.m_UserNameChangeBtnlbl).color = (flag ? DisabledTextColor : EnabledTextColor);
 		((UnityEngine.Behaviour)m_UserProfileUI.m_UserNameChangeBtn).enabled = flag;
 	}
 
 	private IEnumerator CreateReturnRoutineB()
 	{
-		ReturnRoutine routine = new ReturnRoutine();
+		EmptyCoroutine routine = new EmptyCoroutine();
 		return routine;
 	}
 
@@ -647,14 +644,14 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			flag = false;
 		}
-		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNickNameChangeBtnImg, m_CommonUIAtlas.FindSprite(string.Format("friend_follow_count", flag ? "gch_frame_{0}" : "cad_flame_strip_{0}")), false);
+		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNickNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format("friend_follow_count", flag ? "gch_frame_{0}" : "cad_flame_strip_{0}")), false);
 		((UnityEngine.UI.Graphic)m_UserProfileUI.m_UserNickNameChangeBtnlbl).color = (flag ? DisabledTextColor : EnabledTextColor);
 		((UnityEngine.Behaviour)m_UserProfileUI.m_UserNickNameChangeBtn).enabled = flag;
 	}
 
 	private static void LoadScene70()
 	{
-		UnitySceneManager.ChangeScene(ScreenId.FriendList, null, false);
+		UnitySceneManager.LoadMenu(ScreenId.FriendListMenu, null, false);
 	}
 
 	/// <summary>
@@ -676,7 +673,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreateReturnRoutineC()
 	{
-		PendingRoutine routine = new PendingRoutine();
+		EmptyCoroutine routine = new EmptyCoroutine();
 		return routine;
 	}
 
@@ -753,14 +750,14 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private static void LoadLoginBonusAlt()
 	{
-		UnitySceneManager.ChangeSceneAlt(ScreenId.LoginBonus, null, true);
+		UnitySceneManager.LoadMenu(ScreenId.LoginBonus, null, true);
 	}
 
 	/// <summary>
 	/// Unlike HandleBackPress, this path clears the touch guard before fading. It shares the same
 	/// static callback slots, so whichever back handler runs first fixes the destination.
 	/// </summary>
-	protected override void HandleBackPressFallback()
+	protected void HandleBackPressFallback()
 	{
 		base.OnBack();
 		ScreenManager.TouchGuardEnabled = false;
@@ -784,10 +781,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreateListRoutineAlt(List<uint> ids)
 	{
-		FriendListRoutine routine = new FriendListRoutine();
-		routine.FriendIds = ids;
-		routine.Owner = this;
-		return routine;
+		return qGetRequestImage(ids);
 	}
 
 	/// <summary>
@@ -798,27 +792,22 @@ public partial class ProfilePageMenu : BaseMenu
 	{
 		if (status != null)
 		{
-			ApplyFriendButtons(status.GetFriendKindNumber());
+			ApplyFriendButtons(status.FriendType);
 			SetFriendTypeIcon(status.FriendType);
 		}
 	}
 
 	/// <summary>
-	/// This bundles the id list and the selected card id for CardRoutine, with Owner set for
-	/// callbacks.
+	/// Returns the deck view routine for the id list and the owner's user id.
 	/// </summary>
 	private IEnumerator CreateCardRoutine(List<uint> ids, uint cardId)
 	{
-		CardRoutine routine = new CardRoutine();
-		routine.CardIds = ids;
-		routine.CardId = cardId;
-		routine.Owner = this;
-		return routine;
+		return CreateViewCor(ids, cardId);
 	}
 
 	private void ShowLayoutSeven()
 	{
-		CommonUI.Show(CommonUI.MenuKind.PvPUnitEdit);
+		CommonUI.Show(CommonUI.MenuKind.PvPSelect);
 		CommonUI.ResetState();
 		CommonUI.ShowHome();
 		CommonUI.SetButtonLayout(CommonUI.ButtonLayout.LayoutB);
@@ -848,9 +837,6 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private IEnumerator CreateListRoutineB(List<uint> ids)
 	{
-		FriendListRoutine routine = new FriendListRoutine();
-		routine.FriendIds = ids;
-		routine.Owner = this;
-		return routine;
+		return qGetRequestImage(ids);
 	}
 }

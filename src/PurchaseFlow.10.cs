@@ -287,7 +287,7 @@ public static partial class PurchaseFlow
 				Context.OnComplete = Callback;
 				// This path ends a loading segment instead of adding to the count, unlike the
 				// restore path.
-				ScreenManager.CompleteLoadingSegment();
+				ScreenManager.LoadingSubCount();
 				CoroutineHandle = null;
 				if (!Disposed)
 				{
@@ -338,7 +338,7 @@ public static partial class PurchaseFlow
 								return false;
 							}
 						}
-						else if (Context.Payload.GetProcessKind() == ResponseData.ProcessKind.Lottery)
+						else if (Context.Payload.GetProcessKind() == ResponseData.ProcessKind.Use)
 						{
 							// For a lottery process with a nonzero status, the server is asked to
 							// cancel consumption of the current settlement, with no callbacks, and
@@ -579,7 +579,7 @@ public static partial class PurchaseFlow
 								return true;
 							}
 						}
-						else if (Context.Payload.GetProcessKind() == ResponseData.ProcessKind.Exchange)
+						else if (Context.Payload.GetProcessKind() == ResponseData.ProcessKind.Use)
 						{
 							PurchaseFlow.RequestConsumptionCancel(PurchaseFlow.currentSettlementId, null, null);
 						}

@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using live.data;
 using Prime31;
-using live.network.billing;
 
 public static partial class PurchaseFlow
 {
@@ -13,7 +11,7 @@ public static partial class PurchaseFlow
 	/// </summary>
 	public static IEnumerator Buy(Dictionary<string, int> itemCounts, System.Action<bool, bool> callback)
 	{
-		ScreenManager.FinishLoadingScreen();
+		ScreenManager.LoadingSubCount();
 		yield return null;
 
 		ResponseData response = null;
@@ -77,7 +75,7 @@ public static partial class PurchaseFlow
 						yield return SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(DeleteSettlementRoutine());
 					}
 				}
-				else if (response.ProcessType == ResponseData.ProcessKind.Consume)
+				else if (response.ProcessType == ResponseData.ProcessKind.Use)
 				{
 					RequestConsumptionCancel(currentSettlementId, null, null);
 				}

@@ -19,7 +19,7 @@ public static partial class PurchaseFlow {
 				this.Context = new PurchaseFlow.PurchaseIterator.PurchaseContext();
 				this.Context.Owner = this;
 				this.Context.OnComplete = this.Callback;
-				ScreenManager.CloseLoadingStep();
+				ScreenManager.LoadingSubCount();
 				this.CoroutineHandle = null;
 				// The next state is stored only while the iterator is not disposed, so a disposed
 				// iterator stops at -1 even though this step still reports true.
@@ -78,7 +78,7 @@ public static partial class PurchaseFlow {
 							}
 							return true;
 						}
-						if (this.Context.Payload.PeekProcessKind() == ResponseData.ProcessKind.Recovery)
+						if (this.Context.Payload.PeekProcessKind() == ResponseData.ProcessKind.Use)
 						{
 							PurchaseFlow.RequestConsumptionCancel(PurchaseFlow.currentSettlementId, null, null);
 						}
@@ -99,7 +99,7 @@ public static partial class PurchaseFlow {
 								return true;
 							}
 						}
-						else if (this.Context.Payload.ReadProcessKind() == ResponseData.ProcessKind.Recovery)
+						else if (this.Context.Payload.ReadProcessKind() == ResponseData.ProcessKind.Use)
 						{
 							PurchaseFlow.RequestConsumptionCancel(PurchaseFlow.currentSettlementId, null, null);
 						}
@@ -287,7 +287,7 @@ public static partial class PurchaseFlow {
 				this.Context.OnComplete = this.Callback;
 				// This variant clears the whole loading indicator rather than closing one loading
 				// step.
-				ScreenManager.FinishLoading();
+				ScreenManager.LoadingSubCount();
 				this.CoroutineHandle = null;
 				if (!this.Disposed)
 				{
@@ -341,7 +341,7 @@ public static partial class PurchaseFlow {
 							}
 							return false;
 						}
-						if (this.Context.Payload.ReadProcessKind() == ResponseData.ProcessKind.Recovery)
+						if (this.Context.Payload.ReadProcessKind() == ResponseData.ProcessKind.Use)
 						{
 							PurchaseFlow.RequestConsumptionCancel(PurchaseFlow.currentSettlementId, null, null);
 						}
@@ -360,7 +360,7 @@ public static partial class PurchaseFlow {
 								return false;
 							}
 						}
-						else if (this.Context.Payload.ReadProcessKind() == ResponseData.ProcessKind.Recovery)
+						else if (this.Context.Payload.ReadProcessKind() == ResponseData.ProcessKind.Use)
 						{
 							PurchaseFlow.RequestConsumptionCancel(PurchaseFlow.currentSettlementId, null, null);
 						}

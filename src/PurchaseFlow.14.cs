@@ -187,6 +187,14 @@ public static partial class PurchaseFlow
 
     private sealed partial class ConfigValueIterator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object>
     {
+        object System.Collections.IEnumerator.Current
+        {
+            get
+            {
+                return CurrentItem;
+            }
+        }
+
         object System.Collections.Generic.IEnumerator<object>.Current
         {
             [DebuggerHidden]

@@ -9,6 +9,48 @@ public static partial class PurchaseFlow
 {
 	private sealed partial class CleanupEnumerator : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal ulong LoadToken;
+		internal string ConfigKey;
+		internal string SecondaryKey;
+		internal ArrayList FoundFiles;
+		internal object CurrentItem;
+		internal bool IsDisposed;
+		internal int State;
+		private CleanupStepState Continuation;
+		private static Action OnConfirmed;
+		private static Action LoadCallback;
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			IsDisposed = true;
+			State = -1;
+		}
+
+		[DebuggerHidden]
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
+		private static void EmptyCallbackEight()
+		{
+		}
+
+		/// <summary>
+		/// Step 2 waits while GMDJPPDBNMG is true; the consume callback clears it.
+		/// </summary>
+		private sealed class CleanupStepState
+		{
+			internal bool GMDJPPDBNMG;
+			internal CleanupEnumerator MOOECCIHOKP;
+
+			internal void LJMOKEHGAHJ()
+			{
+				GMDJPPDBNMG = false;
+			}
+		}
+
 		/// <summary>
 		/// Both Current accessors return CurrentItem, the coroutine or null yielded by the last
 		/// MoveNext.

@@ -6,6 +6,72 @@ public static partial class PurchaseFlow
 {
   private sealed partial class RequestIterator : IEnumerator, IDisposable, IEnumerator<object>
   {
+    internal Action<object> OnComplete;
+    internal Func<IEnumerator> Continuation;
+    internal Hashtable Parameters;
+    internal object Current;
+    internal bool finished;
+    internal int state;
+    private CallbackState callbackState;
+
+    object IEnumerator.Current
+    {
+      get
+      {
+        return Current;
+      }
+    }
+
+    object IEnumerator<object>.Current
+    {
+      get
+      {
+        return Current;
+      }
+    }
+
+    public void Dispose()
+    {
+      finished = true;
+      state = -1;
+    }
+
+    public void Reset()
+    {
+      throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// Receives the server's answer: the reply is kept as ResponseData, marked delivered, and the
+    /// wait in MoveNext is released.
+    /// </summary>
+    private sealed class CallbackState
+    {
+      internal ResponseData Result;
+      internal bool Failed;
+      internal RequestIterator Owner;
+
+      private void StoreResult(object response)
+      {
+        Result = new ResponseData(response);
+        Failed = false;
+        isCheckingPurchases = false;
+      }
+
+      internal void SetBattleRaidResult(object response) { StoreResult(response); }
+      internal void SetCommonArmyResult(object response) { StoreResult(response); }
+      internal void SetResultAborted(object response) { StoreResult(response); }
+      internal void SetResultCancelled(object response) { StoreResult(response); }
+      internal void SetResultCleared(object response) { StoreResult(response); }
+      internal void SetResultClosed(object response) { StoreResult(response); }
+      internal void SetResultDone(object response) { StoreResult(response); }
+      internal void SetResultEmpty(object response) { StoreResult(response); }
+      internal void SetResultErrored(object response) { StoreResult(response); }
+      internal void SetResultRetrying(object response) { StoreResult(response); }
+      internal void SetResultSkipped(object response) { StoreResult(response); }
+      internal void SetResultStale(object response) { StoreResult(response); }
+    }
+
     /// <summary>
     /// Follows the same send, wait, deliver pattern as MoveNext against another endpoint, with its
     /// own parameter keys and result setter.

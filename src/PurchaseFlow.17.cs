@@ -2,6 +2,12 @@ public static partial class PurchaseFlow
 {
     private sealed partial class CoroutineIterator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object>
     {
+        internal object current;
+        internal bool IsDisposed;
+        internal int state;
+        private LoopFlags flags;
+        private static System.Action cachedAction;
+
         /// <summary>
         /// Given to the popup as its close callback so it has a non-null action; closing needs no
         /// extra work.

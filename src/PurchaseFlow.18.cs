@@ -885,6 +885,10 @@ public static partial class PurchaseFlow
 		{
 		}
 
+		private static void NoOpAction10()
+		{
+		}
+
 		private object ReadCurrent2()
 		{
 			return current;

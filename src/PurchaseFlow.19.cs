@@ -55,7 +55,7 @@ public static partial class PurchaseFlow
 					this.callbacks.Owner = this;
 					this.callbacks.Result = this.context;
 					this.callbacks.Wait = this.bundleLoad;
-					ScreenManager.FinishLoading();
+					ScreenManager.LoadingSubCount();
 					this.bundleLoad.IsWaiting = true;
 					if (PurchaseFlow.isPurchasing)
 					{
@@ -246,6 +246,29 @@ public static partial class PurchaseFlow
 		{
 			this.IsDisposed = true;
 			this.State = -1;
+		}
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			this.IsDisposed = true;
+			this.State = -1;
+		}
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return this.CurrentValue;
+			}
+		}
+
+		object IEnumerator<object>.Current
+		{
+			get
+			{
+				return this.CurrentValue;
+			}
 		}
 
 		private object ReadCurrentSlot1()
@@ -560,7 +583,7 @@ public static partial class PurchaseFlow
 					this.ProductCounts.Keys.CopyTo(this.ProductIds, 0);
 					this.callbacks.OnSuccess = new System.Action(this.callbacks.ClearBusyMarkFailed);
 					this.callbacks.OnFailure = new System.Action(this.callbacks.ContinueBusy);
-					SingletonMonoBehaviour<BillingManager>.Instance.RequestInventory(this.ProductIds, new System.Action<object>(this.callbacks.ConveyRejected), new System.Action<string, bool>(this.callbacks.HandleProductTagged));
+					SingletonMonoBehaviour<BillingManager>.Instance.QueryInventory(this.ProductIds, new System.Action<object>(this.callbacks.ConveyRejected), new System.Action<string, bool>(this.callbacks.HandleProductTagged));
 					step = 2;
 				}
 			}
@@ -603,15 +626,6 @@ public static partial class PurchaseFlow
 		private object ReadCurrentSlot7()
 		{
 			return this.Current;
-		}
-
-		object IEnumerator.Current
-		{
-			[DebuggerHidden]
-			get
-			{
-				return this.Current;
-			}
 		}
 
 		public void ResetNotSupportedA()
@@ -665,7 +679,7 @@ public static partial class PurchaseFlow
 					this.callbacks.Owner = this;
 					this.callbacks.Result = this.result;
 					this.callbacks.Busy = this.busy;
-					ScreenManager.CloseLoadingStep();
+					ScreenManager.LoadingSubCount();
 					this.busy.IsBusy = true;
 					if (PurchaseFlow.isPurchasing)
 					{
@@ -681,7 +695,7 @@ public static partial class PurchaseFlow
 					this.ProductCounts.Keys.CopyTo(this.ProductIds, 0);
 					this.callbacks.OnSuccess = new System.Action(this.callbacks.ReleaseBusyDeclined);
 					this.callbacks.OnFailure = new System.Action(this.callbacks.DropBusy);
-					SingletonMonoBehaviour<BillingManager>.Instance.FetchInventory(this.ProductIds, new System.Action<object>(this.callbacks.BroadcastRejected), new System.Action<string, bool>(this.callbacks.HandleProductLinked));
+					SingletonMonoBehaviour<BillingManager>.Instance.QueryInventory(this.ProductIds, new System.Action<object>(this.callbacks.BroadcastRejected), new System.Action<string, bool>(this.callbacks.HandleProductLinked));
 					step = 2;
 				}
 			}
@@ -723,15 +737,6 @@ public static partial class PurchaseFlow
 		public void ResetNotSupportedB()
 		{
 			throw new System.NotSupportedException();
-		}
-
-		object IEnumerator<object>.Current
-		{
-			[DebuggerHidden]
-			get
-			{
-				return this.Current;
-			}
 		}
 
 		public void ResetNotSupportedC()
@@ -885,7 +890,7 @@ public static partial class PurchaseFlow
 					this.callbacks.Owner = this;
 					this.callbacks.Result = this.result;
 					this.callbacks.Busy = this.busy;
-					ScreenManager.CloseLoadingStep();
+					ScreenManager.LoadingSubCount();
 					this.busy.IsBusy = false;
 					if (PurchaseFlow.isPurchasing)
 					{

@@ -98,6 +98,18 @@ public static partial class PurchaseFlow
 				FlagOne = succeeded;
 				FlagTwo = canRetry;
 			}
+
+			/// <summary>
+			/// purchaseStart answered: the settlement ID it issued is kept for the receipt, the
+			/// loading count raised in step 1 is lowered, and the store purchase starts.
+			/// </summary>
+			internal void ReadSettlementId(object response)
+			{
+				ScreenManager.LoadingSubCount();
+				ObjectReader reader = new ObjectReader(response);
+				currentSettlementId = reader.GetValue<ulong>("settlementID");
+				PurchaseItemNow(LookupTable, Label);
+			}
 		}
 	}
 }

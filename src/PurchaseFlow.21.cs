@@ -59,7 +59,7 @@ public static partial class PurchaseFlow
                     this.callbacks.Busy = this.busy;
                     // The loading screen is told to finish before the billing request is sent; the
                     // matching LoadingSubCount runs only once the busy flag has cleared.
-                    ScreenManager.FinishLoading();
+                    ScreenManager.LoadingSubCount();
                     this.busy.IsBusy = true;
                     // If another purchase is already running, the failure callback is raised and
                     // the method returns with State -1, so OnComplete never fires for this run.
@@ -90,7 +90,7 @@ public static partial class PurchaseFlow
                     // inventory on, so the busy flag is cleared only when CheckPendingPurchases
                     // invokes OnFailure (EndBusyOnFailure). OnSuccess (BeginBusyMarkFailed) keeps
                     // the flag raised and marks the result failed.
-                    SingletonMonoBehaviour<BillingManager>.Instance.DKGMNPEIEFD(this.ProductIds, new System.Action<object>(this.callbacks.PublishAccepted), new System.Action<string, bool>(this.callbacks.HandleProductActivated));
+                    SingletonMonoBehaviour<BillingManager>.Instance.QueryInventory(this.ProductIds, new System.Action<object>(this.callbacks.PublishAccepted), new System.Action<string, bool>(this.callbacks.HandleProductActivated));
                     waitForBilling = true;
                     break;
                 case 1:
@@ -176,7 +176,7 @@ public static partial class PurchaseFlow
                     this.callbacks.Owner = this;
                     this.callbacks.Result = this.result;
                     this.callbacks.Busy = this.busy;
-                    ScreenManager.CompleteLoadingSegment();
+                    ScreenManager.LoadingSubCount();
                     // Because the flag is false when the request is sent, it only becomes true if
                     // HandleProductApproved is called. Otherwise the first poll finds it clear and
                     // completes at once.
@@ -200,7 +200,7 @@ public static partial class PurchaseFlow
                     this.callbacks.OnFailure = new System.Action(this.callbacks.ClearBusyPending);
                     // MirrorRejected passes 0 to CheckPendingPurchases, where the batch path
                     // passes 1.
-                    SingletonMonoBehaviour<BillingManager>.Instance.KKKJMFLGFLN(this.ProductIds, new System.Action<object>(this.callbacks.MirrorRejected), new System.Action<string, bool>(this.callbacks.HandleProductApproved));
+                    SingletonMonoBehaviour<BillingManager>.Instance.QueryInventory(this.ProductIds, new System.Action<object>(this.callbacks.MirrorRejected), new System.Action<string, bool>(this.callbacks.HandleProductApproved));
                     waitForBilling = true;
                     break;
                 case 1:

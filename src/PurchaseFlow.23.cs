@@ -168,7 +168,7 @@ public static partial class PurchaseFlow
     /// leaves the field at 2, so a second call on the same instance passes 1. The int argument is
     /// ignored in every variant.
     /// </summary>
-    private sealed class RetryClosure
+    private sealed partial class RetryClosure
     {
         internal Action OnSuccess;
         internal Action OnFailure;

@@ -130,6 +130,77 @@ public static partial class PurchaseFlow
 		{
 		}
 
+		private static void EmptyStepTwo()
+		{
+		}
+
+		private static void EmptyStepThree()
+		{
+		}
+
+		private static void EmptyStepFour()
+		{
+		}
+
+		private static void EmptyStepNine()
+		{
+		}
+
+		private static void EmptyStepEleven()
+		{
+		}
+
+		private static void EmptyStepTwelve()
+		{
+		}
+
+		private static void EmptyStepThirteen()
+		{
+		}
+
+		private static void EmptyStepFifteen()
+		{
+		}
+
+		private static void EmptyStepSixteen()
+		{
+		}
+
+		private static void EmptyStepSeventeen()
+		{
+		}
+
+		private static void EmptyStepEighteen()
+		{
+		}
+
+		/// <summary>
+		/// The purchases the store still owns. Each Dispatch method saves them as receipts under the
+		/// stored settlement ID, so the finishing routine can send them to the server.
+		/// </summary>
+		private sealed class PurchaseBatch
+		{
+			internal List<GooglePurchase> purchases;
+
+			private void Dispatch(int first, ulong tail)
+			{
+				ulong settlementId = PurchaseFlow.LoadTempSettlementId();
+				for (int i = first; i < purchases.Count; i++)
+				{
+					PurchaseFlow.SaveReceiptFile(settlementId, purchases[i], i);
+				}
+				PurchaseFlow.SaveTempBillingData(string.Empty, 0ul, tail);
+			}
+
+			internal void DispatchAllNoTail() { Dispatch(0, 0ul); }
+			internal void DispatchAllPlain() { Dispatch(0, 0ul); }
+			internal void DispatchAllFromStart() { Dispatch(0, 0ul); }
+			internal void DispatchFromStartAll() { Dispatch(0, 0ul); }
+			internal void DispatchFromSecondNoTail() { Dispatch(1, 0ul); }
+			internal void DispatchAllWithOneTail() { Dispatch(0, 1ul); }
+			internal void DispatchFromStartWithOneTail() { Dispatch(0, 1ul); }
+		}
+
 		private object CurrentReader01()
 		{
 			return CurrentValue;

@@ -7,6 +7,26 @@ public static partial class PurchaseFlow
 {
     private sealed partial class FinishPurchaseIterator : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal Action OnConfirmed;
+        internal Action OnDismissed;
+        internal int State;
+        internal object Current15;
+        internal bool disposed;
+        internal bool HasPendingMessage;
+        internal ArrayList PendingMessages;
+        private PurchaseContext2 PurchaseStateHolder;
+        internal object PurchaseContext;
+        internal Prime31.GooglePurchase Purchase;
+
+        public void Dispose()
+        {
+            this.disposed = true;
+            this.State = -1;
+        }
+        public void Reset()
+        {
+            throw new System.NotSupportedException();
+        }
         /// <summary>
         /// One of several variants of the same step machine. State 0 advances the loading screen.
         /// State 1 scans for receipts and sends the first one. State 2 waits for the result of that
@@ -22,7 +42,7 @@ public static partial class PurchaseFlow
             switch (step)
             {
                 case 0u:
-                    ScreenManager.FinishLoading();
+                    ScreenManager.LoadingSubCount();
                     break;
                 case 1u:
                 case 2u:
@@ -108,7 +128,7 @@ public static partial class PurchaseFlow
             switch (step)
             {
                 case 0u:
-                    ScreenManager.CompleteLoadingSegment();
+                    ScreenManager.LoadingSubCount();
                     break;
                 case 1u:
                 case 2u:
@@ -187,7 +207,7 @@ public static partial class PurchaseFlow
             switch (step)
             {
                 case 0u:
-                    ScreenManager.FinishLoadingScreen();
+                    ScreenManager.LoadingSubCount();
                     break;
                 case 1u:
                 case 2u:
@@ -266,7 +286,7 @@ public static partial class PurchaseFlow
             switch (step)
             {
                 case 0u:
-                    ScreenManager.CompleteLoadingSegment();
+                    ScreenManager.LoadingSubCount();
                     break;
                 case 1u:
                 case 2u:
@@ -333,7 +353,7 @@ public static partial class PurchaseFlow
             switch (step)
             {
                 case 0u:
-                    ScreenManager.CompleteLoadingSegment();
+                    ScreenManager.LoadingSubCount();
                     break;
                 case 1u:
                 case 2u:
@@ -541,7 +561,7 @@ public static partial class PurchaseFlow
             switch (step)
             {
                 case 0u:
-                    ScreenManager.CompleteLoadingSegment();
+                    ScreenManager.LoadingSubCount();
                     break;
                 case 1u:
                 case 2u:

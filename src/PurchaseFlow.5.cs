@@ -5,10 +5,8 @@ using System.Collections.Generic;
 
 public static partial class PurchaseFlow
 {
-    private sealed class CallbackInvoker
+    private sealed partial class CallbackInvoker
     {
-        internal Action OnComplete;
-
         internal void RunAndNotifyBilling(Action action)
         {
             // The active popup is cleared before the action runs, so the action can open a new
@@ -100,7 +98,7 @@ public static partial class PurchaseFlow
         }
     }
 
-    private sealed class PurchaseWriter
+    private sealed partial class PurchaseWriter
     {
         internal ulong Key;
         internal object Purchase;

@@ -18,7 +18,7 @@ public static partial class PurchaseFlow {
 				Context = new PurchaseContext();
 				Context.Owner = this;
 				Context.OnComplete = Callback;
-				ScreenManager.FinishLoading();
+				ScreenManager.LoadingSubCount();
 				CoroutineHandle = null;
 				// After Dispose5 no next state is stored, so the next MoveNext8 call falls to the
 				// default case and stops.
@@ -170,7 +170,7 @@ public static partial class PurchaseFlow {
 						PurchaseFlow.RequestConsumptionCancel(PurchaseFlow.currentSettlementId, null, null);
 					}
 				} else if (Context.Payload.ProcessType != ResponseData.ProcessKind.None) {
-					if (Context.Payload.FetchProcessKind() == ResponseData.ProcessKind.Consume) {
+					if (Context.Payload.FetchProcessKind() == ResponseData.ProcessKind.Use) {
 						PurchaseFlow.RequestConsumptionCancel(PurchaseFlow.currentSettlementId, null, null);
 					}
 				} else {
@@ -266,6 +266,26 @@ public static partial class PurchaseFlow {
 		public void Dispose5() {
 			Disposed = true;
 			State = -1;
+		}
+
+		public bool MoveNext() {
+			return MoveNext8();
+		}
+
+		public void Dispose() {
+			Dispose5();
+		}
+
+		public void Reset() {
+			ResetUnsupported();
+		}
+
+		object IEnumerator.Current {
+			get { return GetCurrent(); }
+		}
+
+		object IEnumerator<object>.Current {
+			get { return GetTypedCurrent(); }
 		}
 
 		private object GetTypedCurrent() {

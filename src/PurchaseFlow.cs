@@ -22,6 +22,10 @@ public static partial class PurchaseFlow {
     private static bool isProcessing;
     private static readonly string publicKey;
     private static bool isPurchasing;
+    private static Func<IEnumerator> startFlowFactory;
+    private static Func<IEnumerator> consumeFlowFactory;
+    private static Func<IEnumerator> restoreFlowFactory;
+    private static Func<IEnumerator> retryFlowFactory;
 
     static PurchaseFlow() {
         // The server sends 422 in errorCode when a purchase was canceled. HandleBillingResult
@@ -326,10 +330,7 @@ public static partial class PurchaseFlow {
         return iterator;
     }
     private static IEnumerator VerifyPurchasesRoutine(Dictionary<string, int> productCounts, Action<bool, bool> onComplete) {
-        PurchaseFlow.PurchaseIterator iterator = new PurchaseFlow.PurchaseIterator();
-        iterator.Callback = onComplete;
-        iterator.ItemCounts = productCounts;
-        return iterator;
+        return VerifyPendingPurchaseRoutine(productCounts, onComplete);
     }
     private static IEnumerator SyncPurchasesRoutine() {
         PurchaseFlow.FlagStateIterator iterator = new PurchaseFlow.FlagStateIterator();
@@ -596,6 +597,161 @@ public static partial class PurchaseFlow {
         }
         private object GetCurrentValue() {
             return CoroutineHandle;
+        }
+        object IEnumerator<object>.Current {
+            get { return CoroutineHandle; }
+        }
+        public void Dispose() {
+            IsFirstStep = true;
+            StepIndex = -1;
+        }
+    }
+
+    /// <summary>
+    /// purchaseStart failed: the loading count raised for it is lowered and the purchase is
+    /// reported as failed.
+    /// </summary>
+    private sealed class CallbackEnumerator : IEnumerator, IDisposable, IEnumerator<object> {
+        internal object Current;
+        internal int State;
+
+        public bool MoveNext() {
+            int step = State;
+            State = -1;
+            if (step != 0) {
+                return false;
+            }
+            ScreenManager.LoadingSubCount();
+            if (failureCallback != null) {
+                failureCallback();
+            }
+            return false;
+        }
+        object IEnumerator.Current {
+            get { return Current; }
+        }
+        object IEnumerator<object>.Current {
+            get { return Current; }
+        }
+        public void Reset() {
+            throw new NotSupportedException();
+        }
+        public void Dispose() {
+            State = -1;
+        }
+    }
+
+    /// <summary>
+    /// Consumes one product; a store error retries up to retryLimit times, then OnComplete runs
+    /// either way.
+    /// </summary>
+    private sealed class ConsumeState {
+        internal Action OnComplete;
+        internal int RetryCount;
+        internal string ProductId;
+
+        internal void OnConsumeSuccess(object purchase) {
+            if (OnComplete != null) {
+                OnComplete();
+            }
+        }
+        internal void OnConsumeError(string error, bool canceled) {
+            if (RetryCount < retryLimit) {
+                ConsumePurchase(ProductId, OnComplete, RetryCount + 1);
+            } else if (OnComplete != null) {
+                OnComplete();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Clears the user's open settlement on the server (shop/deleteSettlement) and waits for the
+    /// answer. An error ends the wait through SyncPurchasesRoutine, which marks the check canceled.
+    /// </summary>
+    private sealed class SettlementIterator : IEnumerator, IDisposable, IEnumerator<object> {
+        internal object Current;
+        internal bool Disposed;
+        internal int State;
+
+        public bool MoveNext() {
+            int step = State;
+            State = -1;
+            switch (step) {
+            case 0:
+                isCheckingPurchases = true;
+                RequestDeleteSettlement(null, EndSettlementWait, SyncPurchasesRoutine);
+                break;
+            case 1:
+                break;
+            default:
+                return false;
+            }
+            if (isCheckingPurchases) {
+                Current = null;
+                if (!Disposed) {
+                    State = 1;
+                }
+                return true;
+            }
+            return false;
+        }
+        private static void EndSettlementWait() {
+            isCheckingPurchases = false;
+        }
+        object IEnumerator.Current {
+            get { return Current; }
+        }
+        object IEnumerator<object>.Current {
+            get { return Current; }
+        }
+        public void Reset() {
+            throw new NotSupportedException();
+        }
+        public void Dispose() {
+            Disposed = true;
+            State = -1;
+        }
+    }
+
+    private sealed class ConsumeRetryIterator : IEnumerator, IDisposable, IEnumerator<object> {
+        internal object Current;
+        internal int State;
+
+        public bool MoveNext() {
+            State = -1;
+            return false;
+        }
+        object IEnumerator.Current {
+            get { return Current; }
+        }
+        object IEnumerator<object>.Current {
+            get { return Current; }
+        }
+        public void Reset() {
+            throw new NotSupportedException();
+        }
+        public void Dispose() {
+        }
+    }
+
+    private sealed class CancelConsumptionIterator : IEnumerator, IDisposable, IEnumerator<object> {
+        internal object Current;
+        internal int State;
+
+        public bool MoveNext() {
+            State = -1;
+            return false;
+        }
+        object IEnumerator.Current {
+            get { return Current; }
+        }
+        object IEnumerator<object>.Current {
+            get { return Current; }
+        }
+        public void Reset() {
+            throw new NotSupportedException();
+        }
+        public void Dispose() {
         }
     }
 }

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// TextureRender用カメラ
@@ -194,7 +195,7 @@ public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>
 	/// </summary>
 	public static void DeleteRenderTexture()
 	{
-		if (instance == null) return;
+		if (!HasInstance) return;
 		// The camera is detached first so it is not left drawing into a texture that is about to
 		// be released.
 		Instance.m_DummyCam.targetTexture = null;

@@ -19,6 +19,12 @@ public class ResourceManager : SingletonMonoBehaviour<ResourceManager> {
         Resources,
         Downloaded,
         InternalData,
+        Local,
+        Before,
+        DelegateDefined,
+        LargeOrEncrypt,
+        Encrypt,
+        LargeOrEncryptDelegate,
     };
 
     public static LoadType loadType { get; private set; }
@@ -83,7 +89,7 @@ public class ResourceManager : SingletonMonoBehaviour<ResourceManager> {
     void UnloadUnusedAssets(UnityEngine.SceneManagement.Scene scenename, UnityEngine.SceneManagement.LoadSceneMode SceneMode)
     {
 
-       if (this == SingletonMonoBehaviour<ResourceManager>.instance)
+       if (this == SingletonMonoBehaviour<ResourceManager>.Instance)
         {
             Resources.UnloadUnusedAssets();
         }

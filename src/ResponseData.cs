@@ -475,12 +475,14 @@ public class ResponseData : ObjectReader
 
     public enum ProcessKind
     {
+        None,
         Buy = 1,
         Use
     }
 
     public enum StatusCode
     {
+        None,
         Start = 1,
         End
     }

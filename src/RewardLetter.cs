@@ -22,21 +22,21 @@ public class RewardLetter : MonoBehaviour
 		m_LetterImage.SetSprite( letterSprite, false );
 		m_okCallBak = okCallBak;
 
-		// IsFading stays true until the one-second tween's completion callback clears it.
-		ScreenManager.IsFading = true;
+		// The touch guard stays on until the one-second tween's completion callback clears it.
+		ScreenManager.TouchGuardEnabled = true;
 
 		return  StartCoroutine( TweenHelper.Make( 1.0f
 												 , ( p ) => { m_CanvasGroup.alpha = p; }
-												 , () => { ScreenManager.IsFading = false; }) );
+												 , () => { ScreenManager.TouchGuardEnabled = false; }) );
 	}
 
 	public YieldInstruction FadeOut()
 	{
-		ScreenManager.IsFading = true;
+		ScreenManager.TouchGuardEnabled = true;
 
 		return  StartCoroutine( TweenHelper.Make( 1.0f
 												 , ( p ) => { m_CanvasGroup.alpha = 1.0f - p; }
-												 , () => { ScreenManager.IsFading = false; }
+												 , () => { ScreenManager.TouchGuardEnabled = false; }
 												 ) );
 	}
 

@@ -16,6 +16,16 @@ public class SceneLoader
     /// </summary>
     private static MonoBehaviour runner;
 
+    /// <summary>
+    /// Arguments for the menu that an instance opens from a fade callback.
+    /// </summary>
+    public System.Collections.Generic.Dictionary<string, object> SceneParameters;
+
+    public void LoadProfilePageMenu()
+    {
+        UnitySceneManager.LoadMenu(ScreenId.ProfilePageMenu, SceneParameters, true);
+    }
+
     public static void UnloadScene(string sceneName)
     {
         // The returned operation is discarded, so callers cannot wait for the unload to finish.

@@ -78,20 +78,17 @@ public partial class Server : MonoBehaviour
 		// start a new one.
 		if (null == server.processingCoroutine)
 		{
-			server.processingCoroutine = server.StartCoroutine(server.ProcessQueue());
+			server.processingCoroutine = server.StartCoroutine(server.DownloadRoutine(default(RequestEntry)));
 		}
 	}
 
 	/// <summary>
-	/// DownloadRoutine receives this server as its Owner so that it works on this instance's queue.
-	/// All the Create*Enumerator methods that return DownloadRoutine are built the same way.
+	/// DownloadRoutine runs on this server, so it works on this instance's queue. All the
+	/// Create*Enumerator methods that return DownloadRoutine are built the same way.
 	/// </summary>
 	private IEnumerator CreateNextRequestEnumerator()
 	{
-		return new DownloadRoutine
-		{
-			Owner = this
-		};
+		return DownloadRoutine(default(RequestEntry));
 	}
 
 	/// <summary>
@@ -267,26 +264,17 @@ public partial class Server : MonoBehaviour
 
 	private IEnumerator CreateRetryDrainEnumerator()
 	{
-		return new PollingEnumerator
-		{
-			Owner = this
-		};
+		return DownloadRoutine(default(RequestEntry));
 	}
 
 	private IEnumerator CreateBatchDrainEnumerator()
 	{
-		return new PollingEnumerator
-		{
-			Owner = this
-		};
+		return DownloadRoutine(default(RequestEntry));
 	}
 
 	private IEnumerator CreateDrainEnumerator()
 	{
-		return new PollingEnumerator
-		{
-			Owner = this
-		};
+		return DownloadRoutine(default(RequestEntry));
 	}
 
 	public static void EnqueueWwwRequestVisible(string url, System.Collections.Hashtable formData, Action<uint> onResponseCode, Action<WWW> onWwwComplete, Action<WWW> onProgress, Func<string, IEnumerator> nextStep, bool isOptional, uint priority, bool useSharedInstance = true, string instanceSuffix = "")
@@ -330,18 +318,12 @@ public partial class Server : MonoBehaviour
 
 	private IEnumerator CreateHandleEnumerator()
 	{
-		return new DownloadRoutine
-		{
-			Owner = this
-		};
+		return DownloadRoutine(default(RequestEntry));
 	}
 
 	private IEnumerator CreateStartEnumerator()
 	{
-		return new DownloadRoutine
-		{
-			Owner = this
-		};
+		return DownloadRoutine(default(RequestEntry));
 	}
 
 	public static void EnqueueWwwRequestTransient(string url, System.Collections.Hashtable formData, Action<uint> onResponseCode, Action<WWW> onWwwComplete, Action<WWW> onProgress, Func<string, IEnumerator> nextStep, bool isOptional, uint priority, bool useSharedInstance = true, string instanceSuffix = "")
@@ -455,7 +437,7 @@ public partial class Server : MonoBehaviour
 		server.pendingRequests.Enqueue(item);
 		if (null == server.processingCoroutine)
 		{
-			server.processingCoroutine = server.StartCoroutine(server.ProcessQueue());
+			server.processingCoroutine = server.StartCoroutine(server.DownloadRoutine(default(RequestEntry)));
 		}
 	}
 
@@ -570,18 +552,12 @@ public partial class Server : MonoBehaviour
 
 	private IEnumerator CreateWaitEnumerator()
 	{
-		return new DownloadRoutine
-		{
-			Owner = this
-		};
+		return DownloadRoutine(default(RequestEntry));
 	}
 
 	private IEnumerator CreateRetryEnumerator()
 	{
-		return new DownloadRoutine
-		{
-			Owner = this
-		};
+		return DownloadRoutine(default(RequestEntry));
 	}
 
 	/// <summary>
@@ -618,7 +594,7 @@ public partial class Server : MonoBehaviour
 
 	public static string BuildCardStoryUrl(string baseUrl, System.Collections.Hashtable formData)
 	{
-		string text = BuildEncryptedQuery(formData);
+		string text = EncryptQueryParams(formData);
 		string text2 = "cardstory_story_title" + text;
 		return baseUrl + text2;
 	}

@@ -35,7 +35,7 @@ public partial class Server : MonoBehaviour
                         // The signed payload is computed from the whole FormData and sent as a
                         // single field. The individual fields are not added to the form one by
                         // one.
-                        string payload = BuildEncryptedPayload(entry.FormData);
+                        string payload = EncryptQueryParams(entry.FormData);
                         form.AddField("albumListIndex", payload);
                         string values = string.Empty;
                         // Field values are joined in enumeration order with no separator, so the

@@ -24,4 +24,56 @@ public partial class Server : MonoBehaviour
     public bool UseWebRequest;
     public System.Action<UnityWebRequest> OnWebRequestComplete;
   }
+
+  /// <summary>
+  /// Run by the queue worker after a run of failed attempts in place of the retry step: it
+  /// waits retryDelay seconds before the worker tries the request again.
+  /// </summary>
+  private sealed class DelayedResultRoutine : System.Collections.IEnumerator, IDisposable, IEnumerator<object>
+  {
+    internal object CurrentValue;
+    internal bool IsDisposed;
+    internal int State;
+
+    public bool MoveNext()
+    {
+      int state = State;
+      State = -1;
+      switch (state)
+      {
+        case 0:
+          CurrentValue = new WaitForSeconds(retryDelay);
+          if (!IsDisposed)
+          {
+            State = 1;
+          }
+          return true;
+        case 1:
+          State = -1;
+          break;
+      }
+      return false;
+    }
+
+    object System.Collections.IEnumerator.Current
+    {
+      get { return CurrentValue; }
+    }
+
+    object IEnumerator<object>.Current
+    {
+      get { return CurrentValue; }
+    }
+
+    public void Reset()
+    {
+      throw new NotSupportedException();
+    }
+
+    public void Dispose()
+    {
+      IsDisposed = true;
+      State = -1;
+    }
+  }
 }

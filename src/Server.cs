@@ -100,7 +100,7 @@ public partial class Server : MonoBehaviour
         // the running coroutine picks them up one at a time.
         if (null == server.processingCoroutine)
         {
-            server.processingCoroutine = server.StartCoroutine(server.ProcessQueue());
+            server.processingCoroutine = server.StartCoroutine(server.DownloadRoutine(default(RequestEntry)));
         }
     }
 
@@ -210,9 +210,7 @@ public partial class Server : MonoBehaviour
 
     private IEnumerator CreateSendEnumerator()
     {
-        PollingEnumerator iterator1 = new PollingEnumerator();
-        iterator1.Owner = this;
-        return iterator1;
+        return DownloadRoutine(default(RequestEntry));
     }
 
     [DebuggerHidden]
@@ -234,17 +232,7 @@ public partial class Server : MonoBehaviour
 
     private IEnumerator CreateRetryEnumerator2()
     {
-        PollingEnumerator iterator1 = new PollingEnumerator();
-        iterator1.Owner = this;
-        return iterator1;
-    }
-
-    [DebuggerHidden]
-    private IEnumerator ProcessQueue()
-    {
-        DownloadRoutine iterator1 = new DownloadRoutine();
-        iterator1.Owner = this;
-        return iterator1;
+        return DownloadRoutine(default(RequestEntry));
     }
 
     /// <summary>
@@ -326,9 +314,7 @@ public partial class Server : MonoBehaviour
     [DebuggerHidden]
     private IEnumerator CreateFlushEnumerator()
     {
-        PollingEnumerator iterator1 = new PollingEnumerator();
-        iterator1.Owner = this;
-        return iterator1;
+        return DownloadRoutine(default(RequestEntry));
     }
 
     private void InitializeInstanceState()
@@ -394,16 +380,12 @@ public partial class Server : MonoBehaviour
 
     private IEnumerator CreateUpdateEnumerator()
     {
-        PollingEnumerator iterator1 = new PollingEnumerator();
-        iterator1.Owner = this;
-        return iterator1;
+        return DownloadRoutine(default(RequestEntry));
     }
 
     private IEnumerator CreatePollEnumerator()
     {
-        PollingEnumerator iterator1 = new PollingEnumerator();
-        iterator1.Owner = this;
-        return iterator1;
+        return DownloadRoutine(default(RequestEntry));
     }
 
     public static int GetPendingCount()
@@ -450,7 +432,7 @@ public partial class Server : MonoBehaviour
         server.pendingRequests.Enqueue(item);
         if (null == server.processingCoroutine)
         {
-            server.processingCoroutine = server.StartCoroutine(server.ProcessQueue());
+            server.processingCoroutine = server.StartCoroutine(server.DownloadRoutine(default(RequestEntry)));
         }
     }
 

@@ -225,7 +225,7 @@ public class ShopManager : MonoBehaviour {
     /// <param name="ageType"></param>
     static void RequestShopTop(int ageType) {
         Hashtable body = new Hashtable();
-        body["userID"] = GameDataHub.CurrentUserId;
+        body["userID"] = GameDataHub.UserId;
         body["deviceCd"] = AppStrings.RuntimeCode;
         body["ageType"] = ageType;
         string url = "shop/top";
@@ -242,8 +242,8 @@ public class ShopManager : MonoBehaviour {
     /// <param name="ageType"></param>
     static void RequestVoiceDeleteAsk(int ageType) {
         Hashtable body = new Hashtable();
-        body["chara_stand/chara_stand_"] = GameDataHub.CurrentUserId;
-        body["atk"] = AppStrings.ReadRuntimeFlagI();
+        body["chara_stand/chara_stand_"] = GameDataHub.UserId;
+        body["atk"] = AppStrings.RuntimeCode;
         body["00"] = ageType;
         string url = "voice_delete_ask";
         action = OnShopTopResponse;
@@ -367,7 +367,7 @@ public class ShopManager : MonoBehaviour {
         sendMessageCB1 = (id, reader) => { };
         sendMessageCB2 = ShowPurchaseFailed;
         sendMessageCB3 = RetryShopTop;
-        PurchaseFlow.BeginPurchase(purchaseId, myDictionarys, message, sendMessageCB1, sendMessageCB2, sendMessageCB3);
+        PurchaseFlow.BeginPurchase(purchaseId, myDictionarys, message, sendMessageCB1, sendMessageCB3, sendMessageCB2);
     }
 
     /// <summary>
@@ -414,7 +414,7 @@ public class ShopManager : MonoBehaviour {
     static void ReopenShopListWithCount() {
         // Uses the alternate lists and the ShowShopList popup instead of ShowPopupShopList.
         if (shopBuyResult != null) {
-            ShowShopList(shopBuyResult.GetItemList4(), shopBuyResult.GetEntryList15());
+            ShowShopList(shopBuyResult.Items, shopBuyResult.Entries);
         }
     }
 
@@ -423,7 +423,7 @@ public class ShopManager : MonoBehaviour {
     /// </summary>
     static void ReopenShopListAlt() {
         if (shopBuyResult != null) {
-            ShowShopList(shopBuyResult.GetItemList6(), shopBuyResult.GetEntryList6());
+            ShowShopList(shopBuyResult.Items, shopBuyResult.Entries);
         }
     }
 
@@ -435,9 +435,8 @@ public class ShopManager : MonoBehaviour {
         // removing one.
         isWebViewOpen = !isWebViewOpen;
         if (shopBuyResult != null) {
-            // Closing these WEBVIEWs reopens the list built from GetItemList1 and GetEntryList4,
-            // not the main Items list.
-            ShowShopList(shopBuyResult.GetItemList1(), shopBuyResult.GetEntryList4());
+            // Closing these WEBVIEWs reopens the list from the cached response.
+            ShowShopList(shopBuyResult.Items, shopBuyResult.Entries);
         }
     }
 
@@ -447,8 +446,8 @@ public class ShopManager : MonoBehaviour {
     static void OnCorrelationWebviewClosed() {
         isWebViewOpen = !isWebViewOpen;
         if (shopBuyResult != null) {
-            // Closing reopens the list built from GetItemList6 and GetEntryList15.
-            ShowPopupShopList(shopBuyResult.GetItemList6(), shopBuyResult.GetEntryList15());
+            // Closing reopens the list from the cached response.
+            ShowPopupShopList(shopBuyResult.Items, shopBuyResult.Entries);
         }
     }
 
@@ -481,10 +480,10 @@ public class ShopManager : MonoBehaviour {
     public static void OpenWebviewWithOnFlag() {
 
         var isToOnOff = true;
-        ScreenManager.IsFading = false;
+        ScreenManager.TouchGuardEnabled = false;
 
         Hashtable body = new Hashtable();
-        body["on"] = GameDataHub.CurrentUserId;
+        body["on"] = GameDataHub.UserId;
 
         // Each WEBVIEW opener works as a toggle over one shared flag. A call while closed opens
         // the page and sets the flag; a call while open removes the view and clears it. The close
@@ -500,7 +499,7 @@ public class ShopManager : MonoBehaviour {
             showWebViewCallBack = OnWebviewClosed;
             // WebView
             SingletonMonoBehaviour<WebviewManager>.Instance.OpenPopupByPath(startPos, endPos, title, prefabPath, null, showWebViewCallBack);
-            SingletonMonoBehaviour<WebviewManager>.Instance.ReloadCnfUrl(WebviewManager.RewardListFieldKey() + AppStrings.LegalHtmlPath, body);
+            SingletonMonoBehaviour<WebviewManager>.Instance.ReloadCnfUrl(WebviewManager.CdnBaseUrl + AppStrings.LegalHtmlPath, body);
         }
         else {
             isWebViewOpen = !isWebViewOpen;
@@ -512,10 +511,10 @@ public class ShopManager : MonoBehaviour {
     /// リンク開く
     /// </summary>
     public static void OpenWebviewWithCorrelation() {
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.TouchGuardEnabled = true;
 
         Hashtable body = new Hashtable();
-        body["correlationTxt"] = GameDataHub.CurrentUserId;
+        body["correlationTxt"] = GameDataHub.UserId;
 
         if (!isWebViewOpen) {
             isWebViewOpen = !isWebViewOpen;
@@ -526,7 +525,7 @@ public class ShopManager : MonoBehaviour {
             var prefabPath = AppStrings.WebviewCommonPrefabPath;
             showWebViewCallBack = OnCorrelationWebviewClosed;
             SingletonMonoBehaviour<WebviewManager>.Instance.ShowPopupByPath(startPos, endPos, title, prefabPath, null, showWebViewCallBack);
-            SingletonMonoBehaviour<WebviewManager>.Instance.OpenRawUrl(WebviewManager.StoryVoiceFieldKey() + AppStrings.LegalHtmlPath, body);
+            SingletonMonoBehaviour<WebviewManager>.Instance.OpenRawUrl(WebviewManager.CdnBaseUrl + AppStrings.LegalHtmlPath, body);
         }
         else {
             isWebViewOpen = !isWebViewOpen;
@@ -554,10 +553,10 @@ public class ShopManager : MonoBehaviour {
     public static void OpenTutorialSkinshipWebview() {
 
         var isToOnOff = true;
-        ScreenManager.IsFading = false;
+        ScreenManager.TouchGuardEnabled = false;
 
         Hashtable body = new Hashtable();
-        body["tutorial/skinshipProcess"] = GameDataHub.CurrentUserId;
+        body["tutorial/skinshipProcess"] = GameDataHub.UserId;
 
         if (!isWebViewOpen) {
             isWebViewOpen = isToOnOff;
@@ -568,7 +567,7 @@ public class ShopManager : MonoBehaviour {
             showWebViewCallBack = OnWebviewClosed;
             // WebView
             SingletonMonoBehaviour<WebviewManager>.Instance.CreatePopup(startPos, endPos, title, prefabPath, null, showWebViewCallBack);
-            SingletonMonoBehaviour<WebviewManager>.Instance.ReloadPlainUrl(WebviewManager.PaymentNoticeFieldKey() + AppStrings.LegalHtmlPath, body);
+            SingletonMonoBehaviour<WebviewManager>.Instance.ReloadPlainUrl(WebviewManager.CdnBaseUrl + AppStrings.LegalHtmlPath, body);
         }
         else {
             isWebViewOpen = !isWebViewOpen;
@@ -607,10 +606,10 @@ public class ShopManager : MonoBehaviour {
     /// </summary>
     public static void OpenCardParamWebview() {
         var isToOnOff = true;
-        ScreenManager.IsFading = false;
+        ScreenManager.TouchGuardEnabled = false;
 
         Hashtable body = new Hashtable();
-        body["cardParam"] = GameDataHub.CurrentUserId;
+        body["cardParam"] = GameDataHub.UserId;
 
         if (!isWebViewOpen) {
             isWebViewOpen = isToOnOff;
@@ -620,7 +619,7 @@ public class ShopManager : MonoBehaviour {
             var prefabPath = AppStrings.WebviewCommonPrefabPath;
             showWebViewCallBack = OnWebviewClosed;
             SingletonMonoBehaviour<WebviewManager>.Instance.OpenPopupByPath(startPos, endPos, title, prefabPath, null, showWebViewCallBack);
-            SingletonMonoBehaviour<WebviewManager>.Instance.ShowRawPage(WebviewManager.RewardListFieldKey() + AppStrings.LegalHtmlPath, body);
+            SingletonMonoBehaviour<WebviewManager>.Instance.ShowRawPage(WebviewManager.CdnBaseUrl + AppStrings.LegalHtmlPath, body);
         }
         else {
             isWebViewOpen = !isWebViewOpen;
@@ -632,10 +631,10 @@ public class ShopManager : MonoBehaviour {
     /// リンク開く
     /// </summary>
     public static void OpenUserWebviewAlt() {
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
 
         Hashtable body = new Hashtable();
-        body["userID"] = GameDataHub.CurrentUserId;
+        body["userID"] = GameDataHub.UserId;
 
         if (!isWebViewOpen) {
             isWebViewOpen = !isWebViewOpen;
@@ -707,10 +706,10 @@ public class ShopManager : MonoBehaviour {
     /// リンク開く
     /// </summary>
     public static void SpecifiedCommercialPopup() {
-        ScreenManager.IsFading = true;
+        ScreenManager.TouchGuardEnabled = true;
 
         Hashtable body = new Hashtable();
-        body["userID"] = GameDataHub.CurrentUserId;
+        body["userID"] = GameDataHub.UserId;
 
         if (!isWebViewOpen) {
             isWebViewOpen = !isWebViewOpen;
@@ -755,9 +754,8 @@ public class ShopManager : MonoBehaviour {
     /// </summary>
     public static void ShowStoneBreakDownWithCount() {
         var title = TextCatalog.GetText(TextKeys.StoneBreakDownTitle, string.Empty);
-        // Reads the owned total from GetTotalOffset rather than TotalCount. Closing reopens the
-        // list built from GetItemList4 and GetEntryList15.
-        var ownStonNum = GameDataHub.GetTotalOffset();
+        // Closing reopens the list from the cached response.
+        var ownStonNum = GameDataHub.TotalCount;
         var exchangeStone = GameDataHub.Index;
         var breakDownStone = GameDataHub.Level;
         showShopStoneBreakDown = ReopenShopListWithCount;
@@ -774,7 +772,7 @@ public class ShopManager : MonoBehaviour {
         var exchangeStone = GameDataHub.Index;
         var breakDownStone = GameDataHub.Level;
         showShopStoneBreakDown = ReopenShopListAlt;
-        // Closing reopens the list built from GetItemList6 and GetEntryList6.
+        // Closing reopens the list from the cached response.
         PopupManager.ShowPopupShopStoneBreakDown2(title, ownStonNum, exchangeStone, breakDownStone, showShopStoneBreakDown);
     }
 
@@ -796,7 +794,7 @@ public class ShopManager : MonoBehaviour {
     public static void ShowStoneBreakDownWithNewCount() {
 
         var msg1 = TextCatalog.GetText(TextKeys.StoneBreakDownTitle, string.Empty);
-        var ownStonNum = GameDataHub.GetTotalOffset();
+        var ownStonNum = GameDataHub.TotalCount;
         var exchangeStone = GameDataHub.Index;
         var breakDownStone = GameDataHub.Level;
         showShopStoneBreakDown = ReopenShopList;
@@ -809,10 +807,10 @@ public class ShopManager : MonoBehaviour {
     /// </summary>
     public static void OpenEventIdWebview() {
         var isToOnOff = true;
-        ScreenManager.SetTouchGuardEnabled(false);
+        ScreenManager.TouchGuardEnabled = false;
 
         Hashtable body = new Hashtable();
-        body["eventID"] = GameDataHub.CurrentUserId;
+        body["eventID"] = GameDataHub.UserId;
 
         if (!isWebViewOpen) {
             isWebViewOpen = isToOnOff;
@@ -822,7 +820,7 @@ public class ShopManager : MonoBehaviour {
             var prefabPath = AppStrings.WebviewCommonPrefabPath;
             showProductCallBack = OnSettlementWebviewClosed;
             SingletonMonoBehaviour<WebviewManager>.Instance.OpenPopupByPath(startPos, endPos, title, prefabPath, null, showProductCallBack);
-            SingletonMonoBehaviour<WebviewManager>.Instance.ReloadPlainUrl(WebviewManager.StoryVoiceFieldKey() + AppStrings.ShikinHtmlPath, body);
+            SingletonMonoBehaviour<WebviewManager>.Instance.ReloadPlainUrl(WebviewManager.CdnBaseUrl + AppStrings.ShikinHtmlPath, body);
         }
         else {
             isWebViewOpen = !isWebViewOpen;
@@ -834,10 +832,10 @@ public class ShopManager : MonoBehaviour {
     /// 決済ポップアップ
     /// </summary>
     public static void SettlementPopup() {
-        ScreenManager.IsFading = true;
+        ScreenManager.TouchGuardEnabled = true;
 
         Hashtable body = new Hashtable();
-        body["userID"] = GameDataHub.CurrentUserId;
+        body["userID"] = GameDataHub.UserId;
 
         if (!isWebViewOpen) {
             isWebViewOpen = !isWebViewOpen;

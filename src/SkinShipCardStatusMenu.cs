@@ -240,7 +240,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 		if (mstCard != null)
 		{
 			yield return StartCoroutine(
-					SpriteLoader.LoadCardStandSprite(
+					SpriteLoader.LoadCardStand(
 						m_UserCardParamData.MstCardId,
 						(key, texHash, tx) => {
 							SpriteExtensions.SetSprite(m_CardStandImg, tx, false);

@@ -20,6 +20,17 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
     public delegate void VoiceCallback();
 
+    /// <summary>
+    /// Ids of the interface sound effects (se_NNNN cues) that PlaySE takes.
+    /// </summary>
+    public static class SE
+    {
+        /// <summary>The decide sound of a button, as most buttons play (2).</summary>
+        public const uint BUTTON = 2u;
+        /// <summary>The reward sound of the login bonus (16).</summary>
+        public const uint SE_UI_REWARD = 16u;
+    }
+
     private static Music musicPlayer;
     private static Music voicePlayer;
     private static string currentVoiceFile;
@@ -51,7 +62,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.StartBgmFadeOutOnly(fadeTime);
+        musicPlayer.FadeOutVolumeBGM(fadeTime);
     }
 
     public static void PlayBGM(AppStrings.SceneId bgmId) {
@@ -78,7 +89,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     /// </summary>
     public static void StopVoiceCue() {
         if (null != voicePlayer) {
-            voicePlayer.TearDownAudio();
+            voicePlayer.Uninstall();
             currentVoiceFile = string.Empty;
         }
     }
@@ -105,7 +116,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (!IsSoundEnabled || null == voicePlayer) {
             return 0;
         }
-        return voicePlayer.PlayVoiceCapped(cueName, onComplete, false);
+        return voicePlayer.PlayVoice(cueName, onComplete, false);
     }
 
     public static uint PlayProfileNameErrorVoice(int voiceId, VoiceCallback onComplete = null) {
@@ -124,7 +135,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == voicePlayer) {
             return 719f;
         }
-        string soundTimeString = voicePlayer.GetCueLengthOrOne(cueName).ToString();
+        string soundTimeString = voicePlayer.MusicTime(cueName).ToString();
         return float.Parse(soundTimeString);
     }
 
@@ -211,11 +222,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
     public static void ReapplyVolumes() {
         if (null != musicPlayer) {
-            musicPlayer.ApplyBgmVolumeNow(musicPlayer.BgmVolume);
+            musicPlayer.BgmVolume = musicPlayer.BgmVolume;
             musicPlayer.SeVolume = musicPlayer.SeVolume;
         }
         if (null != voicePlayer) {
-            voicePlayer.ApplyVoiceVolume(voicePlayer.GetSeVolumeSetting());
+            voicePlayer.VoiceVolume = voicePlayer.SeVolume;
         }
     }
 
@@ -223,7 +234,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.ResumeSeInstances();
+        musicPlayer.ResumeAllSE();
     }
 
     public static void StopAllVoice() {
@@ -242,7 +253,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.StopBgmFade(fade);
+        musicPlayer.StopBGM(fade);
     }
 
     public static bool IsVoiceFileChanged(string fileName) {
@@ -263,7 +274,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.StopBgmFade(fade);
+        musicPlayer.StopBGM(fade);
     }
 
     public static void InstallShopListVoice(uint cardId, string fileName, Action onComplete) {
@@ -276,7 +287,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     public static void ShutdownMusicPlayer() {
         if (null != musicPlayer) {
             musicPlayer.StopBGM(false);
-            musicPlayer.StopAllSeCore(false, 427f);
+            musicPlayer.StopAllSE(false, 427f);
             musicPlayer.Uninstall();
         }
     }
@@ -285,7 +296,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == voicePlayer) {
             return;
         }
-        voicePlayer.StopAllVoicesDestroy();
+        voicePlayer.StopAllVoice();
     }
 
     public static void FadeInVolumeBGM(float fadeTime = 2f) {
@@ -297,7 +308,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
     public static void StopAndClearVoice() {
         if (null != voicePlayer) {
-            voicePlayer.TearDownAudio();
+            voicePlayer.Uninstall();
             currentVoiceFile = string.Empty;
         }
     }
@@ -313,14 +324,14 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.SetCrossFadeLevel(volume);
+        musicPlayer.SetCrossVolume(volume);
     }
 
     public static void ResumeVoiceSafely() {
         if (null == voicePlayer) {
             return;
         }
-        voicePlayer.StopAllVoicesDestroy();
+        voicePlayer.StopAllVoice();
     }
 
     public static uint PlayVoiceByCue(string cueName, VoiceCallback onComplete = null) => PlayVoiceInternal(cueName, onComplete);
@@ -359,7 +370,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.StartBgmFadeOutOnly(fadeTime);
+        musicPlayer.FadeOutVolumeBGM(fadeTime);
     }
 
     public static void PlayJingle(uint bgmId) {
@@ -423,7 +434,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.StopAllSeCore(immediate, fadeTime);
+        musicPlayer.StopAllSE(immediate, fadeTime);
     }
 
     /// <summary>
@@ -463,7 +474,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.PlayBgmFadeIn("result_busho_exp_format" + bgmId.ToString("friendType"), false, false, 700f, 1558f, true);
+        musicPlayer.PlayBGM("result_busho_exp_format" + bgmId.ToString("friendType"), false, false, 700f, 1558f, true);
     }
 
     public static void InstallChapterTitleVoice(uint eventId, uint episode, string fileName, Action onComplete) {
@@ -514,7 +525,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.StartBgmCrossWait(fadeTime);
+        musicPlayer.SetCrossVolume(fadeTime);
     }
 
     public static uint PlayBattleVoice(int voiceId, VoiceCallback onComplete = null) {
@@ -583,7 +594,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (null == musicPlayer) {
             return;
         }
-        musicPlayer.StartBgmFadeIn(fadeTime);
+        musicPlayer.FadeInVolumeBGM(fadeTime);
     }
 
     public static void PitchSEDirect(uint playbackId, float pitch) {
@@ -595,7 +606,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
     public static void StopAllVoiceAndClear() {
         if (null != voicePlayer) {
-            voicePlayer.ShutdownAudio();
+            voicePlayer.Uninstall();
             currentVoiceFile = string.Empty;
         }
     }
@@ -627,11 +638,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
     public static void RestoreVolumes() {
         if (null != musicPlayer) {
-            musicPlayer.BgmVolume = musicPlayer.ReadBgmVolume();
-            musicPlayer.ApplySeVolume(musicPlayer.SeVolume);
+            musicPlayer.BgmVolume = musicPlayer.BgmVolume;
+            musicPlayer.SeVolume = musicPlayer.SeVolume;
         }
         if (null != voicePlayer) {
-            voicePlayer.SetVoiceVolumeOnly(voicePlayer.VoiceVolume);
+            voicePlayer.VoiceVolume = voicePlayer.VoiceVolume;
         }
     }
 

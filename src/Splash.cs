@@ -26,7 +26,7 @@ public class Splash : MonoBehaviour
 	private void GoToTitle() {
 		ScreenManager.DispFadeBoad(true);
 		ScreenManager.TouchGuardEnabled = true;
-		Browser.ChangeScene("Title");
+		Browser.LoadScene("Title");
 	}
 
 	private IEnumerator PlaySplash(Action onComplete)
@@ -42,7 +42,7 @@ public class Splash : MonoBehaviour
 		yield return new WaitUntil(() => itemSynced);
 
 		bool dataRefreshed = false;
-		GameDataHub.RequestRefreshData(new System.Action<bool>(result => dataRefreshed = true));
+		GameDataHub.RequestBalanceRefresh(new System.Action<bool>(result => dataRefreshed = true));
 		yield return new WaitUntil(() => dataRefreshed);
 
 		bool playerSynced = false;

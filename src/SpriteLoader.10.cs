@@ -22,7 +22,7 @@ public static partial class SpriteLoader
 				{
 					string bundlePath = AssetPath;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetPath, ref bundlePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetPath, ref bundlePath, ref fileName);
 					if (!ResourceManager.IsFileExists(bundlePath, AssetId2, fileName))
 					{
 						AssetId = 118u;
@@ -31,7 +31,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Closure.LoadedSprite = null;
-				Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.StoreAndForwardSprite26));
+				Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.StoreAndForwardSprite26));
 				if (!IsRepeating)
 				{
 					State = 0;
@@ -43,7 +43,7 @@ public static partial class SpriteLoader
 					AssetId = 4294967292u;
 					AssetId2 = AssetHandle.PackKey(4294967174u, 117u, AssetId, 3u, 2u);
 					AssetPath = "〜" + AssetId.ToString("beginnerMissionFlg");
-					Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey10));
+					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey10));
 					if (!IsRepeating)
 					{
 						State = 0;

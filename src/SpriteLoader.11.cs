@@ -234,7 +234,7 @@ public static partial class SpriteLoader
 				// SourceId is zero-padded to four digits, e.g. 7 gives
 				// "chara_stand/chara_al_0007"; ids above 9999 keep all their digits.
 				AssetPath = "chara_stand/chara_al_" + SourceId.ToString("0000");
-				CoroutineHandle = CoroutineRunner.StartCoroutine(EKPNKPIMMAB(AssetPath, KeyHash, SpriteCallback));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, KeyHash, SpriteCallback));
 				// If Dispose ran during StartCoroutine, the state stays -1, so the next MoveNext
 				// ends the iteration instead of waiting a frame.
 				if (!StopRequested)

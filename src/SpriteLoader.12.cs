@@ -34,7 +34,7 @@ public static partial class SpriteLoader {
 					string text2 = string.Empty;
 					// text and text2 are seeded with the path and an empty string. The call may
 					// rewrite them before they are passed to IsFileExists.
-					SpriteLoader.AAJOLKHKGLG(this.resourcePath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.resourcePath, ref text, ref text2);
 					// The existence check runs only for downloaded content. When the file is
 					// missing, SourceId, KeyHash and resourcePath are all replaced together, so
 					// the key and the path always describe the same asset.
@@ -50,7 +50,7 @@ public static partial class SpriteLoader {
 				this.Owner.LoadedSprite = null;
 				// The handle is stored in CoroutineHandle because Current returns it. Yielding a
 				// started Coroutine makes Unity wait for it before calling MoveNext again.
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.OnSpriteProvided)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite05)));
 				// The next state is set only when no stop was requested. After StopLoading or
 				// Dispose the state stays -1, so a later MoveNext hits the default branch and no
 				// fallback load is started.
@@ -73,7 +73,7 @@ public static partial class SpriteLoader {
 				this.SourceId = 1u;
 				this.KeyHash = AssetHandle.PackKey(4294967277u, 1u, this.SourceId, 6u, 5u);
 				this.resourcePath = "password" + this.SourceId.ToString("card_list_thum/ca_list_thum_");
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 				if (!this.StopRequested) {
 					this.state = 2;
 				}
@@ -156,7 +156,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Resources) {
 					string text = this.resourcePath;
 					string text2 = string.Empty;
-					SpriteLoader.AAJOLKHKGLG(this.resourcePath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.resourcePath, ref text, ref text2);
 					if (!ResourceManager.IsFileExists(text, this.KeyHash, text2)) {
 						this.SourceId = 1u;
 						this.KeyHash = AssetHandle.PackKey(4294967181u, 0u, this.SourceId, 7u, 5u);
@@ -164,7 +164,7 @@ public static partial class SpriteLoader {
 					}
 				}
 				this.Owner.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite05)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite05)));
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
@@ -183,7 +183,7 @@ public static partial class SpriteLoader {
 				this.SourceId = 0u;
 				this.KeyHash = AssetHandle.PackHeader(4u, 0u, this.SourceId, 3u, 5u);
 				this.resourcePath = "settlementID" + this.SourceId.ToString("masterVersion");
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 				if (!this.StopRequested) {
 					this.state = 8;
 				}
@@ -233,7 +233,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Downloaded) {
 					string text = this.resourcePath;
 					string text2 = string.Empty;
-					SpriteLoader.AAJOLKHKGLG(this.resourcePath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.resourcePath, ref text, ref text2);
 					if (!ResourceManager.IsFileExists(text, this.KeyHash, text2)) {
 						this.SourceId = 0u;
 						this.KeyHash = AssetHandle.PackHeader(21u, 1u, this.SourceId, 2u, 5u);
@@ -241,7 +241,7 @@ public static partial class SpriteLoader {
 					}
 				}
 				this.Owner.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.OnSpriteReady)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite05)));
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
@@ -258,7 +258,7 @@ public static partial class SpriteLoader {
 				this.SourceId = 0u;
 				this.KeyHash = AssetHandle.PackKey(4294967222u, 0u, this.SourceId, 1u, 7u);
 				this.resourcePath = "isBathTime" + this.SourceId.ToString("path");
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 				if (!this.StopRequested) {
 					this.state = 6;
 				}
@@ -295,7 +295,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Downloaded) {
 					string text = this.resourcePath;
 					string text2 = string.Empty;
-					SpriteLoader.AAJOLKHKGLG(this.resourcePath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.resourcePath, ref text, ref text2);
 					if (!ResourceManager.IsFileExists(text, this.KeyHash, text2)) {
 						this.SourceId = 1u;
 						this.KeyHash = AssetHandle.PackHeader(4294967186u, 0u, this.SourceId, 3u, 1u);
@@ -303,7 +303,7 @@ public static partial class SpriteLoader {
 					}
 				}
 				this.Owner.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.OnSpriteArrived)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite05)));
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
@@ -320,7 +320,7 @@ public static partial class SpriteLoader {
 				this.SourceId = 1u;
 				this.KeyHash = AssetHandle.PackKey(72u, 1u, this.SourceId, 5u, 2u);
 				this.resourcePath = "<" + this.SourceId.ToString("mst_chara");
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 				if (!this.StopRequested) {
 					this.state = 2;
 				}
@@ -350,7 +350,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Resources) {
 					string text = this.resourcePath;
 					string text2 = string.Empty;
-					SpriteLoader.AAJOLKHKGLG(this.resourcePath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.resourcePath, ref text, ref text2);
 					if (!ResourceManager.IsFileExists(text, this.KeyHash, text2)) {
 						this.SourceId = 1u;
 						this.KeyHash = AssetHandle.PackHeader(4294967250u, 0u, this.SourceId, 1u, 3u);
@@ -358,7 +358,7 @@ public static partial class SpriteLoader {
 					}
 				}
 				this.Owner.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite17)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite17)));
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
@@ -377,7 +377,7 @@ public static partial class SpriteLoader {
 				this.SourceId = 0u;
 				this.KeyHash = AssetHandle.PackHeader(39u, 0u, this.SourceId, 6u, 7u);
 				this.resourcePath = "_cri" + this.SourceId.ToString("処理できないレシート情報です。");
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 				if (!this.StopRequested) {
 					this.state = 2;
 				}
@@ -408,7 +408,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Resources) {
 					string text = this.resourcePath;
 					string text2 = string.Empty;
-					SpriteLoader.AAJOLKHKGLG(this.resourcePath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.resourcePath, ref text, ref text2);
 					if (!ResourceManager.IsFileExists(text, this.KeyHash, text2)) {
 						this.SourceId = 1u;
 						this.KeyHash = AssetHandle.PackKey(29u, 1u, this.SourceId, 4u, 2u);
@@ -416,7 +416,7 @@ public static partial class SpriteLoader {
 					}
 				}
 				this.Owner.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite04)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite04)));
 				if (!this.StopRequested) {
 					this.state = 0;
 				}
@@ -433,7 +433,7 @@ public static partial class SpriteLoader {
 				this.SourceId = 1u;
 				this.KeyHash = AssetHandle.PackKey(95u, 0u, this.SourceId, 1u, 7u);
 				this.resourcePath = "in_review_status" + this.SourceId.ToString("sr");
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 				if (!this.StopRequested) {
 					this.state = 3;
 				}
@@ -466,7 +466,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Resources) {
 					string text = this.resourcePath;
 					string text2 = string.Empty;
-					SpriteLoader.AAJOLKHKGLG(this.resourcePath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.resourcePath, ref text, ref text2);
 					if (!ResourceManager.IsFileExists(text, this.KeyHash, text2)) {
 						this.SourceId = 0u;
 						this.KeyHash = AssetHandle.PackKey(4294967238u, 1u, this.SourceId, 8u, 1u);
@@ -474,7 +474,7 @@ public static partial class SpriteLoader {
 					}
 				}
 				this.Owner.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite05)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite05)));
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
@@ -491,7 +491,7 @@ public static partial class SpriteLoader {
 				this.SourceId = 1u;
 				this.KeyHash = AssetHandle.PackKey(4294967257u, 1u, this.SourceId, 8u, 1u);
 				this.resourcePath = "skillEff" + this.SourceId.ToString("selected_card_param");
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 				if (!this.StopRequested) {
 					this.state = 4;
 				}
@@ -518,7 +518,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Resources) {
 					string text = this.resourcePath;
 					string text2 = string.Empty;
-					SpriteLoader.AAJOLKHKGLG(this.resourcePath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.resourcePath, ref text, ref text2);
 					if (!ResourceManager.IsFileExists(text, this.KeyHash, text2)) {
 						this.SourceId = 0u;
 						this.KeyHash = AssetHandle.PackHeader(113u, 1u, this.SourceId, 8u, 6u);
@@ -526,7 +526,7 @@ public static partial class SpriteLoader {
 					}
 				}
 				this.Owner.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.OnSpriteDelivered)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite05)));
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
@@ -543,7 +543,7 @@ public static partial class SpriteLoader {
 				this.SourceId = 0u;
 				this.KeyHash = AssetHandle.PackKey(127u, 1u, this.SourceId, 7u, 7u);
 				this.resourcePath = "mst_chara_id" + this.SourceId.ToString("story/selectEvent");
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 				if (!this.StopRequested) {
 					this.state = 8;
 				}

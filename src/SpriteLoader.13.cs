@@ -29,7 +29,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Downloaded) {
 					string bundleName = this.resourcePath;
 					string value = string.Empty;
-					SpriteLoader.ResolveBundleName(this.resourcePath, ref bundleName, ref value);
+					SpriteLoader.ResolvePath(this.resourcePath, ref bundleName, ref value);
 					if (!ResourceManager.IsFileExists(bundleName, this.KeyHash, value)) {
 						this.SourceId = 1u;
 						this.KeyHash = AssetHandle.PackKey(10u, 0u, this.SourceId, 6u, 3u);
@@ -38,7 +38,7 @@ public static partial class SpriteLoader {
 				}
 				// Cleared before the load so state 1 sees only this load's result.
 				this.Owner.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Owner.RelaySprite05)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Owner.RelaySprite05)));
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
@@ -48,7 +48,7 @@ public static partial class SpriteLoader {
 					this.SourceId = 1u;
 					this.KeyHash = AssetHandle.PackKey(10u, 0u, this.SourceId, 6u, 3u);
 					this.resourcePath = "card_btl_thum/ca_btl_thum_" + this.SourceId.ToString("000000000");
-					this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
+					this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, this.Owner.SpriteCallback));
 					if (!this.StopRequested) {
 						this.state = 2;
 					}

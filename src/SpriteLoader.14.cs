@@ -53,15 +53,6 @@ public static partial class SpriteLoader
 				LoadedSprite = sprite;
 			}
 
-			internal void RelaySprite05(ulong id, AssetHandle handle, Sprite sprite)
-			{
-				if (sprite != null)
-				{
-					SpriteCallback(id, handle, sprite);
-				}
-				LoadedSprite = sprite;
-			}
-
 			internal void RelaySprite06(ulong id, AssetHandle handle, Sprite sprite)
 			{
 				if (sprite != null)
@@ -309,7 +300,7 @@ public static partial class SpriteLoader
 				// The coroutine is started on the shared runner and is not nested. Its handle
 				// becomes Current, so an outer coroutine yielding this iterator waits for the load
 				// to finish.
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(AssetKey, AssetHash, OnLoaded));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, OnLoaded));
 				// After Dispose, the load has still been started, but State stays -1, so the next
 				// MoveNext returns false.
 				if (!IsCancelled)

@@ -160,6 +160,15 @@ public static partial class SpriteLoader
 			}
 		}
 
+		object IEnumerator<object>.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return coroutineHandle;
+			}
+		}
+
 		public bool MoveNext()
 		{
 			int step = state;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class SpriteLoader
 {
-	private static IEnumerator LoadBattleEffect(uint entryIndex, string assetPath, Action<ulong, UnityEngine.Object> onObjectLoaded)
+	public static IEnumerator LoadBattleEffect(uint entryIndex, string assetPath, Action<ulong, UnityEngine.Object> onObjectLoaded)
 	{
 		ulong requestId = 0ul;
 		requestId = AssetHandle.PackKey(38u, 22u, entryIndex, 3u, 2u);
@@ -13,6 +13,6 @@ public static partial class SpriteLoader
 		assetPath = "battle_effect/" + assetPath;
 		// Waiting on the inner coroutine keeps this routine running until the object is loaded and
 		// the callback has been given it.
-		yield return SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadObjectRoutine(assetPath, requestId, onObjectLoaded));
+		yield return SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadAsset(assetPath, requestId, onObjectLoaded));
 	}
 }

@@ -28,7 +28,7 @@ public static partial class SpriteLoader
 				{
 					string text = AssetPath;
 					string empty = string.Empty;
-					SplitAssetPath(AssetPath, ref text, ref empty);
+					ResolvePath(AssetPath, ref text, ref empty);
 					// In downloaded mode a missing file is caught before loading, so it swaps to
 					// card 1 up front and skips the fallback in state 1.
 					if (!ResourceManager.IsFileExists(text, AssetHash, empty))
@@ -39,7 +39,7 @@ public static partial class SpriteLoader
 					}
 				}
 				CallbackHolder.LoadedSprite = null;
-				CurrentYield = CoroutineRunner.StartCoroutine(LoadSpriteRoutine(AssetPath, AssetHash, CallbackHolder.RelaySprite17));
+				CurrentYield = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHash, CallbackHolder.RelaySprite17));
 				// After Dispose, State stays -1, so the next MoveNext ends the sequence.
 				if (!IsDisposed)
 				{
@@ -54,7 +54,7 @@ public static partial class SpriteLoader
 					ResourceId = 1u;
 					AssetHash = AssetHandle.PackKey(25u, 6u, ResourceId, 6u, 3u);
 					AssetPath = "card_stand/ca_stand_" + ResourceId.ToString("000000000");
-					CurrentYield = CoroutineRunner.StartCoroutine(LoadSpriteRoutine(AssetPath, AssetHash, CallbackHolder.OnLoaded));
+					CurrentYield = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHash, CallbackHolder.OnLoaded));
 					if (!IsDisposed)
 					{
 						State = 2;
@@ -77,6 +77,33 @@ public static partial class SpriteLoader
 			get
 			{
 				return CurrentYield;
+			}
+		}
+
+		object IEnumerator.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return CurrentYield;
+			}
+		}
+
+		private sealed class CallbackCapture
+		{
+			internal Action<ulong, AssetHandle, Sprite> OnLoaded;
+
+			internal Sprite LoadedSprite;
+
+			internal AssetLoadEnumerator3 Owner;
+
+			internal void RelaySprite17(ulong key, AssetHandle handle, Sprite sprite)
+			{
+				if (sprite != null)
+				{
+					OnLoaded(key, handle, sprite);
+				}
+				LoadedSprite = sprite;
 			}
 		}
 

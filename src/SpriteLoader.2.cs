@@ -6,7 +6,34 @@ using UnityEngine.UI;
 
 public static partial class SpriteLoader {
     private sealed partial class AssetLoadIterator : IEnumerator, IDisposable, IEnumerator<object> {
+        internal string AssetName;
+
+        internal ulong AssetHash;
+
+        internal Action<string> onLoaded;
+
+        internal object CurrentValue;
+
+        internal bool IsStopped;
+
+        internal int state;
+
+        private CallbackHolder callbackHolder;
+
+        private sealed class CallbackHolder {
+            internal Action<string> onLoaded;
+
+            internal void ForwardReceiveText(AssetHandle handle, string text) {
+                onLoaded(text);
+            }
+        }
+
         public AssetLoadIterator() {
+        }
+
+        public void Dispose() {
+            IsStopped = true;
+            state = -1;
         }
 
         /// <summary>

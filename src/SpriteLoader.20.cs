@@ -7,8 +7,29 @@ public static partial class SpriteLoader
 {
     private sealed partial class CallbackContainer : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal ulong CurrentKey;
+
+        internal uint LevelIndex;
+
+        internal string AssetPath;
+
+        internal Action<ulong, AssetHandle, Sprite> OnLoaded;
+
+        internal object CurrentResult;
+
+        internal bool IsDisposing;
+
+        internal int State;
+
+        private LoadCallbackContext callbackState;
+
         public CallbackContainer()
         {
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
         }
 
         object IEnumerator<object>.Current
@@ -85,6 +106,15 @@ public static partial class SpriteLoader
             internal Action<ulong, AssetHandle, Sprite> Callback;
             internal Sprite LoadedSprite;
             internal CallbackContainer Owner;
+
+            internal void NotifySpriteLoaded30(ulong key, AssetHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    Callback(key, handle, sprite);
+                }
+                LoadedSprite = sprite;
+            }
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Diagnostics;
 
 public static partial class SpriteLoader
 {
-	private sealed partial class AssetLoadIterator2 : System.Collections.IEnumerator, IDisposable, System.Collections.Generic.IEnumerator<object>
+	private sealed partial class AssetLoadIterator2
 	{
 		private sealed class BannerCallbackHolder
 		{
@@ -231,7 +231,7 @@ public static partial class SpriteLoader
 				this.AssetId = AssetHandle.PackKey(26u, 7u, this.ParsedId, 6u, 3u);
 				this.ResourcePath = "card_frame_name/" + this.SourceKey;
 				this.holder.LoadedSprite = null;
-				this.CurrentYield = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.ResourcePath, this.AssetId, new Action<ulong, AssetHandle, Sprite>(this.holder.RelayAssetSprite12)));
+				this.CurrentYield = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.ResourcePath, this.AssetId, new Action<ulong, AssetHandle, Sprite>(this.holder.RelayAssetSprite12)));
 				// A Dispose during the step has already set State to -1. Skipping the re-arm keeps
 				// the iterator finished even though this call still returns true.
 				if (!this.IsDisposed)
@@ -253,7 +253,7 @@ public static partial class SpriteLoader
 					// This passes the caller's callback directly rather than a relay. The holder's
 					// LoadedSprite is not updated by this load, and a null sprite reaches the
 					// caller unfiltered.
-					this.CurrentYield = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.ResourcePath, this.AssetId, this.holder.OnLoaded));
+					this.CurrentYield = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.ResourcePath, this.AssetId, this.holder.OnLoaded));
 					if (!this.IsDisposed)
 					{
 						this.State = 2;

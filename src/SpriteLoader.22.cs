@@ -146,7 +146,7 @@ public static partial class SpriteLoader
 		}
 	}
 
-	private sealed partial class CardNameIterator : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class CardNameIterator
 	{
 		internal ulong AssetHash;
 
@@ -163,5 +163,9 @@ public static partial class SpriteLoader
 		internal int State;
 
 		private NameCaptureState callbackHolder;
+
+		private sealed class NameCaptureState
+		{
+		}
 	}
 }

@@ -19,7 +19,7 @@ public static partial class SpriteLoader
             string bundleName = path;
             string assetName = string.Empty;
 
-            SplitAssetPath(path, ref bundleName, ref assetName);
+            ResolvePath(path, ref bundleName, ref assetName);
 
             if (!ResourceManager.IsFileExists(bundleName, hash, assetName))
             {

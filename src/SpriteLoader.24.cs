@@ -7,17 +7,8 @@ using UnityEngine.UI;
 
 public static partial class SpriteLoader
 {
-	private sealed partial class AssetLoadEnumerator4 : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class AssetLoadEnumerator4
 	{
-		object IEnumerator<object>.Current
-		{
-			[DebuggerHidden]
-			get
-			{
-				return this.CoroutineHandle;
-			}
-		}
-
 		[DebuggerHidden]
 		public AssetLoadEnumerator4()
 		{
@@ -41,6 +32,31 @@ public static partial class SpriteLoader
 		internal int State;
 
 		private SpriteLoader.SpriteBatchIterator.SpriteCallbackHandler ClosureContext;
+
+		object IEnumerator.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return this.CoroutineHandle;
+			}
+		}
+
+		object IEnumerator<object>.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return this.CoroutineHandle;
+			}
+		}
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			this.Disposed = true;
+			this.State = -1;
+		}
 
 		[DebuggerHidden]
 		public void Reset()
@@ -67,7 +83,7 @@ public static partial class SpriteLoader
 				this.ClosureContext.LoadedSprite = null;
 				// The first load reports through HandleSpriteLoaded2 so LoadedSprite can be
 				// checked on resume; the caller's callback is not handed to this load.
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.AssetPath, this.AssetId, new Action<ulong, AssetHandle, Sprite>(this.ClosureContext.HandleSpriteLoaded2)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.AssetPath, this.AssetId, new Action<ulong, AssetHandle, Sprite>(this.ClosureContext.OnSpriteLoaded2)));
 				if (!this.Disposed)
 				{
 					// If disposed while suspended, State stays -1 and the next MoveNext ends the
@@ -83,7 +99,7 @@ public static partial class SpriteLoader
 					this.Slot = 999999u;
 					this.AssetId = AssetHandle.PackKey(30u, 11u, this.Slot, 6u, 3u);
 					this.AssetPath = "item/item_thum_" + this.Slot.ToString("000000");
-					this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.AssetPath, this.AssetId, this.ClosureContext.Callback));
+					this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.AssetPath, this.AssetId, this.ClosureContext.Callback));
 					if (!this.Disposed)
 					{
 						this.State = 2;

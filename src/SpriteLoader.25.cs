@@ -10,6 +10,12 @@ public static partial class SpriteLoader
 	{
 		private sealed partial class SpriteCallbackHandler
 		{
+			internal Action<ulong, AssetHandle, UnityEngine.Sprite> Callback;
+
+			internal UnityEngine.Sprite LoadedSprite;
+
+			internal SpriteBatchIterator Owner;
+
 			/// <summary>
 			/// Forwards only a non-null sprite, but always records it, null included, so the
 			/// waiting iterator can tell a miss from a hit and decide whether to load the fallback.
@@ -247,7 +253,7 @@ public static partial class SpriteLoader
 	{
 		/// <summary>
 		/// Packed key of the request in flight. It is rebuilt for every request and passed together
-		/// with the path to LoadSpriteCoroutine.
+		/// with the path to LoadSprite.
 		/// </summary>
 		internal ulong AssetHandle;
 
@@ -307,7 +313,7 @@ public static partial class SpriteLoader
 				AssetHandle = global::AssetHandle.PackKey(4294967206u, 58u, ItemId, 2u, 2u);
 				AssetPath = "chara_message_type" + ItemId.ToString("prize_count");
 				context.LoadedSprite = null;
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.OnSpriteLoaded20));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.NotifySpriteLoaded1));
 				if (!Disposed)
 				{
 					State = 0;
@@ -319,7 +325,7 @@ public static partial class SpriteLoader
 					ItemId = 4294967134u;
 					AssetHandle = global::AssetHandle.PackHeader(4294967235u, 113u, ItemId, 0u, 8u);
 					AssetPath = "targetState" + ItemId.ToString("back_menu");
-					CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.Callback));
+					CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.Callback));
 					if (!Disposed)
 					{
 						State = 2;
@@ -370,7 +376,7 @@ public static partial class SpriteLoader
 				// digits.
 				AssetPath = "item/mini/item_thum_mini_" + ItemId.ToString("000000");
 				context.LoadedSprite = null;
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.OnSpriteLoaded8));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.NotifySpriteLoaded8));
 				// Dispose may run while StartCoroutine is executing. In that case State stays -1
 				// and the next MoveNext ends the iteration.
 				if (!Disposed)
@@ -392,7 +398,7 @@ public static partial class SpriteLoader
 					// The fallback calls OnLoaded directly rather than the context handler, so
 					// LoadedSprite is not updated by this load and no further fallback is
 					// attempted.
-					CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.Callback));
+					CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.Callback));
 					if (!Disposed)
 					{
 						State = 2;
@@ -425,7 +431,7 @@ public static partial class SpriteLoader
 				AssetHandle = global::AssetHandle.PackHeader(4294967258u, 4294967294u, ItemId, 0u, 0u);
 				AssetPath = "none scene" + ItemId.ToString("lotsID");
 				context.LoadedSprite = null;
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.OnSpriteLoaded13));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.NotifySpriteLoaded13));
 				if (!Disposed)
 				{
 					State = 0;
@@ -437,7 +443,7 @@ public static partial class SpriteLoader
 					ItemId = 122u;
 					AssetHandle = global::AssetHandle.PackHeader(4294967257u, 104u, ItemId, 4u, 5u);
 					AssetPath = "[{0}]" + ItemId.ToString("=");
-					CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.Callback));
+					CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.Callback));
 					if (!Disposed)
 					{
 						State = 5;
@@ -488,7 +494,7 @@ public static partial class SpriteLoader
 				AssetHandle = global::AssetHandle.PackKey(56u, 88u, ItemId, 8u, 1u);
 				AssetPath = "mst_personal_status" + ItemId.ToString("face");
 				context.LoadedSprite = null;
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.OnSpriteLoaded7));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.NotifySpriteLoaded7));
 				if (!Disposed)
 				{
 					State = 1;
@@ -500,7 +506,7 @@ public static partial class SpriteLoader
 					ItemId = 192u;
 					AssetHandle = global::AssetHandle.PackKey(4294967264u, 75u, ItemId, 5u, 5u);
 					AssetPath = "damage" + ItemId.ToString("mainstory_unlock_title");
-					CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.Callback));
+					CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.Callback));
 					if (!Disposed)
 					{
 						State = 3;
@@ -554,7 +560,7 @@ public static partial class SpriteLoader
 				AssetHandle = global::AssetHandle.PackKey(4294967274u, 4294967261u, ItemId, 7u, 5u);
 				AssetPath = "#,0" + ItemId.ToString("chara_spr");
 				context.LoadedSprite = null;
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.NotifySpriteLoaded6));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.NotifySpriteLoaded6));
 				if (!Disposed)
 				{
 					State = 0;
@@ -566,7 +572,7 @@ public static partial class SpriteLoader
 					ItemId = 40u;
 					AssetHandle = global::AssetHandle.PackKey(4294967271u, 4294967247u, ItemId, 5u, 8u);
 					AssetPath = "eventID" + ItemId.ToString("0.00");
-					CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.Callback));
+					CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.Callback));
 					if (!Disposed)
 					{
 						State = 2;
@@ -623,7 +629,7 @@ public static partial class SpriteLoader
 				AssetHandle = global::AssetHandle.PackHeader(0u, 83u, ItemId, 2u, 2u);
 				AssetPath = "result_busho_exp_format" + ItemId.ToString("battlemenu_troopselect_bp_consumption");
 				context.LoadedSprite = null;
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.OnSpriteLoaded13));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.NotifySpriteLoaded13));
 				if (!Disposed)
 				{
 					State = 0;
@@ -635,7 +641,7 @@ public static partial class SpriteLoader
 					ItemId = 183u;
 					AssetHandle = global::AssetHandle.PackHeader(21u, 4294967242u, ItemId, 8u, 7u);
 					AssetPath = "DebugCommand" + ItemId.ToString("path.Length > 256");
-					CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetHandle, context.Callback));
+					CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetHandle, context.Callback));
 					if (!Disposed)
 					{
 						State = 5;
@@ -684,6 +690,21 @@ public static partial class SpriteLoader
 			{
 				return CurrentValue;
 			}
+		}
+
+		object IEnumerator.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return CurrentValue;
+			}
+		}
+
+		[DebuggerHidden]
+		public void Reset()
+		{
+			throw new NotSupportedException();
 		}
 
 		public void ResumeIteration3()

@@ -136,6 +136,12 @@ public static partial class SpriteLoader
 	{
 		private sealed partial class LoadContext
 		{
+			internal System.Action<ulong, global::AssetHandle, UnityEngine.Sprite> Callback;
+
+			internal UnityEngine.Sprite LoadedSprite;
+
+			internal SpriteCallbackHolder owner;
+
 			/// <summary>
 			/// The callback runs only for a non-null sprite, yet LoadedSprite is always
 			/// overwritten, so a failed load clears the previously kept sprite.

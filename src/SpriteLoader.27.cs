@@ -28,7 +28,7 @@ public static partial class SpriteLoader
 				AssetId = AssetHandle.PackKey(32u, 13u, Revision, 6u, 3u);
 				// Revision is zero-padded to seven digits.
 				AssetPath = "bg/bg_" + Revision.ToString("0000000");
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteRoutine(AssetPath, AssetId, Callback));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId, Callback));
 				// After Dispose the state stays -1, so the next MoveNext returns false instead of
 				// waiting for the load.
 				if (!IsDisposed)
@@ -56,6 +56,10 @@ public static partial class SpriteLoader
 
 			internal void OnSpriteLoaded33(ulong requestId, AssetHandle handle, Sprite sprite)
 			{
+				if (sprite != null)
+				{
+					onLoaded(requestId, handle, sprite);
+				}
 				loadedSprite = sprite;
 			}
 		}
@@ -87,6 +91,19 @@ public static partial class SpriteLoader
 			}
 		}
 
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			IsDisposed = true;
+			State = -1;
+		}
+
+		[DebuggerHidden]
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
 		public bool MoveNext()
 		{
 			uint num = (uint)State;
@@ -112,7 +129,7 @@ public static partial class SpriteLoader
 				AssetPath = "bg/" + AssetPath;
 				// Cleared before loading so a null after resuming means the sprite was not found.
 				Callback2.loadedSprite = null;
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteRoutine(AssetPath, AssetId, Callback2.OnSpriteLoaded33));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId, Callback2.OnSpriteLoaded33));
 				if (!IsDisposed)
 				{
 					State = 1;
@@ -126,15 +143,15 @@ public static partial class SpriteLoader
 			default:
 				return false;
 			}
-			// Only the holder's callback runs on the first load, so the caller's callback fires
-			// only through the default-background load below.
+			// The holder passes a found background on; only a missing one falls back to the
+			// default background below.
 			if (Callback2.loadedSprite == null)
 			{
 				AssetPath = "bg/adv_bg26_02";
 				// Key is the digits after the last underscore of the default path.
 				Key = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("_") + 1));
 				AssetId = AssetHandle.PackKey(33u, 15u, Key, 6u, 3u);
-				CurrentValue = CoroutineRunner.StartCoroutine(LoadSpriteRoutine(AssetPath, AssetId, Callback2.onLoaded));
+				CurrentValue = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId, Callback2.onLoaded));
 				if (!IsDisposed)
 				{
 					State = 2;

@@ -7,6 +7,33 @@ using Debug = UnityEngine.Debug;
 
 public static partial class SpriteLoader {
 	private sealed partial class AssetLoadEnumerator5 : IEnumerator, IDisposable, IEnumerator<object> {
+		internal ulong KeyHash;
+
+		internal uint SuffixNumber;
+
+		internal string SpritePath;
+
+		internal Action<ulong, AssetHandle, Sprite> OnLoaded;
+
+		internal object CurrentValue;
+
+		internal bool StopRequested;
+
+		internal int State;
+
+		private AssetLoadCallbacks PGMMIIAKAHF;
+
+		[DebuggerHidden]
+		public void Dispose() {
+			StopRequested = true;
+			State = -1;
+		}
+
+		[DebuggerHidden]
+		public void Reset() {
+			throw new NotSupportedException();
+		}
+
 		object IEnumerator<object>.Current => CurrentValue;
 
 		object IEnumerator.Current => CurrentValue;
@@ -44,7 +71,7 @@ public static partial class SpriteLoader {
 				// The prefix is added only after the key is built from the bare name.
 				SpritePath = "still/" + SpritePath;
 				PGMMIIAKAHF.LoadedSprite = null;
-				CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(SpritePath, KeyHash, PGMMIIAKAHF.ForwardSettlementSprite));
+				CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(SpritePath, KeyHash, PGMMIIAKAHF.ForwardSettlementSprite));
 				// If a stop was requested, State stays -1 and the next MoveNext returns false.
 				if (!StopRequested) {
 					State = 1;
@@ -65,7 +92,7 @@ public static partial class SpriteLoader {
 				KeyHash = AssetHandle.PackKey(33u, 15u, SuffixNumber, 6u, 3u);
 				// The fallback bypasses ForwardSettlementSprite, so its result is not recorded and
 				// state 2 just ends.
-				CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(SpritePath, KeyHash, PGMMIIAKAHF.OnLoaded));
+				CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(SpritePath, KeyHash, PGMMIIAKAHF.OnLoaded));
 				if (!StopRequested) {
 					State = 2;
 				}
@@ -93,7 +120,7 @@ public static partial class SpriteLoader {
 
 		internal int State;
 
-		private CallbackCapture Capture;
+		private CallbackCapture PrefetchStateRef;
 
 		[DebuggerHidden]
 		public void Dispose() {

@@ -95,6 +95,15 @@ public static partial class SpriteLoader
         {
             internal Action<ulong, AssetHandle, Sprite> onLoaded;
             internal Sprite loadedSprite;
+
+            internal void RelayLoadedSprite11(ulong key, AssetHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    onLoaded(key, handle, sprite);
+                }
+                loadedSprite = sprite;
+            }
         }
     }
 }

@@ -56,11 +56,11 @@ public static partial class SpriteLoader
 				// key is used even if its file is missing.
 				if (ResourceManager.loadType == ResourceManager.LoadType.Resources)
 				{
-					// filePath starts as the whole key, so if SplitAssetPath leaves it unchanged
+					// filePath starts as the whole key, so if ResolvePath leaves it unchanged
 					// the check still receives a usable path.
 					string filePath = AssetKey;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetKey, ref filePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetKey, ref filePath, ref fileName);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileName))
 					{
 						// The index is reset first because both the fallback hash and the fallback
@@ -76,7 +76,7 @@ public static partial class SpriteLoader
 				// The first load reports through the relay's handler, which fills LoadedSprite.
 				// The retry below passes the caller's callback directly, so it never updates
 				// LoadedSprite.
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.HandleSpriteLoaded22));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded22));
 				// State moves forward only when the run was not aborted. An abort during
 				// StartCoroutine leaves State at -1, so the next step ends the run.
 				if (!IsAborted)
@@ -94,7 +94,7 @@ public static partial class SpriteLoader
 					AssetKey = "back_menu" + ItemIndex.ToString("name");
 					// The retry handle replaces the first one, so GetCurrent from now on returns
 					// the second coroutine.
-					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 4;
@@ -152,7 +152,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetKey, ref filePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetKey, ref filePath, ref fileName);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileName))
 					{
 						ItemIndex = 1u;
@@ -163,7 +163,7 @@ public static partial class SpriteLoader
 				Relay.LoadedSprite = null;
 				// The first load goes through HandleSpriteLoaded16, which fills the relay's
 				// LoadedSprite that state 1 inspects.
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.HandleSpriteLoaded16));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded16));
 				if (!IsAborted)
 				{
 					State = 0;
@@ -175,7 +175,7 @@ public static partial class SpriteLoader
 					ItemIndex = 0u;
 					AssetHash = AssetHandle.PackKey(4294967211u, 4294967170u, ItemIndex, 6u, 6u);
 					AssetKey = "00" + ItemIndex.ToString("present_type");
-					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 0;
@@ -224,7 +224,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetKey, ref filePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetKey, ref filePath, ref fileName);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileName))
 					{
 						ItemIndex = 1u;
@@ -233,7 +233,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Relay.LoadedSprite = null;
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.HandleSpriteLoaded21));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded21));
 				if (!IsAborted)
 				{
 					State = 0;
@@ -247,7 +247,7 @@ public static partial class SpriteLoader
 					ItemIndex = 0u;
 					AssetHash = AssetHandle.PackHeader(15u, 60u, ItemIndex, 2u, 0u);
 					AssetKey = "cardParam" + ItemIndex.ToString("albumListIndex");
-					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 5;
@@ -303,7 +303,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetKey, ref filePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetKey, ref filePath, ref fileName);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileName))
 					{
 						ItemIndex = 0u;
@@ -312,7 +312,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Relay.LoadedSprite = null;
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.HandleSpriteLoaded17));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded17));
 				if (!IsAborted)
 				{
 					State = 1;
@@ -326,7 +326,7 @@ public static partial class SpriteLoader
 					ItemIndex = 1u;
 					AssetHash = AssetHandle.PackKey(112u, 81u, ItemIndex, 6u, 5u);
 					AssetKey = "option_itemlist_date_limit" + ItemIndex.ToString("common_week_monday");
-					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 5;
@@ -430,7 +430,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetKey, ref filePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetKey, ref filePath, ref fileName);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileName))
 					{
 						ItemIndex = 1u;
@@ -439,7 +439,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Relay.LoadedSprite = null;
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.HandleSpriteLoaded11));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded11));
 				if (!IsAborted)
 				{
 					State = 0;
@@ -451,7 +451,7 @@ public static partial class SpriteLoader
 					ItemIndex = 1u;
 					AssetHash = AssetHandle.PackKey(4294967277u, 4294967178u, ItemIndex, 3u, 5u);
 					AssetKey = "receipt" + ItemIndex.ToString("/");
-					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 4;
@@ -507,7 +507,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetKey, ref filePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetKey, ref filePath, ref fileName);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileName))
 					{
 						ItemIndex = 0u;
@@ -516,7 +516,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Relay.LoadedSprite = null;
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.HandleSpriteLoaded10));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded10));
 				if (!IsAborted)
 				{
 					State = 1;
@@ -528,7 +528,7 @@ public static partial class SpriteLoader
 					ItemIndex = 0u;
 					AssetHash = AssetHandle.PackKey(4294967290u, 72u, ItemIndex, 4u, 2u);
 					AssetKey = "userAp" + ItemIndex.ToString("_MainTex");
-					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 0;
@@ -572,7 +572,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetKey, ref filePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetKey, ref filePath, ref fileName);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileName))
 					{
 						ItemIndex = 1u;
@@ -581,7 +581,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Relay.LoadedSprite = null;
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.HandleSpriteLoaded3));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded3));
 				if (!IsAborted)
 				{
 					State = 1;
@@ -593,7 +593,7 @@ public static partial class SpriteLoader
 					ItemIndex = 0u;
 					AssetHash = AssetHandle.PackHeader(94u, 4294967219u, ItemIndex, 7u, 2u);
 					AssetKey = "]" + ItemIndex.ToString("chapter_list_image");
-					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 5;
@@ -631,7 +631,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileName = string.Empty;
-					SpriteLoader.SplitAssetPath(AssetKey, ref filePath, ref fileName);
+					SpriteLoader.ResolvePath(AssetKey, ref filePath, ref fileName);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileName))
 					{
 						ItemIndex = 1u;
@@ -640,7 +640,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Relay.LoadedSprite = null;
-				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.HandleSpriteLoaded8));
+				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded8));
 				if (!IsAborted)
 				{
 					State = 1;
@@ -652,7 +652,7 @@ public static partial class SpriteLoader
 					ItemIndex = 0u;
 					AssetHash = AssetHandle.PackHeader(4294967280u, 73u, ItemIndex, 7u, 8u);
 					AssetKey = "data_takeover_popup_data_set_btn" + ItemIndex.ToString("<size=42>{0}</size>");
-					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 0;

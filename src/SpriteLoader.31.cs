@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class SpriteLoader
 {
-    private sealed partial class AssetLoadEnumerator6 : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object> {
+    private sealed partial class AssetLoadEnumerator6 {
         
         /// <summary>
         /// Each call runs one step. NextStep is set to -1 before the switch, so if a step throws,
@@ -37,7 +37,7 @@ public static partial class SpriteLoader
                     // The first attempt reports through the holder's own handler, and the fallback
                     // reports through Context.Callback. CoroutineHandle keeps the newest routine,
                     // and Current hands it to Unity to wait on.
-                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Context.SpriteLoadHandler15)));
+                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Context.SpriteLoadHandler15)));
                     // A pending step is only scheduled when not stopped. Otherwise NextStep stays
                     // -1 and the next call lands in the default branch.
                     if (!IsStopped) {
@@ -60,7 +60,7 @@ public static partial class SpriteLoader
                 AssetKey = AssetHandle.PackHeader(89u, 41u, ParsedId, 5u, 5u);
                 // Starting the fallback replaces CoroutineHandle, so Current now refers to the
                 // fallback routine rather than the first one.
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.Callback));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
                     NextStep = 4;
                 }
@@ -90,7 +90,7 @@ public static partial class SpriteLoader
                     LookupKey = "userCardID" + BaseName;
                     // Reset before starting so the check after resuming reflects only this load.
                     Context.LoadedSprite = null;
-                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Context.SpriteLoadHandler01)));
+                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Context.SpriteLoadHandler01)));
                     // When stopped, NextStep stays -1 and the next call returns from the default
                     // branch.
                     if (!IsStopped) {
@@ -111,7 +111,7 @@ public static partial class SpriteLoader
                 AssetKey = AssetHandle.PackKey(18u, 53u, ParsedId, 4u, 4u);
                 // Context.Callback is OnLoaded as set in step 0, so the fallback result goes
                 // straight there.
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.Callback));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
                     NextStep = 1;
                 }
@@ -142,7 +142,7 @@ public static partial class SpriteLoader
                     // Must be cleared before starting the load, since the null check after
                     // resuming depends on it.
                     Context.LoadedSprite = null;
-                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Context.SpriteLoadHandler02)));
+                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Context.SpriteLoadHandler02)));
                     if (!IsStopped) {
                         NextStep = 1;
                     }
@@ -159,7 +159,7 @@ public static partial class SpriteLoader
             if (Context.LoadedSprite == null) {
                 LookupKey = "イベントストーリー";
                 AssetKey = AssetHandle.PackKey(4u, 53u, ParsedId, 8u, 4u);
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(LookupKey, AssetKey, Context.Callback));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
                     NextStep = 8;
                 }
@@ -196,7 +196,7 @@ public static partial class SpriteLoader
                     this.LookupKey = "ElnotecToitu.awb" + this.BaseName;
                     // Cleared before the load so the later check sees only this attempt.
                     this.Context.LoadedSprite = null;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler13)));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler13)));
                     if (!this.IsStopped)
                         this.NextStep = 1;
                     return true;
@@ -213,7 +213,7 @@ public static partial class SpriteLoader
             {
                 this.LookupKey = "skinshipPoint3";
                 this.AssetKey = AssetHandle.PackKey(107U, 44U, this.ParsedId, 7U, 8U);
-                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, this.Context.Callback));
+                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, this.Context.Callback));
                 if (!this.IsStopped)
                     this.NextStep = 4;
                 return true;
@@ -393,7 +393,7 @@ public static partial class SpriteLoader
                     // Cleared before starting so a null after resuming means this load produced
                     // nothing.
                     this.Context.LoadedSprite = null;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler18)));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler18)));
                     if (!this.IsStopped)
                         this.NextStep = 0;
                     return true;
@@ -410,7 +410,7 @@ public static partial class SpriteLoader
             {
                 this.LookupKey = "open_menu";
                 this.AssetKey = AssetHandle.PackHeader(4294967233U, 4294967234U, this.ParsedId, 5U, 6U);
-                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, this.Context.Callback));
+                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, this.Context.Callback));
                 if (!this.IsStopped)
                     this.NextStep = 5;
                 return true;
@@ -425,19 +425,6 @@ public static partial class SpriteLoader
         
         public void ResetNotSupported9() {
             throw new NotSupportedException();
-        }
-        
-        /// <summary>
-        /// Current is the most recently started coroutine, so a Unity coroutine yielding this
-        /// enumerator waits on that load.
-        /// </summary>
-        object System.Collections.IEnumerator.Current
-        {
-            [DebuggerHiddenAttribute]
-            get
-            {
-                return this.CoroutineHandle;
-            }
         }
         
         public void ResetNotSupported10() {
@@ -469,7 +456,7 @@ public static partial class SpriteLoader
                     this.LookupKey = "cardStatus" + this.BaseName;
                     // Must be null before the load so the later check is meaningful.
                     this.Context.LoadedSprite = null;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler03)));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler03)));
                     if (!this.IsStopped)
                         this.NextStep = 0;
                     return true;
@@ -486,7 +473,7 @@ public static partial class SpriteLoader
             {
                 this.LookupKey = "masterVersion";
                 this.AssetKey = AssetHandle.PackHeader(62U, 17U, this.ParsedId, 7U, 2U);
-                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, this.Context.Callback));
+                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, this.Context.Callback));
                 if (!this.IsStopped)
                     this.NextStep = 8;
                 return true;
@@ -531,7 +518,7 @@ public static partial class SpriteLoader
                     this.AssetKey = AssetHandle.PackKey(96U, 94U, this.ParsedId, 4U, 0U);
                     this.LookupKey = "specialSkillInfo" + this.BaseName;
                     this.Context.LoadedSprite = null;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler10)));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler10)));
                     if (!this.IsStopped)
                         this.NextStep = 0;
                     return true;
@@ -548,7 +535,7 @@ public static partial class SpriteLoader
             {
                 this.LookupKey = "mstMainStoryID";
                 this.AssetKey = AssetHandle.PackKey(4294967214U, 2U, this.ParsedId, 4U, 1U);
-                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, this.Context.Callback));
+                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, this.Context.Callback));
                 if (!this.IsStopped)
                     this.NextStep = 4;
                 return true;
@@ -605,7 +592,7 @@ public static partial class SpriteLoader
                     this.LookupKey = "PopupBattleHelpSelect" + this.BaseName;
                     // Cleared first so the post-resume check only reflects this load.
                     this.Context.LoadedSprite = null;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler03)));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler03)));
                     if (!this.IsStopped)
                         this.NextStep = 1;
                     return false;
@@ -622,7 +609,7 @@ public static partial class SpriteLoader
             {
                 this.LookupKey = "set_title";
                 this.AssetKey = AssetHandle.PackHeader(4294967283U, 4294967195U, this.ParsedId, 0U, 8U);
-                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, this.Context.Callback));
+                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, this.Context.Callback));
                 if (!this.IsStopped)
                     this.NextStep = 1;
                 return false;
@@ -656,7 +643,7 @@ public static partial class SpriteLoader
                     this.LookupKey = "option_menu_button_correlationDiagram" + this.BaseName;
                     // Cleared before the load so the null check below is tied to this attempt.
                     this.Context.LoadedSprite = null;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler05)));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler05)));
                     if (!this.IsStopped)
                         this.NextStep = 1;
                     return true;
@@ -673,7 +660,7 @@ public static partial class SpriteLoader
             {
                 this.LookupKey = "ElnotecToitu.acb";
                 this.AssetKey = AssetHandle.PackHeader(3U, 4294967200U, this.ParsedId, 3U, 7U);
-                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, this.Context.Callback));
+                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, this.Context.Callback));
                 if (!this.IsStopped)
                     this.NextStep = 5;
                 return true;
@@ -755,7 +742,7 @@ public static partial class SpriteLoader
                     this.LookupKey = "battlemenu_text" + this.BaseName;
                     // Cleared before the load so the later check sees only this attempt.
                     this.Context.LoadedSprite = null;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler24)));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler24)));
                     if (!this.IsStopped)
                         this.NextStep = 0;
                     return true;
@@ -773,7 +760,7 @@ public static partial class SpriteLoader
             {
                 this.LookupKey = "{0}/";
                 this.AssetKey = AssetHandle.PackHeader(8U, 76U, this.ParsedId, 2U, 3U);
-                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.LookupKey, this.AssetKey, this.Context.Callback));
+                this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, this.Context.Callback));
                 if (!this.IsStopped)
                     this.NextStep = 4;
                 return true;

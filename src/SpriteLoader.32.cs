@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 public static partial class SpriteLoader {
-    private sealed partial class AssetLoadEnumerator6 : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object> {
+    private sealed partial class AssetLoadEnumerator6 {
         private sealed partial class LoadCallbackHolder {
             /// <summary>
             /// Forwards the sprite only when it is non-null. The cast makes the comparison use
@@ -175,7 +175,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("follow") + 0x1));
                     this.ResourceId = AssetHandle.PackKey(0xFFFFFF84U, 0x3EU, this.ParsedId, 0x2U, 0x6U);
                     this.RequestPath = "main_bg/" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 0;
                     }
@@ -211,7 +211,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("battlemenu_ereainfo_mission") + 0x0));
                     this.ResourceId = AssetHandle.PackHeader(0xFFFFFFFEU, 0x5FU, this.ParsedId, 0x0U, 0x3U);
                     this.RequestPath = "UseID={0}" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 0;
                     }
@@ -237,7 +237,7 @@ public static partial class SpriteLoader {
                     // interchangeable with keys built by PackKey from the same id.
                     this.ResourceId = AssetHandle.PackHeader(0xFFFFFF8CU, 0xFFFFFF90U, this.ParsedId, 0x4U, 0x1U);
                     this.RequestPath = "turnID" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 0;
                     }
@@ -261,7 +261,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("OK") + 0x0));
                     this.ResourceId = AssetHandle.PackKey(0x6DU, 106U, this.ParsedId, 0x2U, 0x2U);
                     this.RequestPath = "000" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     // The state written here decides what the next step does. A value of 1 ends
                     // the iteration on the next call, while 0 would repeat the first step and
                     // start another load.
@@ -302,7 +302,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("chara_face") + 0x0));
                     this.ResourceId = AssetHandle.PackHeader(0x74U, 0x43U, this.ParsedId, 0x7U, 0x7U);
                     this.RequestPath = "battle_num" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 1;
                     }
@@ -340,7 +340,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("userItemDataList") + 0x1));
                     this.ResourceId = AssetHandle.PackKey(0xFFFFFF89U, 0xFFFFFF80U, this.ParsedId, 0x5U, 0x1U);
                     this.RequestPath = "billing_ios_store_upd_error_ttl" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 1;
                     }
@@ -393,7 +393,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("story/") + 0x0));
                     this.ResourceId = AssetHandle.PackKey(0xFFFFFFFDU, 0x7AU, this.ParsedId, 0x6U, 0x0U);
                     this.RequestPath = "dailyMissionDetailList" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     // Writing 0 here means that a later step, if there is one, runs the whole
                     // first step again, including a new parse and a new StartCoroutine.
                     if(!this.IsStopped) {
@@ -453,7 +453,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("cardStatus") + 0x0));
                     this.ResourceId = AssetHandle.PackKey(0x1EU, 0xFFFFFF85U, this.ParsedId, 0x1U, 0x6U);
                     this.RequestPath = "loginHash" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 1;
                     }
@@ -547,7 +547,7 @@ public static partial class SpriteLoader {
                     // ResourceId, RequestPath and Callback must all be set before this call,
                     // because their current values are handed to the load coroutine when it
                     // starts. Changing them afterwards does not affect that load.
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     // Moves to the waiting state only if no stop arrived while the load was being
                     // started. Otherwise State stays -1, and the next step ends the iteration.
                     if(!this.IsStopped) {
@@ -576,7 +576,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("gacha_once_limit_popup_content") + 0x0));
                     this.ResourceId = AssetHandle.PackKey(0x7CU, 0xFFFFFF94U, this.ParsedId, 0x8U, 0x1U);
                     this.RequestPath = "Etc" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 0;
                     }
@@ -758,7 +758,7 @@ public static partial class SpriteLoader {
                     // The path keeps the literal "{0}". It is concatenated, not formatted, so no
                     // placeholder is filled in.
                     this.RequestPath = "[{0}]" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 1;
                     }
@@ -814,7 +814,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("quest_start") + 0x1));
                     this.ResourceId = AssetHandle.PackHeader(0xFFFFFFC7U, 0x39U, this.ParsedId, 0x5U, 0x3U);
                     this.RequestPath = "btl_icon_s_mission_star_off" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 0;
                     }
@@ -843,7 +843,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("rewardDataList") + 0x1));
                     this.ResourceId = AssetHandle.PackHeader(0xFFFFFF86U, 0xFFFFFF8DU, this.ParsedId, 0x2U, 0x8U);
                     this.RequestPath = "appVersion" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 1;
                     }
@@ -874,6 +874,13 @@ public static partial class SpriteLoader {
         /// which Unity treats as waiting one frame.
         /// </summary>
         object System.Collections.Generic.IEnumerator<object>.Current {
+            [System.Diagnostics.DebuggerHiddenAttribute]
+            get {
+                return this.CoroutineHandle;
+            }
+        }
+
+        object System.Collections.IEnumerator.Current {
             [System.Diagnostics.DebuggerHiddenAttribute]
             get {
                 return this.CoroutineHandle;
@@ -925,7 +932,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("rewardDataList") + 0x0));
                     this.ResourceId = AssetHandle.PackKey(0x47U, 0x31U, this.ParsedId, 0x8U, 0x1U);
                     this.RequestPath = "card/" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 1;
                     }
@@ -951,7 +958,7 @@ public static partial class SpriteLoader {
                     this.ParsedId = uint.Parse(this.Source.Substring(this.Source.LastIndexOf("(") + 0x1));
                     this.ResourceId = AssetHandle.PackKey(0xFFFFFFD0U, 0xFFFFFFA4U, this.ParsedId, 0x6U, 0x8U);
                     this.RequestPath = "PopupDescription" + this.Source;
-                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(this.RequestPath, this.ResourceId, this.Callback));
+                    this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
                         this.State = 1;
                     }

@@ -61,7 +61,7 @@ public static partial class SpriteLoader
                     // The first attempt reports through a forwarding callback on the holder. The
                     // handle is kept so Current can hand it to Unity, which waits for that
                     // coroutine before calling MoveNext again.
-                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded14));
+                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded14));
                     // The state only moves forward if no stop was requested while the coroutine
                     // was being started. A stop leaves State at -1, so the next MoveNext ends the
                     // run.
@@ -84,7 +84,7 @@ public static partial class SpriteLoader
                         AssetKey = AssetHandle.PackHeader(4294967219u, uint.MaxValue, EntryId, 2u, 8u);
                         // The fallback reports through the plain OnLoaded callback and not the
                         // forwarding one.
-                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.Callback));
+                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.Callback));
                         if (!IsDisposed)
                         {
                             State = 8;
@@ -155,7 +155,7 @@ public static partial class SpriteLoader
                     Callbacks.LastSprite = null;
                     // Each loader passes a different forwarding callback for its first attempt.
                     // The fallback always uses Callbacks.Callback.
-                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded29));
+                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded29));
                     if (!IsDisposed)
                     {
                         State = 0;
@@ -168,7 +168,7 @@ public static partial class SpriteLoader
                         AssetName = "hp";
                         EntryId = uint.Parse(Source.Substring(Source.LastIndexOf("userItemList") + 1));
                         AssetKey = AssetHandle.PackKey(4294967263u, 110u, EntryId, 3u, 2u);
-                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.Callback));
+                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.Callback));
                         if (!IsDisposed)
                         {
                             State = 2;
@@ -258,7 +258,7 @@ public static partial class SpriteLoader
                     AssetName = "user_level" + Source;
                     Callbacks.LastSprite = null;
                     // The first attempt here goes through HandleShopLoaded on the holder.
-                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.HandleShopLoaded));
+                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded22));
                     if (!IsDisposed)
                     {
                         State = 1;
@@ -271,7 +271,7 @@ public static partial class SpriteLoader
                         AssetName = ".";
                         EntryId = uint.Parse(Source.Substring(Source.LastIndexOf("atkEff") + 0));
                         AssetKey = AssetHandle.PackKey(4294967269u, 98u, EntryId, 1u, 1u);
-                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.Callback));
+                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.Callback));
                         if (!IsDisposed)
                         {
                             State = 3;
@@ -325,7 +325,7 @@ public static partial class SpriteLoader
                     AssetKey = AssetHandle.PackHeader(4294967233u, 115u, EntryId, 7u, 0u);
                     AssetName = "friend_follower_release_success" + Source;
                     Callbacks.LastSprite = null;
-                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded06));
+                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded06));
                     if (!IsDisposed)
                     {
                         State = 0;
@@ -338,7 +338,7 @@ public static partial class SpriteLoader
                         AssetName = "atk_type";
                         EntryId = uint.Parse(Source.Substring(Source.LastIndexOf("battle_result_eventpoint_text") + 0));
                         AssetKey = AssetHandle.PackHeader(75u, 4294967184u, EntryId, 5u, 5u);
-                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.Callback));
+                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.Callback));
                         if (!IsDisposed)
                         {
                             State = 7;
@@ -390,7 +390,7 @@ public static partial class SpriteLoader
                     AssetKey = AssetHandle.PackKey(57u, 4294967262u, EntryId, 8u, 1u);
                     AssetName = "PopupCorrelationRead" + Source;
                     Callbacks.LastSprite = null;
-                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.HandleShopLoaded));
+                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded22));
                     if (!IsDisposed)
                     {
                         State = 1;
@@ -403,7 +403,7 @@ public static partial class SpriteLoader
                         AssetName = "com_chara_frame_bright";
                         EntryId = uint.Parse(Source.Substring(Source.LastIndexOf("PopupFriendListSort") + 0));
                         AssetKey = AssetHandle.PackHeader(4294967216u, 4294967260u, EntryId, 6u, 3u);
-                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.Callback));
+                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.Callback));
                         if (!IsDisposed)
                         {
                             State = 4;
@@ -495,7 +495,7 @@ public static partial class SpriteLoader
                     AssetKey = AssetHandle.PackKey(15u, 10u, EntryId, 3u, 2u);
                     AssetName = "paid_only" + Source;
                     Callbacks.LastSprite = null;
-                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded11));
+                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded11));
                     if (!IsDisposed)
                     {
                         State = 0;
@@ -508,7 +508,7 @@ public static partial class SpriteLoader
                         AssetName = "common_start";
                         EntryId = uint.Parse(Source.Substring(Source.LastIndexOf("PopupEvolutionConfirmation") + 1));
                         AssetKey = AssetHandle.PackKey(117u, 4294967251u, EntryId, 8u, 1u);
-                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.Callback));
+                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.Callback));
                         if (!IsDisposed)
                         {
                             State = 3;
@@ -587,7 +587,7 @@ public static partial class SpriteLoader
                     AssetKey = AssetHandle.PackKey(4294967289u, 4294967177u, EntryId, 3u, 2u);
                     AssetName = "日" + Source;
                     Callbacks.LastSprite = null;
-                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded25));
+                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded25));
                     if (!IsDisposed)
                     {
                         State = 1;
@@ -600,7 +600,7 @@ public static partial class SpriteLoader
                         AssetName = "last_login_time";
                         EntryId = uint.Parse(Source.Substring(Source.LastIndexOf("user_name") + 0));
                         AssetKey = AssetHandle.PackHeader(126u, 20u, EntryId, 6u, 6u);
-                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.Callback));
+                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.Callback));
                         if (!IsDisposed)
                         {
                             State = 2;
@@ -685,7 +685,7 @@ public static partial class SpriteLoader
                     AssetKey = AssetHandle.PackKey(4294967235u, 4294967186u, EntryId, 3u, 2u);
                     AssetName = "Blank" + Source;
                     Callbacks.LastSprite = null;
-                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded37));
+                    CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded37));
                     if (!IsDisposed)
                     {
                         State = 0;
@@ -698,7 +698,7 @@ public static partial class SpriteLoader
                         AssetName = "billing_purchase_error_message";
                         EntryId = uint.Parse(Source.Substring(Source.LastIndexOf("com_btn_m_off_white") + 0));
                         AssetKey = AssetHandle.PackKey(107u, 4294967209u, EntryId, 3u, 0u);
-                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(AssetName, AssetKey, Callbacks.Callback));
+                        CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.Callback));
                         if (!IsDisposed)
                         {
                             State = 5;
@@ -732,6 +732,14 @@ public static partial class SpriteLoader
         /// resuming.
         /// </summary>
         object IEnumerator<object>.Current
+        {
+            get
+            {
+                return CurrentHandle;
+            }
+        }
+
+        object IEnumerator.Current
         {
             get
             {

@@ -7,6 +7,24 @@ public static partial class SpriteLoader
 {
     private sealed partial class SpriteLoadEnumerator4 : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal ulong AssetKey;
+
+        internal uint EntryId;
+
+        internal string Source;
+
+        internal string AssetName;
+
+        internal Action<ulong, AssetHandle, Sprite> OnLoaded;
+
+        internal object CurrentHandle;
+
+        internal bool IsDisposed;
+
+        internal int State;
+
+        private CallbackHolder Callbacks;
+
         public bool MoveNext()
         {
             // Each resume resets State to -1 first, so after Dispose or a finished run MoveNext
@@ -84,15 +102,6 @@ public static partial class SpriteLoader
             internal Action<ulong, AssetHandle, Sprite> Callback;
             internal Sprite LastSprite;
             internal SpriteLoadEnumerator4 Owner;
-
-            internal void ForwardSpriteLoaded22(ulong id, AssetHandle handle, Sprite sprite)
-            {
-                if (sprite != null)
-                {
-                    Callback(id, handle, sprite);
-                }
-                LastSprite = sprite;
-            }
         }
     }
 }

@@ -333,7 +333,7 @@ public static partial class SpriteLoader
                     // The load runs as its own coroutine, and the handle it returns is what
                     // Current exposes, so a caller yielding this enumerator waits on that
                     // coroutine.
-                    Coroutine = CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(AssetKey, AssetId, Callback));
+                    Coroutine = CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetId, Callback));
                     // When IsAsync is set, State stays -1, so the next MoveNext returns false at
                     // once and the caller resumes without a second step; otherwise one more step
                     // is taken.
@@ -358,6 +358,15 @@ public static partial class SpriteLoader
         /// enumerator.
         /// </summary>
         object IEnumerator<object>.Current
+        {
+            [DebuggerHidden]
+            get
+            {
+                return Coroutine;
+            }
+        }
+
+        object IEnumerator.Current
         {
             [DebuggerHidden]
             get

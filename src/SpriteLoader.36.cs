@@ -6,8 +6,12 @@ using System.Diagnostics;
 
 public static partial class SpriteLoader
 {
-	private sealed partial class DeckDataLoader : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class DeckDataLoader
 	{
+		internal bool IsDisposed;
+
+		internal int State;
+
 		/// <summary>
 		/// Gives each load slot its own entry point into one shared relay. Every variant forwards
 		/// only non-null sprites, so Callback never sees a failed load.
@@ -188,6 +192,19 @@ public static partial class SpriteLoader
 			{
 				return Current;
 			}
+		}
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			IsDisposed = true;
+			state = -1;
+		}
+
+		[DebuggerHidden]
+		public void Reset()
+		{
+			throw new NotSupportedException();
 		}
 
 		public bool MoveNext()

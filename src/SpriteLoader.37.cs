@@ -14,16 +14,16 @@ public static partial class SpriteLoader
         switch (type)
         {
             case ItemCategory.Card:
-                yield return CoroutineRunner.StartCoroutine(OEBOEDOPCGP(cardId, (id, handle, sprite) => onCardArtLoadFinished?.Invoke(id, handle, sprite)));
+                yield return CoroutineRunner.StartCoroutine(LoadCardThum(cardId, (id, handle, sprite) => onCardArtLoadFinished?.Invoke(id, handle, sprite)));
                 break;
             case ItemCategory.Billing:
             case ItemCategory.Item:
-                yield return CoroutineRunner.StartCoroutine(KMFHMGIAJOF(cardId, (id, handle, sprite) => onCardArtLoadFinished?.Invoke(id, handle, sprite)));
+                yield return CoroutineRunner.StartCoroutine(LoadItemSprite(cardId, (id, handle, sprite) => onCardArtLoadFinished?.Invoke(id, handle, sprite)));
                 break;
             default:
                 // Other categories pass the category number itself, not cardId, to the general
                 // loader.
-                yield return CoroutineRunner.StartCoroutine(OOPILJACDAA((int)type, (id, handle, sprite) => onCardArtLoadFinished?.Invoke(id, handle, sprite)));
+                yield return CoroutineRunner.StartCoroutine(LoadCategorySprite((int)type, (id, handle, sprite) => onCardArtLoadFinished?.Invoke(id, handle, sprite)));
                 break;
         }
     }

@@ -224,7 +224,7 @@ public static partial class SpriteLoader
 		}
 	}
 
-	private sealed partial class SpriteLoadIterator5 : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class SpriteLoadIterator5
 	{
 		internal ulong AssetHash;
 
@@ -246,12 +246,21 @@ public static partial class SpriteLoader
 		/// </summary>
 		private LoadClosure Holder;
 
-		object IEnumerator<object>.Current
+		private sealed class LoadClosure
 		{
-			[DebuggerHidden]
-			get
+			internal Action<ulong, AssetHandle, Sprite> OnLoaded;
+
+			internal Sprite LoadedSprite;
+
+			internal SpriteLoadIterator5 Owner;
+
+			internal void ForwardSpriteLoaded03(ulong key, AssetHandle handle, Sprite sprite)
 			{
-				return Current;
+				if (sprite != null)
+				{
+					OnLoaded(key, handle, sprite);
+				}
+				LoadedSprite = sprite;
 			}
 		}
 
@@ -322,7 +331,7 @@ public static partial class SpriteLoader
 				// LoadedSprite is cleared before the load starts, so a sprite left from an earlier
 				// run is never read as this run's result.
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.ForwardSpriteLoaded39));
+				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
 					State = 0;
@@ -338,7 +347,7 @@ public static partial class SpriteLoader
 					AssetHash = AssetHandle.PackHeader(4294967259u, 4294967281u, CharaId, 5u, 5u);
 					// The fallback passes Holder.OnLoaded directly, so its result goes straight to
 					// the caller without being stored in LoadedSprite. There is no third attempt.
-					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.OnLoaded));
+					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.OnLoaded));
 					if (!IsDisposed)
 					{
 						State = 6;
@@ -373,7 +382,7 @@ public static partial class SpriteLoader
 				AssetHash = AssetHandle.PackHeader(37u, 71u, CharaId, 0u, 0u);
 				AssetPath = "pvpmenu_title" + CharaId.ToString("MenuPrefabs/WebviewCommon");
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.ForwardSpriteLoaded40));
+				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
 					State = 0;
@@ -385,7 +394,7 @@ public static partial class SpriteLoader
 				{
 					AssetPath = "battle_num";
 					AssetHash = AssetHandle.PackKey(113u, 122u, CharaId, 0u, 0u);
-					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.OnLoaded));
+					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.OnLoaded));
 					if (!IsDisposed)
 					{
 						State = 2;
@@ -420,7 +429,7 @@ public static partial class SpriteLoader
 				AssetHash = AssetHandle.PackHeader(4294967170u, 83u, CharaId, 0u, 8u);
 				AssetPath = "00" + CharaId.ToString("single");
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.ForwardSpriteLoaded19));
+				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
 					State = 1;
@@ -432,7 +441,7 @@ public static partial class SpriteLoader
 				{
 					AssetPath = "raid_boss_type";
 					AssetHash = AssetHandle.PackHeader(4294967255u, 4294967183u, CharaId, 1u, 3u);
-					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.OnLoaded));
+					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.OnLoaded));
 					if (!IsDisposed)
 					{
 						State = 2;
@@ -467,7 +476,7 @@ public static partial class SpriteLoader
 				AssetHash = AssetHandle.PackHeader(4294967198u, 4294967210u, CharaId, 8u, 1u);
 				AssetPath = "newflag" + CharaId.ToString("appVersion");
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.ForwardSpriteLoaded30));
+				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
 					State = 0;
@@ -479,7 +488,7 @@ public static partial class SpriteLoader
 				{
 					AssetPath = "story/selectEvent";
 					AssetHash = AssetHandle.PackKey(54u, 67u, CharaId, 6u, 6u);
-					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.OnLoaded));
+					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.OnLoaded));
 					if (!IsDisposed)
 					{
 						State = 6;
@@ -530,7 +539,7 @@ public static partial class SpriteLoader
 				AssetHash = AssetHandle.PackHeader(4294967202u, 4294967257u, CharaId, 8u, 2u);
 				AssetPath = "unitedit_addalbum_popup_title" + CharaId.ToString("mstMainStoryID");
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
+				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
 					State = 1;
@@ -542,7 +551,7 @@ public static partial class SpriteLoader
 				{
 					AssetPath = "mainChara";
 					AssetHash = AssetHandle.PackHeader(36u, 68u, CharaId, 5u, 0u);
-					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.OnLoaded));
+					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.OnLoaded));
 					if (!IsDisposed)
 					{
 						State = 2;
@@ -576,7 +585,7 @@ public static partial class SpriteLoader
 				AssetHash = AssetHandle.PackHeader(4294967172u, 4294967271u, CharaId, 8u, 4u);
 				AssetPath = "wait" + CharaId.ToString("load_scene");
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.ForwardSpriteLoaded14));
+				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
 					State = 1;
@@ -588,7 +597,7 @@ public static partial class SpriteLoader
 				{
 					AssetPath = "Appear_armys";
 					AssetHash = AssetHandle.PackKey(27u, 4294967278u, CharaId, 5u, 7u);
-					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.OnLoaded));
+					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.OnLoaded));
 					if (!IsDisposed)
 					{
 						State = 4;
@@ -766,7 +775,7 @@ public static partial class SpriteLoader
 				AssetHash = AssetHandle.PackHeader(4294967278u, 7u, CharaId, 7u, 6u);
 				AssetPath = "voice/main/" + CharaId.ToString("deviceCd");
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.ForwardSpriteLoaded30));
+				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
 					State = 0;
@@ -778,7 +787,7 @@ public static partial class SpriteLoader
 				{
 					AssetPath = "ef_020000001_01";
 					AssetHash = AssetHandle.PackKey(70u, 4294967182u, CharaId, 0u, 0u);
-					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteByPath(AssetPath, AssetHash, Holder.OnLoaded));
+					Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.OnLoaded));
 					if (!IsDisposed)
 					{
 						State = 8;

@@ -14,7 +14,7 @@ public static partial class SpriteLoader {
         Sprite loadedSprite = null;
         // The callback fires only for a non-null sprite, so onLoaded is not called for a miss; a
         // later fallback load can call it instead.
-        yield return CoroutineRunner.StartCoroutine(EKPNKPIMMAB(assetPath, assetKey, (key, handle, sprite) => {
+        yield return CoroutineRunner.StartCoroutine(LoadSprite(assetPath, assetKey, (key, handle, sprite) => {
             if (sprite != null) {
                 onLoaded(key, handle, sprite);
             }
@@ -28,7 +28,7 @@ public static partial class SpriteLoader {
             // gets the original character's key.
             assetKey = AssetHandle.PackKey(28u, 9u, charaId, 6u, 3u);
             // Here onLoaded is passed directly, so it also runs when the fallback sprite is null.
-            yield return CoroutineRunner.StartCoroutine(EKPNKPIMMAB(assetPath, assetKey, onLoaded));
+            yield return CoroutineRunner.StartCoroutine(LoadSprite(assetPath, assetKey, onLoaded));
         }
     }
 }

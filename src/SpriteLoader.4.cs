@@ -232,6 +232,15 @@ public static partial class SpriteLoader
 			}
 		}
 
+		object IEnumerator.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return CoroutineHandle;
+			}
+		}
+
 		public bool TryLoadPlayerSprite()
 		{
 			// State is set to -1 before anything runs, so if a step throws, the next MoveNext
@@ -253,7 +262,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileSuffix = string.Empty;
-					SplitAssetPath(AssetKey, ref filePath, ref fileSuffix);
+					ResolvePath(AssetKey, ref filePath, ref fileSuffix);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileSuffix))
 					{
 						ItemIndex = 1u;
@@ -264,7 +273,7 @@ public static partial class SpriteLoader
 				// This is cleared before the load starts so that the next step reads only this
 				// load's result and never a sprite left over from before.
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetKey, AssetHash, Relay.HandleSpriteLoaded2));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded2));
 				// While aborted, State stays -1, so the next call falls through and the sequence
 				// does not continue.
 				if (!IsAborted)
@@ -278,7 +287,7 @@ public static partial class SpriteLoader
 					ItemIndex = 1u;
 					AssetHash = AssetHandle.PackHeader(4294967271u, 99u, ItemIndex, 1u, 1u);
 					AssetKey = "charaDataList" + ItemIndex.ToString("eventMovieData");
-					CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 5;
@@ -332,7 +341,7 @@ public static partial class SpriteLoader
 					string fileSuffix = string.Empty;
 					// The key is split into a path and a suffix because the file lookup takes them
 					// separately.
-					SplitAssetPath(AssetKey, ref filePath, ref fileSuffix);
+					ResolvePath(AssetKey, ref filePath, ref fileSuffix);
 					// A missing downloaded file switches to index 1 before loading, so the caller
 					// gets the default letter ("chara_letter/chara_letter_0001") rather than no
 					// sprite.
@@ -346,7 +355,7 @@ public static partial class SpriteLoader
 				Relay.LoadedSprite = null;
 				// The handler forwards only a non-null sprite, so a failed first load stays hidden
 				// from the caller until the retry below.
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetKey, AssetHash, Relay.HandleSpriteLoaded11));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded11));
 				if (!IsAborted)
 				{
 					State = 1;
@@ -365,7 +374,7 @@ public static partial class SpriteLoader
 				AssetKey = "chara_letter/chara_letter_" + ItemIndex.ToString("0000");
 				// The retry passes the caller's callback directly, without the null filter, so the
 				// caller sees this second result whether or not it loaded.
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetKey, AssetHash, Relay.Callback));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetKey, AssetHash, Relay.Callback));
 				if (!IsAborted)
 				{
 					State = 2;
@@ -432,7 +441,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileSuffix = string.Empty;
-					SplitAssetPath(AssetKey, ref filePath, ref fileSuffix);
+					ResolvePath(AssetKey, ref filePath, ref fileSuffix);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileSuffix))
 					{
 						ItemIndex = 0u;
@@ -441,7 +450,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetKey, AssetHash, Relay.HandleSpriteLoaded22));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded22));
 				if (!IsAborted)
 				{
 					State = 1;
@@ -458,7 +467,7 @@ public static partial class SpriteLoader
 					ItemIndex = 1u;
 					AssetHash = AssetHandle.PackKey(4294967274u, 4294967263u, ItemIndex, 8u, 7u);
 					AssetKey = "option_gameoption_section_sound" + ItemIndex.ToString("cardNo");
-					CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetKey, AssetHash, Relay.Callback));
+					CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
 						State = 0;
@@ -507,7 +516,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetKey;
 					string fileSuffix = string.Empty;
-					SplitAssetPath(AssetKey, ref filePath, ref fileSuffix);
+					ResolvePath(AssetKey, ref filePath, ref fileSuffix);
 					if (!ResourceManager.IsFileExists(filePath, AssetHash, fileSuffix))
 					{
 						ItemIndex = 0u;
@@ -516,7 +525,7 @@ public static partial class SpriteLoader
 					}
 				}
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetKey, AssetHash, Relay.HandleSpriteLoaded9));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded9));
 				if (!IsAborted)
 				{
 					State = 1;
@@ -531,7 +540,7 @@ public static partial class SpriteLoader
 				ItemIndex = 1u;
 				AssetHash = AssetHandle.PackKey(93u, 68u, ItemIndex, 2u, 8u);
 				AssetKey = "limit_time_color" + ItemIndex.ToString("tipsType");
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetKey, AssetHash, Relay.Callback));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetKey, AssetHash, Relay.Callback));
 				if (!IsAborted)
 				{
 					State = 0;
@@ -582,6 +591,22 @@ public static partial class SpriteLoader
 			}
 		}
 
+		object IEnumerator.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return CoroutineHandle;
+			}
+		}
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			IsSuspended = true;
+			State = -1;
+		}
+
 		/// <summary>
 		/// This follows the same two-attempt pattern: load, then retry with a default when the
 		/// first result is null.
@@ -604,7 +629,7 @@ public static partial class SpriteLoader
 				{
 					string filePath = AssetPath;
 					string fileSuffix = string.Empty;
-					SplitAssetPath(AssetPath, ref filePath, ref fileSuffix);
+					ResolvePath(AssetPath, ref filePath, ref fileSuffix);
 					if (!ResourceManager.IsFileExists(filePath, AssetId, fileSuffix))
 					{
 						CardIndex = 0u;
@@ -614,7 +639,7 @@ public static partial class SpriteLoader
 				}
 				// This is cleared first so the check in step 1 sees only the result of this load.
 				callbackHolder.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetPath, AssetId, callbackHolder.OnCoopBattleLoaded));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId, callbackHolder.OnCardThumbLoaded));
 				if (!IsSuspended)
 				{
 					State = 0;
@@ -633,7 +658,7 @@ public static partial class SpriteLoader
 					CardIndex = 1u;
 					AssetId = AssetHandle.PackKey(26u, 1u, CardIndex, 7u, 5u);
 					AssetPath = "btl_icon_s_mission_star_{0}" + CardIndex.ToString("story_id");
-					CoroutineHandle = CoroutineRunner.StartCoroutine(LoadResourceWithIgnoreCache(AssetPath, AssetId, callbackHolder.OnLoaded));
+					CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId, callbackHolder.OnLoaded));
 					if (!IsSuspended)
 					{
 						State = 6;

@@ -9,6 +9,20 @@ public static partial class SpriteLoader
 {
     private sealed partial class AssetLoadEnumerator8 : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal ulong AssetHash;
+
+        internal string AssetName;
+
+        internal Action<ulong, AssetHandle, Sprite> OnLoaded;
+
+        internal object CoroutineHandle;
+
+        internal bool IsDisposed;
+
+        internal int State;
+
+        private AssetCallbackHolder Holder;
+
         [DebuggerHidden]
         public AssetLoadEnumerator8()
         {
@@ -66,6 +80,15 @@ public static partial class SpriteLoader
         }
 
         object IEnumerator<object>.Current
+        {
+            [DebuggerHidden]
+            get
+            {
+                return this.CoroutineHandle;
+            }
+        }
+
+        object IEnumerator.Current
         {
             [DebuggerHidden]
             get

@@ -24,7 +24,7 @@ public static partial class SpriteLoader {
                 // The relay stores whatever sprite comes back, including null, in
                 // Holder.LoadedSprite. The caller's OnLoaded runs only for a non-null sprite.
                 // State 1 then reads LoadedSprite to decide whether the fallback image is needed.
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(AssetName, AssetHash, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Holder.RelayLoadedSprite24)));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetHash, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Holder.RelayLoadedSprite24)));
                 // The next state is recorded only while not disposed. Once Dispose or Stop has
                 // run, the following call lands in the default branch and starts nothing more.
                 if (!IsDisposed) {
@@ -41,7 +41,7 @@ public static partial class SpriteLoader {
                     // The fallback passes Holder.OnLoaded straight through, with no relay. The
                     // caller therefore receives this result even when it is null, and LoadedSprite
                     // is not updated.
-                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(AssetName, AssetHash, Holder.OnLoaded));
+                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetHash, Holder.OnLoaded));
                     if (!IsDisposed) {
                         State = 6;
                     }
@@ -70,7 +70,7 @@ public static partial class SpriteLoader {
                 // name.
                 AssetName = "0" + AssetName;
                 Holder.LoadedSprite = null;
-                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(AssetName, AssetHash, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Holder.RelayLoadedSprite17)));
+                CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetHash, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(Holder.RelayLoadedSprite17)));
                 if (!IsDisposed) {
                     State = 1;
                 }
@@ -80,7 +80,7 @@ public static partial class SpriteLoader {
                 if (Holder.LoadedSprite == null) {
                     AssetName = "battle_result_eventpoint_title";
                     AssetHash = AssetHandle.PackHeader(6u, 4294967234u, 4u, 1u, 7u);
-                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(AssetName, AssetHash, Holder.OnLoaded));
+                    CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetHash, Holder.OnLoaded));
                     if (!IsDisposed) {
                         State = 0;
                     }
@@ -467,7 +467,7 @@ public static partial class SpriteLoader {
                 // The prefix is applied after the key is built, so "X" is requested as
                 // "eventTypeX".
                 AssetPath = "eventType" + AssetPath;
-                CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(AssetPath, LoadKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(callbackRelay.RelayEventTypeSprite)));
+                CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, LoadKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(callbackRelay.RelaySprite01)));
                 if (IsDisposed != true) {
                     State = 0;
                 }
@@ -519,7 +519,7 @@ public static partial class SpriteLoader {
                 AssetPath = "event/rule/" + AssetPath;
                 // The started coroutine is stored as Current. When this enumerator is itself run
                 // as a coroutine, Unity waits on that coroutine before calling MoveNext again.
-                CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteCoroutine(AssetPath, LoadKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(callbackRelay.RelayEventRuleSprite)));
+                CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, LoadKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(callbackRelay.RelaySprite01)));
                 if (IsDisposed != true) {
                     State = 1;
                 }

@@ -54,6 +54,18 @@ public static partial class SpriteLoader {
         internal int State;
         private SpriteCallbackRelay CallbackHolder;
 
+        private sealed class SpriteCallbackRelay {
+            internal Action<ulong, AssetHandle, Sprite> Callback;
+            internal Sprite LoadedSprite;
+            internal AssetLoadEnumerator9 Owner;
+
+            internal void RelaySprite27(ulong key, AssetHandle handle, Sprite sprite) {
+                if (sprite != null)
+                    Callback(key, handle, sprite);
+                LoadedSprite = sprite;
+            }
+        }
+
         [DebuggerHidden]
         public AssetLoadEnumerator9() { }
 

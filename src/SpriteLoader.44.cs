@@ -7,10 +7,16 @@ using UnityEngine;
 
 public static partial class SpriteLoader
 {
-	private sealed partial class BundleLoadIterator : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class BundleLoadIterator
 	{
 		private sealed partial class AssetCallbackContext
 		{
+			internal Action<ulong, UnityEngine.Object> OnLoaded;
+
+			internal ulong AssetId;
+
+			internal string AssetPath;
+
 			/// <summary>
 			/// Hands the caller the asset held in slot 1 of the handle. In the Before and
 			/// InternalData modes the raw object is passed on as it is. In every other mode it is
@@ -431,10 +437,10 @@ public static partial class SpriteLoader
 				this.callbackScope.Owner = this;
 				this.callbackScope.Callback = this.Callback;
 				// ResolvedPath starts as the source path and Checksum starts empty.
-				// ResolveAssetPath then gets in-place values to overwrite or to leave unchanged.
+				// ResolvePath then gets in-place values to overwrite or to leave unchanged.
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.ResolveAssetPath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				// The load only starts when the file check passes for this path, hash and
 				// checksum. Otherwise the caller gets a single callback with two nulls, so that
@@ -493,7 +499,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.ResolveAssetPath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{
@@ -531,7 +537,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.ResolveAssetPath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{
@@ -599,7 +605,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.ResolveAssetPath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{
@@ -641,7 +647,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.ResolveAssetPath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{
@@ -764,7 +770,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.ResolveAssetPath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{

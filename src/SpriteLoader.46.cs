@@ -450,9 +450,9 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				// SplitAssetPath overwrites both defaults, turning one asset name into the storage
+				// ResolvePath overwrites both defaults, turning one asset name into the storage
 				// path and suffix used by every later lookup and load.
-				SpriteLoader.SplitAssetPath(this.SourcePath, out this.ResolvedPath, out this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				// Result stays null until the load coroutine hands back a handle, so nothing reads
 				// a handle from an earlier run.
 				this.callbackScope.Result = null;
@@ -507,7 +507,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.SplitAssetPath(this.SourcePath, out this.ResolvedPath, out this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{
@@ -548,7 +548,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.SplitAssetPath(this.SourcePath, out this.ResolvedPath, out this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{
@@ -590,7 +590,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.SplitAssetPath(this.SourcePath, out this.ResolvedPath, out this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{
@@ -632,7 +632,7 @@ public static partial class SpriteLoader
 				this.callbackScope.Callback = this.Callback;
 				this.ResolvedPath = this.SourcePath;
 				this.Checksum = string.Empty;
-				SpriteLoader.SplitAssetPath(this.SourcePath, out this.ResolvedPath, out this.Checksum);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.Checksum);
 				this.callbackScope.Result = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.AssetHash, this.Checksum))
 				{
@@ -801,7 +801,7 @@ public static partial class SpriteLoader
 			this.ResolvedSuffix = string.Empty;
 			// Splits the name into path and suffix. The suffix is passed both to the existence
 			// check and to the load.
-			SpriteLoader.SplitAssetPath(this.SourcePath, out this.ResolvedPath, out this.ResolvedSuffix);
+			SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.ResolvedSuffix);
 			this.CallbackState.Resource = null;
 			if (ResourceManager.IsFileExists(this.ResolvedPath, this.CallbackState.RequestId, this.ResolvedSuffix))
 			{

@@ -29,7 +29,7 @@ public static partial class SpriteLoader
 				this.ResolvedSuffix = string.Empty;
 				// ResolvedPath and ResolvedSuffix start as the source path and empty text, so they
 				// keep those values if the call leaves them unchanged.
-				SpriteLoader.AAJOLKHKGLG(this.SourcePath, ref this.ResolvedPath, ref this.ResolvedSuffix);
+				SpriteLoader.ResolvePath(this.SourcePath, ref this.ResolvedPath, ref this.ResolvedSuffix);
 				this.CallbackState.Resource = null;
 				if (ResourceManager.IsFileExists(this.ResolvedPath, this.CallbackState.RequestId, this.ResolvedSuffix))
 				{

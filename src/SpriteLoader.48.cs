@@ -304,7 +304,20 @@ public static partial class SpriteLoader {
         }
     }
     
-    private sealed partial class ResourceLoadEnumerator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object> {
+    private sealed partial class ResourceLoadEnumerator {
+        
+        private sealed class CallbackCapture {
+            
+            internal System.Action<ulong, UnityEngine.Object> Callback;
+            
+            internal ulong TargetId;
+            
+            internal void HandleLoadedResource02(AssetHandle handle) {
+                if (this.Callback != null) {
+                    this.Callback(this.TargetId, (UnityEngine.Object)handle.LoadRawAssetAlt(0));
+                }
+            }
+        }
         
         internal string KeySuffix;
         
@@ -569,7 +582,7 @@ public static partial class SpriteLoader {
                 this.PrepareCallbackHolder();
                 // The next state passed here is 0, not 1. Unless CompletedSynchronously is set,
                 // the following step starts the same load again with a fresh CallbackHolder.
-                this.StartResourceLoad("result_mission_info", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource18), 0);
+                this.StartResourceLoad("result_mission_info", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 0);
                 return false;
             case 1:
                 this.State = -1;
@@ -589,7 +602,7 @@ public static partial class SpriteLoader {
                 this.PrepareCallbackHolder();
                 // Next state 1 means the following step only resets State to -1 and reports false.
                 // The load is started once.
-                this.StartResourceLoad("battleComeBackID", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource13), 1);
+                this.StartResourceLoad("battleComeBackID", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 1);
                 return false;
             case 1:
                 this.State = -1;
@@ -606,7 +619,7 @@ public static partial class SpriteLoader {
                 this.PrepareCallbackHolder();
                 // The prefix contains a colon and a trailing space. The resulting key is that text
                 // followed directly by KeySuffix.
-                this.StartResourceLoad("consumePurchaseFailedEvent: ", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource17), 0);
+                this.StartResourceLoad("consumePurchaseFailedEvent: ", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 0);
                 return false;
             case 1:
                 this.State = -1;
@@ -623,7 +636,7 @@ public static partial class SpriteLoader {
                 this.PrepareCallbackHolder();
                 // Next state 0 makes the following step restart this load unless
                 // CompletedSynchronously is set.
-                this.StartResourceLoad("friend_follow_success", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource19), 0);
+                this.StartResourceLoad("friend_follow_success", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 0);
                 return false;
             case 1:
                 this.State = -1;
@@ -656,7 +669,7 @@ public static partial class SpriteLoader {
                 this.PrepareCallbackHolder();
                 // Next state 0 makes the following step restart this load unless
                 // CompletedSynchronously is set. The load step itself returns true.
-                this.StartResourceLoad("start_datetime", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource07), 0);
+                this.StartResourceLoad("start_datetime", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 0);
                 return true;
             case 1:
                 this.State = -1;
@@ -673,7 +686,7 @@ public static partial class SpriteLoader {
                 this.PrepareCallbackHolder();
                 // The prefix is a single non-ASCII character. The key is that character followed
                 // by KeySuffix.
-                this.StartResourceLoad("年", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource23), 1);
+                this.StartResourceLoad("年", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 1);
                 return false;
             case 1:
                 this.State = -1;
@@ -690,7 +703,7 @@ public static partial class SpriteLoader {
                 this.PrepareCallbackHolder();
                 // This uses the same relay method as StartLoadStartDateTime. Both prefixes end up
                 // delivered through HandleLoadedResource07.
-                this.StartResourceLoad("不正なチュートリアル進行度:", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource07), 1);
+                this.StartResourceLoad("不正なチュートリアル進行度:", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 1);
                 return true;
             case 1:
                 this.State = -1;
@@ -705,7 +718,7 @@ public static partial class SpriteLoader {
             switch (step) {
             case 0:
                 this.PrepareCallbackHolder();
-                this.StartResourceLoad("loginBonusName", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource20), 1);
+                this.StartResourceLoad("loginBonusName", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 1);
                 return false;
             case 1:
                 this.State = -1;
@@ -720,7 +733,7 @@ public static partial class SpriteLoader {
             switch (step) {
             case 0:
                 this.PrepareCallbackHolder();
-                this.StartResourceLoad("result", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource06), 1);
+                this.StartResourceLoad("result", new System.Action<AssetHandle>(this.CallbackHolder.HandleLoadedResource02), 1);
                 return true;
             case 1:
                 this.State = -1;

@@ -48,7 +48,7 @@ public static partial class SpriteLoader {
 				if (ResourceManager.loadType == ResourceManager.LoadType.Downloaded) {
 					string file = this.AssetPath;
 					string empty = string.Empty;
-					SpriteLoader.ResolveAssetPath(this.AssetPath, ref file, ref empty);
+					SpriteLoader.ResolvePath(this.AssetPath, ref file, ref empty);
 					if (!ResourceManager.IsFileExists(file, this.AssetId, empty)) {
 						// Card index 1 is the default thumbnail used when the downloaded file is
 						// absent.
@@ -60,7 +60,7 @@ public static partial class SpriteLoader {
 				// Cleared before loading so state 1 can tell whether the callback delivered a
 				// sprite.
 				this.callbackHolder.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.AssetPath, this.AssetId, new Action<ulong, AssetHandle, Sprite>(this.callbackHolder.OnCardThumbLoaded)));
+				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.AssetPath, this.AssetId, new Action<ulong, AssetHandle, Sprite>(this.callbackHolder.OnCardThumbLoaded)));
 				// While suspended the state stays -1, so the next MoveNext ends the sequence
 				// without the fallback.
 				if (!this.IsSuspended) {
@@ -76,7 +76,7 @@ public static partial class SpriteLoader {
 					this.AssetPath = "card_thum/ca_thum_" + this.CardIndex.ToString("000000000");
 					// The retry reports straight to OnLoaded, so a null sprite from the default
 					// load is passed on unfiltered.
-					this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteRoutine(this.AssetPath, this.AssetId, this.callbackHolder.OnLoaded));
+					this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.AssetPath, this.AssetId, this.callbackHolder.OnLoaded));
 					if (!this.IsSuspended) {
 						this.State = 2;
 					}

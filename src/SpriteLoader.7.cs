@@ -6,10 +6,14 @@ using System.Collections.Generic;
 public static partial class SpriteLoader
 {
 
-	private sealed partial class AssetLoadStateMachine : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object>
+	private sealed partial class AssetLoadStateMachine
 	{
 		private sealed partial class CallbackRelay
 		{
+			internal Action<ulong, UnityEngine.Object> OnLoaded;
+
+			internal UnityEngine.Object LoadedObject;
+
 			/// <summary>
 			/// A null result is stored but not relayed: the listener only sees real assets, while
 			/// LoadedObject always reflects the latest result, including a null.
@@ -245,7 +249,7 @@ public static partial class SpriteLoader
 				this.AssetPath = "chara_stand/chara_stand_" + this.TargetId.ToString("0000");
 				// The started coroutine is yielded as Current, so a Unity caller waits for the
 				// inner load to finish before resuming this enumerator.
-				this.CurrentCoroutine = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.EKPNKPIMMAB(this.AssetPath, this.RequestId, this.OnSpriteLoaded));
+				this.CurrentCoroutine = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.AssetPath, this.RequestId, this.OnSpriteLoaded));
 				// If Dispose ran during the start call, State stays -1 and the next MoveNext
 				// returns false.
 				if (!this.IsDisposed)

@@ -9,10 +9,14 @@ public static partial class SpriteLoader
 {
 	#region    Internal
 
-	private sealed partial class SpriteCallbackScope : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class SpriteCallbackScope
 	{
 		private sealed partial class SpriteCallbackRelay
 		{
+			internal Action<ulong, AssetHandle, Sprite> onLoaded;
+
+			internal Sprite loadedSprite;
+
 			/// <summary>
 			/// Only a non-null sprite reaches the callback, but the field is set on every call. A
 			/// null result is recorded too, and the next enumerator step reads that field to decide
@@ -336,7 +340,7 @@ public static partial class SpriteLoader
 						// The path is split into bundle name and asset name because the existence
 						// check takes them separately. Both start as the whole path and the empty
 						// string in case the split leaves them unchanged.
-						SplitAssetPath(AssetPath, ref bundleName, ref text);
+						ResolvePath(AssetPath, ref bundleName, ref text);
 						if (!ResourceManager.IsFileExists(bundleName, AssetId2, text))
 						{
 							// If no local file is found, the id, packed key and path are all
@@ -353,7 +357,7 @@ public static partial class SpriteLoader
 					// Current returns the started coroutine. Unity's coroutine runner waits on it
 					// before calling MoveNext again, so the relay has set LoadedSprite by the time
 					// the next step runs.
-					Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.StoreAndForwardSprite7));
+					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.StoreAndForwardSprite7));
 					if (!IsRepeating)
 					{
 						State = 0;
@@ -370,7 +374,7 @@ public static partial class SpriteLoader
 						AssetPath = "file://" + AssetId.ToString("mst_personal_status_id");
 						// This relay forwards with a null handle. The caller gets a sprite with no
 						// key for it, even when the fallback sprite is itself null.
-						Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.SendSpriteWithoutKey));
+						Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.SendSpriteWithoutKey));
 						if (!IsRepeating)
 						{
 							State = 6;
@@ -416,7 +420,7 @@ public static partial class SpriteLoader
 					{
 						string bundleName = AssetPath;
 						string text = string.Empty;
-						SplitAssetPath(AssetPath, ref bundleName, ref text);
+						ResolvePath(AssetPath, ref bundleName, ref text);
 						if (!ResourceManager.IsFileExists(bundleName, AssetId2, text))
 						{
 							AssetId = 89u;
@@ -425,7 +429,7 @@ public static partial class SpriteLoader
 						}
 					}
 					Closure.LoadedSprite = null;
-					Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.DispatchSpriteLoaded));
+					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.DispatchSpriteLoaded));
 					if (!IsRepeating)
 					{
 						State = 1;
@@ -440,7 +444,7 @@ public static partial class SpriteLoader
 						AssetId = 4294967277u;
 						AssetId2 = AssetHandle.PackHeader(92u, 4294967284u, AssetId, 7u, 0u);
 						AssetPath = "personal" + AssetId.ToString("00");
-						Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey4));
+						Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey4));
 						if (!IsRepeating)
 						{
 							State = 2;
@@ -508,7 +512,7 @@ public static partial class SpriteLoader
 					{
 						string bundleName = AssetPath;
 						string text = string.Empty;
-						SplitAssetPath(AssetPath, ref bundleName, ref text);
+						ResolvePath(AssetPath, ref bundleName, ref text);
 						if (!ResourceManager.IsFileExists(bundleName, AssetId2, text))
 						{
 							AssetId = 18u;
@@ -517,7 +521,7 @@ public static partial class SpriteLoader
 						}
 					}
 					Closure.LoadedSprite = null;
-					Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.StoreAndForwardSprite16));
+					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.StoreAndForwardSprite16));
 					if (!IsRepeating)
 					{
 						State = 0;
@@ -529,7 +533,7 @@ public static partial class SpriteLoader
 						AssetId = 4294967245u;
 						AssetId2 = AssetHandle.PackHeader(4294967253u, 4294967237u, AssetId, 0u, 0u);
 						AssetPath = "battle/recovery" + AssetId.ToString("deckID");
-						Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey20));
+						Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey20));
 						if (!IsRepeating)
 						{
 							State = 5;
@@ -602,7 +606,7 @@ public static partial class SpriteLoader
 					{
 						string bundleName = AssetPath;
 						string text = string.Empty;
-						SplitAssetPath(AssetPath, ref bundleName, ref text);
+						ResolvePath(AssetPath, ref bundleName, ref text);
 						if (!ResourceManager.IsFileExists(bundleName, AssetId2, text))
 						{
 							AssetId = 2u;
@@ -611,7 +615,7 @@ public static partial class SpriteLoader
 						}
 					}
 					Closure.LoadedSprite = null;
-					Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.CallbackForSprite));
+					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.CallbackForSprite));
 					if (!IsRepeating)
 					{
 						State = 0;
@@ -623,7 +627,7 @@ public static partial class SpriteLoader
 						AssetId = 4294967197u;
 						AssetId2 = AssetHandle.PackHeader(4294967201u, 27u, AssetId, 4u, 1u);
 						AssetPath = "cardDataList" + AssetId.ToString(" ");
-						Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey5));
+						Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey5));
 						if (!IsRepeating)
 						{
 							State = 2;
@@ -663,7 +667,7 @@ public static partial class SpriteLoader
 					{
 						string bundleName = AssetPath;
 						string text = string.Empty;
-						SplitAssetPath(AssetPath, ref bundleName, ref text);
+						ResolvePath(AssetPath, ref bundleName, ref text);
 						if (!ResourceManager.IsFileExists(bundleName, AssetId2, text))
 						{
 							AssetId = 4294967193u;
@@ -672,7 +676,7 @@ public static partial class SpriteLoader
 						}
 					}
 					Closure.LoadedSprite = null;
-					Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.PublishSprite));
+					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.PublishSprite));
 					if (!IsRepeating)
 					{
 						State = 0;
@@ -684,7 +688,7 @@ public static partial class SpriteLoader
 						AssetId = 4294967211u;
 						AssetId2 = AssetHandle.PackHeader(4294967265u, 4294967290u, AssetId, 7u, 7u);
 						AssetPath = "_OutlineColor" + AssetId.ToString("UseID={0}");
-						Coroutine = CoroutineRunner.StartCoroutine(LoadSpriteCoroutine(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey13));
+						Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey13));
 						if (!IsRepeating)
 						{
 							State = 8;

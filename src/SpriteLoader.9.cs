@@ -48,7 +48,7 @@ public static partial class SpriteLoader
 				{
 					string text = this.AssetPath;
 					string text2 = string.Empty;
-					SpriteLoader.ResolveBundlePath(this.AssetPath, ref text, ref text2);
+					SpriteLoader.ResolvePath(this.AssetPath, ref text, ref text2);
 					if (!ResourceManager.IsFileExists(text, this.AssetId2, text2))
 					{
 						this.AssetId = 101u;
@@ -57,7 +57,7 @@ public static partial class SpriteLoader
 					}
 				}
 				this.Closure.LoadedSprite = null;
-				this.Coroutine = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(this.AssetPath, this.AssetId2, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Closure.StoreAndForwardSprite31)));
+				this.Coroutine = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.AssetPath, this.AssetId2, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Closure.StoreAndForwardSprite31)));
 				// Dispose sets IsRepeating, which leaves State at -1 so the next MoveNext ends the
 				// sequence.
 				if (!this.IsRepeating)
@@ -73,7 +73,7 @@ public static partial class SpriteLoader
 					this.AssetPath = "chara_mini/chara_mini_" + this.AssetId.ToString("0000");
 					// The fallback load reports through InvokeCallbackWithoutKey rather than
 					// StoreAndForwardSprite31, so state 1 only checks the first load's sprite.
-					this.Coroutine = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSpriteAsync(this.AssetPath, this.AssetId2, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Closure.InvokeCallbackWithoutKey)));
+					this.Coroutine = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.AssetPath, this.AssetId2, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Closure.InvokeCallbackWithoutKey)));
 					if (!this.IsRepeating)
 					{
 						this.State = 2;

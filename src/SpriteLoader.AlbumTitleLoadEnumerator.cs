@@ -4,8 +4,42 @@ using System.Runtime.CompilerServices;
 
 public static partial class SpriteLoader
 {
-	private sealed partial class AlbumTitleLoadEnumerator : System.Collections.IEnumerator, IDisposable, System.Collections.Generic.IEnumerator<object>
+	private sealed partial class AlbumTitleLoadEnumerator
 	{
+		internal ulong loadHandle;
+
+		internal string ResourceName;
+
+		internal uint ParsedId;
+
+		internal Action<ulong, AssetHandle, UnityEngine.Sprite> onLoaded;
+
+		internal object CoroutineHandle;
+
+		internal bool Disposed;
+
+		internal int State;
+
+		private AlbumTitleCallbackRelay Relay;
+
+		private sealed class AlbumTitleCallbackRelay
+		{
+			internal Action<ulong, AssetHandle, UnityEngine.Sprite> Callback;
+
+			internal UnityEngine.Sprite LoadedSprite;
+
+			internal AlbumTitleLoadEnumerator Owner;
+
+			internal void OnSpriteLoadedF(ulong key, AssetHandle handle, UnityEngine.Sprite sprite)
+			{
+				if (sprite != null)
+				{
+					Callback(key, handle, sprite);
+				}
+				LoadedSprite = sprite;
+			}
+		}
+
 		/// <summary>
 		/// Runs one step of the load. Step 0 parses the id and starts the first load. Step 1 starts
 		/// a second load only if no sprite came back. Any state without a case falls to default and
@@ -110,7 +144,7 @@ public static partial class SpriteLoader
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackKey(4294967191u, 7u, ParsedId, 2u, 7u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.RelaySpriteRetry));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 0;
@@ -186,7 +220,7 @@ public static partial class SpriteLoader
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackKey(120u, 4294967197u, ParsedId, 2u, 1u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.RelaySpriteFallback));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 1;
@@ -278,7 +312,7 @@ public static partial class SpriteLoader
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackHeader(4294967280u, 4294967256u, ParsedId, 1u, 1u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.RelaySpriteSend));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 0;
@@ -336,7 +370,7 @@ public static partial class SpriteLoader
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackKey(12u, 92u, ParsedId, 2u, 0u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.RelaySpriteReady));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 0;
@@ -394,7 +428,7 @@ public static partial class SpriteLoader
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackKey(118u, 102u, ParsedId, 0u, 5u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.RelaySpriteUpdate));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 1;
@@ -446,7 +480,7 @@ public static partial class SpriteLoader
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackHeader(4294967174u, 4294967263u, ParsedId, 7u, 8u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedE));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 1;
@@ -540,7 +574,7 @@ public static partial class SpriteLoader
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackKey(35u, 4294967284u, ParsedId, 2u, 7u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.RelaySpriteApply));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 0;
@@ -587,7 +621,7 @@ public static partial class SpriteLoader
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackHeader(37u, 111u, ParsedId, 7u, 6u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.RelaySpriteFallback));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 1;
@@ -652,7 +686,7 @@ public static partial class SpriteLoader
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackHeader(21u, 42u, ParsedId, 0u, 4u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedC));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 1;
@@ -732,7 +766,7 @@ public static partial class SpriteLoader
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackHeader(4294967199u, 4294967169u, ParsedId, 2u, 0u);
 				Relay.LoadedSprite = null;
-				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.RelaySpriteRetry));
+				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
 					State = 1;

@@ -8,6 +8,51 @@ public static partial class SpriteLoader
 {
 	private sealed partial class AssetLoadStateMachineB : IEnumerator<object>, IEnumerator, IDisposable
 	{
+		internal ulong AssetHash;
+
+		internal uint Number;
+
+		internal string AssetPath;
+
+		internal Action<ulong, UnityEngine.Object> Callback;
+
+		internal object Current;
+
+		internal bool IsDisposed;
+
+		internal int State;
+
+		object IEnumerator.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return Current;
+			}
+		}
+
+		object IEnumerator<object>.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return Current;
+			}
+		}
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			IsDisposed = true;
+			State = -1;
+		}
+
+		[DebuggerHidden]
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
 		/// <summary>
 		/// Steps once: the first call starts the load and yields its coroutine; the next call, or
 		/// any call after Dispose, returns false.
@@ -26,7 +71,7 @@ public static partial class SpriteLoader
 				// Number is zero-padded to three digits, so 7 gives "ef_battle_cardskill_op_007";
 				// values of 1000 or more print in full.
 				AssetPath = "battle_effect/ef_battle_cardskill_op_" + Number.ToString("000");
-				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadAssetRoutine(AssetPath, AssetHash, Callback));
+				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadAsset(AssetPath, AssetHash, Callback));
 				// If Dispose ran during StartCoroutine, State stays -1 and the next MoveNext ends
 				// the routine.
 				if (!IsDisposed)
@@ -171,7 +216,7 @@ public static partial class SpriteLoader
 				// PathSuffix is overwritten with the prefixed path, so the routine is not
 				// re-entrant: running the body twice would prefix it twice.
 				PathSuffix = "adv_effect/" + PathSuffix;
-				LoadedObject = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadAssetRoutine(PathSuffix, AssetHash, OnLoaded));
+				LoadedObject = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadAsset(PathSuffix, AssetHash, OnLoaded));
 				if (!IsDisposed)
 				{
 					State = 1;

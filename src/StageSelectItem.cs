@@ -54,7 +54,7 @@ public class StageSelectItem : MonoBehaviour
         this.content.buttonNum = _stageIndex;
 
         // BG背景
-        base.StartCoroutine(SpriteLoader.LoadSprite(quest.Caption,
+        base.StartCoroutine(SpriteLoader.LoadBGSprite(quest.Caption,
             (ulong ukey, AssetHandle obj, Sprite sp) =>
             {
                 this.m_Back.sprite = sp;

@@ -13,7 +13,7 @@ public class Startup : MonoBehaviour
 	private BuildEnvironment serverCd;
 	public void OnBoot()
 	{
-		Browser.FCOKGGHCMFN("Boot");
+		Browser.LoadScene("Boot");
 	}
 	private void RequestReviewStatus()
 	{
@@ -52,7 +52,7 @@ public class Startup : MonoBehaviour
 		OverlayManager.IAGMJFGIJKD = OverlayManager.OverlayState.Hidden;
 		OverlayManager.DACKCEIIHIG = OverlayManager.OverlayState.Visible;
 		GameDataHub.EnsureUserSession();
-		GameDataHub.GetUserSession().JPEFNACLGAN();
+		GameDataHub.GetUserSession().ResetToNormal();
 		GameDataHub.CurrentBuildType = serverCd;
 		GameDataHub.EnsureServerConnection();
 		if (GameDataHub.IsServerConnected())
@@ -63,7 +63,7 @@ public class Startup : MonoBehaviour
 		// straight away.
 		if (serverCd == BuildEnvironment.InReview)
 		{
-			ReviewStatus status = GameDataHub.GetServerConnection().PJMFEHJINOJ;
+			ReviewStatus status = GameDataHub.GetServerConnection().Status;
 			if (status == ReviewStatus.InReview)
 			{
 				RequestReviewStatus();

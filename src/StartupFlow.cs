@@ -53,7 +53,7 @@ public class StartupFlow
 
     public static void EnsureDeckLoaded(Action callback = null)
     {
-        if (PlayerPrefsStore.LoadInt(DeckDownloadState.UnionDataDownload, 1) == 0)
+        if (PlayerPrefsStore.LoadInt(DeckDownloadState.ShortDownloading, 1) == 0)
         {
             StartRecoveryDownloadShort(() => RequestVoiceData(callback));
         }
@@ -65,7 +65,7 @@ public class StartupFlow
 
     public static void EnsureDownloadStarted(Action callback = null)
     {
-        if (PlayerPrefsStore.LoadInt(DeckDownloadState.AllDataDownload, 1) == 0)
+        if (PlayerPrefsStore.LoadInt(DeckDownloadState.ShortDownloading, 1) == 0)
         {
             StartEventDownloadShort(() => RequestUserLogin(callback));
         }
@@ -89,7 +89,7 @@ public class StartupFlow
 
     public static void BeginLoginCheck(Action callback = null)
     {
-        if (PlayerPrefsStore.LoadInt(DeckDownloadState.CommonDownloading, 1) == 0)
+        if (PlayerPrefsStore.LoadInt(DeckDownloadState.ShortDownloading, 1) == 0)
         {
             StartEventDownloadShort(() => RequestNotificationData(callback));
         }
@@ -189,7 +189,7 @@ public class StartupFlow
         Hashtable table = new Hashtable();
         table["birthday"] = nickname;
         table["card/"] = userName;
-        table["deviceCode"] = AppStrings.GetStartRankKey();
+        table["deviceCode"] = AppStrings.GetVersionString();
         table["ElnotecToitu.acb"] = GameHelper.GetPlatformCode();
         table["regist"] = DeviceInfo.DeviceModel;
         table["/common"] = DeviceInfo.OperatingSystem;
@@ -227,16 +227,16 @@ public class StartupFlow
         UserRecord record = new UserRecord(response);
         ActivationHost session = GameDataHub.GetUserSession();
         session.ApplyCoins(record.UserId);
-        session.Region = record.GetNickname();
-        session.Label = record.GetUserNameCached();
-        session.Parallelism = record.GetDownloadVersionFromLogin();
-        session.SetSourcePath(record.GetLoginHash());
-        session.SetAvatarPath(record.GetPassword());
-        session.SetGuildName(record.GetPlayerIdCached());
+        session.Region = record.Nickname;
+        session.Label = record.UserName;
+        session.Parallelism = record.DownloadVersion;
+        session.SetSourcePath(record.LoginHash);
+        session.SetAvatarPath(record.Password);
+        session.SetGuildName(record.PlayerId);
         GameDataHub.UserId = record.UserId;
-        GameDataHub.SetStoredText(record.GetUserNameCached());
+        GameDataHub.SetStoredText(record.UserName);
         GameDataHub.CurrentLanguage = record.Nickname;
-        GameDataHub.DebugFlag = record.GetDownloadVersionFromLogin();
+        GameDataHub.DebugFlag = record.DownloadVersion;
         if (registCallback != null)
         {
             registCallback(session, FinishUserRegistWithBusyFlag);
@@ -249,16 +249,16 @@ public class StartupFlow
         UserRecord record = new UserRecord(response);
         ActivationHost session = GameDataHub.GetUserSession();
         session.SetCoinsFromServer(record.UserId);
-        session.AssignOutputName(record.GetNickname());
+        session.AssignOutputName(record.Nickname);
         session.Label = record.UserName;
-        session.Parallelism = record.GetDownloadVersion();
+        session.Parallelism = record.DownloadVersion;
         session.UserId = record.LoginHash;
-        session.SetAvatarPath(record.GetPassword());
-        session.Guild = record.GetPlayerIdCached();
+        session.SetAvatarPath(record.Password);
+        session.Guild = record.PlayerId;
         GameDataHub.SetBaseUserId(record.UserId);
         GameDataHub.SetStoredText(record.UserName);
-        GameDataHub.SetCurrentLanguage(record.GetNickname());
-        GameDataHub.DebugFlag = record.GetDownloadVersion();
+        GameDataHub.SetCurrentLanguage(record.Nickname);
+        GameDataHub.DebugFlag = record.DownloadVersion;
         if (registCallback != null)
         {
             registCallback(session, FinishUserRegistWithScreenLock);
@@ -279,7 +279,7 @@ public class StartupFlow
 
     private static void FinishUserRegistWithBusyFlag()
     {
-        SingletonMonoBehaviour<LocalPushManager>.Instance.EnterWaitState();
+        SingletonMonoBehaviour<LocalPushManager>.Instance.PushInit();
         SingletonMonoBehaviour<NativeAttachManager>.Instance.SendPushRegistPushToken();
         PopupManager.ShowPopupDataTakeOver(DownloadForTutorialResume);
         AppsFlyerTracker.SetCustomerUserIdVariant10();
@@ -289,7 +289,7 @@ public class StartupFlow
 
     private static void FinishUserRegistWithScreenLock()
     {
-        SingletonMonoBehaviour<LocalPushManager>.Instance.EnterSyncState();
+        SingletonMonoBehaviour<LocalPushManager>.Instance.PushInit();
         SingletonMonoBehaviour<NativeAttachManager>.Instance.SendPushRegistPushToken();
         PopupManager.ShowPopupDataTakeOver(DownloadForTutorialContinue);
         AppsFlyerTracker.SetCustomerUserIdVariant2();
@@ -328,7 +328,7 @@ public class StartupFlow
     private static void StartEventDownloadShort(Action onComplete)
     {
         AssetDownloader downloader = new AssetDownloader();
-        downloader.StartEventDownload(delegate (bool result) {
+        downloader.StartDownloadFromCache(delegate (bool result) {
             UnityEngine.Debug.Log("gacha_consume_confirm_popup_get_event");
             SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(LoadMasterData(onComplete));
         }, OnDownloadProgressStep, AssetDownloader.DownloadMode.Short);
@@ -337,7 +337,7 @@ public class StartupFlow
     private static void StartEventDownloadStepShort(Action onComplete)
     {
         AssetDownloader downloader = new AssetDownloader();
-        downloader.StartEventDownload(delegate (bool result) {
+        downloader.StartDownloadFromCache(delegate (bool result) {
             UnityEngine.Debug.Log("active");
             SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(LoadMasterData(onComplete));
         }, OnDownloadProgressStep, AssetDownloader.DownloadMode.Short);
@@ -364,7 +364,7 @@ public class StartupFlow
     private static void StartRecoveryDownloadShort(Action onComplete)
     {
         AssetDownloader downloader = new AssetDownloader();
-        downloader.StartRecoveryDownload(delegate (bool result) {
+        downloader.StartDownloadFromCache(delegate (bool result) {
             UnityEngine.Debug.Log("green");
             SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(LoadMasterData(onComplete));
         }, OnDownloadProgressStep, AssetDownloader.DownloadMode.Short);
@@ -373,7 +373,7 @@ public class StartupFlow
     private static void StartHelpDownloadNormal(Action onComplete)
     {
         AssetDownloader downloader = new AssetDownloader();
-        downloader.StartHelpDownload(delegate (bool result) {
+        downloader.StartDownloadFromCache(delegate (bool result) {
             UnityEngine.Debug.Log("Max Used Mem:");
             SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(LoadMasterData(onComplete));
         }, OnDownloadProgress, AssetDownloader.DownloadMode.Normal);
@@ -381,12 +381,12 @@ public class StartupFlow
 
     private static void OnDownloadProgress(float progress)
     {
-        ScreenManager.LoadingScreen.EKMEACJNFBD = progress;
+        ScreenManager.LoadingScreen.GaugeValue = progress;
     }
 
     private static void OnDownloadProgressStep(float progress)
     {
-        ScreenManager.GetLoadingScreen().FEEAEFPMKIF(progress);
+        ScreenManager.LoadingScreen.SetGaugeValue(progress);
     }
 
     private static IEnumerator LoadMasterData(Action onComplete)
@@ -533,7 +533,7 @@ public class StartupFlow
     {
         Hashtable table = new Hashtable();
         table["0.00"] = GameDataHub.GetUserSession().Coins;
-        table["vsChara"] = AppStrings.GetCardStatusKey();
+        table["vsChara"] = AppStrings.GetVersionString();
         table["stand/st_"] = GameDataHub.MaxSlots;
         table["getWindow"] = string.Empty;
         table["bannerImage"] = DeviceInfo.OperatingSystem;
@@ -546,7 +546,7 @@ public class StartupFlow
     {
         Hashtable table = new Hashtable();
         table["ElnotecMV_{0}"] = GameDataHub.GetUserSession().GetCoins();
-        table["0000000"] = AppStrings.GetBattleEffectPath();
+        table["0000000"] = AppStrings.GetVersionString();
         table["mst_union_id"] = GameDataHub.GetDefaultTabIndex();
         table["TempBillingData_UserID"] = string.Empty;
         table["PopupUnionSelect"] = DeviceInfo.OperatingSystem;
@@ -559,7 +559,7 @@ public class StartupFlow
     {
         Hashtable table = new Hashtable();
         table["shop_age_confirm_billing_over_popup2_title"] = GameDataHub.GetUserSession().GetCoins();
-        table["menu_prebox_btn_filter_incense"] = AppStrings.GetUnitVoiceTypeKey();
+        table["menu_prebox_btn_filter_incense"] = AppStrings.GetVersionString();
         table["limit_time_color"] = GameDataHub.MaxSlots;
         table["common_yes"] = string.Empty;
         table["usrId"] = DeviceInfo.OperatingSystem;
@@ -572,7 +572,7 @@ public class StartupFlow
     {
         Hashtable table = new Hashtable();
         table["chapter_background_image"] = GameDataHub.GetUserSession().Coins;
-        table["#,0"] = AppStrings.GetRaidNameKey();
+        table["#,0"] = AppStrings.GetVersionString();
         table["user_card_id"] = GameDataHub.MaxSlots;
         table["still_new"] = string.Empty;
         table[" MB"] = DeviceInfo.OperatingSystem;
@@ -585,7 +585,7 @@ public class StartupFlow
     {
         Hashtable table = new Hashtable();
         table["mst_card_id"] = GameDataHub.GetUserSession().Coins;
-        table["atkSeNo"] = AppStrings.GetCardStatusKey();
+        table["atkSeNo"] = AppStrings.GetVersionString();
         table["yyyy/MM/dd"] = GameDataHub.GetDefaultTabIndex();
         table["count"] = string.Empty;
         table["end_time"] = DeviceInfo.OperatingSystem;
@@ -598,7 +598,7 @@ public class StartupFlow
     {
         Hashtable table = new Hashtable();
         table[" Object"] = GameDataHub.GetUserSession().GetCoinCount();
-        table["atkSeNo"] = AppStrings.GetBillingConfirmKey();
+        table["atkSeNo"] = AppStrings.GetVersionString();
         table["[Exception] "] = GameDataHub.GetDefaultTabIndex();
         table["MenuEmpty"] = string.Empty;
         table["PopupGachaConsumeConfirm"] = DeviceInfo.OperatingSystem;
@@ -615,7 +615,7 @@ public class StartupFlow
         GameDataHub.CurrentLanguage = session.Region;
         GameDataHub.DebugFlag = session.Parallelism;
         SingletonMonoBehaviour<NativeAttachManager>.Instance.SendPushRegistPushToken();
-        SingletonMonoBehaviour<LocalPushManager>.Instance.EnterPausedState();
+        SingletonMonoBehaviour<LocalPushManager>.Instance.PushInit();
         if (PlayerPrefsStore.LoadInt(DeckDownloadState.ResourcesDownloading, 0) == 0)
         {
             ScreenManager.FadeOut(LoadTitleScene);
@@ -641,15 +641,15 @@ public class StartupFlow
         else if (!clearedFlag)
         {
             Dictionary<string, object> args = new Dictionary<string, object>();
-            args.Add("helpUserID", ScreenId.HelpUser);
+            args.Add("helpUserID", ScreenId.FriendListMenu);
             ScreenManager.FadeOut(delegate {
-                UnitySceneManager.HHMAKJKMGKN(SceneName.Story, args, true);
+                UnitySceneManager.LoadScene(SceneName.Story, args, true);
             });
         }
         else if (needsDownload)
         {
             Dictionary<string, object> args = new Dictionary<string, object>();
-            args.Add("message_start_time", ScreenId.MessageList);
+            args.Add("message_start_time", ScreenId.PresentBox);
             args["menu_prebox_recieved_title"] = 1;
             args["event/raid/"] = DownloadMenu.DisplayMode.Chara;
             ScreenManager.FadeOut(delegate {
@@ -679,7 +679,7 @@ public class StartupFlow
         GameDataHub.CurrentLanguage = session.GetOutputPath();
         GameDataHub.DebugFlag = session.GetLevel();
         SingletonMonoBehaviour<NativeAttachManager>.Instance.SendPushRegistPushToken();
-        SingletonMonoBehaviour<LocalPushManager>.Instance.EnterLockedState();
+        SingletonMonoBehaviour<LocalPushManager>.Instance.PushInit();
         if (PlayerPrefsStore.LoadInt(DeckDownloadState.ResourcesDownloading, 0) == 1)
         {
             ScreenManager.FadeOut(AddTitleScene);
@@ -694,7 +694,7 @@ public class StartupFlow
         bool clearedFlag = reader.ReadFlagThird("id");
         bool needsMenu = reader.ReadFlag("eventstory_popup_button_all");
         TutorialManager.Init(tutorialProgress, dialogProgress.ToArray(), clearedFlag);
-        if (TutorialManager.NDMNOGPDMOB())
+        if (TutorialManager.IsTutorialIncomplete)
         {
             TutorialManager.TutorialProcessRun(new object[] { "skp_label_number_{0}" });
         }
@@ -705,9 +705,9 @@ public class StartupFlow
         else if (!clearedFlag)
         {
             Dictionary<string, object> args = new Dictionary<string, object>();
-            args.Add("chara_name", ScreenId.CharaDetail);
+            args.Add("chara_name", ScreenId.CardStatus);
             ScreenManager.FadeOut(delegate {
-                UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, args, true);
+                UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, args, true);
             });
         }
         else if (needsMenu)
@@ -775,16 +775,16 @@ public class StartupFlow
 
     private static void AddTitleScene()
     {
-        UnitySceneManager.HHMAKJKMGKN(SceneName.Title, null, false);
+        UnitySceneManager.LoadScene(SceneName.Title, null, false);
     }
 
     private static void AddStoryScene()
     {
-        UnitySceneManager.HHMAKJKMGKN(SceneName.Story, null, true);
+        UnitySceneManager.LoadScene(SceneName.Story, null, true);
     }
 
     private static void OpenMainMenu()
     {
-        UnitySceneManager.MCOMMFPHPIF(ScreenId.MainMenu, null, false);
+        UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, false);
     }
 }

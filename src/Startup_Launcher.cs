@@ -43,7 +43,7 @@ public class Startup_Launcher : MonoBehaviour
 		OverlayManager.IAGMJFGIJKD = OverlayManager.OverlayState.Hidden;
 		OverlayManager.DACKCEIIHIG = OverlayManager.OverlayState.Visible;
 		GameDataHub.EnsureUserSession();
-		GameDataHub.GetUserSession().JPEFNACLGAN();
+		GameDataHub.GetUserSession().ResetToNormal();
 		// Index 0 is skipped here: the prefab itself takes serverCdArray[0] below, so N entries
 		// yield N buttons. An empty array throws at that call.
 		for (var i = 1; i < serverCdArray.Length; i++)
@@ -54,7 +54,7 @@ public class Startup_Launcher : MonoBehaviour
 			// false keeps the clone's local layout values instead of keeping its world position
 			// under the new parent.
 			button.transform.SetParent(buttonLayout.transform, false);
-			ArrayUtility.HOBPHDIGCNB(button.transform, Vector3.one);
+			ArrayUtility.SetLocalScale(button.transform, Vector3.one);
 			InitButton(button, i);
 		}
 		InitButton(buttonOrg, 0);
@@ -87,7 +87,7 @@ public class Startup_Launcher : MonoBehaviour
 		// InReview falls back to Release without a request.
 		if (serverCdArray[index] == BuildEnvironment.InReview)
 		{
-			var nowSaveEn = GameDataHub.GetServerConnection().PJMFEHJINOJ;
+			var nowSaveEn = GameDataHub.GetServerConnection().Status;
 			if (nowSaveEn == ReviewStatus.InReview)
 			{
 				CheckInReviewCS();
@@ -134,7 +134,7 @@ public class Startup_Launcher : MonoBehaviour
 	/// </summary>
 	public void OnBoot()
 	{
-		Browser.FCOKGGHCMFN(SCENE_NAME_BOOT);
+		Browser.LoadScene(SCENE_NAME_BOOT);
 	}
 
 	#endregion

@@ -80,7 +80,7 @@ public class StoryChara : MonoBehaviour
 	{
 		// Loading is asynchronous. The callback gets null when the resource fails to load, and no
 		// object is created in that case.
-		SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(SpriteLoader.GetIns(charaId, (ulong ukey, Object obj) =>
+		SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(SpriteLoader.LoadStandSprite(charaId, (ulong ukey, Object obj) =>
 		{
 			if (obj == null)
 			{
@@ -527,7 +527,9 @@ public class StoryChara : MonoBehaviour
 	///=============================================================================
 	public bool StartLipSync()
 	{
-		// Lip sync only runs at normal size, and it only starts once until StopSpeak is called.
+		// The mouth moves on every line the chara speaks; StopLipSync ends it with the line.
+		LipSynq();
+		// The speaking scale is only set at normal size, and only once until StopSpeak is called.
 		if (m_isBig == false&&m_isSpeek==false)
 		{
 			m_isSpeek = true;

@@ -67,7 +67,7 @@ public class StoryComItem : StoryComBase
 		{
 			string itemKey = _charalist[i].Arguments["storage"].ToString();
 			// The storage value must parse as an unsigned integer or uint.Parse throws.
-			yield return StartCoroutine(SpriteLoader.KMFHMGIAJOF(uint.Parse(itemKey), (_key, _handle, _sprite) =>
+			yield return StartCoroutine(SpriteLoader.LoadItemSprite(uint.Parse(itemKey), (_key, _handle, _sprite) =>
 			{
 				// A duplicate storage key throws here, because Add rejects an existing key.
 				m_ImageDic.Add(itemKey, _sprite);

@@ -220,7 +220,7 @@ public class StoryComText : StoryComBase
 		{
 			// TextSpeed is used directly as an index, so it must be 0..3. With the table 60, 30,
 			// 20, 15 and index 2, a character is shown every 1/20 = 0.05 s.
-			m_charsPerSecond = Mathf.Max(1, TEXT_SPEED[(int)GameDataHub.GetUserSession().TextSpeed]);
+			m_charsPerSecond = Mathf.Max(1, TEXT_SPEED[(int)GameDataHub.GetUserSession().Mode]);
 
 			float secondsPerChar = 1f / m_charsPerSecond;
 			// テキスト送りの間隔（秒）

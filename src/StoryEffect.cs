@@ -97,7 +97,7 @@ public class StoryEffect : MonoBehaviour
         {
             StartCoroutine(AnimFlow());
         }
-        else if (!m_Particles.Empty())
+        else if (!m_Particles.IsNullOrEmpty())
         {
             StartCoroutine(ParticleFlow());
         }

@@ -183,6 +183,17 @@ public partial class StoryResouces : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Loads the asset at path from Resources without blocking and hands it to onComplete (null when
+	/// there is none of type T).
+	/// </summary>
+	private static System.Collections.IEnumerator LoadRoutine<T>(string path, Action<T> onComplete) where T : UnityEngine.Object
+	{
+		ResourceRequest request = Resources.LoadAsync<T>(path);
+		yield return request;
+		onComplete(request.asset as T);
+	}
+
+	/// <summary>
 	/// Runs once, on the first use of any static member, so the runner always exists before
 	/// LoadAsync starts a coroutine. Coroutines stop when their host object is destroyed, so
 	/// keeping it across scene loads lets a pending load finish after a scene change.

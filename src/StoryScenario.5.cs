@@ -6,6 +6,12 @@ public partial class StoryScenario : MonoBehaviour
 {
 private sealed partial class VibrationEnumerator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object>
 {
+internal float Duration;
+internal float Elapsed;
+internal float NextVibrateTime;
+internal object CurrentItem;
+internal bool StopRequested;
+internal int State;
 object System.Collections.Generic.IEnumerator<object>.Current
 {
 [System.Diagnostics.DebuggerHiddenAttribute]
@@ -90,5 +96,36 @@ internal object CurrentItem;
 internal bool IsDisposed;
 internal int State;
 private FadeContext Callbacks;
+object System.Collections.Generic.IEnumerator<object>.Current
+{
+get
+{
+return CurrentItem;
+}
+}
+object System.Collections.IEnumerator.Current
+{
+get
+{
+return CurrentItem;
+}
+}
+public bool MoveNext()
+{
+State = -1;
+return false;
+}
+public void Reset()
+{
+throw new System.NotSupportedException();
+}
+public void Dispose()
+{
+IsDisposed = true;
+State = -1;
+}
+}
+private sealed class FadeContext
+{
 }
 }

@@ -49,7 +49,7 @@ public partial class StoryScenario : MonoBehaviour
 		// Stays false until one frame after the tap is handled, so a tap arriving mid-handling is
 		// not treated as a new peek.
 		m_isTouchPeekTime = false;
-		if (m_TextState == TextState.Wait || m_TextState == TextState.Lipsynch)
+		if (m_TextState == TextState.End)
 		{
 			EndCommand();
 			SoundManager.StopAllVoice();

@@ -123,7 +123,7 @@ public partial class StoryScenario : MonoBehaviour
         if (m_scenario_list == null)
         {
             m_callback(false);
-            ScreenManager.LoadingScreen.DelCount();
+            ScreenManager.LoadingScreen.SubCount();
             yield break;
         }
 
@@ -138,8 +138,8 @@ public partial class StoryScenario : MonoBehaviour
         ScreenManager.LoadingScreen.SubCount();
 
 
-        ScreenManager.GetLoadingScreen().ScreenFormat();
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.LoadingScreen.HideCanvas();
+        ScreenManager.TouchGuardEnabled = true;
     }
 
     void Update()
@@ -167,7 +167,7 @@ public partial class StoryScenario : MonoBehaviour
     /// </summary>
     IEnumerator LoadResource()
     {
-        yield break;
+        yield return StartCoroutine(InitScenarioSequence());
     }
 
 	//======================================
@@ -394,7 +394,7 @@ public partial class StoryScenario : MonoBehaviour
 			CommandEnd(cmdCnt); 
 		}, (_flag) =>
         {
-            if(_flag) m_ComSound.PlayStartBgm();
+            SetTapAreaActive(_flag);
         });
     }
 
@@ -613,6 +613,7 @@ public partial class StoryScenario : MonoBehaviour
 
     void scene_disc(object obj)
     {
+        m_ComEffect.ShowDisc(obj as Dictionary<string, object>);
         int cmdCnt = m_nowCommand_cnt;
 		CommandEnd(cmdCnt);
     }
@@ -745,9 +746,6 @@ public partial class StoryScenario : MonoBehaviour
     {
         yield return new WaitForSeconds(1.0f);
 
-        ScreenManager.GetLoadingScreen().FrameDelete();
-        ScreenManager.GetLoadingScreen().ClearLoadedPreObject();
-
 
 
         // Unused assets are unloaded and the heap is collected before control passes to
@@ -785,6 +783,7 @@ public partial class StoryScenario : MonoBehaviour
         }
 
         m_Menu.OnTouchTextEnd();
+        StartCoroutine(OnTouchCheckScenario());
 
         m_isTouchPeekTime = true;
         StartCoroutine(TextProc());

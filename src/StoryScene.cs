@@ -73,10 +73,27 @@ public class StoryScene : BaseScene {
 		uint storyID = ParamReader.ReadOrDefault<uint>(hash, KEY_STORYID, ParamReader.ReadOrDefault<uint>(Hash, KEY_STORYID, (uint)0));
 		uint voiceID = ParamReader.ReadOrDefault<uint>(hash, KEY_VOICEID, ParamReader.ReadOrDefault<uint>(Hash, KEY_VOICEID, (uint)0));
 		m_Scenario.Init(story_Name,StoryEnd, type, storyID, voiceID);
+		end_CallBack = delegate {
+			m_Scenario.StartCoroutine(m_Scenario.EndText_001010901());
+		};
 
 		CommonUI.Hide();
 
 		UnitySceneManager.SetObjParentRoot(m_StoryMenuObj);
+	}
+
+	/// <summary>
+	/// Called by the scenario once it has faded out at its end: the end sequence (closing text,
+	/// clean-up) runs, and its finish calls StoryEnd.
+	/// </summary>
+	public static void StoryEndSet(StoryCategory _type, uint _storyId, uint _id, bool _isEndTextShow, string _endText, UtilObjectMove _endTextMove)
+	{
+		if (end_CallBack != null)
+		{
+			System.Action call = end_CallBack;
+			end_CallBack = null;
+			call();
+		}
 	}
 
 	/// <summary>

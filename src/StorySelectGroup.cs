@@ -81,7 +81,7 @@ public class StorySelectGroup : MonoBehaviour
 		{
 			// Entries beyond the chapter's section count are hidden, e.g. 3 sections with 5 items
 			// shows items 0-2.
-			bool bIsActive = i < chapterItem.chapterData.Sections.Count;
+			bool bIsActive = i < chapterItem.chapterData.Stories.Count;
 			m_Items[i].gameObject.SetActive(bIsActive);
 
 			if (bIsActive)

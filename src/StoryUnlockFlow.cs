@@ -44,7 +44,7 @@ public static class StoryUnlockFlow
         Api.Request("story/openMain", hash,
             result => {
                 ObjectReader reader = new ObjectReader(result);
-                GameDataHub.UserSession.MainStories = reader.GetObjectList<StoryMenuInfo>("mainStory", null);
+                GameDataHub.UserSession.DataRefs = reader.GetObjectList<StoryMenuInfo>("mainStory", null);
                 if (onComplete != null)
                 {
                     onComplete();

@@ -63,7 +63,7 @@ public class TestResouseLoad : MonoBehaviour
         //log表示登録
         if (GUI.Button(new Rect(0, 250, 150, 100), "Log Register"))
         {
-            Browser.BCGHGLNLAPO(LogCallback);
+            Browser.AddLogMessageHandler(LogCallback);
         }
 
         //log表示
@@ -76,7 +76,7 @@ public class TestResouseLoad : MonoBehaviour
         if (GUI.Button(new Rect(300, 250, 150, 100), "Log Delete"))
         {
             // Must pass the same method that was registered to remove it.
-            Browser.LGPOAKDHOGJ(LogCallback);
+            Browser.RemoveLogMessageHandler(LogCallback);
         }
 
         //Log表示
@@ -119,7 +119,7 @@ public class TestResouseLoad : MonoBehaviour
         }
         else if (ResourceManager.loadType == ResourceManager.LoadType.InternalData)
         {
-            dirPath = Browser.OMGAIABBCGN;
+            dirPath = Browser.StreamingAssetsPath;
             filePath = "download/" + path;
         }
         Debug.Log("filePath [ " + filePath);

@@ -37,11 +37,11 @@ public class TextKeyResolver
 	public static string FormatBannerMessage(MissionMaster mission)
 	{
 		string result = string.Empty;
-		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.FetchRequirementId().ToString());
+		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.RequirementId.ToString());
 		if (record != null)
 		{
-			result = record.Detail.Replace("banner_image", mission.LookupParam1Name());
-			result = result.Replace("masterVersion", mission.LookupParam2Name());
+			result = record.Detail.Replace("banner_image", mission.Param1Name);
+			result = result.Replace("masterVersion", mission.Param2Name);
 		}
 		return result;
 	}
@@ -404,8 +404,8 @@ public class TextKeyResolver
 		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.RequirementId.ToString());
 		if (record != null)
 		{
-			result = record.Detail.Replace("start_time", mission.ReadParam1Text());
-			result = result.Replace("downloadList", mission.ReadParam2Name());
+			result = record.Detail.Replace("start_time", mission.Param1Name);
+			result = result.Replace("downloadList", mission.Param2Name);
 		}
 		return result;
 	}
@@ -490,7 +490,7 @@ public class TextKeyResolver
 		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.RequirementId.ToString());
 		if (record != null)
 		{
-			result = record.Detail.Replace("card_rare", mission.ReadParam1Name());
+			result = record.Detail.Replace("card_rare", mission.Param1Name);
 			result = result.Replace("mst_union_id", mission.Param2Name);
 		}
 		return result;
@@ -523,7 +523,7 @@ public class TextKeyResolver
 		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.RequirementId.ToString());
 		if (record != null)
 		{
-			result = record.Detail.Replace("tutorial/skinshipProcess", mission.LookupParam1Name());
+			result = record.Detail.Replace("tutorial/skinshipProcess", mission.Param1Name);
 			result = result.Replace("Mono Used:", mission.Param2Name);
 		}
 		return result;
@@ -625,11 +625,11 @@ public class TextKeyResolver
 	public static string FormatFrameText(MissionMaster mission)
 	{
 		string result = string.Empty;
-		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.FetchRequirementId().ToString());
+		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.RequirementId.ToString());
 		if (record != null)
 		{
-			result = record.Detail.Replace("com_chara_frame_dark", mission.ReadParam1Plain());
-			result = result.Replace("menu_prebox_recieved_empty", mission.ReadParam2Current());
+			result = record.Detail.Replace("com_chara_frame_dark", mission.Param1Name);
+			result = result.Replace("menu_prebox_recieved_empty", mission.Param2Name);
 		}
 		return result;
 	}
@@ -655,8 +655,8 @@ public class TextKeyResolver
 		{
 			// The single letter "N" is replaced everywhere it appears in Detail, including inside
 			// other words, before the second placeholder is filled.
-			result = record.Detail.Replace("N", mission.ReadParam1Name());
-			result = result.Replace("menu_prebox_btn_recieved", mission.ReadParam2Text());
+			result = record.Detail.Replace("N", mission.Param1Name);
+			result = result.Replace("menu_prebox_btn_recieved", mission.Param2Name);
 		}
 		return result;
 	}
@@ -664,11 +664,11 @@ public class TextKeyResolver
 	public static string FormatHeapText(MissionMaster mission)
 	{
 		string result = string.Empty;
-		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.FetchRequirementId().ToString());
+		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.RequirementId.ToString());
 		if (record != null)
 		{
-			result = record.Detail.Replace("Mono Heap:", mission.ReadParam1Plain());
-			result = result.Replace("no_helper_flg", mission.FetchParam2NameText());
+			result = record.Detail.Replace("Mono Heap:", mission.Param1Name);
+			result = result.Replace("no_helper_flg", mission.Param2Name);
 		}
 		return result;
 	}
@@ -898,11 +898,11 @@ public class TextKeyResolver
 	public static string FormatUserGameDataText(MissionMaster mission)
 	{
 		string result = string.Empty;
-		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.FetchRequirementId().ToString());
+		QuestMission record = MasterDataTable<QuestMission>.GetRecord(mission.RequirementId.ToString());
 		if (record != null)
 		{
-			result = record.Detail.Replace("gray", mission.ReadParam1Name());
-			result = result.Replace("common/getUserGameData", mission.LookupParam2Name());
+			result = record.Detail.Replace("gray", mission.Param1Name);
+			result = result.Replace("common/getUserGameData", mission.Param2Name);
 		}
 		return result;
 	}
@@ -1293,7 +1293,7 @@ public class TextKeyResolver
 
 		internal void OpenLengthAndReplace()
 		{
-			UnitySceneManager.OpenScene(SceneName.Length, SceneData, true);
+			UnitySceneManager.LoadScene(SceneName.Length, SceneData, true);
 		}
 	}
 }

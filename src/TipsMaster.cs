@@ -26,8 +26,8 @@ public class TipsMaster : MasterDataTable<TipsMaster>
 	public TipsMaster(Dictionary<string, object> response)
 	{
 		SetRawData(response);
-		Id = GetRawValue<uint>("");
-		Type2 = GetRawValue<int>("");
+		Id = GetRawValue<uint>("mst_dl_txt_id");
+		Type2 = GetRawValue<int>("dl_txt_type");
 		UnionId = GetRawValue<uint>("mst_union_id");
 		CharaId = GetRawValue<uint>("mst_chara_id");
 		Title = GetRawValue<string>("tips_title");

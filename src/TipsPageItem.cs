@@ -91,7 +91,7 @@ public class TipsPageItem : MonoBehaviour
 		{
 			// The crest is chosen by UnionId even for non-character entries.
 			GameDataHub.ApplyAtlasSprite(m_CrestAtlas, m_FamilyCrest, tips.UnionId, true);
-			ArrayUtility.ApplyImageScale(m_FamilyCrest, 0.5f);
+			ArrayUtility.SetAlpha(m_FamilyCrest, 0.5f);
 		}
 	}
 }

@@ -121,7 +121,7 @@ public class TitleMenu : BaseMenu
         ScreenManager.FadeIn(() =>
         {
             SoundManager.PlayBGM(AppStrings.SceneId.Title);
-            InputManager.BackKeyEventPush(GameDataHub.ShowExitPopup);
+            InputManager.BackKeyEventPush(GameDataHub.ShowExitPopup2);
             InputManager.BackKeyEventLock(false);
             // The voice and input enabling wait until the fade-in has finished and the title
             // animation has reached its point. Taps before then are ignored by OnClickGameStart.

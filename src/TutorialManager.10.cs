@@ -71,7 +71,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			playabilityRequiredSceneParams["SkinShipTransferPerfume"] = ScreenId.MenuMovie;
 			// ReplaceScene instead of LoadScene. The final false here differs from the LoadScene
 			// calls that pass true.
-			UnitySceneManager.ReplaceScene(SceneName.Title, playabilityRequiredSceneParams, false);
+			UnitySceneManager.LoadScene(SceneName.Title, playabilityRequiredSceneParams, false);
 		}
 		internal void OpenMainMenuFromProgress(){
 			// Unlike the other scene steps, this one records progress with SetFirstProgress
@@ -85,13 +85,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-50), null, true);
 			Dictionary<string, object> playabilityRequiredSceneParams = new Dictionary<string, object>();
 			playabilityRequiredSceneParams["wait"] = (ScreenId)(-20);
-			UnitySceneManager.ReplaceScene(SceneName.Title, playabilityRequiredSceneParams, true);
+			UnitySceneManager.LoadScene(SceneName.Title, playabilityRequiredSceneParams, true);
 		}
 		internal void LoadBootScene(){
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-136), null, false);
 			Dictionary<string, object> playabilityRequiredSceneParams = new Dictionary<string, object>();
 			playabilityRequiredSceneParams["0.00"] = (ScreenId)(-91);
-			UnitySceneManager.ReplaceScene(SceneName.Boot, playabilityRequiredSceneParams, false);
+			UnitySceneManager.LoadScene(SceneName.Boot, playabilityRequiredSceneParams, false);
 		}
 		internal void RelayCallback11(){
 			Callback();
@@ -180,7 +180,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		/// </summary>
 		internal void StartProgressSeTwo(){
 			SoundManager.PlaySE(2u, false);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = 403001;
 			// Only the first call in the process allocates. After that, the delegate already
@@ -194,20 +194,20 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			owner.SetFirstProgress((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, true);
 		}
 		internal void ApplyArgOneKindThree(){
-			Owner.ShowEffect(Args[1], null, (TutorialManager.EffectSize)3);
+			Owner.FocusTarget(Args[1], null, (TutorialManager.EffectSize)3);
 		}
 		/// <summary>
 		/// Static target for cachedContinue. It advances one tutorial step, unlike the
 		/// ResumeTutorialFlow targets, which rerun the tutorial process.
 		/// </summary>
 		private static void AdvanceTutorialStepF(){
-			TutorialManager.AdvanceTutorialStep();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void ApplyArgOneKindEight(){
-			Owner.ShowEffect(Args[1], null, (TutorialManager.EffectSize)8);
+			Owner.FocusTarget(Args[1], null, (TutorialManager.EffectSize)8);
 		}
 		private static void AdvanceTutorialStepK(){
-			TutorialManager.AdvanceTutorialStep();
+			TutorialManager.TutorialProcessRun();
 		}
 		/// <summary>
 		/// Sound effect 8 without looping. Progress is recorded with the final flag false, unlike
@@ -215,7 +215,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		/// </summary>
 		internal void PlaySeEightProgress(){
 			SoundManager.PlaySE(8u, false);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = 53;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -227,7 +227,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			// The second argument true asks for a looping sound. Nothing in this class stops it,
 			// so the stop must happen in a later step.
 			SoundManager.PlaySE(3u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = -43;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -237,7 +237,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		}
 		internal void PlaySeSixMenuTrigger(){
 			SoundManager.PlaySE(6u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = 159;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -250,7 +250,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		}
 		internal void PlaySeSixNegativeMenu(){
 			SoundManager.PlaySE(6u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = -105;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -275,38 +275,38 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			owner.SetFirstProgress2((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, true);
 		}
 		internal void ApplyArgZeroKindSeven(){
-			Owner.ShowEffect(Args[0], null, (TutorialManager.EffectSize)7);
+			Owner.FocusTarget(Args[0], null, (TutorialManager.EffectSize)7);
 		}
 		internal void ApplyArgOneKindEightAlt(){
-			Owner.ShowEffect(Args[1], null, (TutorialManager.EffectSize)8);
+			Owner.FocusTarget(Args[1], null, (TutorialManager.EffectSize)8);
 		}
 		private static void AdvanceTutorialStepG(){
-			TutorialManager.AdvanceTutorialStep();
+			TutorialManager.TutorialProcessRun();
 		}
 		private static void ResumeTutorialFlowJ(){
 			TutorialManager.TutorialProcessRun();
 		}
 		internal void ApplyArgZeroBig(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Big);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Big);
 		}
 		private static void ResumeTutorialFlowK(){
 			TutorialManager.TutorialProcessRun();
 		}
 		internal void ApplyArgZeroKindFive(){
-			Owner.ShowEffect(Args[0], null, (TutorialManager.EffectSize)5);
+			Owner.FocusTarget(Args[0], null, (TutorialManager.EffectSize)5);
 		}
 		private static void ResumeTutorialFlowL(){
 			TutorialManager.TutorialProcessRun();
 		}
 		internal void ApplyArgZeroBigAlt(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Big);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Big);
 		}
 		private static void ResumeTutorialFlowM(){
 			TutorialManager.TutorialProcessRun();
 		}
 		internal void PlaySeOneLoopProgress(){
 			SoundManager.PlaySE(1u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = -44;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -329,7 +329,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		}
 		internal void PlaySeThreeLoopMenu(){
 			SoundManager.PlaySE(3u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = 70;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -338,7 +338,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			owner.SetFirstProgress2((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, false);
 		}
 		internal void ApplyArgOneMiddle(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 		}
 		/// <summary>
 		/// Empty constructor. Owner and Args are assigned by whoever creates the instance, not
@@ -349,7 +349,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		}
 		internal void PlaySeOneProgress(){
 			SoundManager.PlaySE(1u, false);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = -150;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -358,20 +358,20 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			owner.SetFirstProgress((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, false);
 		}
 		internal void ApplyArgOneKindEightBeta(){
-			Owner.ShowEffect(Args[1], null, (TutorialManager.EffectSize)8);
+			Owner.FocusTarget(Args[1], null, (TutorialManager.EffectSize)8);
 		}
 		private static void ResumeTutorialFlowN(){
 			TutorialManager.TutorialProcessRun();
 		}
 		internal void ApplyArgZeroKindFour(){
-			Owner.ShowEffect(Args[0], null, (TutorialManager.EffectSize)4);
+			Owner.FocusTarget(Args[0], null, (TutorialManager.EffectSize)4);
 		}
 		private static void ResumeTutorialFlowO(){
 			TutorialManager.TutorialProcessRun();
 		}
 		internal void PlaySeSevenLoopMenu(){
 			SoundManager.PlaySE(7u, false);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = 125;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -380,7 +380,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			owner.SetFirstProgress2((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, true);
 		}
 		internal void ApplyArgZeroKindSevenBeta(){
-			Owner.ShowEffect(Args[0], null, (TutorialManager.EffectSize)7);
+			Owner.FocusTarget(Args[0], null, (TutorialManager.EffectSize)7);
 		}
 		internal void PlaySeSevenLinkedProgress(){
 			SoundManager.PlaySE(7u, false);
@@ -394,7 +394,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		}
 		internal void PlaySeTwoLoopProgress(){
 			SoundManager.PlaySE(2u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = -29;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -403,7 +403,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			owner.SetFirstProgress((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, false);
 		}
 		internal void ApplyArgOneKindFour(){
-			Owner.ShowEffect(Args[1], null, (TutorialManager.EffectSize)4);
+			Owner.FocusTarget(Args[1], null, (TutorialManager.EffectSize)4);
 		}
 		internal void PlaySeFourLinkedMenu(){
 			SoundManager.PlaySE(4u, true);
@@ -417,7 +417,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		}
 		internal void PlaySeZeroLoopMenu(){
 			SoundManager.PlaySE(0u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = 137;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -426,11 +426,11 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			owner.SetFirstProgress2((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, true);
 		}
 		internal void ApplyArgOneKindFive(){
-			Owner.ShowEffect(Args[1], null, (TutorialManager.EffectSize)5);
+			Owner.FocusTarget(Args[1], null, (TutorialManager.EffectSize)5);
 		}
 		internal void PlaySeFiveLoopProgress(){
 			SoundManager.PlaySE(5u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = 5;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -440,7 +440,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		}
 		internal void PlaySeSevenLoopLinked(){
 			SoundManager.PlaySE(7u, true);
-			Owner.AddCanvasComponents(Owner.CardSelectTarget);
+			Owner.SetObjectTouch(Owner.CardSelectTarget);
 			TutorialManager owner = Owner;
 			int progress = -190;
 			if(ProgressSoundHandlers.cachedContinue == null){
@@ -449,7 +449,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			owner.SetFirstProgress2((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, true);
 		}
 		internal void ApplyArgZeroSmall(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Small);
 		}
 	}
 	/// <summary>
@@ -467,15 +467,15 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		/// when the progress changes.
 		/// </summary>
 		internal void ChainArgOneMiddleTrue184(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)184, null, true);
 		}
 		internal void ChainArgOneMiddle94(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)94, null, true);
 		}
 		internal void ChainArgZeroSmallMinus66(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-66), null, false);
 		}
 		/// <summary>
@@ -485,84 +485,84 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			
 		}
 		internal void ChainArgOneMiddle24(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)24, null, false);
 		}
 		internal void ChainArgOneMiddle38(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)38, null, true);
 		}
 		internal void ChainArgOneMiddle162(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)162, null, true);
 		}
 		internal void ChainArgOneMiddleMinus180(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-180), null, false);
 		}
 		internal void ChainArgOneMiddle99(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)99, null, false);
 		}
 		internal void ChainArgZeroSmall61(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)61, null, true);
 		}
 		internal void ChainArgZeroMiddle185(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)185, null, true);
 		}
 		internal void ChainArgZeroSmallMinus187(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-187), null, false);
 		}
 		internal void ChainArgOneSmallMinus183(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-183), null, true);
 		}
 		internal void ChainArgZeroMiddleBattleStageOk(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Middle);
 			// The only step here that records a named progress value instead of a cast number.
 			Owner.SetFirstProgress(TutorialManager.TutorialProgress.BattleStageSelectOK, null, true);
 		}
 		internal void ChainArgOneSmall189(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)189, null, true);
 		}
 		internal void ChainArgZeroSmall181(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)181, null, true);
 		}
 		internal void ChainArgZeroMiddleMinus103(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-103), null, false);
 		}
 		internal void ChainArgOneMiddleMinus93(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-93), null, true);
 		}
 		internal void ChainArgOneSmallMinus79(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-79), null, false);
 		}
 		internal void ChainArgOneSmall125(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)125, null, true);
 		}
 		internal void ChainArgOneMiddle133(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)133, null, true);
 		}
 		internal void ChainArgZeroMiddleMinus178(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-178), null, false);
 		}
 		internal void ChainArgZeroSmall78(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)78, null, false);
 		}
 		internal void ChainArgZeroMiddleMinus28(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-28), null, true);
 		}
 	}
@@ -570,31 +570,31 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		internal object[] Args;
 		internal TutorialManager Owner;
 		internal void ChainBranchOneSmallMinus147(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-147), null, true);
 		}
 		internal void ChainBranchOneSmall176(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)176, null, true);
 		}
 		internal void ChainBranchZeroSmallMinus191(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-191), null, false);
 		}
 		internal void ChainBranchOneSmall50(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)50, null, true);
 		}
 		internal void ChainBranchOneMiddle153(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)153, null, false);
 		}
 		internal void ChainBranchZeroSmall181(){
-			Owner.ShowEffect(Args[0], null, TutorialManager.EffectSize.Small);
+			Owner.FocusTarget(Args[0], null, TutorialManager.EffectSize.Small);
 			Owner.SetFirstProgress2((TutorialManager.TutorialProgress)181, null, false);
 		}
 		internal void ChainBranchOneMiddleMinus10(){
-			Owner.ShowEffect(Args[1], null, TutorialManager.EffectSize.Middle);
+			Owner.FocusTarget(Args[1], null, TutorialManager.EffectSize.Middle);
 			Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-10), null, false);
 		}
 	}

@@ -10,7 +10,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	{
 		internal void ShowMiddleHintThenSetBattleStartWait()
 		{
-			this.Owner.ShowHint(this.Args[0], null, TutorialManager.EffectSize.Middle);
+			this.Owner.FocusTarget(this.Args[0], null, TutorialManager.EffectSize.Middle);
 			this.Owner.SetFirstProgress(TutorialManager.TutorialProgress.BattleStartWait, null, true);
 		}
 	}
@@ -22,7 +22,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void ShowMiddleHintThenSetBattleStartOK()
 		{
-			this.Owner.ShowHint(this.Args[0], null, TutorialManager.EffectSize.Middle);
+			this.Owner.FocusTarget(this.Args[0], null, TutorialManager.EffectSize.Middle);
 			this.Owner.SetFirstProgress(TutorialManager.TutorialProgress.BattleStartOK, null, true);
 		}
 	}

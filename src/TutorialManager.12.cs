@@ -30,7 +30,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 return false;
             case 1:
                 // The callback records the progress and then lifts the touch guard, in that order.
-                Owner.CAOAJKCEPCG(new System.Action(SetProgress26ThenHideGuard));
+                Owner.ShowProgressDescription(new System.Action(SetProgress26ThenHideGuard));
                 State = -1;
                 break;
             }
@@ -57,7 +57,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgressMinus50ThenFinish));
+                Owner.ShowProgressDescription(new System.Action(SetProgressMinus50ThenFinish));
                 State = -1;
                 break;
             }
@@ -184,7 +184,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetFirstProgressMinus30Advance()
         {
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-30), null, true);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         [System.Runtime.CompilerServices.SpecialName]
@@ -238,7 +238,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetFirstProgress136Advance));
+                Owner.ShowProgressDescription(new System.Action(SetFirstProgress136Advance));
                 State = -1;
                 break;
             }
@@ -269,7 +269,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetFirstProgress140Advance()
         {
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)140, null, false);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         [System.Runtime.CompilerServices.SpecialName]
@@ -292,7 +292,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgress117Advance));
+                Owner.ShowProgressDescription(new System.Action(SetProgress117Advance));
                 State = -1;
                 break;
             }
@@ -337,7 +337,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgress97Hide));
+                Owner.ShowProgressDescription(new System.Action(SetProgress97Hide));
                 State = -1;
                 break;
             }
@@ -407,7 +407,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetProgressMinus40Advance()
         {
             Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-40), null, true);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         public bool WaitFor1785Step()
@@ -424,7 +424,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgressMinus137Advance));
+                Owner.ShowProgressDescription(new System.Action(SetProgressMinus137Advance));
                 State = -1;
                 break;
             }
@@ -504,7 +504,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return true;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgress108Hide));
+                Owner.ShowProgressDescription(new System.Action(SetProgress108Hide));
                 State = -1;
                 break;
             }
@@ -533,7 +533,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetFirstProgressMinus150Advance()
         {
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-150), null, false);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         /// <summary>
@@ -690,7 +690,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return true;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetFirstProgress136Advance));
+                Owner.ShowProgressDescription(new System.Action(SetFirstProgress136Advance));
                 State = -1;
                 break;
             }
@@ -721,7 +721,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return true;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgress117Advance));
+                Owner.ShowProgressDescription(new System.Action(SetProgress117Advance));
                 State = -1;
                 break;
             }
@@ -749,7 +749,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetFirstProgress136Advance()
         {
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)136, null, true);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         internal void SetProgress45Hide()
@@ -783,7 +783,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return true;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgressMinus137Advance));
+                Owner.ShowProgressDescription(new System.Action(SetProgressMinus137Advance));
                 State = -1;
                 break;
             }
@@ -810,7 +810,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetFirstProgress136Advance));
+                Owner.ShowProgressDescription(new System.Action(SetFirstProgress136Advance));
                 State = -1;
                 break;
             }
@@ -915,7 +915,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgress45Hide));
+                Owner.ShowProgressDescription(new System.Action(SetProgress45Hide));
                 State = -1;
                 break;
             }
@@ -957,7 +957,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetFirstProgress13Advance()
         {
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)13, null, false);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         public bool WaitFor1264Step()
@@ -974,7 +974,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return true;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetFirstProgressMinus55Hide));
+                Owner.ShowProgressDescription(new System.Action(SetFirstProgressMinus55Hide));
                 State = -1;
                 break;
             }
@@ -1022,7 +1022,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgress97Hide));
+                Owner.ShowProgressDescription(new System.Action(SetProgress97Hide));
                 State = -1;
                 break;
             }
@@ -1032,13 +1032,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetProgress153Advance()
         {
             Owner.SetFirstProgress2((TutorialManager.TutorialProgress)153, null, true);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         internal void SetProgress117Advance()
         {
             Owner.SetFirstProgress2((TutorialManager.TutorialProgress)117, null, true);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         public bool WaitFor417Step()
@@ -1065,13 +1065,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetFirstProgress11Advance()
         {
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)11, null, true);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         internal void SetProgressMinus137Advance()
         {
             Owner.SetFirstProgress2((TutorialManager.TutorialProgress)(-137), null, false);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         [System.Runtime.CompilerServices.SpecialName]
@@ -1133,7 +1133,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return true;
             case 1:
-                Owner.CAOAJKCEPCG(new System.Action(SetProgress153Advance));
+                Owner.ShowProgressDescription(new System.Action(SetProgress153Advance));
                 State = -1;
                 break;
             }
@@ -1143,7 +1143,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void SetFirstProgress151Advance()
         {
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)151, null, true);
-            Owner.MEGICGAIJDP();
+            TutorialManager.TutorialProcessRun();
         }
 
         [System.Runtime.CompilerServices.SpecialName]
@@ -1266,7 +1266,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)(-173), null, false);
             System.Collections.Generic.Dictionary<string, object> args = new System.Collections.Generic.Dictionary<string, object>();
             args["element_id"] = ScreenId.LoginBonus;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Length, args, true);
+            UnitySceneManager.LoadScene(SceneName.Length, args, true);
         }
     }
 }

@@ -33,14 +33,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             System.Collections.Generic.Dictionary<string, object> args = new System.Collections.Generic.Dictionary<string, object>();
             args["eventRaid/bossRecovery"] = (object)ScreenId.PresentBox;
             // Pushed instead of loaded, so the previous scene remains underneath.
-            UnitySceneManager.PushScene(SceneName.Boot, args, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, args, true);
         }
         internal void ReturnToBootWithStorySelect()
         {
             Owner.SetFirstProgress((TutorialManager.TutorialProgress)175, null, false);
             System.Collections.Generic.Dictionary<string, object> args = new System.Collections.Generic.Dictionary<string, object>();
             args["back_data"] = (object)ScreenId.MenuCardStorySelect;
-            UnitySceneManager.PushScene(SceneName.Boot, args, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, args, true);
         }
         internal void OpenStoryScene()
         {
@@ -100,7 +100,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             System.Collections.Generic.Dictionary<string, object> args = new System.Collections.Generic.Dictionary<string, object>();
             args[".png"] = (object)ScreenId.StoryMenuSelect;
             // Pushes the Title scene, keeping the caller's scene beneath it.
-            UnitySceneManager.PushScene(SceneName.Title, args, true);
+            UnitySceneManager.LoadScene(SceneName.Title, args, true);
         }
         internal void OpenMainMenuWithRecord()
         {
@@ -116,7 +116,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             System.Collections.Generic.Dictionary<string, object> args = new System.Collections.Generic.Dictionary<string, object>();
             args["story_name"] = (object)ScreenId.SkinShipCardStatus;
             // Pushes the test main menu with both flags false.
-            UnitySceneManager.PushScene(SceneName.TestIphone5MainMenu, args, false);
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, args, false);
         }
     }
 
@@ -149,13 +149,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Owner.battlePoints = reader.GetValue<int>("PopupOptionMain");
             // Called only after all four owner fields are assigned. Code running from it can rely
             // on them.
-            Owner.OnInitialDataApplied();
+            Owner.RefreshHeaderUI();
         }
         internal void ShowBigEffect()
         {
             // Arguments must hold at least one element. It is passed as-is, with no parent
             // transform.
-            Owner.ShowEffect(Arguments[0], null, TutorialManager.EffectSize.Big);
+            Owner.FocusTarget(Arguments[0], null, TutorialManager.EffectSize.Big);
         }
         /// <summary>
         /// Plays the sound first, releases the card select highlight, then moves to the next
@@ -166,7 +166,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             SoundManager.PlaySE(7u, false);
             // Must run before the progress change, because the next step may pick a new
             // CardSelectTarget.
-            Owner.ReleaseCardSelectTarget(Owner.CardSelectTarget);
+            Owner.RemoveCanvasComponents(Owner.CardSelectTarget);
             TutorialManager manager = Owner;
             int progress = -182;
             if (sharedCallback == null)
@@ -184,7 +184,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void ShowEffectType8()
         {
-            Owner.ShowEffect(Arguments[1], null,
+            Owner.FocusTarget(Arguments[1], null,
                 (TutorialManager.EffectSize)8);
         }
         /// <summary>
@@ -193,7 +193,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void PlayCancelSeAndAdvance()
         {
             SoundManager.PlaySE(2u, false);
-            Owner.ReleaseCardSelectTarget(Owner.CardSelectTarget);
+            Owner.RemoveCanvasComponents(Owner.CardSelectTarget);
             TutorialManager manager = Owner;
             int progress = -173;
             if (sharedCallback == null)
@@ -208,7 +208,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void PlaySeAndAdvanceSpecial()
         {
             SoundManager.PlaySE(2u, false);
-            Owner.ReleaseCardSelectTarget(Owner.CardSelectTarget);
+            Owner.RemoveCanvasComponents(Owner.CardSelectTarget);
             TutorialManager manager = Owner;
             int progress = 503001;
             if (sharedCallback == null)
@@ -236,7 +236,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Owner.maxBattlePoints =
                 reader.GetValue<int>("user_max_bp");
             Owner.battlePoints = reader.GetValue<int>("user_bp");
-            Owner.OnUserItemDataApplied();
+            Owner.RefreshHeaderUI();
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void PlaceFirstOnFirstMiddle()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
@@ -284,7 +284,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void PlaceSecondOnSecondSmall()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
@@ -294,19 +294,19 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void PlaceSecondOnFirstMiddle()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnFirstSmall()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceFirstOnFirstMiddleB()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
@@ -316,127 +316,127 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void PlaceFirstOnSecondMiddle()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[1] as
+            Owner.FocusTarget(Arguments[0], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnSecondSmall()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[1] as
+            Owner.FocusTarget(Arguments[0], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceSecondOnSecondMiddle()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnSecondSmallB()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceSecondOnSecondMiddleB()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnFirstMiddleB()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnSecondMiddleC()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnFirstSmall()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceSecondOnFirstSmallB()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceFirstOnFirstMiddleC()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnSecondSmallB()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[1] as
+            Owner.FocusTarget(Arguments[0], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceSecondOnSecondMiddleD()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnFirstMiddleC()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnFirstSmallB()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceFirstOnSecondMiddleB()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[1] as
+            Owner.FocusTarget(Arguments[0], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnSecondMiddleE()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnFirstMiddleD()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnFirstMiddleD()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnFirstMiddleE()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnFirstMiddleF()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnSecondMiddleF()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
@@ -452,25 +452,25 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal TutorialManager Owner;
         internal void PlaceFirstOnFirstSmallC()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceSecondOnSecondSmallC()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceFirstOnFirstMiddleG()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnFirstSmallD()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
@@ -479,13 +479,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void PlaceSecondOnFirstSmallC()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceFirstOnFirstSmallE()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
@@ -494,49 +494,49 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void PlaceFirstOnSecondMiddleC()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[1] as
+            Owner.FocusTarget(Arguments[0], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceSecondOnFirstMiddleE()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnFirstSmallF()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[0] as
+            Owner.FocusTarget(Arguments[0], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceSecondOnSecondSmallD()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceFirstOnSecondMiddleD()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[1] as
+            Owner.FocusTarget(Arguments[0], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
         internal void PlaceFirstOnSecondSmallC()
         {
-            Owner.ShowEffect(Arguments[0], (Arguments[1] as
+            Owner.FocusTarget(Arguments[0], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceSecondOnFirstSmallD()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[0] as
+            Owner.FocusTarget(Arguments[1], (Arguments[0] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Small);
         }
         internal void PlaceSecondOnSecondMiddleG()
         {
-            Owner.ShowEffect(Arguments[1], (Arguments[1] as
+            Owner.FocusTarget(Arguments[1], (Arguments[1] as
                 GameObject).transform,
                 TutorialManager.EffectSize.Middle);
         }
@@ -594,7 +594,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         private static void ResumeTutorialFlow()
         {
-            TutorialManager.TutorialProcessResume();
+            TutorialManager.TutorialProcessRun();
         }
 
         public bool MoveNext()
@@ -639,19 +639,19 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         }
         private static void ReenterTutorialFlow()
         {
-            TutorialManager.TutorialProcessResume();
+            TutorialManager.TutorialProcessRun();
         }
         private static void FinishTutorialFlow()
         {
-            TutorialManager.TutorialProcessResume();
+            TutorialManager.TutorialProcessRun();
         }
         private static void ProceedTutorialFlow()
         {
-            TutorialManager.TutorialProcessResume();
+            TutorialManager.TutorialProcessRun();
         }
         private static void ProceedTutorialFlowB()
         {
-            TutorialManager.TutorialProcessResume();
+            TutorialManager.TutorialProcessRun();
         }
         [System.Diagnostics.DebuggerHiddenAttribute]
         public bool MoveNextWaitA()
@@ -668,7 +668,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     }
                     return false;
                 case 1:
-                    Owner.ShowStepDescription(new System.Action(SetStageProgressNeg184));
+                    Owner.ShowProgressDescription(new System.Action(SetStageProgressNeg184));
                     State = -1;
                     break;
             }
@@ -694,12 +694,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         }
         private static void AdvanceTutorialFlow()
         {
-            TutorialManager.TutorialProcessResume();
+            TutorialManager.TutorialProcessRun();
         }
 
         private static void ResumeTutorialFlowB()
         {
-            TutorialManager.TutorialProcessResume();
+            TutorialManager.TutorialProcessRun();
         }
 
         /// <summary>
@@ -765,7 +765,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     }
                     return true;
                 case 1:
-                    Owner.ShowStepDescription(new System.Action(SetStageProgress151));
+                    Owner.ShowProgressDescription(new System.Action(SetStageProgress151));
                     State = -1;
                     break;
             }
@@ -839,7 +839,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     }
                     return false;
                 case 1:
-                    Owner.ShowStepDescription(new System.Action(SetStageProgress151));
+                    Owner.ShowProgressDescription(new System.Action(SetStageProgress151));
                     State = -1;
                     break;
             }
@@ -871,6 +871,17 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     }
 
 
+    private sealed class StepCallbackScope
+    {
+        internal DelayedCallbackIterator Iterator;
+        internal object Target;
+
+        internal void ShowSmallTipThenProgressE()
+        {
+            Iterator.Manager.FocusTarget(Target, null, TutorialManager.EffectSize.Small);
+        }
+    }
+
     private sealed partial class DelayedCallbackIterator : IEnumerator,
         IDisposable, IEnumerator<object>
     {
@@ -883,7 +894,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 
         [System.Diagnostics.DebuggerHiddenAttribute]
-        public bool MoveNextDelayedCallback()
+        public bool MoveNext()
         {
             uint previousState = (uint)State;
             State = -1;
@@ -905,7 +916,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     return true;
                 case 1:
                     // Runs only on the step after the wait has been yielded.
-                    Manager.ShowStepDescription(
+                    Manager.ShowProgressDescription(
                         new System.Action(Capture.ShowSmallTipThenProgressE));
                     State = -1;
                     break;
@@ -920,9 +931,20 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 return CurrentValue;
             }
         }
-        public void RequestDisposeDelayed()
+        object IEnumerator.Current
         {
-            // The next MoveNextDelayedCallback then matches no case.
+            get
+            {
+                return CurrentValue;
+            }
+        }
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+        public void Dispose()
+        {
+            // The next MoveNext then matches no case.
             DisposeRequested = true;
             State = -1;
         }

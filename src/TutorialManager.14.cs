@@ -9,7 +9,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
     private IEnumerator ShowCreditMenuDescAfterDelay(object target) {
 		yield return new WaitForSeconds (0.5f);
 		ShowProgressDescription (() => {
-			JPPBGAEBOGB (target, null, EffectSize.Middle);
+			FocusTarget(target, null, EffectSize.Middle);
 			// Runs after the highlight call, inside the close callback, so progress never advances
 			// while the description is open.
 			SetFirstProgress (TutorialProgress.CreditMenuDesc, null, true);

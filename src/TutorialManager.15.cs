@@ -19,7 +19,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		SetObjectTouch (_basHome);
 		yield return new WaitForSeconds (_waitTime_);
 		_basHome.GetComponent<GraphicRaycaster> ().enabled = false;
-		SetFirstProgress ((TutorialProgress.HomeTouchEnd),() => TutorialProcessRun(),true);
+		SetFirstProgress ((TutorialProgress.CreditEnd),() => TutorialProcessRun(),true);
 		
 	}
 }

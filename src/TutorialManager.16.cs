@@ -1,9 +1,34 @@
 using System;
+using System.Collections;
 
 public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 {
+  /// <summary>
+  /// 進行度の保存要求: 保存後に反映する進行度と完了時の処理
+  /// </summary>
+  private sealed class ProgressContext
+  {
+    internal Action OnComplete;
+    internal TutorialManager Manager;
+    internal int MinimumProgress;
+  }
+
   private sealed partial class CompletionState
   {
+    internal ProgressContext Context;
+    internal bool Completed;
+
+    /// <summary>保存の応答で Completed が立ったら true</summary>
+    internal bool IsAnimating() => this.Completed;
+
+    /// <summary>保存の応答で Completed が下りたら true</summary>
+    internal bool IsCursorLocked() => !this.Completed;
+
+    /// <summary>通信エラー時の続き処理(なし)</summary>
+    internal IEnumerator ShowRoutine() => null;
+
+    internal IEnumerator ScrollRoutine() => null;
+
     /// <summary>
     /// Every handler funnels here, so a completed and a reverted event both raise progress and run
     /// OnComplete; only the recorded Completed flag differs.

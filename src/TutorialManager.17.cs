@@ -169,7 +169,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Manager.HideTouchGuard();
             // The screen id is cast from a raw number. It must match a ScreenId value that the
             // menu system accepts.
-            UnitySceneManager.FadeToMenu((ScreenId)(-111), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-111), MenuOptions, true);
         }
 
         /// <summary>
@@ -179,16 +179,16 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void PreparedOpenEmptyMenuReset()
         {
             // Must come before LoadMenu so the preparation finishes before the new menu starts.
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             // Without the third argument, the default overload of LoadMenu is used.
             UnitySceneManager.LoadMenu(ScreenId.MenuEmpty, MenuOptions);
         }
 
         internal void PreparedShowMenuReset()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             // ShowMenu is called with no third argument, so its default applies.
-            UnitySceneManager.ShowMenu((ScreenId)60, MenuOptions);
+            UnitySceneManager.LoadMenu((ScreenId)60, MenuOptions);
         }
 
         internal void GuardedReturnMenuReset()
@@ -196,12 +196,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Manager.HideTouchGuard();
             // ReplaceMenu is called with the default third argument, unlike the Keep variants,
             // which pass true.
-            UnitySceneManager.ReplaceMenu((ScreenId)(-22), MenuOptions);
+            UnitySceneManager.LoadMenu((ScreenId)(-22), MenuOptions);
         }
 
         internal void PreparedOpenMenuResetSecond()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             UnitySceneManager.LoadMenu((ScreenId)112, MenuOptions);
         }
 
@@ -210,7 +210,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Manager.HideTouchGuard();
             // Passing true as the third argument selects the alternate mode of SwapMenu that the
             // Keep methods rely on.
-            UnitySceneManager.SwapMenu((ScreenId)80, MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)80, MenuOptions, true);
         }
 
         internal void GuardedOpenMenuKeepThird()
@@ -223,7 +223,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             Manager.HideTouchGuard();
             // Despite the Swap name, this method calls ReplaceMenu.
-            UnitySceneManager.ReplaceMenu((ScreenId)81, MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)81, MenuOptions, true);
         }
 
         internal void GuardedOpenMenuResetThird()
@@ -244,13 +244,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             Manager.HideTouchGuard();
             // Opens the credits screen through ShowMenu with true as the third argument.
-            UnitySceneManager.ShowMenu(ScreenId.OptionCredit, MenuOptions, true);
+            UnitySceneManager.LoadMenu(ScreenId.OptionCredit, MenuOptions, true);
         }
 
         internal void PreparedFadeMenuKeepSecond()
         {
-            Manager.PrepareSceneChange();
-            UnitySceneManager.FadeToMenu((ScreenId)(-123), MenuOptions, true);
+            Manager.ShowTouchGuard();
+            UnitySceneManager.LoadMenu((ScreenId)(-123), MenuOptions, true);
         }
 
         internal void GuardedOpenMenuKeepFourth()
@@ -261,7 +261,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PreparedOpenMenuKeepFifth()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             UnitySceneManager.LoadMenu((ScreenId)119, MenuOptions, true);
         }
 
@@ -269,7 +269,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             Manager.HideTouchGuard();
             // The name says Reset, but true is passed here, the same as in the Keep methods.
-            UnitySceneManager.ShowMenu((ScreenId)103, MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)103, MenuOptions, true);
         }
 
         internal void GuardedOpenMenuResetSixth()
@@ -283,19 +283,19 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Manager.HideTouchGuard();
             // Same raw screen id as GuardedSwapMenuKeepFifth, but reached through ShowMenu instead
             // of SwapMenu.
-            UnitySceneManager.ShowMenu((ScreenId)(-3), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-3), MenuOptions, true);
         }
 
         internal void PreparedSwapMenuResetSecond()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             // The name says Reset, but true is passed to SwapMenu.
-            UnitySceneManager.SwapMenu((ScreenId)84, MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)84, MenuOptions, true);
         }
 
         internal void PreparedOpenMenuKeepSeventh()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             UnitySceneManager.LoadMenu((ScreenId)(-4), MenuOptions, true);
         }
 
@@ -307,99 +307,99 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PreparedSwapMenuKeepThird()
         {
-            Manager.PrepareSceneChange();
-            UnitySceneManager.SwapMenu((ScreenId)(-50), MenuOptions, true);
+            Manager.ShowTouchGuard();
+            UnitySceneManager.LoadMenu((ScreenId)(-50), MenuOptions, true);
         }
 
         internal void PreparedOpenStillStoryKeep()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             // Opens the still-story menu through ReplaceMenu after preparing the scene change.
-            UnitySceneManager.ReplaceMenu(ScreenId.MenuStillStory, MenuOptions, true);
+            UnitySceneManager.LoadMenu(ScreenId.MenuStillStory, MenuOptions, true);
         }
 
         internal void GuardedSwapMenuKeepFourth()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.ReplaceMenu((ScreenId)74, MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)74, MenuOptions, true);
         }
 
         internal void PreparedFadeMenuKeepThird()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             // Same screen id as GuardedFadeMenuKeepFifth. Only the pre-step differs.
-            UnitySceneManager.FadeToMenu((ScreenId)(-69), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-69), MenuOptions, true);
         }
 
         internal void GuardedSwapMenuKeepFifth()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.SwapMenu((ScreenId)(-3), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-3), MenuOptions, true);
         }
 
         internal void GuardedFadeMenuResetFourth()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.FadeToMenu((ScreenId)127, MenuOptions);
+            UnitySceneManager.LoadMenu((ScreenId)127, MenuOptions);
         }
 
         internal void PreparedSwapMenuKeepSixth()
         {
-            Manager.PrepareSceneChange();
-            UnitySceneManager.SwapMenu((ScreenId)60, MenuOptions, true);
+            Manager.ShowTouchGuard();
+            UnitySceneManager.LoadMenu((ScreenId)60, MenuOptions, true);
         }
 
         internal void PreparedFadeMenuResetFifth()
         {
-            Manager.PrepareSceneChange();
-            UnitySceneManager.FadeToMenu((ScreenId)(-4), MenuOptions);
+            Manager.ShowTouchGuard();
+            UnitySceneManager.LoadMenu((ScreenId)(-4), MenuOptions);
         }
 
         internal void PreparedSwapMenuResetThird()
         {
-            Manager.PrepareSceneChange();
-            UnitySceneManager.SwapMenu((ScreenId)115, MenuOptions);
+            Manager.ShowTouchGuard();
+            UnitySceneManager.LoadMenu((ScreenId)115, MenuOptions);
         }
 
         internal void PreparedSwapMenuResetFourth()
         {
-            Manager.PrepareSceneChange();
-            UnitySceneManager.SwapMenu((ScreenId)(-31), MenuOptions);
+            Manager.ShowTouchGuard();
+            UnitySceneManager.LoadMenu((ScreenId)(-31), MenuOptions);
         }
 
         internal void GuardedFadeMenuKeepFifth()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.FadeToMenu((ScreenId)(-69), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-69), MenuOptions, true);
         }
 
         internal void GuardedShowMenuKeepSeventh()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.ShowMenu((ScreenId)(-84), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-84), MenuOptions, true);
         }
 
         internal void PreparedSwapMenuResetFifth()
         {
-            Manager.PrepareSceneChange();
-            UnitySceneManager.SwapMenu((ScreenId)(-83), MenuOptions);
+            Manager.ShowTouchGuard();
+            UnitySceneManager.LoadMenu((ScreenId)(-83), MenuOptions);
         }
 
         internal void GuardedFadeMenuKeepSixth()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.FadeToMenu((ScreenId)(-89), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-89), MenuOptions, true);
         }
 
         internal void GuardedShowMenuResetSixth()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.ShowMenu((ScreenId)(-45), MenuOptions);
+            UnitySceneManager.LoadMenu((ScreenId)(-45), MenuOptions);
         }
 
         internal void PreparedOpenGachaReset()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             // The gacha result animation is loaded with the default third argument, unlike
             // GuardedOpenGachaKeep.
             UnitySceneManager.LoadMenu(ScreenId.GachaResultAnimation, MenuOptions);
@@ -408,40 +408,40 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void GuardedShowMenuKeepEighth()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.ShowMenu((ScreenId)99, MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)99, MenuOptions, true);
         }
 
         internal void PreparedSwapMenuResetSixth()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             // The name says Swap, but this calls ReplaceMenu.
-            UnitySceneManager.ReplaceMenu((ScreenId)(-58), MenuOptions);
+            UnitySceneManager.LoadMenu((ScreenId)(-58), MenuOptions);
         }
 
         internal void GuardedFadeMenuResetSeventh()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.FadeToMenu((ScreenId)(-104), MenuOptions);
+            UnitySceneManager.LoadMenu((ScreenId)(-104), MenuOptions);
         }
 
         internal void PreparedSwapMenuKeepSeventh()
         {
-            Manager.PrepareSceneChange();
+            Manager.ShowTouchGuard();
             // Same raw screen id as PreparedSwapMenuKeepThird, but reached through ReplaceMenu
             // instead of SwapMenu.
-            UnitySceneManager.ReplaceMenu((ScreenId)(-50), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-50), MenuOptions, true);
         }
 
         internal void GuardedFadeMenuKeepSeventh()
         {
             Manager.HideTouchGuard();
-            UnitySceneManager.FadeToMenu((ScreenId)(-16), MenuOptions, true);
+            UnitySceneManager.LoadMenu((ScreenId)(-16), MenuOptions, true);
         }
 
         internal void PreparedSwapMenuResetSeventh()
         {
-            Manager.PrepareSceneChange();
-            UnitySceneManager.ReplaceMenu((ScreenId)(-107), MenuOptions);
+            Manager.ShowTouchGuard();
+            UnitySceneManager.LoadMenu((ScreenId)(-107), MenuOptions);
         }
 
         internal void GuardedOpenMenuKeepEighth()
@@ -477,12 +477,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushMainMenuDirect()
         {
-            UnitySceneManager.PushScene(SceneName.MainMenu, LoadOptions);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, LoadOptions);
         }
 
         internal void PushBootDirect()
         {
-            UnitySceneManager.PushScene(SceneName.Boot, LoadOptions);
+            UnitySceneManager.LoadScene(SceneName.Boot, LoadOptions);
         }
 
         internal void LoadStoryStacked()
@@ -492,12 +492,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushStoryDirect()
         {
-            UnitySceneManager.PushScene(SceneName.Story, LoadOptions);
+            UnitySceneManager.LoadScene(SceneName.Story, LoadOptions);
         }
 
         internal void PushDownloadStacked()
         {
-            UnitySceneManager.PushScene(SceneName.Download, LoadOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Download, LoadOptions, true);
         }
 
         internal void LoadTestIphone5Direct()
@@ -512,7 +512,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushBattleDirect()
         {
-            UnitySceneManager.PushScene(SceneName.Battle, LoadOptions);
+            UnitySceneManager.LoadScene(SceneName.Battle, LoadOptions);
         }
 
         /// <summary>
@@ -528,7 +528,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void PushMainMenuDirectAgain()
         {
-            UnitySceneManager.PushScene(SceneName.MainMenu, LoadOptions);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, LoadOptions);
         }
 
         internal void LoadMainMenuDirect()
@@ -538,7 +538,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushDownloadStackedAgain()
         {
-            UnitySceneManager.PushScene(SceneName.Download, LoadOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Download, LoadOptions, true);
         }
 
         internal void LoadLengthStackedAgain()
@@ -563,14 +563,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushBattleDirectAgain()
         {
-            UnitySceneManager.PushScene(SceneName.Battle, LoadOptions);
+            UnitySceneManager.LoadScene(SceneName.Battle, LoadOptions);
         }
 
         internal void PushFallbackSceneDirect()
         {
             // The scene is cast from a raw number. It must be a SceneName value that the scene
             // manager can resolve.
-            UnitySceneManager.PushScene((SceneName)8, LoadOptions);
+            UnitySceneManager.LoadScene((SceneName)8, LoadOptions);
         }
     }
 
@@ -592,17 +592,17 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushLengthStacked()
         {
-            UnitySceneManager.PushScene(SceneName.Length, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Length, TransitionOptions, true);
         }
 
         internal void PushDownloadStacked()
         {
-            UnitySceneManager.PushScene(SceneName.Download, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Download, TransitionOptions, true);
         }
 
         internal void PushLengthDirect()
         {
-            UnitySceneManager.PushScene(SceneName.Length, TransitionOptions);
+            UnitySceneManager.LoadScene(SceneName.Length, TransitionOptions);
         }
 
         internal void LoadBattleDirect()
@@ -632,33 +632,33 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushStoryStacked()
         {
-            UnitySceneManager.PushScene(SceneName.Story, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Story, TransitionOptions, true);
         }
 
         internal void PushTitleStacked()
         {
-            UnitySceneManager.PushScene(SceneName.Title, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Title, TransitionOptions, true);
         }
 
         internal void PushBattleStacked()
         {
-            UnitySceneManager.PushScene(SceneName.Battle, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Battle, TransitionOptions, true);
         }
 
         internal void PushTitleDirect()
         {
-            UnitySceneManager.PushScene(SceneName.Title, TransitionOptions);
+            UnitySceneManager.LoadScene(SceneName.Title, TransitionOptions);
         }
 
         internal void PushFallbackDirect()
         {
             // Same raw scene value as the other Fallback methods in this file.
-            UnitySceneManager.PushScene((SceneName)8, TransitionOptions);
+            UnitySceneManager.LoadScene((SceneName)8, TransitionOptions);
         }
 
         internal void PushStoryStackedAlt()
         {
-            UnitySceneManager.PushScene(SceneName.Story, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Story, TransitionOptions, true);
         }
 
         internal void LoadBattleDirectAlt()
@@ -673,7 +673,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushBootDirect()
         {
-            UnitySceneManager.PushScene(SceneName.Boot, TransitionOptions);
+            UnitySceneManager.LoadScene(SceneName.Boot, TransitionOptions);
         }
 
         internal void LoadMainMenuDirectAlt()
@@ -693,12 +693,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushTitleStackedAlt()
         {
-            UnitySceneManager.PushScene(SceneName.Title, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Title, TransitionOptions, true);
         }
 
         internal void PushIphone5TestDirect()
         {
-            UnitySceneManager.PushScene(SceneName.TestIphone5MainMenu, TransitionOptions);
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, TransitionOptions);
         }
 
         internal void LoadBootStackedAlt()
@@ -723,17 +723,17 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushFallbackStacked()
         {
-            UnitySceneManager.PushScene((SceneName)8, TransitionOptions, true);
+            UnitySceneManager.LoadScene((SceneName)8, TransitionOptions, true);
         }
 
         internal void PushBootStacked()
         {
-            UnitySceneManager.PushScene(SceneName.Boot, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, TransitionOptions, true);
         }
 
         internal void PushStoryDirect()
         {
-            UnitySceneManager.PushScene(SceneName.Story, TransitionOptions);
+            UnitySceneManager.LoadScene(SceneName.Story, TransitionOptions);
         }
 
         internal void LoadFallbackStacked()
@@ -743,12 +743,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushTitleStackedSecond()
         {
-            UnitySceneManager.PushScene(SceneName.Title, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.Title, TransitionOptions, true);
         }
 
         internal void PushMainMenuDirect()
         {
-            UnitySceneManager.PushScene(SceneName.MainMenu, TransitionOptions);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, TransitionOptions);
         }
 
         internal void LoadMainMenuStackedSecond()
@@ -763,7 +763,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushMainMenuStacked()
         {
-            UnitySceneManager.PushScene(SceneName.MainMenu, TransitionOptions, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, TransitionOptions, true);
         }
 
         internal void LoadMainMenuDirectThird()
@@ -793,7 +793,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushLengthDirectAlt()
         {
-            UnitySceneManager.PushScene(SceneName.Length, TransitionOptions);
+            UnitySceneManager.LoadScene(SceneName.Length, TransitionOptions);
         }
 
         internal void LoadIphone5TestDirectAlt()
@@ -803,12 +803,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void PushFallbackDirectAlt()
         {
-            UnitySceneManager.PushScene((SceneName)8, TransitionOptions);
+            UnitySceneManager.LoadScene((SceneName)8, TransitionOptions);
         }
 
         internal void PushMainMenuDirectAlt()
         {
-            UnitySceneManager.PushScene(SceneName.MainMenu, TransitionOptions);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, TransitionOptions);
         }
     }
 
@@ -829,7 +829,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // Must run before PushScene; if the order is swapped, the common UI is still active
             // while the next scene begins loading.
             CommonUI.DeactivateRootNow();
-            UnitySceneManager.PushScene(SceneName.Boot, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs, true);
         }
 
         internal void HideUiPushTitleStacked()
@@ -837,13 +837,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // Hide is used here instead of DeactivateRootNow. Which one a caller picks decides how
             // the common UI is removed before the transition.
             CommonUI.Hide();
-            UnitySceneManager.PushScene(SceneName.Title, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Title, SceneArgs, true);
         }
 
         internal void PrepareUiPushDownloadStacked()
         {
             CommonUI.DeactivateRootNow();
-            UnitySceneManager.PushScene(SceneName.Download, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, true);
         }
 
         internal void HideUiLoadLengthStacked()
@@ -855,19 +855,19 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideUiPushStoryDirect()
         {
             CommonUI.Hide();
-            UnitySceneManager.PushScene(SceneName.Story, SceneArgs);
+            UnitySceneManager.LoadScene(SceneName.Story, SceneArgs);
         }
 
         internal void PrepareUiPushBattleDirect()
         {
             CommonUI.DeactivateRootNow();
-            UnitySceneManager.PushScene(SceneName.Battle, SceneArgs);
+            UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs);
         }
 
         internal void HideUiPushBootDirect()
         {
             CommonUI.Hide();
-            UnitySceneManager.PushScene(SceneName.Boot, SceneArgs);
+            UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs);
         }
 
         internal void PrepareUiLoadFallbackStacked()
@@ -894,7 +894,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             CommonUI.Hide();
             // Same calls as HideUiPushStoryDirect.
-            UnitySceneManager.PushScene(SceneName.Story, SceneArgs);
+            UnitySceneManager.LoadScene(SceneName.Story, SceneArgs);
         }
 
         internal void HideUiLoadBattleDirect()
@@ -912,7 +912,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void PrepareUiPushTitleStacked()
         {
             CommonUI.DeactivateRootNow();
-            UnitySceneManager.PushScene(SceneName.Title, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Title, SceneArgs, true);
         }
 
         internal void PrepareUiLoadBootStacked()
@@ -936,7 +936,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideUiPushBootStacked()
         {
             CommonUI.Hide();
-            UnitySceneManager.PushScene(SceneName.Boot, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs, true);
         }
 
         internal void HideUiLoadIphone5TestDirect()
@@ -955,7 +955,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             CommonUI.DeactivateRootNow();
             // Same calls as PrepareUiPushBootStacked.
-            UnitySceneManager.PushScene(SceneName.Boot, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs, true);
         }
 
         internal void HideUiLoadIphone5TestStacked()
@@ -1010,19 +1010,19 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideUiPushBootStackedAlt()
         {
             CommonUI.Hide();
-            UnitySceneManager.PushScene(SceneName.Boot, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs, true);
         }
 
         internal void PrepareUiPushStoryDirect()
         {
             CommonUI.DeactivateRootNow();
-            UnitySceneManager.PushScene(SceneName.Story, SceneArgs);
+            UnitySceneManager.LoadScene(SceneName.Story, SceneArgs);
         }
 
         internal void HideUiPushDownloadDirect()
         {
             CommonUI.Hide();
-            UnitySceneManager.PushScene(SceneName.Download, SceneArgs);
+            UnitySceneManager.LoadScene(SceneName.Download, SceneArgs);
         }
 
         internal void PrepareUiLoadLengthStacked()
@@ -1040,7 +1040,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideUiPushBattleDirect()
         {
             CommonUI.Hide();
-            UnitySceneManager.PushScene(SceneName.Battle, SceneArgs);
+            UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs);
         }
 
         internal void PrepareUiLoadIphone5TestDirect()

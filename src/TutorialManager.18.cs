@@ -22,13 +22,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			CommonUI.DeactivateRootNow();
 			// HHMAKJKMGKN is a separate UnitySceneManager call from LoadScene, so it is not
 			// interchangeable with it.
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Length, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, false);
 		}
 
 		internal void EnterSceneEightHidingUi()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.LoadScene(SceneName.EventRaid, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiOverlayDownload()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Download, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, true);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiOverlayMainMenu()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, false);
 		}
 	}
 
@@ -135,7 +135,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenSceneEightSoundOn()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.LoadScene(SceneName.EventRaid, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(false);
 		}
@@ -143,7 +143,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenSceneEightBgmOn()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.LoadScene(SceneName.EventRaid, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.StopMainBgm(true);
 		}
@@ -167,7 +167,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenTestMenuOverlaySoundOn()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(true);
 		}
@@ -175,7 +175,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiLengthOverlayStopBgm()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Length, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.StopBGM(false);
 		}
@@ -183,7 +183,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiMainMenuOverlaySoundOff()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(false);
 		}
@@ -191,7 +191,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenDownloadOverlaySoundOn()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Download, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(true);
 		}
@@ -207,7 +207,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiLengthOverlaySoundOff()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Length, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(false);
 		}
@@ -215,7 +215,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiLengthOverlayBgmOff()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Length, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.StopMainBgm(false);
 		}
@@ -231,7 +231,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiBootOverlayBgmOn()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Boot, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseBgm(true);
 		}
@@ -247,7 +247,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenBattleOverlayBgmOff()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.StopMainBgm(false);
 		}
@@ -255,7 +255,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenSceneEightReplaceBgmOff()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.LoadScene(SceneName.EventRaid, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseBgm(false);
 		}
@@ -263,7 +263,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiBootOverlayStopBgm()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Boot, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.StopBGM(false);
 		}
@@ -279,7 +279,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiTitleOverlaySoundOff()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Title, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Title, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(false);
 		}
@@ -303,7 +303,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiLengthOverlayStopBgmOn()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Length, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.StopBGM(true);
 		}
@@ -319,7 +319,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenStoryOverlayStopBgm()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Story, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Story, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.StopBGM(true);
 		}
@@ -327,7 +327,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenSceneEightOverlayBgmOn()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.EventRaid, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.StopMainBgm(true);
 		}
@@ -335,7 +335,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void UiHiddenBootOverlaySoundOff()
 		{
 			CommonUI.DeactivateRootNow();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Boot, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(false);
 		}
@@ -343,7 +343,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiBattleOverlayBgmOn()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseBgm(true);
 		}
@@ -351,7 +351,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiLengthOverlaySoundOn()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Length, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(true);
 		}
@@ -359,7 +359,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiLengthOverlayStopBgmOff()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Length, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.StopBGM(true);
 		}
@@ -383,7 +383,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiBattleOverlaySoundOff()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, SceneArgs, true);
+			UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, true);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(false);
 		}
@@ -391,7 +391,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiSceneEightReplaceSoundOn()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.LoadScene(SceneName.EventRaid, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseMusic(true);
 		}
@@ -399,7 +399,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void HideUiStoryOverlayBgmOn()
 		{
 			CommonUI.Hide();
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Story, SceneArgs, false);
+			UnitySceneManager.LoadScene(SceneName.Story, SceneArgs, false);
 			Manager.ShowTouchGuard();
 			SoundManager.PauseBgm(true);
 		}
@@ -438,7 +438,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		{
 			if (confirmed)
 			{
-				AssetLoader.OpenDownloadScene(Target, SceneName.EventRaid, SceneArgs);
+				AssetLoader.OpenDownloadScene(Target, SceneName.MainMenu, SceneArgs);
 			}
 			else
 			{
@@ -480,7 +480,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			{
 				// The fallback here uses HHMAKJKMGKN rather than LoadScene, so it is not the same
 				// scene change as the other LoadScene fallbacks, even for the same scene.
-				UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneArgs, false);
+				UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, false);
 			}
 		}
 
@@ -492,7 +492,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneArgs, true);
+				UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
 			}
 		}
 
@@ -528,7 +528,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneArgs, false);
+				UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, false);
 			}
 		}
 
@@ -588,7 +588,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.Boot, SceneArgs, false);
+				UnitySceneManager.LoadScene(SceneName.Boot, SceneArgs, false);
 			}
 		}
 
@@ -612,7 +612,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.EventRaid, SceneArgs, true);
+				UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
 			}
 		}
 
@@ -624,7 +624,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, SceneArgs, true);
+				UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, true);
 			}
 		}
 
@@ -663,7 +663,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.Title, SceneArgs, true);
+				UnitySceneManager.LoadScene(SceneName.Title, SceneArgs, true);
 			}
 		}
 
@@ -671,11 +671,11 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		{
 			if (confirmed)
 			{
-				AssetLoader.OpenDownloadScene(Target, SceneName.EventRaid, SceneArgs);
+				AssetLoader.OpenDownloadScene(Target, SceneName.MainMenu, SceneArgs);
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneArgs, true);
+				UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
 			}
 		}
 
@@ -687,7 +687,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.Story, SceneArgs, false);
+				UnitySceneManager.LoadScene(SceneName.Story, SceneArgs, false);
 			}
 		}
 
@@ -699,7 +699,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			}
 			else
 			{
-				UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, SceneArgs, false);
+				UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, false);
 			}
 		}
 	}
@@ -739,6 +739,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		Small = 0,
 		Middle,
 		Big,
+		ViewDialog,
+		WindowDialog,
 	}
 
 	/// <summary>
@@ -822,6 +824,41 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		ReviewMenuStart = 701001,
 		ReviewMenuDesc = 701002,
+
+		/// <summary>
+		/// 9xxxxx: steps that TutorialProcess does not dispatch; nothing in the guided flow sets them.
+		/// </summary>
+		Battle = 900001,
+		BattleWaitTmpStatus = 900002,
+		ClearTutorial = 900003,
+		SkinshipEnd = 900004,
+		AppTokenCheck = 900005,
+		BattleTitleSet = 900006,
+		BootBgmPlay = 900007,
+		CardDetailOpen = 900008,
+		CardFrameView = 900009,
+		CardStandView = 900010,
+		CardStoryTitle = 900011,
+		CreditView = 900012,
+		DownloadDash = 900013,
+		EventRaidRankingMenuResult = 900014,
+		GachaResultList = 900015,
+		GachaWindowOpen = 900016,
+		ItemListOpen = 900017,
+		LoginBonusStory = 900018,
+		MainMenuReturn = 900019,
+		MenuCoopMainMatchingConfirm = 900020,
+		MenuSelectOpen = 900021,
+		MoviePlay = 900022,
+		PopUpSkinshipPointReleaseOff = 900023,
+		SkinshipEvolutionResult = 900024,
+		StoryCountView = 900025,
+		StoryNameSelect = 900026,
+		StoryReleaseStatus = 900027,
+		StoryRewardReceive = 900028,
+		TitleCdnCheck = 900029,
+		TutorialSkipStory = 900030,
+		WebsiteOpen = 900031,
 
 		/// <summary>
 		/// End is 999999, which sorts above every stage value. A single check for progress &gt;=

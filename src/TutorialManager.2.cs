@@ -24,9 +24,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	{
 		// 進行状況に応じて分岐
 		switch( (TutorialProgress)CurrentProgress ) {
-		case TutorialProgress.PrologueADV:				ProcessPrologue(_params);						break;
-		case TutorialProgress.PrologueADVEnd:			ProcessPrologue(_params);						break;
-		case TutorialProgress.OPMovie:					ProcessPrologue(_params);						break;
+		case TutorialProgress.PrologueADV:				OnOpeningMovieSelect(_params);						break;
+		case TutorialProgress.PrologueADVEnd:			OnOpeningMovieSelect(_params);						break;
+		case TutorialProgress.OPMovie:					OnOpeningMovieSelect(_params);						break;
 		case TutorialProgress.OPMovieEnd:				OPMovie();										break;
 		case TutorialProgress.DateDL:					ShowDownloadStartPopup(_params);				break;
 		case TutorialProgress.UnionSelectStart:			DLEnd();										break;
@@ -34,11 +34,11 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		case TutorialProgress.UnionSelect:				ShowUnionSelectPopup(_params);					break;
 		case TutorialProgress.UnionSelectDesc:			UnionSelectDesc();								break;
 		case TutorialProgress.GachaResult:				ExecuteGachaTutorial(_params);					break;
-		case TutorialProgress.GachaResultMenu:			GachaResultMenu(_params);						break;
-		case TutorialProgress.Story_0_1_Start:			Story_0_1_Start();								break;
+		case TutorialProgress.GachaResultMenu:			OnStoryStart(_params);						break;
+		case TutorialProgress.Story_0_1_Start:			FadeToMainStory();								break;
 		case TutorialProgress.Story_0_1_Run:			ShowStoryEndTutorial();							break;
-		case TutorialProgress.Story_0_1_End:			Story_0_1_End();								break;
-		case TutorialProgress.DateDL2:					DateDL2(_params);								break;
+		case TutorialProgress.Story_0_1_End:			OnDataDownload2();								break;
+		case TutorialProgress.DateDL2:					OnDownloadEnd(_params);								break;
 		case TutorialProgress.DLEnd2:					StartSkinshipMenu();							break;
 		case TutorialProgress.SkinshipMenuStart:		SkinshipMenuStart();							break;
 		case TutorialProgress.SkinshipMenuStartDesc:	SkinshipMenuStartDesc(_params);					break;
@@ -46,43 +46,43 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		case TutorialProgress.SkinshipCardSelect:		ShowTutorialMessage(_params);					break;
 		case TutorialProgress.SkinshipCardSelectOK:		ShowSkinshipCardMapTutorial();					break;
 		case TutorialProgress.SkinshipCardMap:			QueuePopupTutorial(_params);					break;
-		case TutorialProgress.SkinshipItemTransfer:		SkinshipItemTransfer(_params);					break;
+		case TutorialProgress.SkinshipItemTransfer:		OnSkinshipItemTransfer(_params);					break;
 		case TutorialProgress.SkinshipItemTransferBef_1:	OnSkinshipItemTransferFinished(_params);	break;
-		case TutorialProgress.SkinshipItemTransferAft_4:	SkinshipItemTransferAft(_params);			break;
+		case TutorialProgress.SkinshipItemTransferAft_4:	OnSkinshipItemCheck(_params);			break;
 		case TutorialProgress.SkinshipItemTransferEnd:	OnSkinshipAdvFinished(_params);					break;
 		case TutorialProgress.SkinshipADVStart:			SkinshipADVStart();								break;
 		case TutorialProgress.SkinshipADVRun:			SkinshipADVRun();								break;
 		case TutorialProgress.SkinshipADVEnd:			SkinshipADVEnd();								break;
 		case TutorialProgress.SkinshipResult:			SkinshipResult();								break;
 		case TutorialProgress.SkinshipResultMapDesc:	ShowBattleTypeSelect();							break;
-		case TutorialProgress.BattleTypeSelect:			BattleTypeSelect(_params);						break;
+		case TutorialProgress.BattleTypeSelect:			OnMovieSkipSelect(_params);						break;
 		case TutorialProgress.BattleTypeSelectDesc:		StartVoiceDownload(_params);					break;
-		case TutorialProgress.BattleStageSelect:		BattleStageSelect();							break;
+		case TutorialProgress.BattleStageSelect:		GoToBattleStageSelect();							break;
 		case TutorialProgress.BattleStageSelectDesc:	QueueTutorialAction(_params);					break;
-		case TutorialProgress.BattleStageSelectOK:		BattleStageSelectOK(_params);					break;
+		case TutorialProgress.BattleStageSelectOK:		OnBattleSupportSelect(_params);					break;
 		case TutorialProgress.BattleSupportSelect:		BattleSupportSelect(_params);					break;
 		case TutorialProgress.BattleStartWait:			QueueTutorialCallback(_params);					break;
-		case TutorialProgress.BattleStartOK:			BattleStartOK();								break;
+		case TutorialProgress.BattleStartOK:			StartTutorialBattle();								break;
 		case TutorialProgress.BattleStart:				RequestBattleGenerator();						break;
 		case TutorialProgress.BattleRun:				ShowBattleEndTutorial();						break;
-		case TutorialProgress.BattleEnd:				BattleEnd();									break;
-		case TutorialProgress.BattleResultLevelUp:		BattleResultLevelUp();							break;
-		case TutorialProgress.BattleResultMission:		BattleResultMission();							break;
+		case TutorialProgress.BattleEnd:				RequestBattleResult();									break;
+		case TutorialProgress.BattleResultLevelUp:		StartBattleResultMission();							break;
+		case TutorialProgress.BattleResultMission:		StartGuardedRoutine();							break;
 		case TutorialProgress.BattleResultEnd:			BattleResultEnd();								break;
 		case TutorialProgress.StoryTypeSelect:			StoryTypeSelect(_params);						break;
-		case TutorialProgress.StoryTypeSelectDesc:		StoryTypeSelectDesc(_params);					break;
+		case TutorialProgress.StoryTypeSelectDesc:		OnHomeFirst(_params);					break;
 		case TutorialProgress.StoryArmySelect:			StoryArmySelect();								break;
-		case TutorialProgress.StoryArmySelectDesc:		StoryArmySelectDesc(_params);					break;
+		case TutorialProgress.StoryArmySelectDesc:		OnStoryChapterSelect(_params);					break;
 		case TutorialProgress.StoryChapterSelectDesc:	ShowStoryChapterSelectTutorial(_params);		break;
-		case TutorialProgress.StoryChapterSelect:		StoryChapterSelect(_params);					break;
+		case TutorialProgress.StoryChapterSelect:		OnStoryChapterOpen(_params);					break;
 		case TutorialProgress.StoryChapterOpen:			StoryChapterOpen(_params);						break;
-		case TutorialProgress.StoryChapterUnlock:		StoryChapterUnlock();							break;
+		case TutorialProgress.StoryChapterUnlock:		OnStoryChapterUnlocked();							break;
 		case TutorialProgress.StoryChapterUnlockAft:	StoryChapterUnlockAft();						break;
 		case TutorialProgress.CreditStart:				CreditStart();									break;
-		case TutorialProgress.CreditDesc:				CreditDesc(_params);							break;
+		case TutorialProgress.CreditDesc:				OnCreditOption(_params);							break;
 		case TutorialProgress.CreditOptionBtActive:		CreditOptionBtActive(_params);					break;
 		case TutorialProgress.CreditMenuDesc:			StartDownloadRoutine(_params);					break;
-		case TutorialProgress.CreditEnd:				CreditEnd();									break;
+		case TutorialProgress.CreditEnd:				OnGachaFirst();									break;
 		case TutorialProgress.ReviewMenuStart:			ReviewMenuStart();								break;
 		case TutorialProgress.ReviewMenuDesc:			ShowEndProgressPopup();							break;
 		case TutorialProgress.End:						break;
@@ -154,7 +154,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 					args.Add("type", StoryScene.StoryCategory.SKINSHIP);
 					args.Add("back_menu", ScreenId.SkinShipCardStatus);
 					ScreenManager.FadeOut(
-						() => UnitySceneManager.LoadScene(SceneName.StoryADV, args)
+						() => UnitySceneManager.LoadScene(SceneName.Story, args)
 						);
 				};
 		RequestSkinshipProcess(openSkinshipResult);
@@ -240,7 +240,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	void CreditStart()
 	{
 		ShowTouchGuard();
-		ScreenManager.FadeOut( new System.Action( OnCreditFadeOut ) );
+		ScreenManager.FadeOut( new System.Action( LoadCreditMenu ) );
 	}
 
 	/// <summary>
@@ -257,7 +257,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			args["open_menu"] = ScreenId.MenuUnionSelect;
 			args["type"] = 0;
 			args["bgm_play"] = false;
-			UnitySceneManager.LoadScene(SceneName.MainMenu, args, isImmediately:true);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, args, isDestroyAllMenu:true);
 		};
 
 		// 遷移しきっているなら実行してしまう
@@ -279,7 +279,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			{ "gachaResultList", _list },
 		};
 
-		ScreenManager.FadeOut( ()=>UnitySceneManager.LoadScene (SceneName.GachaAnim, post));
+		ScreenManager.FadeOut( ()=>UnitySceneManager.LoadMenu (ScreenId.GachaResultAnimation, post, true));
 	}
 
 	/// <summary>
@@ -324,7 +324,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 	void ShowDescriptionStep()
 	{
-		ShowProgressDescription( new System.Action( OnDescriptionStepClosed ) );
+		ShowProgressDescription( new System.Action( HideTouchGuard ) );
 	}
 
 	void SkinshipMenuStart()
@@ -336,6 +336,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			args["open_menu"] = ScreenId.MainMenu;
 			UnitySceneManager.LoadScene(SceneName.MainMenu, args, false);
 		} );
+	}
+
+	/// <summary>
+	/// おまけ話再生終了
+	/// </summary>
+	void SkinshipADVRun()
+	{
+		SetFirstProgress(TutorialManager.TutorialProgress.SkinshipADVEnd, null, true);
 	}
 
 	void SkinshipADVEnd()
@@ -376,7 +384,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 	public void CreditOptionOpen()
 	{
-		OpenOptionButton(CardSelectTarget);
+		RemoveCanvasComponents(CardSelectTarget);
 	}
 
 	void UnionSelectDesc()
@@ -384,14 +392,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		// Progress moves to UnionSelect before loading starts, so the popup step handles the next
 		// dispatch.
 		SetFirstProgress(TutorialManager.TutorialProgress.UnionSelect, null, true);
-		StartCoroutine(LoadingRoutine());
+		StartCoroutine(Unforce());
 	}
 
 	void StoryArmySelect()
 	{
 		// Progress is saved before the request, so the response is handled as StoryArmySelectDesc.
 		SetFirstProgress(TutorialManager.TutorialProgress.StoryArmySelectDesc, null, true);
-		Api.Request( "tutorial/mainStoryList", null, OnMainStoryListLoaded, () => null );
+		Api.Request( "tutorial/mainStoryList", null, ApplyMainStoryData, () => null );
 	}
 
 	void StoryChapterUnlockAft()
@@ -432,17 +440,17 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		// Touches stay blocked except on the focused target until the coroutine sees it and starts
 		// card selection.
 		ShowTouchGuard();
-		StartCoroutine(WaitForTargetRoutine(_params[0], new System.Action(StartSkinshipCardSelect)));
+		StartCoroutine(WaitButtonClick(_params[0], new System.Action(StartSkinshipCardSelect)));
 	}
 
 	void CreditOptionBtActive(object[] _params)
 	{
-		StartCoroutine(CreditOptionRoutine(_params[0]));
+		StartCoroutine(ShowCreditMenuDescAfterDelay(_params[0]));
 	}
 
 	void SkinshipResult()
 	{
-		RequestSkinshipProcess( new System.Action<SkinshipResult2, UnitCard>( OnSkinshipResult ) );
+		RequestSkinshipProcess( new System.Action<SkinshipResult2, UnitCard>( ShowSkinshipCardStatus ) );
 	}
 
 	#region static method
@@ -501,7 +509,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 				{"dlType", 4},
 				{"tipsType", DownloadMenu.DisplayMode.Chara}
 			};
-			UnitySceneManager.LoadScene( SceneName.Download, request, isImmediately:true );
+			UnitySceneManager.LoadScene( SceneName.Download, request, isDestroyAllMenu:true );
 		};
 
 		ScreenManager.FadeOut( dlScene );
@@ -512,7 +520,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	}
 
 	static void FadeToSkinship() {
-		ScreenManager.FadeOut (new System.Action (OpenSkinship));
+		ScreenManager.FadeOut (new System.Action (LoadEmptyMainMenu));
 	}
 
 	#endregion

@@ -43,7 +43,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
     }
 
     void OnStoryChapterButton(object[] args) {
-        JPPBGAEBOGB(args[1],null,TutorialManager.EffectSize.Middle);
+        FocusTarget(args[1],null,TutorialManager.EffectSize.Middle);
         SetFirstProgress2((TutorialManager.TutorialProgress)(-51),null,false);
     }
 
@@ -88,6 +88,18 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         return state;
     }
 
+    IEnumerator AIOHPAEMCMO() {
+        BuildRunRoutineContext routine=new BuildRunRoutineContext();
+        routine.Owner=this;
+        return routine;
+    }
+
+    IEnumerator ELPIMLFNJMC() {
+        ChapterUnlockContext routine=new ChapterUnlockContext();
+        routine.Owner=this;
+        return routine;
+    }
+
     IEnumerator DelayedCallback(object target) {
         DelayedCallbackIterator iterator=new DelayedCallbackIterator();
         iterator.Arguments=target;
@@ -115,7 +127,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 
     void OnSkinshipStart(object[] args) {
         ShowCurrentDescription(null);
-        JPPBGAEBOGB(args[1],null,TutorialManager.EffectSize.Middle);
+        FocusTarget(args[1],null,TutorialManager.EffectSize.Middle);
         ShowTouchGuard();
         StartCoroutine(WaitButtonClick(args[1], StartSkinshipCardSelect));
     }
@@ -136,7 +148,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         context.Callback=context.OpenMainMenuBattleSelect;
         // A fade happens only when options is non-empty and its first element parses as "true". An
         // element that does not parse as a bool throws FormatException.
-        if (!ArrayUtility.JKBEBHHCBAD<object>(options)&&bool.Parse(options[0].ToString())) {
+        if (!ArrayUtility.IsNullOrEmpty<object>(options)&&bool.Parse(options[0].ToString())) {
             ScreenManager.FadeOut(context.RelayCallback06);
         }
         else {
@@ -181,7 +193,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 
     void OnDownloadEnd(object[] args) {
         SetFirstProgress(TutorialManager.TutorialProgress.DLEnd2,null,true);
-        JIMAOPFNKMJ(3, ScreenId.MainMenu, null, args);
+        OpenMenuWithProgress(3, ScreenId.MainMenu, null, args);
     }
 
     void FadeToMainStory() {
@@ -212,6 +224,22 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         return (TutorialManager.TutorialProgress)CurrentProgress;
     } }
 
+    /// <summary>対象が非表示になるまで待つ</summary>
+    private sealed class GameObjectWaitState : IEnumerator {
+        internal GameObject Target;
+        internal TutorialManager Manager;
+
+        public object Current { get { return null; } }
+
+        public bool MoveNext() {
+            return Target != null && Target.activeInHierarchy;
+        }
+
+        public void Reset() {
+            throw new NotSupportedException();
+        }
+    }
+
     IEnumerator WaitGameObject(GameObject target) {
         GameObjectWaitState state=new GameObjectWaitState();
         state.Target=target;
@@ -222,7 +250,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
     void OnReceiveTypeSelect(object[] options) {
         // When options is empty the popup opens by default. Otherwise options[1] decides, so a
         // one-element array throws IndexOutOfRange.
-        bool openPopup=ArrayUtility.JKBEBHHCBAD<object>(options)||bool.Parse(options[1].ToString());
+        bool openPopup=ArrayUtility.IsNullOrEmpty<object>(options)||bool.Parse(options[1].ToString());
         if (openPopup) {
             PopupManager.OpenReceiveTypeMultiSelect(FadeOutScreen);
         }
@@ -297,7 +325,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
     }
 
     void OnStoryStart(object[] args) {
-        JPPBGAEBOGB(args[0],null,TutorialManager.EffectSize.Small);
+        FocusTarget(args[0],null,TutorialManager.EffectSize.Small);
         ShowTouchGuard();
         StartCoroutine(WaitButtonClick(args[0], ()=>{
             SoundManager.PlaySE(2u, false);
@@ -354,7 +382,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
             {
                 StripCanvas(callbacks.Arguments[1]);
                 SetFirstProgress(TutorialManager.TutorialProgress.SkinshipItemTransferEnd,null,true);
-                JPPBGAEBOGB(callbacks.Arguments[2],null,TutorialManager.EffectSize.Middle);
+                FocusTarget(callbacks.Arguments[2],null,TutorialManager.EffectSize.Middle);
             }
         }
         else {
@@ -392,7 +420,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         context.Payload=sceneParams;
         // Same rule as OnReceiveTypeSelect: fade when options is empty, otherwise options[1] must
         // be present and hold a bool.
-        bool fade=ArrayUtility.JKBEBHHCBAD<object>(options)||bool.Parse(options[1].ToString());
+        bool fade=ArrayUtility.IsNullOrEmpty<object>(options)||bool.Parse(options[1].ToString());
         // A null sceneParams becomes an empty dictionary, so the scene loader always gets a
         // non-null map.
         if (null==context.Payload) {
@@ -400,7 +428,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
                 context.Payload=new Dictionary<string, object>();
             }
         }
-        Action open=context.LoadStoryOptionScene;
+        Action open=context.LoadNextSceneWithTips;
         if (fade) {
             ScreenManager.FadeOut(open);
         }
@@ -422,7 +450,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         context.UserId=progress;
         context.EventType=screen;
         context.Payload=sceneParams;
-        bool fade=ArrayUtility.JKBEBHHCBAD<object>(options)||bool.Parse(options[1].ToString());
+        bool fade=ArrayUtility.IsNullOrEmpty<object>(options)||bool.Parse(options[1].ToString());
         if (null==context.Payload) {
             {
                 context.Payload=new Dictionary<string, object>();
@@ -447,14 +475,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         ShowProgressDescription(()=>{
             SetFirstProgress(TutorialManager.TutorialProgress.CreditOptionBtActive,null,true);
         });
-        JPPBGAEBOGB(args[0],null,TutorialManager.EffectSize.Middle);
+        FocusTarget(args[0],null,TutorialManager.EffectSize.Middle);
         ShowTouchGuard();
     }
 
     void OnOpeningMovieSelect(params object[] options) {
         // Passing "true" first skips straight to an empty main menu with no BGM and does not
         // record OPMovieEnd.
-        if (!ArrayUtility.JKBEBHHCBAD<object>(options)&&bool.Parse(options[0].ToString())) {
+        if (!ArrayUtility.IsNullOrEmpty<object>(options)&&bool.Parse(options[0].ToString())) {
             ScreenManager.FadeOut(()=>{
                 Dictionary<string, object> parameters=new Dictionary<string, object>{{"open_menu", ScreenId.MenuEmpty},{"bgm_play", false}};
                 UnitySceneManager.LoadScene(SceneName.MainMenu, parameters, false);
@@ -472,7 +500,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         // A new array resets both battle descriptions to unshown each time a tutorial battle
         // starts.
         BattleDescShown=new bool[2];
-        SetFirstProgress(TutorialManager.TutorialProgress.BattleStart,bpy,true);
+        SetFirstProgress(TutorialManager.TutorialProgress.BattleStart,RunTutorialProcess2,true);
     }
 
     void RequestBattleResult() {

@@ -30,6 +30,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		});
 	}
 
+	// 使い回すコールバック
+	static Func<IEnumerator> EventRewardCallback;
+	static Action BeginnerMissionEndAction;
+	static Func<IEnumerator> CardWaitRoutine;
+	static Action OpenSkinshipAction;
+
 	/// <summary>
 	/// Always yields nothing, so callers can pass a routine that finishes at once.
 	/// </summary>
@@ -53,7 +59,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	/// </summary>
 	void ShowSkinshipCardMapTutorial()
 	{
-		NBNPJBBDFEF (CardSelectTarget);
+		RemoveCanvasComponents(CardSelectTarget);
 		SetFirstProgress (TutorialManager.TutorialProgress.SkinshipCardMap);
 	}
 
@@ -64,7 +70,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	void ExecuteGachaTutorial (object[] args)
 	{
 		SetFirstProgress (TutorialManager.TutorialProgress.GachaResultMenu);
-		AFDMKIEOACC ();
+		RefreshHeaderUI();
 		string value = args != null ? args [0].ToString () : "0";
 		int mstUnionID = 0;
 		int.TryParse (value, out mstUnionID);
@@ -73,9 +79,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		};
 		// Lazily cached like the other static callbacks, to avoid a new delegate on each request.
 		if (EventRewardCallback == null) {
-			EventRewardCallback = bps;
+			EventRewardCallback = EmptyRoutine;
 		}
-		Api.Request ("tutorial/gachaExec", value2, bph, EventRewardCallback);
+		Api.Request ("tutorial/gachaExec", value2, GachaList, EventRewardCallback);
 	}
 
 	/// <summary>
@@ -86,7 +92,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		MainStoryVoiceContext context = new MainStoryVoiceContext ();
 		context.Arguments = args;
 		context.Owner = this;
-		CAOAJKCEPCG (context.PlaceFirstOnFirstSmallD);
+		ShowProgressDescription(context.PlaceFirstOnFirstSmallD);
 		SetFirstProgress2 ((TutorialManager.TutorialProgress)(-31), null, true);
 	}
 
@@ -101,7 +107,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		}
 		// The delegate is created once and cached, so repeated calls reuse the same instance.
 		if (BeginnerMissionEndAction == null) {
-			BeginnerMissionEndAction = bpx;
+			BeginnerMissionEndAction = LoadEmptyMainMenu;
 		}
 		ScreenManager.FadeOut (BeginnerMissionEndAction);
 		SingletonMonoBehaviour<TutorialManager>.Instance.BeginnerMissionEndRequested = false;
@@ -155,7 +161,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			{ "tutorialNo" , context.Index + 1 }
 		};
 		if (CardWaitRoutine == null) {
-			CardWaitRoutine = bpi;
+			CardWaitRoutine = EmptyRoutine;
 		}
 		Api.Request ("tutorial/dialogProgress", notData, context.EnableNextToggle, CardWaitRoutine);
 	}
@@ -194,7 +200,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	static void FadeOutScreen ()
 	{
 		if (OpenSkinshipAction == null) {
-			OpenSkinshipAction = bqp;
+			OpenSkinshipAction = LoadEmptyMainMenu;
 		}
 		ScreenManager.FadeOut (OpenSkinshipAction);
 	}
@@ -213,7 +219,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		ActiveDownloadMenu = Object.Instantiate (m_DownloadMenuPrefab);
 		UnitySceneManager.SetObjParentRoot (ActiveDownloadMenu.gameObject);
 		ActiveDownloadMenu.Hide ();
-		ActiveDownloadMenu.Init (context.SetOwnerReadyOne, context.ShowGuideStyleShortThenComplete, DownloadMenu.DisplayMode.Tutorial);
+		ActiveDownloadMenu.Init (context.SetOwnerReadyOne, context.ShowGuideStyleShortThenComplete, DownloadMenu.DisplayMode.Chara);
 	}
 
 	void QueueTutorialAction (object[] args)
@@ -256,7 +262,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		EditingCardIndex = reader.GetValue<int> ("option_gameoption_button_dcision");
 		maxBattlePoints = reader.GetValue<int> ("userID");
 		battlePoints = reader.GetValue<int> ("Up");
-		AFDMKIEOACC ();
+		RefreshHeaderUI();
 	}
 
 	/// <summary>
@@ -351,7 +357,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	/// </summary>
 	static void ResetTouchGuard ()
 	{
-		SingletonMonoBehaviour<TutorialManager>.Instance.DJHKFFFBJAD (DefaultProgressId, null);
+		SingletonMonoBehaviour<TutorialManager>.Instance.SetSeccondProgress(DefaultProgressId, null);
 		SingletonMonoBehaviour<TutorialManager>.Instance.HideTouchGuard ();
 	}
 

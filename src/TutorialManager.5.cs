@@ -169,13 +169,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			}
 			// Advancing happens after the callback, so the callback sees the tutorial state of the
 			// step that just finished.
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance02() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndHideGuard03() {
 			if( onComplete != null ) {
@@ -188,13 +188,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		internal void StartStepWithCallback04() {
 			// The step and its completion are chained. When StartStep finishes it calls
 			// CompleteAndAdvance24, which then advances the tutorial.
-			manager.StartStep( (int)stepId, CompleteAndAdvance24 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance24 );
 		}
 		internal void CompleteAndAdvance05() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndHideGuard06() {
 			if( onComplete != null ) {
@@ -203,7 +203,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			manager.HideTouchGuard();
 		}
 		internal void StartStepWithCallback07() {
-			manager.StartStep( (int)stepId, CompleteAndHideGuard30 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard30 );
 		}
 		internal void CompleteAndHideGuard08() {
 			if( onComplete != null ) {
@@ -220,28 +220,28 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard56 );
 		}
 		internal void StartStepWithCallback11() {
-			manager.StartStep( (int)stepId, CompleteAndAdvance49 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance49 );
 		}
 		internal void CompleteAndAdvance12() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void StartStepWithCallback13() {
-			manager.StartStep( (int)stepId, CompleteAndAdvance31 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance31 );
 		}
 		internal void CompleteAndAdvance14() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance15() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void SetProgressStepCallback16() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance55 );
@@ -256,7 +256,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void SetProgressStepCallback20() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard30 );
@@ -271,31 +271,31 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance23() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance24() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance25() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance26() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndHideGuard27() {
 			if( onComplete != null ) {
@@ -304,7 +304,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			manager.HideTouchGuard();
 		}
 		internal void StartStepWithCallback28() {
-			manager.StartStep( (int)stepId, CompleteAndHideGuard45 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard45 );
 		}
 		internal void SetProgressStepCallback29() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance33 );
@@ -319,7 +319,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void SetProgressStepCallback32() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard36 );
@@ -328,7 +328,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndHideGuard34() {
 			if( onComplete != null ) {
@@ -355,10 +355,10 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void StartStepWithCallback39() {
-			manager.StartStep( (int)stepId, CompleteAndAdvance15 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance15 );
 		}
 		internal void SetProgressStepCallback40() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard03 );
@@ -370,13 +370,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance43() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndHideGuard44() {
 			if( onComplete != null ) {
@@ -406,7 +406,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndHideGuard50() {
 			if( onComplete != null ) {
@@ -415,7 +415,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			manager.HideTouchGuard();
 		}
 		internal void StartStepWithCallback51() {
-			manager.StartStep( (int)stepId, CompleteAndHideGuard45 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard45 );
 		}
 		internal void SetProgressStepCallback52() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard50 );
@@ -436,7 +436,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndHideGuard56() {
 			if( onComplete != null ) {
@@ -445,7 +445,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			manager.HideTouchGuard();
 		}
 		internal void StartStepWithCallback57() {
-			manager.StartStep( (int)stepId, CompleteAndHideGuard34 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard34 );
 		}
 		internal void CompleteAndHideGuard58() {
 			if( onComplete != null ) {
@@ -460,7 +460,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void SetProgressStepCallback61() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance12 );
@@ -469,13 +469,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance63() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndHideGuard64() {
 			if( onComplete != null ) {
@@ -493,28 +493,28 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			manager.HideTouchGuard();
 		}
 		internal void StartStepWithCallback67() {
-			manager.StartStep( (int)stepId, CompleteAndAdvance33 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance33 );
 		}
 		internal void SetProgressStepCallback68() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance26 );
 		}
 		internal void StartStepWithCallback69() {
-			manager.StartStep( (int)stepId, CompleteAndAdvance77 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance77 );
 		}
 		internal void StartStepWithCallback70() {
-			manager.StartStep( (int)stepId, CompleteAndAdvance72 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance72 );
 		}
 		internal void CompleteAndAdvance71() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void CompleteAndAdvance72() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 		internal void SetProgressStepCallback73() {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance22 );
@@ -523,16 +523,16 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			manager.SetSeccondProgress( (int)stepId, CompleteAndAdvance31 );
 		}
 		internal void StartStepWithCallback75() {
-			manager.StartStep( (int)stepId, CompleteAndHideGuard36 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard36 );
 		}
 		internal void StartStepWithCallback76() {
-			manager.StartStep( (int)stepId, CompleteAndHideGuard58 );
+			manager.SetSeccondProgress( (int)stepId, CompleteAndHideGuard58 );
 		}
 		internal void CompleteAndAdvance77() {
 			if( onComplete != null ) {
 				onComplete();
 			}
-			manager.AdvanceTutorial();
+			TutorialManager.TutorialProcessRun();
 		}
 	}
 
@@ -558,21 +558,21 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Dictionary<string, object> sceneParam = new Dictionary<string, object>();
 			sceneParam["unitedit_sell_popup_text"] = SceneName.Download;
 			sceneParam["status_rank"] = UserId;
-			sceneParam["user_level"] = DownloadMenu.DisplayMode.None;
+			sceneParam["user_level"] = DownloadMenu.DisplayMode.Random;
 			// Payload has to be filled before it is nested on the next line. Because the same
 			// reference is stored, later changes to Payload are also visible in these parameters.
 			Payload["unitedit_menu_title"] = EventType;
 			sceneParam["userID"] = Payload;
 			// PushScene is used here, while other builders use LoadScene. The last argument
 			// differs from builder to builder, so each one keeps its own value.
-			UnitySceneManager.PushScene( SceneName.TestIphone5MainMenu, sceneParam, false );
+			UnitySceneManager.LoadScene( SceneName.TestIphone5MainMenu, sceneParam, false );
 		}
 
 		internal void LoadCardFrameScene() {
 			Dictionary<string, object> sceneParam = new Dictionary<string, object>();
 			sceneParam["mstUnionID"] = SceneName.Download;
 			sceneParam["card_frame_name/s_card/ca_name_s_001012001"] = UserId;
-			sceneParam["charaMessage"] = DownloadMenu.DisplayMode.None;
+			sceneParam["charaMessage"] = DownloadMenu.DisplayMode.Random;
 			Payload["voice_all_union"] = EventType;
 			sceneParam["start_time"] = Payload;
 			UnitySceneManager.LoadScene( SceneName.MainMenu, sceneParam, true );
@@ -582,7 +582,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Dictionary<string, object> sceneParam = new Dictionary<string, object>();
 			sceneParam[" instance"] = SceneName.Story;
 			sceneParam["on"] = UserId;
-			sceneParam["open_menu"] = DownloadMenu.DisplayMode.None;
+			sceneParam["open_menu"] = DownloadMenu.DisplayMode.Random;
 			Payload["off"] = EventType;
 			sceneParam["chara_message_weight"] = Payload;
 			UnitySceneManager.LoadScene( SceneName.Download, sceneParam, true );
@@ -595,14 +595,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			sceneParam["dllist/"] = DownloadMenu.DisplayMode.Chara;
 			Payload["0000000"] = EventType;
 			sceneParam["rare_rate"] = Payload;
-			UnitySceneManager.PushScene( SceneName.Boot, sceneParam, true );
+			UnitySceneManager.LoadScene( SceneName.Boot, sceneParam, true );
 		}
 
 		internal void LoadPresentBoxScene() {
 			Dictionary<string, object> sceneParam = new Dictionary<string, object>();
 			sceneParam["chara_desc"] = SceneName.TestIphone5MainMenu;
 			sceneParam["000"] = UserId;
-			sceneParam["face"] = DownloadMenu.DisplayMode.None;
+			sceneParam["face"] = DownloadMenu.DisplayMode.Random;
 			Payload["presentBox/receivePresent"] = EventType;
 			sceneParam["stone"] = Payload;
 			UnitySceneManager.LoadScene( SceneName.MainMenu, sceneParam, false );
@@ -632,10 +632,10 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Dictionary<string, object> sceneParam = new Dictionary<string, object>();
 			sceneParam["mst_union_id"] = SceneName.Download;
 			sceneParam["line_text"] = UserId;
-			sceneParam["chara_face"] = DownloadMenu.DisplayMode.None;
+			sceneParam["chara_face"] = DownloadMenu.DisplayMode.Random;
 			Payload["/"] = EventType;
 			sceneParam["yellow"] = Payload;
-			UnitySceneManager.PushScene( SceneName.Title, sceneParam, true );
+			UnitySceneManager.LoadScene( SceneName.Title, sceneParam, true );
 		}
 
 		internal void ShowMultiStartScene() {
@@ -645,7 +645,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			sceneParam["userID"] = DownloadMenu.DisplayMode.Chara;
 			Payload["multi_start"] = EventType;
 			sceneParam["EventStoryVoiceMenu"] = Payload;
-			UnitySceneManager.PushScene( SceneName.Download, sceneParam, false );
+			UnitySceneManager.LoadScene( SceneName.Download, sceneParam, false );
 		}
 
 		internal void LoadStillCacheScene() {
@@ -653,7 +653,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			// SceneName.Length is stored as a value here and is not used as a scene to open.
 			sceneParam["still/"] = SceneName.Length;
 			sceneParam["PopupBattleContinue"] = UserId;
-			sceneParam["userID"] = DownloadMenu.DisplayMode.None;
+			sceneParam["userID"] = DownloadMenu.DisplayMode.Random;
 			Payload["https://stg-cdn-game.example"] = EventType;
 			sceneParam["face"] = Payload;
 			UnitySceneManager.LoadScene( SceneName.Boot, sceneParam, false );
@@ -666,7 +666,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			sceneParam["日"] = DownloadMenu.DisplayMode.Chara;
 			Payload["pvp_icon_victory"] = EventType;
 			sceneParam["appIdToken"] = Payload;
-			UnitySceneManager.PushScene( SceneName.Story, sceneParam, true );
+			UnitySceneManager.LoadScene( SceneName.Story, sceneParam, true );
 		}
 
 		internal void ShowNewStoryScene() {
@@ -676,17 +676,17 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			sceneParam["userID"] = DownloadMenu.DisplayMode.Chara;
 			Payload["{0:#,0}"] = EventType;
 			sceneParam["mstCardID"] = Payload;
-			UnitySceneManager.PushScene( SceneName.Story, sceneParam, false );
+			UnitySceneManager.LoadScene( SceneName.Story, sceneParam, false );
 		}
 
 		internal void ShowPresentListScene() {
 			Dictionary<string, object> sceneParam = new Dictionary<string, object>();
-			sceneParam["-"] = SceneName.Gacha;
+			sceneParam["-"] = SceneName.MainMenu;
 			sceneParam["presentList"] = UserId;
-			sceneParam["jingle"] = DownloadMenu.DisplayMode.None;
+			sceneParam["jingle"] = DownloadMenu.DisplayMode.Random;
 			Payload["option_help_title"] = EventType;
 			sceneParam["."] = Payload;
-			UnitySceneManager.PushScene( SceneName.Battle, sceneParam, false );
+			UnitySceneManager.LoadScene( SceneName.Battle, sceneParam, false );
 		}
 
 		internal void ReloadCacheScene() {
@@ -695,7 +695,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			// has to match it character for character, including the line breaks.
 			sceneParam["保存されたデータを一旦消去して\n再度ダウンロードします。\n\n※プレイ中に強制終了が頻発するなど、\nデータの破損が考えられる場合は、改善する可能性があります。\n※データの再ダウンロードには時間がかかるため、\nWi-Fi環境での実行をおすすめします。\n※お客様のプレイデータは削除されません。\n\nキャッシュを消去しますか？"] = SceneName.TestIphone5MainMenu;
 			sceneParam["card_frame_name/ca_name_0100101"] = UserId;
-			sceneParam["PopupCommonConfirmMessage"] = DownloadMenu.DisplayMode.None;
+			sceneParam["PopupCommonConfirmMessage"] = DownloadMenu.DisplayMode.Random;
 			Payload["quest_title"] = EventType;
 			sceneParam["friend_search_result_popup_title"] = Payload;
 			UnitySceneManager.LoadScene( SceneName.Download, sceneParam, true );
@@ -725,10 +725,10 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Dictionary<string, object> sceneParam = new Dictionary<string, object>();
 			sceneParam["MenuCardStorySelect"] = SceneName.Battle;
 			sceneParam["evolution_raid_boss_image"] = UserId;
-			sceneParam["still/"] = DownloadMenu.DisplayMode.None;
+			sceneParam["still/"] = DownloadMenu.DisplayMode.Random;
 			Payload["bgm_play"] = EventType;
 			sceneParam["mst_beginner_mission_id"] = Payload;
-			UnitySceneManager.PushScene( SceneName.MainMenu, sceneParam, false );
+			UnitySceneManager.LoadScene( SceneName.MainMenu, sceneParam, false );
 		}
 	}
 }

@@ -19,14 +19,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Dictionary<string, object> args = new Dictionary<string, object>();
             args["_"] = SceneName.Boot;
             args["userID"] = this.UserId;
-            args["00"] = DownloadMenu.DisplayMode.Instant;
+            args["00"] = DownloadMenu.DisplayMode.Hint;
             // Payload is written in place, not copied. Keys from earlier helper calls remain in
             // it, and the target scene receives the same dictionary object.
             this.Payload["eventType"] = this.EventType;
             args["bpFullMessage"] = this.Payload;
             // The Replace helpers use this call instead of LoadScene. Their arguments follow the
             // same pattern.
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Story, args, false);
+            UnitySceneManager.LoadScene(SceneName.Story, args, false);
         }
 
         internal void LoadStorySceneWithBattleData()
@@ -100,12 +100,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void ReplaceTitleWithShopPopup()
         {
             Dictionary<string, object> args = new Dictionary<string, object>();
-            args["download_version"] = SceneName.LoginBonus;
+            args["download_version"] = SceneName.MainMenu;
             args["OK"] = this.UserId;
-            args["maintenance"] = DownloadMenu.DisplayMode.Instant;
+            args["maintenance"] = DownloadMenu.DisplayMode.Hint;
             this.Payload["shop_billing_success_popup_title"] = this.EventType;
             args["color"] = this.Payload;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Title, args, true);
+            UnitySceneManager.LoadScene(SceneName.Title, args, true);
         }
 
         internal void ReplaceTitleWithHiSpeed()
@@ -114,10 +114,10 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // SceneName.Length is passed as a value here like any other scene constant.
             args["mst_raid_boss_id"] = SceneName.Length;
             args["battle_effect/ef_battle_cardskill_op_"] = this.UserId;
-            args["option_news_title"] = DownloadMenu.DisplayMode.Instant;
+            args["option_news_title"] = DownloadMenu.DisplayMode.Hint;
             this.Payload["battle_hispeed_button"] = this.EventType;
             args["card_stand/ca_stand_mini_"] = this.Payload;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Title, args, true);
+            UnitySceneManager.LoadScene(SceneName.Title, args, true);
         }
 
         internal void LoadSceneWithArmy()
@@ -125,10 +125,10 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Dictionary<string, object> args = new Dictionary<string, object>();
             args["Used Prog Heap:"] = SceneName.Battle;
             args["story/openMain"] = this.UserId;
-            args["accessToken"] = DownloadMenu.DisplayMode.Instant;
+            args["accessToken"] = DownloadMenu.DisplayMode.Hint;
             this.Payload["com_symbol_{0}"] = this.EventType;
             args["select_army_id"] = this.Payload;
-            UnitySceneManager.LoadScene(SceneName.LoginBonus, args, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, args, true);
         }
 
         internal void LoadMainMenuWithLoginBonus()
@@ -147,7 +147,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Dictionary<string, object> args = new Dictionary<string, object>();
             args["sortList"] = SceneName.MainMenu;
             args["error_connect_retry_title"] = this.UserId;
-            args["MainMenu"] = DownloadMenu.DisplayMode.Instant;
+            args["MainMenu"] = DownloadMenu.DisplayMode.Hint;
             this.Payload["option_news_title"] = this.EventType;
             args["mission/dailyMissionList"] = this.Payload;
             UnitySceneManager.LoadScene(SceneName.Download, args, true);
@@ -174,7 +174,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // shown.
             this.Payload["https://staging-host.example"] = this.EventType;
             args["white"] = this.Payload;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, args, true);
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, args, true);
         }
 
         internal void LoadBootWithFriendSearch()
@@ -196,7 +196,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             args["mstCardId"] = DownloadMenu.DisplayMode.Chara;
             this.Payload["Default"] = this.EventType;
             args["00月00日"] = this.Payload;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Length, args, true);
+            UnitySceneManager.LoadScene(SceneName.Length, args, true);
         }
 
         internal void LoadTestIphoneWithEventStatus()
@@ -218,18 +218,18 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             args["battle_result_areareward_title"] = DownloadMenu.DisplayMode.Chara;
             this.Payload["cad_icon_type_{0}"] = this.EventType;
             args["type"] = this.Payload;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Title, args, true);
+            UnitySceneManager.LoadScene(SceneName.Title, args, true);
         }
 
         internal void ReplaceTestIphoneWithOptionList()
         {
             Dictionary<string, object> args = new Dictionary<string, object>();
-            args["userCardParamData"] = SceneName.LoginBonus;
+            args["userCardParamData"] = SceneName.MainMenu;
             args["friendType"] = this.UserId;
-            args["set_title"] = DownloadMenu.DisplayMode.Instant;
+            args["set_title"] = DownloadMenu.DisplayMode.Hint;
             this.Payload["OptionItemList"] = this.EventType;
             args["PopupMultiSelect"] = this.Payload;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, args, true);
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, args, true);
         }
 
         internal void ReplaceTitleWithEvolution()
@@ -237,10 +237,10 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Dictionary<string, object> args = new Dictionary<string, object>();
             args["haveEvolutionFlg"] = SceneName.TestIphone5MainMenu;
             args["btr_event_id"] = this.UserId;
-            args["rewardDataList"] = DownloadMenu.DisplayMode.Instant;
+            args["rewardDataList"] = DownloadMenu.DisplayMode.Hint;
             this.Payload["exp"] = this.EventType;
             args["userItemDataList"] = this.Payload;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Title, args, true);
+            UnitySceneManager.LoadScene(SceneName.Title, args, true);
         }
 
         internal void ReplaceSceneWithAchievement()
@@ -248,10 +248,10 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Dictionary<string, object> args = new Dictionary<string, object>();
             args["mission_complete_title"] = SceneName.Length;
             args["nextRewardNecessaryPoint"] = this.UserId;
-            args["achievement"] = DownloadMenu.DisplayMode.Instant;
+            args["achievement"] = DownloadMenu.DisplayMode.Hint;
             this.Payload["クエストがありません。\n再度入りなおしてください。"] = this.EventType;
             args["masterVersion"] = this.Payload;
-            UnitySceneManager.HHMAKJKMGKN(SceneName.LoginBonus, args, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, args, true);
         }
 
         internal void LoadTitleWithGachaPresent()
@@ -259,7 +259,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Dictionary<string, object> args = new Dictionary<string, object>();
             args["userPoint"] = SceneName.Title;
             args["item/mini/item_thum_mini_"] = this.UserId;
-            args["mst_card_id"] = DownloadMenu.DisplayMode.Instant;
+            args["mst_card_id"] = DownloadMenu.DisplayMode.Hint;
             this.Payload["gacha_result_present_popup_title"] = this.EventType;
             args["userCardDataList"] = this.Payload;
             UnitySceneManager.LoadScene(SceneName.Title, args, true);
@@ -313,7 +313,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         /// </summary>
         internal void ShowGuideStyleSixThenComplete()
         {
-            this.Owner.ActiveDownloadMenu.StartIntroDownload(AssetDownloader.DownloadMode.Long2);
+            this.Owner.ActiveDownloadMenu.StartIntroDownload(AssetDownloader.DownloadMode.Normal);
             this.OnComplete();
         }
 
@@ -377,6 +377,31 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         private TutorialManager.ChapterUnlockContext.SequenceCallbacks callbacks;
 
+        /// <summary>
+        /// DL画面の生成完了を待つためのコールバック
+        /// </summary>
+        private sealed class SequenceCallbacks
+        {
+            internal ChapterUnlockContext Iterator;
+            internal bool IsPending;
+
+            internal void SetPending()
+            {
+                this.IsPending = true;
+            }
+
+            internal bool IsPendingForCallback()
+            {
+                return this.IsPending;
+            }
+        }
+
+        /// <summary>DLが終わりオーナーの準備ができたか</summary>
+        private bool IsOwnerReady()
+        {
+            return this.Owner.IsGuardActive;
+        }
+
         object IEnumerator<object>.Current
         {
             get
@@ -420,7 +445,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 this.callbacks = new TutorialManager.ChapterUnlockContext.SequenceCallbacks();
                 this.callbacks.Iterator = this;
                 this.callbacks.IsPending = false;
-                this.Owner.NCLMPBDHMHC(new Action(this.callbacks.SetPending));
+                this.Owner.OpenDownloadMenu(new Action(this.callbacks.SetPending));
                 this.Current = new WaitUntil(new Func<bool>(this.callbacks.IsPendingForCallback));
                 // State advances only while not disposing, so a disposed iterator stays at -1 and
                 // the next call returns false.

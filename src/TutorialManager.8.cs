@@ -5,6 +5,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 {
 	private sealed partial class SceneLoader
 	{
+		internal System.Collections.Generic.Dictionary<string, object> SceneParameters;
+
 		/// <summary>
 		/// The scene loaders come in pairs that differ only in the last argument passed to the
 		/// scene call, here true and false in LoadMainMenu. Check the flag before picking one.
@@ -22,7 +24,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		{
 			// HHMAKJKMGKN is the stacking call, as opposed to LoadScene. SceneParameters is passed
 			// without any change in both cases.
-			UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, this.SceneParameters, false);
+			UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, this.SceneParameters, false);
 		}
 
 		internal void LoadMainMenu()
@@ -42,12 +44,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void StackMainMenu()
 		{
-			UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, this.SceneParameters, true);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, this.SceneParameters, true);
 		}
 
 		internal void StackBattleScene()
 		{
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, this.SceneParameters, true);
+			UnitySceneManager.LoadScene(SceneName.Battle, this.SceneParameters, true);
 		}
 
 		internal void LoadTitleKeepingScene()
@@ -62,23 +64,23 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void StackStoryScene()
 		{
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Story, this.SceneParameters, false);
+			UnitySceneManager.LoadScene(SceneName.Story, this.SceneParameters, false);
 		}
 
 		internal void StackTestIphone5MainMenuAlt()
 		{
-			UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, this.SceneParameters, false);
+			UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, this.SceneParameters, false);
 		}
 
 		internal void StackTestIphone5MainMenuAlt2()
 		{
-			UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, this.SceneParameters, false);
+			UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, this.SceneParameters, false);
 		}
 
 		internal void StackBattleSceneAlt()
 		{
 			// This has the same body as StackBattleScene.
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, this.SceneParameters, true);
+			UnitySceneManager.LoadScene(SceneName.Battle, this.SceneParameters, true);
 		}
 
 		internal void LoadTitleSceneAlt()
@@ -89,7 +91,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void StackMainMenuPlain()
 		{
-			UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, this.SceneParameters, false);
+			UnitySceneManager.LoadScene(SceneName.MainMenu, this.SceneParameters, false);
 		}
 
 		internal void LoadLengthSceneAlt()
@@ -112,7 +114,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void StackDownloadScene()
 		{
-			UnitySceneManager.HHMAKJKMGKN(SceneName.Download, this.SceneParameters, true);
+			UnitySceneManager.LoadScene(SceneName.Download, this.SceneParameters, true);
 		}
 	}
 
@@ -141,7 +143,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			this.Owner.SetFirstProgress2((TutorialProgress)119, null, false);
 			// EffectSize 6 has no name here. The cast passes the raw number through as it is, so
 			// the size depends on how the receiving method reads it.
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)6);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)6);
 		}
 
 		internal void SetFirstProgressAndRunFirstStepBig()
@@ -151,19 +153,19 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			// take the same three arguments, so switching one for the other still compiles while
 			// changing which method records the step.
 			this.Owner.SetFirstProgress(TutorialProgress.SkinshipCardSelectOK, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Big);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Big);
 		}
 
 		internal void ApplyFlagAndRunSecondStepSmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)168, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Small);
 		}
 
 		internal void SetFirstProgressAndRunFirstStepThree()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)34, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)3);
 		}
 
 		internal void ApplyFlagAndRunSecondStepBig()
@@ -172,55 +174,55 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			// signed. If the enum were changed to an unsigned type, casts like this would stop
 			// compiling.
 			this.Owner.SetFirstProgress2((TutorialProgress)(-106), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Big);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Big);
 		}
 
 		internal void ApplyFlagAndRunFirstStepSeven()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-67), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)7);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)7);
 		}
 
 		internal void ApplyFlagAndRunSecondStepSix()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-169), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)6);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)6);
 		}
 
 		internal void ApplyFlagAndRunFirstStepSevenLate()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-80), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)7);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)7);
 		}
 
 		internal void ApplyFlagAndRunFirstStepThree()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)87, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)3);
 		}
 
 		internal void SetFirstProgressAndRunFirstStepThreeLate()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-162), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)3);
 		}
 
 		internal void SetFirstProgressAndRunSecondStepMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)140, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void ApplyFlagAndRunSecondStepSeven()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-137), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)7);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)7);
 		}
 
 		internal void SetFirstProgressAndRunFirstStepThreeEarly()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-157), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)3);
 		}
 	}
 
@@ -242,283 +244,283 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void SetFirstNeg164PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-164), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirstNeg58PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-58), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void MarkNeg74PrimarySmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-74), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirstNeg6SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-6), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirstNeg150PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-150), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirst63PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)63, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void Mark144PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)144, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void SetFirstNeg56SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-56), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void MarkNeg76PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-76), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void SetFirst115PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)115, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void Mark74SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)74, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirst170SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)170, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirstNeg151PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-151), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void MarkNeg63SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-63), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirst26SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)26, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void Mark68SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)68, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void Mark115PrimarySmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)115, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirst83PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)83, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirstNeg25SecondarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-25), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Small);
 		}
 
 		internal void SetFirst44SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)44, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirstNeg135PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-135), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void Mark52PrimarySmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)52, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void Mark197PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)197, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void MarkNeg170SecondarySmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-170), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Small);
 		}
 
 		internal void SetFirstNeg182PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-182), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirst80PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)80, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void MarkNeg43PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-43), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void SetFirstNeg15PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-15), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void MarkNeg30SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-30), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirst162PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)162, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirstNeg170SecondarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-170), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Small);
 		}
 
 		internal void SetFirstNeg161SecondarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-161), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Small);
 		}
 
 		internal void SetFirst134PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)134, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirstNeg85SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-85), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirstNeg97PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-97), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void Mark8PrimarySmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)8, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirst89SecondarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)89, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Small);
 		}
 
 		internal void Mark40SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)40, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void Mark128PrimarySmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)128, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void Mark39PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)39, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void SetFirst16SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)16, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirst130SecondarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)130, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Small);
 		}
 
 		internal void MarkNeg104PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-104), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void Mark36PrimarySmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)36, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void MarkNeg66PrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-66), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 
 		internal void Mark35PrimarySmall()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)35, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirstSkinshipItemTransferPrimaryMiddle()
 		{
 			this.Owner.SetFirstProgress(TutorialProgress.SkinshipItemTransfer, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Middle);
 		}
 	}
 
@@ -536,115 +538,115 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void MarkNeg36SecondarySize5()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-36), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)5);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)5);
 		}
 
 		internal void Mark102SecondaryMiddle()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)102, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Middle);
 		}
 
 		internal void SetFirst98PrimaryBig()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)98, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Big);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Big);
 		}
 
 		internal void MarkNeg38PrimarySize8()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-38), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)8);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)8);
 		}
 
 		internal void SetFirstNeg107SecondarySize3()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-107), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)3);
 		}
 
 		internal void MarkNeg129SecondarySize3()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-129), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)3);
 		}
 
 		internal void SetFirstNeg93PrimarySize5()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-93), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)5);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)5);
 		}
 
 		internal void SetFirstNeg168PrimarySize7()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-168), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)7);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)7);
 		}
 
 		internal void SetFirstNeg15SecondarySize8()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-15), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)8);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)8);
 		}
 
 		internal void Mark87PrimarySize8()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)87, null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)8);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)8);
 		}
 
 		internal void SetFirst185SecondarySize7()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)185, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)7);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)7);
 		}
 
 		internal void SetFirst199PrimarySmall()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)199, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Small);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Small);
 		}
 
 		internal void SetFirstSkinshipItemTransferBefore1PrimaryBig()
 		{
 			this.Owner.SetFirstProgress(TutorialProgress.SkinshipItemTransferBef_1, null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, EffectSize.Big);
+			this.Owner.FocusTarget(this.Steps[0], null, EffectSize.Big);
 		}
 
 		internal void SetFirstNeg161SecondarySize3()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-161), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)3);
 		}
 
 		internal void MarkNeg181PrimarySize4()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-181), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)4);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)4);
 		}
 
 		internal void MarkNeg49SecondarySize8()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-49), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)8);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)8);
 		}
 
 		internal void SetFirstNeg32SecondaryBig()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-32), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, EffectSize.Big);
+			this.Owner.FocusTarget(this.Steps[1], null, EffectSize.Big);
 		}
 
 		internal void MarkNeg56SecondarySize7()
 		{
 			this.Owner.SetFirstProgress2((TutorialProgress)(-56), null, true);
-			this.Owner.JPPBGAEBOGB(this.Steps[1], null, (EffectSize)7);
+			this.Owner.FocusTarget(this.Steps[1], null, (EffectSize)7);
 		}
 
 		internal void SetFirstNeg92PrimarySize8()
 		{
 			this.Owner.SetFirstProgress((TutorialProgress)(-92), null, false);
-			this.Owner.JPPBGAEBOGB(this.Steps[0], null, (EffectSize)8);
+			this.Owner.FocusTarget(this.Steps[0], null, (EffectSize)8);
 		}
 	}
 
@@ -662,7 +664,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void InvokeThenSecondarySize3Sound6(System.Action action)
 		{
 			action();
-			this.Owner.JPPBGAEBOGB(this.Arguments[1], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Arguments[1], null, (EffectSize)3);
 			// The sound plays only after the hint call returns. The u suffix makes 6 a uint
 			// literal to match the PlaySE parameter.
 			SoundManager.PlaySE(6u, true);
@@ -671,7 +673,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void InvokeThenSecondaryBigSound2(System.Action action)
 		{
 			action();
-			this.Owner.JPPBGAEBOGB(this.Arguments[1], null, EffectSize.Big);
+			this.Owner.FocusTarget(this.Arguments[1], null, EffectSize.Big);
 			SoundManager.PlaySE(2u, false);
 		}
 
@@ -682,21 +684,21 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		internal void InvokeThenPrimarySize6Sound7(System.Action action)
 		{
 			action();
-			this.Owner.JPPBGAEBOGB(this.Arguments[0], null, (EffectSize)6);
+			this.Owner.FocusTarget(this.Arguments[0], null, (EffectSize)6);
 			SoundManager.PlaySE(7u, false);
 		}
 
 		internal void InvokeThenPrimaryMiddleSound3(System.Action action)
 		{
 			action();
-			this.Owner.JPPBGAEBOGB(this.Arguments[0], null, EffectSize.Middle);
+			this.Owner.FocusTarget(this.Arguments[0], null, EffectSize.Middle);
 			SoundManager.PlaySE(3u, false);
 		}
 
 		internal void InvokeThenSecondarySize3Sound1(System.Action action)
 		{
 			action();
-			this.Owner.JPPBGAEBOGB(this.Arguments[1], null, (EffectSize)3);
+			this.Owner.FocusTarget(this.Arguments[1], null, (EffectSize)3);
 			SoundManager.PlaySE(1u, true);
 		}
 	}

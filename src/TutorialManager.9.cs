@@ -13,7 +13,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             // If the action throws, neither the dialog nor the sound follows.
             action();
-            this.Owner.ShowTutorialDialog(this.Arguments[0], null, EffectSize.ViewDialog);
+            this.Owner.FocusTarget(this.Arguments[0], null, EffectSize.ViewDialog);
             SoundManager.PlaySE(2, false);
         }
 
@@ -24,7 +24,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void InvokeAndPlayPageSe(Action action)
         {
             action();
-            this.Owner.ShowTutorialDialog(this.Arguments[1], null, EffectSize.ViewDialog);
+            this.Owner.FocusTarget(this.Arguments[1], null, EffectSize.ViewDialog);
             SoundManager.PlaySE(2, false);
         }
 
@@ -35,7 +35,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void InvokeAndPlayLoopBgm(Action action)
         {
             action();
-            this.Owner.ShowTutorialDialog(this.Arguments[0], null, EffectSize.WindowDialog);
+            this.Owner.FocusTarget(this.Arguments[0], null, EffectSize.WindowDialog);
             SoundManager.PlaySE(0, true);
         }
     }
@@ -57,7 +57,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             SkinshipResult2 result = new SkinshipResult2(data);
             // The table is keyed by the string form of MstCardId. A miss returns null, and the
             // handler then falls back to the fixed record named below instead of stopping.
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetHandle().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 // This fallback key must exist in CardData. The stats are read from card next with
@@ -72,20 +72,20 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // tutorial step is still open. If the callback throws, CompleteSkinshipStep is never
             // reached.
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowCardLimit(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetValue().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("card_limit_id");
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowBackCardStatus(object data)
@@ -101,7 +101,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // so the pairing is not fixed across handlers.
             UnitCard unit = new UnitCard(0, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.EndSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowCardStatusWindow(object data)
@@ -114,7 +114,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.EndSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowIdEntry(object data)
@@ -127,33 +127,33 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowEndTime(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetCopy().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("end_time");
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowUserCard(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetHandle().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("user_card_id");
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowNumberedEntry(object data)
@@ -166,98 +166,98 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowBgmEntry(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetHandle().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("bgm");
             }
             UnitCard unit = new UnitCard(0, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.EndSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowStoryMenuTitle(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetOne().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("menu_com_title_story");
             }
             UnitCard unit = new UnitCard(0, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowListImage(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetHandle().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("list_image");
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.EndSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowDefaultEntry(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetCopy().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("def");
             }
             UnitCard unit = new UnitCard(0, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.EndSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowFollowResultTitle(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetValue().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("result_followrequest_title");
             }
             UnitCard unit = new UnitCard(0, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowUnionDescription(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetHandle().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("union_description");
             }
             UnitCard unit = new UnitCard(0, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.EndSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowWebviewPrefab(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetCopy().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("MenuPrefabs/Webview");
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         /// <summary>
@@ -267,27 +267,27 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void ShowCharaVoiceFileRetry(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetHandle().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("chara_voice_file_name");
             }
             UnitCard unit = new UnitCard(1, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.CompleteSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
 
         internal void ShowBackMenu(object data)
         {
             SkinshipResult2 result = new SkinshipResult2(data);
-            CardData card = MasterDataTable<CardData>.GetRecord(result.GetCardAssetCopy().MstCardId.ToString());
+            CardData card = MasterDataTable<CardData>.GetRecord(result.CardAsset.MstCardId.ToString());
             if (card == null)
             {
                 card = MasterDataTable<CardData>.GetRecord("back_menu");
             }
             UnitCard unit = new UnitCard(0, card.Hp, card.Attack, card.Defense, card.Speed);
             this.Callback(result, unit);
-            this.Owner.EndSkinshipStep();
+            this.Owner.HideTouchGuard();
         }
     }
 
@@ -313,8 +313,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             // The dictionary uses the default string comparer, so this key is matched only as this
             // exact, case-sensitive string.
-            dictionary["0000000"] = ScreenId.AreaFortressResult;
-            UnitySceneManager.PushScene(SceneName.Story, dictionary, false);
+            dictionary["0000000"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.Story, dictionary, false);
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // call and flags.
             this.Owner.SetFirstProgress2(TutorialProgress.MainMenuReturn, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["十"] = ScreenId.OptionReturnContinueConfirmMenu;
+            dictionary["十"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.MainMenu, dictionary, false);
         }
 
@@ -341,15 +341,15 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.BattleTitleSet, null, false);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["set_title"] = ScreenId.AccessoryLimitProcess;
-            UnitySceneManager.PushScene(SceneName.Battle, dictionary, true);
+            dictionary["set_title"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.Battle, dictionary, true);
         }
 
         internal void OpenStoryReceiveReward()
         {
             this.Owner.SetFirstProgress2(TutorialProgress.StoryRewardReceive, null, false);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["eventRaid/receiveReward"] = ScreenId.AlertTalkingPartray;
+            dictionary["eventRaid/receiveReward"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Story, dictionary, false);
         }
 
@@ -357,8 +357,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.GachaResultList, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["gachaResultList"] = ScreenId.AreaFortressOutput;
-            UnitySceneManager.PushScene(SceneName.Download, dictionary, true);
+            dictionary["gachaResultList"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.Download, dictionary, true);
         }
 
         internal void InvokeCallback02()
@@ -378,7 +378,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // OpenTestMainMenuWithUser uses the same "userID" key with a different screen and
             // scene, so the same key does not imply the same screen.
             dictionary["userID"] = ScreenId.SkinShipEvolutionResult;
-            UnitySceneManager.PushScene(SceneName.MainMenu, dictionary, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, dictionary, true);
         }
 
         internal void InvokeCallback04()
@@ -423,7 +423,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.PopUpSkinshipPointReleaseOff, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["skinshipPoint2"] = ScreenId.PanelCharacterDetail;
+            dictionary["skinshipPoint2"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Download, dictionary, false);
         }
 
@@ -436,7 +436,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.BootBgmPlay, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["bgm_play"] = ScreenId.ConfigurationDataTable;
+            dictionary["bgm_play"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Boot, dictionary, false);
         }
 
@@ -460,15 +460,15 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             this.Owner.SetFirstProgress(TutorialProgress.LoginBonusStory, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             dictionary["*"] = ScreenId.LoginBonus;
-            UnitySceneManager.PushScene(SceneName.Story, dictionary, false);
+            UnitySceneManager.LoadScene(SceneName.Story, dictionary, false);
         }
 
         internal void OpenTestMainMenuCardStand()
         {
             this.Owner.SetFirstProgress(TutorialProgress.CardStandView, null, false);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["card_stand/ca_stand_"] = ScreenId.CardStandView;
-            UnitySceneManager.PushScene(SceneName.TestIphone5MainMenu, dictionary, true);
+            dictionary["card_stand/ca_stand_"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, dictionary, true);
         }
 
         internal void OpenMainMenuBattleSelect()
@@ -484,8 +484,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.StoryNameSelect, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["story_name"] = ScreenId.StoryNameSelect;
-            UnitySceneManager.PushScene(SceneName.TestIphone5MainMenu, dictionary, false);
+            dictionary["story_name"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, dictionary, false);
         }
 
         internal void InvokeCallback14()
@@ -512,7 +512,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress(TutorialProgress.WebsiteOpen, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["https://staging.example"] = ScreenId.WebsiteLink;
+            dictionary["https://staging.example"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, dictionary, false);
         }
 
@@ -520,8 +520,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress(TutorialProgress.CardFrameView, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["card_frame_name/s_card/ca_name_s_"] = ScreenId.CardFrameView;
-            UnitySceneManager.PushScene(SceneName.Story, dictionary, false);
+            dictionary["card_frame_name/s_card/ca_name_s_"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.Story, dictionary, false);
         }
 
         internal void OpenLengthCredit()
@@ -541,8 +541,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.MoviePlay, null, false);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["/movie"] = ScreenId.MoviePlayer;
-            UnitySceneManager.PushScene(SceneName.Download, dictionary, true);
+            dictionary["/movie"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.Download, dictionary, true);
         }
 
         internal void InvokeCallback19()
@@ -559,15 +559,15 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.AppTokenCheck, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["appIdToken"] = ScreenId.AppTokenCheck;
-            UnitySceneManager.PushScene(SceneName.Battle, dictionary, true);
+            dictionary["appIdToken"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.Battle, dictionary, true);
         }
 
         internal void OpenDownloadGachaWindow()
         {
             this.Owner.SetFirstProgress2(TutorialProgress.GachaWindowOpen, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["gacha_window_title"] = ScreenId.GachaWindow;
+            dictionary["gacha_window_title"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Download, dictionary, true);
         }
 
@@ -585,7 +585,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.MenuSelectOpen, null, false);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["open_menu"] = ScreenId.MenuSelect;
+            dictionary["open_menu"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, dictionary, true);
         }
 
@@ -598,15 +598,15 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.ItemListOpen, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["userItemDataList"] = ScreenId.ItemList;
-            UnitySceneManager.PushScene(SceneName.MainMenu, dictionary, false);
+            dictionary["userItemDataList"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.MainMenu, dictionary, false);
         }
 
         internal void OpenStoryTutorialSkip()
         {
             this.Owner.SetFirstProgress2(TutorialProgress.TutorialSkipStory, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["Tutorial_Skip_Story"] = ScreenId.TutorialSkipConfirm;
+            dictionary["Tutorial_Skip_Story"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Story, dictionary, false);
         }
 
@@ -619,15 +619,15 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress(TutorialProgress.CardDetailOpen, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["card/ca_"] = ScreenId.CardDetail;
-            UnitySceneManager.PushScene(SceneName.Length, dictionary, true);
+            dictionary["card/ca_"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.Length, dictionary, true);
         }
 
         internal void OpenStoryCount()
         {
             this.Owner.SetFirstProgress(TutorialProgress.StoryCountView, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["count"] = ScreenId.StoryCount;
+            dictionary["count"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Story, dictionary, false);
         }
 
@@ -635,7 +635,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress2(TutorialProgress.DownloadDash, null, true);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["-"] = ScreenId.DownloadProgress;
+            dictionary["-"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Download, dictionary, true);
         }
 
@@ -648,7 +648,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress(TutorialProgress.TitleCdnCheck, null, false);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["https://review-cdn.example"] = ScreenId.TitleTop;
+            dictionary["https://review-cdn.example"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Title, dictionary, false);
         }
 
@@ -656,8 +656,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress(TutorialProgress.StoryReleaseStatus, null, false);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["status_story_release"] = ScreenId.StoryRelease;
-            UnitySceneManager.PushScene(SceneName.Story, dictionary, true);
+            dictionary["status_story_release"] = ScreenId.None;
+            UnitySceneManager.LoadScene(SceneName.Story, dictionary, true);
         }
 
         internal void InvokeCallback26()
@@ -679,7 +679,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             this.Owner.SetFirstProgress(TutorialProgress.UnionSelect, null, false);
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary["unionSelectIndex"] = ScreenId.UnionSelect;
+            dictionary["unionSelectIndex"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Title, dictionary, true);
         }
 
@@ -694,7 +694,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             // TitleTop is also the value in OpenTitleCdn, under a different key and for the Title
             // scene rather than Boot.
-            dictionary["cardstory_title"] = ScreenId.TitleTop;
+            dictionary["cardstory_title"] = ScreenId.None;
             UnitySceneManager.LoadScene(SceneName.Boot, dictionary, false);
         }
 

@@ -318,13 +318,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         // Seven slots, one for each BattleDescType value used as an index in TutorialBattleDesc.
         // Resetting them lets every description show again.
         BattleDescShown = new bool[7];
-        SetFirstProgress2((TutorialProgress)55, bpy, true);
+        SetFirstProgress2((TutorialProgress)55, RunTutorialProcess2, true);
     }
 
     /// <summary>進行リセットのポップアップ</summary>
     private void ShowResetProgressPopup()
     {
-        SetFirstProgress2((TutorialProgress)(-193), bpl, true);
+        SetFirstProgress2((TutorialProgress)(-193), RunTutorialProcess2, true);
     }
 
     #endregion // private関数
@@ -337,7 +337,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     private void ShowDownloadStartPopup(params object[] args)
     {
         // 新規インストールか
-        bool isNewDownload = !ArrayUtility.JKBEBHHCBAD<object>(args) && bool.Parse(args[0].ToString());
+        bool isNewDownload = !ArrayUtility.IsNullOrEmpty<object>(args) && bool.Parse(args[0].ToString());
 
         // 新規インストール
         if( isNewDownload == true )
@@ -356,7 +356,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     private void StartDownloadRoutine(object[] args)
     {
         // args[0] must be a GameObject; anything else reaches the coroutine as null.
-        StartCoroutine(AGBDCHNEPIA(args[0] as GameObject));
+        StartCoroutine(FirstTutorialClear(args[0] as GameObject));
     }
 
     /// <summary>
@@ -368,7 +368,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         handlers.Args = args;
         handlers.Owner = this;
 
-        StartCoroutine(OLJLHJGMBOE(handlers.Args[0], handlers.StartProgressSeTwo));
+        StartCoroutine(WaitButtonClick(handlers.Args[0], handlers.StartProgressSeTwo));
         ShowProgressDescription(handlers.ApplyArgZeroBig);
     }
 
@@ -387,6 +387,23 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             MasterDataTable<UnionData>.GetRecord(queue.TutorialKey).Name,
             TextCatalog.GetText(TextKeys.IGKBHPOLBCG, string.Empty),
             queue.QueueGachaResultStep);
+    }
+
+    /// <summary>
+    /// 選んだ勢力でチュートリアルガチャへ進める
+    /// </summary>
+    private sealed class TutorialStepQueue
+    {
+        internal TutorialManager Owner;
+        internal string TutorialKey;
+
+        internal void QueueGachaResultStep()
+        {
+            Owner.SetFirstProgress(TutorialProgress.GachaResult, () =>
+            {
+                TutorialProcessRun(new object[] { TutorialKey });
+            }, true);
+        }
     }
 
     /// <summary>
@@ -445,7 +462,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     /// <summary>タイトルを読み込む</summary>
     private static void LoadTitleScene()
     {
-        UnitySceneManager.KPGHPNKCIJH((ScreenId)(-11), null, true);
+        UnitySceneManager.LoadMenu((ScreenId)(-11), null, true);
     }
 
     #endregion // バトル種別選択
@@ -463,7 +480,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         // トップ表示へ。
         Dictionary<string, object> data = new Dictionary<string, object>();
         data["エリアマスタは読み込まれていない"] = (ScreenId)(-94);
-        UnitySceneManager.HHMAKJKMGKN(SceneName.Story, data, false);
+        UnitySceneManager.LoadScene(SceneName.Story, data, false);
     }
 
     /// <summary>
@@ -570,7 +587,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             ShowTouchGuard();
             ScreenManager.FadeOut(context.HideUiEnterBattleAlt);
         },
-        bpk
+        EmptyRoutine
         );
     }
 
@@ -598,7 +615,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         context.Args = args;
         context.Owner = this;
 
-        CAOAJKCEPCG(context.ShowSecondSmallHintThenSetProgressMinus200);
+        ShowProgressDescription(context.ChainBranchOneSmallMinus147);
     }
 
     /// <summary>
@@ -607,7 +624,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     private void StartSkinshipCardSelect()
     {
         SoundManager.PlaySE(2u, false);
-        NBNPJBBDFEF(CardSelectTarget);
+        RemoveCanvasComponents(CardSelectTarget);
         SetFirstProgress(TutorialProgress.SkinshipCardSelectStart, () =>
             { TutorialProcessRun(); }, true);
     }
@@ -633,7 +650,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             RemoveCanvasComponents(callbacks.Arguments[1]);
             SetFirstProgress2(TutorialProgress.SkinshipEnd, null, true);
 
-            JPPBGAEBOGB(callbacks.Arguments[3], null, EffectSize.Middle);
+            FocusTarget(callbacks.Arguments[3], null, EffectSize.Middle);
         }
         else
         {
@@ -653,8 +670,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     {
         SceneLoader loader = new SceneLoader();
 
-        AFDMKIEOACC();
-        NBNPJBBDFEF(CardSelectTarget);
+        RefreshHeaderUI();
+        RemoveCanvasComponents(CardSelectTarget);
         SetFirstProgress(TutorialProgress.SkinshipCardSelect, null, true);
 
         loader.SceneParameters = new Dictionary<string, object>();
@@ -672,7 +689,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         SkinShipCardStatusMenu.SetSkinShipResultData(false, card, result);
 
         loader.LoadOptions = new Dictionary<string, object>();
-        loader.LoadOptions.Add("userID", result.GetScriptNameCopy());
+        loader.LoadOptions.Add("userID", result.ScriptName);
         loader.LoadOptions.Add("menu_prebox_recieved_title", StoryScene.StoryCategory.EVENT);
         loader.LoadOptions.Add("Custom/ToonCharacter", ScreenId.MenuCardStorySelect);
 
@@ -690,7 +707,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         SetFirstProgress(TutorialProgress.SkinshipItemTransferAft_4, null, true);
         Destroy(ButtonEffectInstance.gameObject);
 
-        NBNPJBBDFEF(args[0]);
+        RemoveCanvasComponents(args[0]);
 
         (args[1] as GameObject).GetComponent<Button>().enabled = false;
     }
@@ -699,11 +716,11 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     private void OnSkinshipAdvFinished(object[] args)
     {
         // プロセスを進める
-        NBNPJBBDFEF(args[0]);
+        RemoveCanvasComponents(args[0]);
 
         // 強調エフェクトを削除
         Destroy(ButtonEffectInstance);
-        SetFirstProgress(TutorialProgress.SkinshipADVStart, bpj, true);
+        SetFirstProgress(TutorialProgress.SkinshipADVStart, RunTutorialProcess2, true);
 
         // These run after the step is set, so the stage reset sees SkinshipADVStart.
         GameDataHub.ResetStage();
@@ -739,7 +756,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     {
         // The guard is raised before the fade, so no taps reach the menu while it fades out.
         ShowTouchGuard();
-        ScreenManager.FadeOut(HANOBCCKEGA);
+        ScreenManager.FadeOut(LoadTitleScene);
     }
 
 #endregion

@@ -107,7 +107,7 @@ public class UIEasing : MonoBehaviour
         Rect.anchoredPosition = status[index].position;
         Rect.sizeDelta = status[index].sizeDelta;
         Rect.eulerAngles = status[index].rotation;
-        ArrayUtility.HOBPHDIGCNB(Rect, status[index].scale);
+        ArrayUtility.SetLocalScale(Rect, status[index].scale);
         if (!isColorless)
             TargetGraphic.color = status[index].color;
     }
@@ -148,7 +148,7 @@ public class UIEasing : MonoBehaviour
         Rect.anchoredPosition = Vector2.Lerp(next.position, now.position, t);
         Rect.sizeDelta = Vector2.Lerp(next.sizeDelta, now.sizeDelta, t);
         Rect.eulerAngles = Vector3.Lerp(next.rotation, now.rotation, t);
-        ArrayUtility.HOBPHDIGCNB(Rect, Vector3.Lerp(next.scale, now.scale, t));
+        ArrayUtility.SetLocalScale(Rect, Vector3.Lerp(next.scale, now.scale, t));
         if (!isColorless) TargetGraphic.color = Color.Lerp(next.color, now.color, t);
 
         if (ElapsedTime >= now.time)

@@ -281,7 +281,7 @@ public class UtilBattle
 	/// <param name="resourceKeyList">リソースキー登録リスト</param>
 	public static void LoadCharaCard(BattleManager corutineObj, uint id, int listIndex, Sprite[] charaCardList, List<ulong> resourceKeyList, Action endcallback)
 	{
-		corutineObj.StartCoroutine(SpriteLoader.MakeCharaCardHASHPath(id,
+		corutineObj.StartCoroutine(SpriteLoader.LoadCardSprite(id,
 				delegate (ulong key, AssetHandle isSucceeded, Sprite image)
 				{
 					// Same contract as LoadCharaThum: each call fills one slot, adds one key and
@@ -359,7 +359,7 @@ public class UtilBattle
 		}
 
 		// リソース読み込み
-		corutineObj.StartCoroutine(SpriteLoader.LoadPrefab(effectID, fileName,
+		corutineObj.StartCoroutine(SpriteLoader.LoadBattleEffect(effectID, fileName,
 				delegate (ulong key, UnityEngine.Object image)
 				{
 					if (image != null)

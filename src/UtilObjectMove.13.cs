@@ -13,11 +13,6 @@ public partial class UtilObjectMove : MonoBehaviour {
     #region 変数
 
     /// <summary>
-    /// 実行中のコルーチンリスト
-    /// </summary>
-    private List<Coroutine> m_nowCol = null;
-
-    /// <summary>
     /// 通常時のオブジェクトの座標値
     /// </summary>
     private Vector3 m_mainPosition = Vector3.zero;
@@ -26,11 +21,6 @@ public partial class UtilObjectMove : MonoBehaviour {
     /// アニメーションのスキップを行うかどうか
     /// </summary>
     private bool m_isSkip = false;
-
-    /// <summary>
-    /// ゲームが再生中かどうか（実行中にゲームを止めたとき、コルーチンを動かしたままダメージ表示を維持するかどうか）
-    /// </summary>
-    private bool m_isPlay = false;
 
     /// <summary>
     /// 引数で指定した値から一つ目のフレームで移動するように調整を行う値
@@ -180,30 +170,6 @@ public partial class UtilObjectMove : MonoBehaviour {
 
 
     #region コルーチン
-
-    /// <summary>
-    /// アニメーションスキップ時に使用するもう一方の移動コルーチン
-    /// </summary>
-    /// <param name="_firstOff">移動元座標</param>
-    /// <param name="_lastOff">移動先座標</param>
-    /// <param name="_time">全体の移動時間</param>
-    public IEnumerator UpDownCoroutine(Vector3 _firstOff, Vector3 _lastOff, float _time)
-    {
-        Vector3 offVal = _lastOff - _firstOff;
-
-        System.Action<float> _Down = delegate (float p0)
-        {
-            transform.localPosition = new Vector3(_firstOff.x, _firstOff.y + offVal.y * p0, transform.localPosition.z);
-        };
-
-
-        Coroutine coroutine = StartCoroutine(TweenHelper.IAENOHHLJEI(_time, _Down));
-
-        m_nowCol.Add(coroutine);
-
-
-        yield return null;
-    }
 
     /// <summary>
     /// 渦を巻くような感じの動き（拡大・縮小しながら移動する）

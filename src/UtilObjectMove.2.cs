@@ -96,5 +96,25 @@ public partial class UtilObjectMove : MonoBehaviour {
 		public MoveRoutine()
 		{
 		}
+
+		[System.Diagnostics.DebuggerHiddenAttribute]
+		public void Dispose()
+		{
+			this.State = -1;
+		}
+
+		private sealed class MoveClosure
+		{
+			internal UtilObjectMove.MoveRoutine Owner;
+
+			internal Vector3 StartPosition;
+
+			internal Vector3 Offset;
+
+			internal void ApplyTweenFrame22(float t)
+			{
+				this.Owner.Owner.transform.localPosition = this.StartPosition + this.Offset * t;
+			}
+		}
 	}
 }

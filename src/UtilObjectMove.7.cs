@@ -16,7 +16,7 @@ using System;
  * @brief Utility script to help objects move in various ways.
  */
 [RequireComponent(typeof(CanvasGroup))]
-public class UtilObjectMove : MonoBehaviour
+public partial class UtilObjectMove : MonoBehaviour
 {
 	/**
 	 * @ingroup UtilObjectMove

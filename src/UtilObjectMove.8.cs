@@ -7,7 +7,7 @@ using System.Collections;
 /// attribute to guarantee the component exists.
 /// </summary>
 [RequireComponent(typeof(CanvasGroup))]
-public class UtilObjectMove : MonoBehaviour {
+public partial class UtilObjectMove : MonoBehaviour {
     private IEnumerator                 CurrentMoveObjectCoroutine;
 /// <summary>
 /// Calls step once per frame with progress in [0,1]; onComplete runs only after the loop, so a

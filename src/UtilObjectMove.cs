@@ -261,21 +261,6 @@ public partial class UtilObjectMove : MonoBehaviour
 		else m_EndCall.Invoke();
 	}
 
-	IEnumerator UpDownCoroutine(Vector3 _start,Vector3 _end,float _speed)
-	{
-		Coroutine co = StartCoroutine(TweenHelper.Execute(_speed, (float t) => {
-			// Vector3.Lerp clamps its factor to 0..1. Doubling t makes the element reach _end once
-			// t hits 0.5, and it holds there for the rest of the tween.
-			m_RectTra.anchoredPosition = Vector3.Lerp(_start, _end, t * 2);
-		}));
-		yield return co;
-
-		yield return TweenHelper.Execute(_speed, (float t) => {
-			m_RectTra.anchoredPosition = Vector3.Lerp(_end, _start, t * 2);
-		});
-		StartCoroutine(UpDownCoroutine(_start, _end, _speed));
-	}
-
 	/// <summary>
 	/// アニメーションを停止する
 	/// </summary>

@@ -252,4 +252,172 @@ public class UtilWebViewBase : MonoBehaviour
 	public virtual void OnLoadError(string json)
 	{
 	}
+
+	public virtual void HandleWebEvent1(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent2(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent3(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent4(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent5(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent6(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent8(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent9(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent10(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent11(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent12(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent13(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent15(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent16(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent17(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent18(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent19(string json)
+	{
+	}
+
+	public virtual void HandleWebEvent20(string json)
+	{
+	}
+
+	public virtual void OnAlertShown(string json)
+	{
+	}
+
+	public virtual void OnCacheCleared(string json)
+	{
+	}
+
+	public virtual void OnCertificateError(string json)
+	{
+	}
+
+	public virtual void OnConfirmShown(string json)
+	{
+	}
+
+	public virtual void OnConsoleMessage(string json)
+	{
+	}
+
+	public virtual void OnCookieSet(string json)
+	{
+	}
+
+	public virtual void OnDownloadStarted2(string json)
+	{
+	}
+
+	public virtual void OnFileChooser(string json)
+	{
+	}
+
+	public virtual void OnFocusGained(string json)
+	{
+	}
+
+	public virtual void OnFocusLost(string json)
+	{
+	}
+
+	public virtual void OnHistoryChanged2(string json)
+	{
+	}
+
+	public virtual void OnKeyPressed(string json)
+	{
+	}
+
+	public virtual void OnLoadFailed2(string json)
+	{
+	}
+
+	public virtual void OnNavigationBlocked2(string json)
+	{
+	}
+
+	public virtual void OnPageFinished2(string json)
+	{
+	}
+
+	public virtual void OnPageStarted2(string json)
+	{
+	}
+
+	public virtual void OnPermissionRequested(string json)
+	{
+	}
+
+	public virtual void OnProgressChanged(string json)
+	{
+	}
+
+	public virtual void OnPromptShown(string json)
+	{
+	}
+
+	public virtual void OnRedirect(string json)
+	{
+	}
+
+	public virtual void OnResourceLoaded(string json)
+	{
+	}
+
+	public virtual void OnScriptMessage(string json)
+	{
+	}
+
+	public virtual void OnSessionExpired(string json)
+	{
+	}
+
+	public virtual void OnTouchEnded(string json)
+	{
+	}
 }

@@ -112,7 +112,7 @@ public class UtilWebViewBuiltIn : UtilWebViewBase
             PendingAction();
         }
         
-        CloseAndHideE();
+        CloseAndHideD();
     }
     public void Complete()
     {
@@ -208,7 +208,7 @@ public class UtilWebViewBuiltIn : UtilWebViewBase
             PendingAction();
         }
         
-        CloseAndHideE();
+        CloseAndHideD();
     }
     public void Done()
     {
@@ -240,7 +240,7 @@ public class UtilWebViewBuiltIn : UtilWebViewBase
             PendingAction();
         }
         
-        CloseAndHideE();
+        CloseAndHideD();
     }
     public void Veil(UnityEngine.Camera vUICamera, Vector3 leftTop, Vector3 rightBottom, Action hitCallback, string openURL)
     {
@@ -495,7 +495,7 @@ public class UtilWebViewBuiltIn : UtilWebViewBase
             PendingAction();
         }
         
-        CloseAndHideE();
+        CloseAndHideD();
     }
     public void Shade(UnityEngine.Camera vUICamera, Vector3 leftTop, Vector3 rightBottom, Action hitCallback, string openURL)
     {

@@ -43,7 +43,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void OnMOffGreenConfirmed()
 	{
 		Debug.logger.Log("com_btn_m_off_green");
-		InputManager.PopBackKeyStack();
+		InputManager.BackKeyEventPop();
 		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.FinishCallbackClose();
 	}
@@ -51,8 +51,8 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void OnTermsAccepted()
 	{
 		Debug.logger.Log("/webview/tos/shikin.html");
-		InputManager.PopBackKeyStack();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.ConfirmAndHide();
 	}
 
@@ -67,7 +67,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealB();
-		WebviewManager.Instance.MHKDPEPKOHJ();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void CallbackAndCloseC()
@@ -77,29 +77,29 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealC();
-		WebviewManager.Instance.OMGOHCCCKPP();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void OnUserItemListConfirmed()
 	{
 		Debug.logger.Log("userItemList");
 		InputManager.BackKeyEventPop();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.DismissWithCallbackB();
 	}
 
 	public void OnZeroCodeConfirmed()
 	{
 		Debug.logger.Log("0000");
-		InputManager.PopBackKey();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.CallbackAndHideWebView();
 	}
 
 	public void OnAccessTokenConfirmed()
 	{
 		Debug.logger.Log("accessToken");
-		InputManager.PopBackKey();
+		InputManager.BackKeyEventPop();
 		InputManager.BackKeyEventLock_WebViewPopup(true);
 		this.CloseAndNotifyWebView();
 	}
@@ -115,8 +115,8 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void OnTripleZeroClicked()
 	{
 		Debug.logger.Log("000");
-		InputManager.PopBackKey();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.Delete();
 	}
 
@@ -131,7 +131,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.CloseAndHideD();
-		WebviewManager.Instance.OMGOHCCCKPP();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void CancelAndHide()
@@ -140,15 +140,15 @@ public class UtilWebViewPopup : UtilWebViewBase
 		{
 			this.PendingAction();
 		}
-		this.KEABBKNEFHK();
-		WebviewManager.Instance.FBLFGKHPNOF();
+		this.CloseAndHideD();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void OnDownClicked()
 	{
 		Debug.logger.Log("Down");
 		InputManager.BackKeyEventPop();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.CloseAndNotifyWebView();
 	}
 
@@ -159,21 +159,21 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.CloseAndHideD();
-		WebviewManager.Instance.JLGJKGPOGAG();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void OnRaidLoseConfirmed()
 	{
 		Debug.logger.Log("battle_raidlose_title");
-		InputManager.PopBackKeyStack();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.DismissWithCallbackC();
 	}
 
 	public void OnSymbolClicked()
 	{
 		Debug.logger.Log("com_symbol_{0}");
-		InputManager.PopBackKeyStack();
+		InputManager.BackKeyEventPop();
 		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.CompleteAndHideWebView();
 	}
@@ -185,14 +185,14 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealC();
-		WebviewManager.Instance.DHOMPHBHHBH();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void OnCommonNoClicked()
 	{
 		Debug.logger.Log("common_no");
-		InputManager.PopBackKeyStack();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.CallbackAndDismissAlt();
 	}
 
@@ -203,7 +203,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.CloseAndHideF();
-		WebviewManager.Instance.AOKBCKIAIJN();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void FinishAndDismiss()
@@ -213,13 +213,13 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealD();
-		WebviewManager.Instance.EBIKAOGJOJP();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void OnSkinshipCardStoryClicked()
 	{
 		Debug.logger.Log("skinship_cardstory_btn");
-		InputManager.PopBackKey();
+		InputManager.BackKeyEventPop();
 		InputManager.BackKeyEventLock_WebViewPopup(true);
 		this.CallbackAndCloseD();
 	}
@@ -231,7 +231,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealC();
-		WebviewManager.Instance.OEPIBNEEHLI();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void CompleteAndHideWebView()
@@ -241,13 +241,13 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealC();
-		WebviewManager.Instance.JLGJKGPOGAG();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void OnUserCardIdConfirmed()
 	{
 		Debug.logger.Log("userCardID");
-		InputManager.PopBackKey();
+		InputManager.BackKeyEventPop();
 		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.CompleteAndDismissFallback();
 	}
@@ -262,7 +262,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealC();
-		WebviewManager.Instance.JLGJKGPOGAG();
+		WebviewManager.Instance.Delete();
 	}
 
 	/// <summary>
@@ -280,14 +280,14 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealD();
-		WebviewManager.Instance.FBLFGKHPNOF();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void OnAtkSeNoClicked()
 	{
 		Debug.logger.Log("atkSeNo");
-		InputManager.PopBackKeyStack();
-		InputManager.LockBackKeyForPopup(true);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(true);
 		this.CallbackAndCloseD();
 	}
 
@@ -298,7 +298,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealD();
-		WebviewManager.Instance.OMGOHCCCKPP();
+		WebviewManager.Instance.Delete();
 	}
 
 	/// <summary>
@@ -315,14 +315,14 @@ public class UtilWebViewPopup : UtilWebViewBase
 		base.bottomRight.localPosition = new Vector3(bottomRightPos.x - 579f, bottomRightPos.y + 1758f);
 		this.m_TitleLbl.text = title;
 		InputManager.BackKeyEventPush(new Action(this.OnSimpleButtonConfirmed));
-		InputManager.LockBackKeyForPopup(true);
+		InputManager.BackKeyEventLock_WebViewPopup(true);
 	}
 
 	public void OnSkinshipTutorialClicked()
 	{
 		Debug.logger.Log("tutorial/skinshipProcess");
-		InputManager.PopBackKeyStack();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.CompleteAndHideWebView();
 	}
 
@@ -343,7 +343,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 		base.bottomRight.localPosition = new Vector3(bottomRightPos.x - 1099f, bottomRightPos.y + 1499f);
 		this.m_TitleLbl.text = title;
 		InputManager.BackKeyEventPush(new Action(this.OnZeroCodeConfirmed));
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 	}
 
 	public void CallbackAndCancelHide()
@@ -353,7 +353,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealC();
-		WebviewManager.Instance.FBLFGKHPNOF();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void CompleteAndDismissFallback()
@@ -363,7 +363,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealB();
-		WebviewManager.Instance.OMGOHCCCKPP();
+		WebviewManager.Instance.Delete();
 	}
 
 	public override void OnPageStarted(string title)
@@ -373,8 +373,8 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void OnTextClicked()
 	{
 		Debug.logger.Log("text/");
-		InputManager.PopBackKeyStack();
-		InputManager.LockBackKeyForPopup(true);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(true);
 		this.CallbackAndHideWebView();
 	}
 
@@ -389,7 +389,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealD();
-		WebviewManager.Instance.AOKBCKIAIJN();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void CompleteAndDismiss()
@@ -399,7 +399,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealB();
-		WebviewManager.Instance.OMGOHCCCKPP();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void CallbackAndAbortWebView()
@@ -409,7 +409,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.CloseAndHideF();
-		WebviewManager.Instance.AMHPFEKEHDC();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void CallbackAndDismissAlt()
@@ -419,7 +419,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealD();
-		WebviewManager.Instance.DHOMPHBHHBH();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void DismissWithCallbackB()
@@ -429,22 +429,22 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.OpenAndRevealD();
-		WebviewManager.Instance.DHOMPHBHHBH();
+		WebviewManager.Instance.Delete();
 	}
 
 	public void OnAllArmyClicked()
 	{
 		Debug.logger.Log("common_all_army");
-		InputManager.PopBackKey();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.CallbackAndDeleteWebView();
 	}
 
 	public void OnFormatClicked()
 	{
 		Debug.logger.Log("{0}");
-		InputManager.PopBackKeyStack();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.FinishAndDismiss();
 	}
 
@@ -477,7 +477,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 			this.PendingAction();
 		}
 		this.CloseAndHideD();
-		WebviewManager.Instance.KKACIFMPIAF();
+		WebviewManager.Instance.Delete();
 	}
 
 	/// <summary>
@@ -492,8 +492,8 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void OnDebugCommandClicked()
 	{
 		Debug.logger.Log("DebugCommand");
-		InputManager.PopBackKey();
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.ConfirmAndHide();
 	}
 
@@ -530,7 +530,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 		base.bottomRight.localPosition = new Vector3(bottomRightPos.x - 1895f, bottomRightPos.y + 773f);
 		this.m_TitleLbl.text = title;
 		InputManager.BackKeyEventPush(new Action(this.OnFirstOptionConfirmed));
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 	}
 
 	public void OnSimpleButtonConfirmed()
@@ -556,7 +556,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void OnUnitEditConfirmed()
 	{
 		Debug.logger.Log("unitedit_menu_title");
-		InputManager.PopBackKey();
+		InputManager.BackKeyEventPop();
 		InputManager.BackKeyEventLock_WebViewPopup(true);
 		this.CallbackAndHideWebView();
 	}
@@ -570,7 +570,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 		base.bottomRight.localPosition = new Vector3(bottomRightPos.x - 1521f, bottomRightPos.y + 1149f);
 		this.m_TitleLbl.text = title;
 		InputManager.BackKeyEventPush(new Action(this.OnUserItemListConfirmed));
-		InputManager.LockBackKeyForPopup(true);
+		InputManager.BackKeyEventLock_WebViewPopup(true);
 	}
 
 	public void OpenAccessTokenPopup(Camera camera, Vector3 topLeftPos, Vector3 bottomRightPos, Action callback, string title)
@@ -588,7 +588,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void OnSeClicked()
 	{
 		Debug.logger.Log("se_");
-		InputManager.PopBackKeyStack();
+		InputManager.BackKeyEventPop();
 		InputManager.BackKeyEventLock_WebViewPopup(false);
 		this.CallbackAndAbortAlt();
 	}
@@ -596,7 +596,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void OnUserCardConfirmed()
 	{
 		Debug.logger.Log("user_card_id");
-		InputManager.PopBackKey();
+		InputManager.BackKeyEventPop();
 		InputManager.BackKeyEventLock_WebViewPopup(true);
 		this.ConfirmAndDismiss();
 	}
@@ -720,14 +720,14 @@ public class UtilWebViewPopup : UtilWebViewBase
 		base.bottomRight.localPosition = new Vector3(bottomRightPos.x - 671f, bottomRightPos.y + 1619f);
 		this.m_TitleLbl.text = title;
 		InputManager.BackKeyEventPush(new Action(this.OnUnitEditConfirmed));
-		InputManager.LockBackKeyForPopup(true);
+		InputManager.BackKeyEventLock_WebViewPopup(true);
 	}
 
 	public void OnGachaConsumeClicked()
 	{
 		Debug.logger.Log("gacha_consume_confirm_popup_use_item");
 		InputManager.BackKeyEventPop();
-		InputManager.LockBackKeyForPopup(true);
+		InputManager.BackKeyEventLock_WebViewPopup(true);
 		this.CompleteAndDismissFallback();
 	}
 
@@ -767,7 +767,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 		base.bottomRight.localPosition = new Vector3(bottomRightPos.x - 1592f, bottomRightPos.y + 1376f);
 		this.m_TitleLbl.text = title;
 		InputManager.BackKeyEventPush(new Action(this.OnZeroCodeConfirmed));
-		InputManager.LockBackKeyForPopup(false);
+		InputManager.BackKeyEventLock_WebViewPopup(false);
 	}
 
 	public override void HandleWebEvent15(string title)

@@ -787,7 +787,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("eventstory_time_format")) queryParams["op.usm"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("cad_base_type_2")) queryParams["id"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("cad_base_type_2")) queryParams["id"] = GameDataHub.SessionStatus;
 
         string wvUrl = Api.GetWebviewURL(url);
         string query = Server.BuildItemListPath(wvUrl, queryParams);
@@ -808,7 +808,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("万")) queryParams["userID"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("image_path")) queryParams["effect"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("image_path")) queryParams["effect"] = GameDataHub.SessionStatus;
 
         string wvUrl = Api.GetWebviewURL(url);
         string query = Server.BuildItemListPath(wvUrl, queryParams);
@@ -830,7 +830,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("back")) queryParams["chara_illustrator"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("00000")) queryParams["unitedit"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("00000")) queryParams["unitedit"] = GameDataHub.SessionStatus;
 
         string wvUrl = Api.GetWebviewURL(url);
         string query = Server.BuildHashedPath(wvUrl, queryParams);
@@ -841,7 +841,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("point")) queryParams["mainstory_unlock_title"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("mstCardID")) queryParams["mission_daily_menu_title"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("mstCardID")) queryParams["mission_daily_menu_title"] = GameDataHub.SessionStatus;
 
         string wvUrl = Api.GetWebviewURL(url);
         string query = Server.WebParameterAdd(wvUrl, queryParams);
@@ -863,7 +863,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("MenuBattleSelect")) queryParams["skinship/process"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey(">")) queryParams["/"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey(">")) queryParams["/"] = GameDataHub.SessionStatus;
 
         string query = Server.WebParameterAdd(url, queryParams);
         webview.OpenClearView(url, query);
@@ -873,7 +873,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("def")) queryParams["00"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("type")) queryParams["y"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("type")) queryParams["y"] = GameDataHub.SessionStatus;
 
         string wvUrl = Api.GetTipsUrl(url);
         string query = Server.BuildRedirectUrl(wvUrl, queryParams);
@@ -884,7 +884,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("story/selectEvent")) queryParams["beforeMaxBp"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("evolutionFlg")) queryParams["gacha_discharge_popup_bottom_explain"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("evolutionFlg")) queryParams["gacha_discharge_popup_bottom_explain"] = GameDataHub.SessionStatus;
 
         string query = Server.BuildRedirectUrl(url, queryParams);
         webview.OpenTransparentPage(url, query);
@@ -935,7 +935,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("chara")) queryParams["card_lv"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("followResultType")) queryParams["[{0}]{1}"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("followResultType")) queryParams["[{0}]{1}"] = GameDataHub.SessionStatus;
 
         string query = Server.WebParameterAdd(url, queryParams);
         webview.OpenUrlClear(url, query);
@@ -945,7 +945,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("start_datetime")) queryParams["_レイドボス戦"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("mstUnionID")) queryParams["menu_prebox_list_subtitle"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("mstUnionID")) queryParams["menu_prebox_list_subtitle"] = GameDataHub.SessionStatus;
 
         string query = Server.BuildCardStoryUrl(url, queryParams);
         webview.OpenUrlClear(url, query);
@@ -965,7 +965,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
     {
         if (queryParams == null) queryParams = new Hashtable();
         if (!queryParams.ContainsKey("get_item_list")) queryParams["gachaList"] = GameDataHub.UserId;
-        if (!queryParams.ContainsKey("masterVersion")) queryParams["user_id"] = GameDataHub.GetClientName();
+        if (!queryParams.ContainsKey("masterVersion")) queryParams["user_id"] = GameDataHub.SessionStatus;
 
         string wvUrl = Api.GetTipsUrl(url);
         string query = Server.BuildItemListPath(wvUrl, queryParams);

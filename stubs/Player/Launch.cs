@@ -14,7 +14,7 @@ namespace Host
 		/// <summary>Scenes by build index: name, then the classes its root object holds.</summary>
 		public static readonly (string name, string[] classes)[] Scenes =
 		{
-			("Startup", new[] { "Startup", "MainManager" }),
+			("Startup", new[] { "Startup", "MainManager", "UnitySceneManager", "ScreenManager", "PopupManager", "CommonUI" }),
 			("Boot", new[] { "Boot", "DebugBoot", "DebugMenu" }),
 			("Splash", new[] { "Splash" }),
 			("Title", new[] { "TitleMenu" }),
@@ -27,12 +27,23 @@ namespace Host
 			("MenuBattle", new string[0]),
 		};
 
+		/// <summary>Prefabs whose name is not the class they hold: prefab name, class.</summary>
+		public static readonly (string prefab, string cls)[] Prefabs =
+		{
+			("PresentBox", "PresentBoxMenu"),
+			("BeginnerMissionMenu", "MissionMenuBeginner"),
+			("DailyMissionMenu", "MissionMenuDaily"),
+			("MenuEventStorySelect", "MenuEventStory"),
+			("MenuEventAnnounce", "EventAnnounce"),
+		};
+
 		private static readonly Assembly game = Assembly.Load("Game");
 
 		/// <summary>Sets up the engine's scene table and opens the first scene, as the app's launch does.</summary>
 		public static void Start()
 		{
 			EngineHost.SceneTable = Scenes.Select(s => (s.name, s.classes.Select(Class).Where(t => t != null).ToArray())).ToList();
+			EngineHost.PrefabClasses = Prefabs.ToDictionary(p => p.prefab, p => p.cls);
 			EngineHost.Awoken -= Report;
 			EngineHost.Awoken += Report;
 			SceneManager.LoadFirstScene();

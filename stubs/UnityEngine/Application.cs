@@ -81,6 +81,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Console.WriteLine("[app] open url " + url); }
 		public static void ExternalCall(string functionName, params object[] args) { }
 		public static void CaptureScreenshot(string filename) { }
+		public static void CaptureScreenshot(string filename, int superSize) { }
 		public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
 		public static bool CanStreamedLevelBeLoaded(int levelIndex) { return true; }
 		public static float GetStreamProgressForLevel(string levelName) { return 1f; }

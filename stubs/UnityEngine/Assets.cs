@@ -9,6 +9,7 @@ namespace UnityEngine
 	public enum TextureWrapMode { Repeat, Clamp }
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, Default = -1 }
 	public enum SpriteMeshType { FullRect, Tight }
+	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
 
 	public class Texture : Object
 	{
@@ -43,6 +44,7 @@ namespace UnityEngine
 		public void Release() { }
 		public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
+		public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer); }
 		public static void ReleaseTemporary(RenderTexture temp) { }
 	}
 
@@ -104,6 +106,12 @@ namespace UnityEngine
 		public void SetColor(int nameID, Color value) { }
 		public Color GetColor(string name) { return color; }
 		public void SetTexture(string name, Texture value) { }
+		/// <summary>The texture of a named property: "_MainTex" is mainTexture.</summary>
+		public Texture GetTexture(string name) { return name == "_MainTex" ? mainTexture : null; }
+		private readonly System.Collections.Generic.Dictionary<string, Vector2> textureScales = new System.Collections.Generic.Dictionary<string, Vector2>();
+		private readonly System.Collections.Generic.Dictionary<string, Vector2> textureOffsets = new System.Collections.Generic.Dictionary<string, Vector2>();
+		public void SetTextureScale(string name, Vector2 value) { textureScales[name] = value; }
+		public void SetTextureOffset(string name, Vector2 value) { textureOffsets[name] = value; }
 		public void SetInt(string name, int value) { }
 		public bool SetPass(int pass) { return true; }
 		public bool HasProperty(string name) { return false; }

@@ -66,11 +66,17 @@ namespace UnityEngine
 		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Portrait; } }
 	}
 
+	public enum TouchScreenKeyboardType { Default = 0, ASCIICapable = 1, NumbersAndPunctuation = 2, URL = 3, NumberPad = 4, PhonePad = 5, NamePhonePad = 6, EmailAddress = 7 }
+
+	/// <summary>The on-screen keyboard: it closes at once, leaving the text as it was.</summary>
 	public class TouchScreenKeyboard
 	{
 		public string text { get; set; }
 		public bool done { get; set; }
+		public bool active { get; set; }
+		public bool wasCanceled { get; set; }
 		public static TouchScreenKeyboard Open(string text) { return new TouchScreenKeyboard { text = text, done = true }; }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return Open(text); }
 	}
 
 	/// <summary>The Java side of Android: no class answers; calls return empty values.</summary>
@@ -107,10 +113,18 @@ namespace UnityEngine
 		public static void Viewport(Rect pixelRect) { }
 	}
 
+	public class GUIStyleState
+	{
+		public Color textColor { get; set; }
+	}
+
 	public class GUIStyle
 	{
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { }
+		public GUIStyle(GUIStyle other) { if (other != null) { fontSize = other.fontSize; alignment = other.alignment; normal.textColor = other.normal.textColor; } }
+		public int fontSize { get; set; }
+		public TextAnchor alignment { get; set; }
+		public GUIStyleState normal { get; set; } = new GUIStyleState();
 	}
 
 	public class GUIContent
@@ -135,6 +149,7 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void Box(Rect position, string text) { }
+		public static void Box(Rect position, GUIContent content) { }
 		public static string TextField(Rect position, string text) { return text; }
 		public static string TextField(Rect position, string text, int maxLength) { return text; }
 		public static string TextArea(Rect position, string text) { return text; }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the frame loop that the host (stubs/Player, or a test) drives.
-// Each frame: pending scene loads, Start, Update, coroutines, LateUpdate, end-of-frame coroutines,
+// Each frame: pending scene loads, Start, FixedUpdate, Update, coroutines, LateUpdate, end-of-frame coroutines,
 // then the destroys of the frame. Game time advances by a fixed step a frame.
 using System;
 using System.Collections;
@@ -26,6 +26,10 @@ namespace UnityEngine
 		/// <summary>The host's table of scenes by build index: the scene's name and the classes that its
 		/// one root object holds.</summary>
 		public static IList<(string name, Type[] classes)> SceneTable { get; set; } = new List<(string, Type[])>();
+
+		/// <summary>The host's table of prefabs whose name is not the class they hold (prefab name → class
+		/// name), as the prefab files would have said; other prefabs hold the class of their name.</summary>
+		public static IDictionary<string, string> PrefabClasses { get; set; } = new Dictionary<string, string>();
 
 		/// <summary>Raised after a behaviour's Awake (the host prints the menus and popups that open).</summary>
 		public static event Action<MonoBehaviour> Awoken;
@@ -123,6 +127,9 @@ namespace UnityEngine
 			toStart.RemoveAll(mb => mb.destroyed);
 
 			behaviours.RemoveAll(mb => mb.destroyed);
+			// One fixed step a frame: the fixed timestep equals the frame step.
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Messages.Call(mb, "FixedUpdate");
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Messages.Call(mb, "Update");
 

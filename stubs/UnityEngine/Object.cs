@@ -167,6 +167,10 @@ namespace UnityEngine
 		{
 			if (type == typeof(RectTransform) && !(transform is RectTransform)) return transform.MakeRect();
 			if (typeof(Transform).IsAssignableFrom(type)) return transform;
+			// As Unity does, the components that the class requires are added first.
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type required in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+					if (required != null && GetComponent(required) == null) AddComponent(required);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.Attach(this);
 			components.Add(c);

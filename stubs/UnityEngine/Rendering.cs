@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: the components that draw, play or hold drawing state (canvas,
-// renderers, camera, particles, legacy animation, audio source). Nothing is drawn or played: they
-// hold their state, and the time-based ones (particles, audio) report playing for their length.
+// Stand-in for the Unity engine: nothing is drawn or played. The components that draw, play or hold
+// drawing state (canvas, renderers, camera, particles, legacy animation, audio source) hold their
+// state, and the time-based ones (particles, audio) report playing for their length.
 using System.Linq;
 
 namespace UnityEngine

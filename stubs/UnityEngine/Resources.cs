@@ -101,6 +101,7 @@ namespace UnityEngine
 				}
 				behaviourTypes = map;
 			}
+			if (name != null && EngineHost.PrefabClasses.TryGetValue(name, out string className)) name = className;
 			return name != null && behaviourTypes.TryGetValue(name, out Type found) ? found : null;
 		}
 	}
