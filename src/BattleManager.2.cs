@@ -210,7 +210,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             if (m_BattleType == BattleType.StageBattle)
             {
                 requestHash["areaID"] = m_AreaId;
-                requestHash["waveID"] = m_battleData.Waves[m_NowWaveNum].WaveId;
+                requestHash["waveID"] = m_battleData.Waves[m_NowWaveNum].WaveNo;
             }
 
             // The callback that sets End is handed to the manager. An enemy heal never sets End in
@@ -494,7 +494,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         if (m_NowWaveNum < m_battleData.WaveCount)
         {
             //全滅表示を非表示
-            SingletonMonoBehaviour<BattleCutInManager>.Instance.cutInWin.hide();
+            SingletonMonoBehaviour<BattleCutInManager>.Instance.cutInWin.Hide();
 
             if (m_IsSkip == false)
             {
@@ -583,38 +583,21 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 
     private IEnumerator DirectingAllWin(bool skipFlag, System.Action endCallback)
     {
-        int stateMotionNum = MotionIds.WinState;
-        float waitTime = 0.05f;
-
-        // Plays the win motion on all 8 slots of both sides, 0.05 s apart, which is about 0.4 s in
-        // total.
-        for (int i = 0; i < 8; i++)
-        {
-            m_BtPlayerManager.PlayMotion(i, stateMotionNum);
-            m_BtEnemyManager.PlayMotion(i, stateMotionNum);
-            yield return new WaitForSeconds(waitTime);
-        }
-        SoundManager.PlayJingle(2);
-        m_BGCtr.Hide();
-
-        if (skipFlag == false)
-        {
-            yield return new WaitForSeconds(0.6f);
-        }
-
-        SoundManager.StopBGM(false);
-
-        endCallback();
+        AllWinEnumerator routine = new AllWinEnumerator();
+        routine.owner = this;
+        routine.IsStoryCutIn = skipFlag;
+        routine.OnComplete = endCallback;
+        return routine;
     }
 
     private IEnumerator NextMoveUIOutEnemy()
     {
         bool uiMoveFlag = false;
 
-        m_BattleUIMgr.MoveOutEnemyUI().OnComplete(() =>
+        m_BattleUIMgr.MoveOutEnemyUI(() =>
         {
             uiMoveFlag = true;
-        });
+        }, m_IsSkip);
 
         // Waits one frame at a time until the UI tween reports it has finished.
         while (uiMoveFlag == false)
@@ -658,7 +641,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                     APIResult(BattleConfig.BattleResult.Lose, null);
 
                     //コンティニューなしステージは負けたら終了、コンティニュー可能時は演出後にポップアップ
-                    if (m_battleData.ContinueList.Length <= 0)
+                    if (MasterDataTable<QuestArea>.GetRecord(m_AreaId.ToString()).EnableContinueFlag <= 0)
                     {
                     }
                     else
@@ -843,7 +826,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                         });
 
                         // After a wave whose kind is 3, the player slide-in is not run.
-                        if (m_battleData.Waves[m_NowWaveNum - 1].WaveKind != 3)
+                        if (m_battleData.Waves[m_NowWaveNum - 1].LotsId != 3)
                         {
                             //自軍ユニットがスライドインするまでまつ
                             m_BattleUIMgr.MoveInPlayerUI(() =>
@@ -909,7 +892,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Hashtable requestHash = new Hashtable();
             requestHash["userID"] = GameDataHub.UserId;
             requestHash["areaID"] = m_AreaId;
-            requestHash["waveID"] = m_battleData.Waves[m_NowWaveNum].WaveId;
+            requestHash["waveID"] = m_battleData.Waves[m_NowWaveNum].WaveNo;
             // The continue is tied to the turn of the current log entry, so the server can resume
             // from that point.
             requestHash["turnID"] = m_battleData.Waves[m_NowWaveNum].BattleLogs[m_NowBattleLogCount].BattleTurn;
@@ -953,7 +936,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             resultInit = true;
             System.Action onComplete = () =>
             {
-                ChangeBattleMode(BattleMode.DirectingResult);
+                m_ResultMgr.Initialize(m_ResultData, ResultEnd);
+                resultInit = false;
             };
             // The fade-in and jingle happen only when the screen is fully faded out. Otherwise it
             // goes straight to the result display.
@@ -995,7 +979,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 // Plays the result voice of the first enemy of the first wave, so FirstWaveEnemies
                 // must not be empty.
-                UtilBattle.PlayVoice(BattleConfig.BattleEventType.Result, m_battleData.FirstWaveEnemies[0].CharaData.VoiceId, null);
+                UtilBattle.PlayVoice(BattleConfig.BattleEventType.Result, m_battleData.FirstWaveEnemies[0].UnitInfo.CharaId, null);
             }
             else
             {
@@ -1053,8 +1037,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         {
             // The user's result is stored in the shared array and also kept as m_ResultData, which
             // ModeResult checks.
-            m_ResultDatas[(int)BattleConfig.ResultOwner.User] = new EventDataResponse(result);
-            m_ResultData = m_ResultDatas[(int)BattleConfig.ResultOwner.User];
+            m_ResultData = new EventDataResponse(result);
 
             CheckAFEvent(m_ResultData);
 
@@ -1077,9 +1060,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			return;
 		}
         // プレイヤーレベルの変化チェック
-        if (_data.UserInfo.Level != _data.UserInfo.PrevLevel)
+        if (_data.UserInfo.AfterLevel != _data.UserInfo.BeforeLevel)
         {
-            AppsFlyerTracker.TrackPurchaseEvent(AppsFlyerTracker.TrackingEvent.af_level_achieved, _data.UserInfo.Level.ToString());
+            AppsFlyerTracker.TrackPurchaseEvent(AppsFlyerTracker.TrackingEvent.af_level_achieved, _data.UserInfo.AfterLevel.ToString());
         }
     }
 

@@ -396,6 +396,137 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     }
 
     /// <summary>
+    /// バトルのモードを変更する
+    /// </summary>
+    /// <param name="mode">次のモード</param>
+    void ChangeBattleMode(BattleMode mode)
+    {
+        m_BattleMode = mode;
+    }
+
+    /// <summary>
+    /// 待機モード
+    /// 演出やAPIのコールバックがモードを変えるまで何もしない
+    /// </summary>
+    void ModeWait()
+    {
+    }
+
+    /// <summary>
+    /// マネージャーの更新速度を変更する
+    /// </summary>
+    /// <param name="speed">速度</param>
+    public void ChangeSpeed(float speed)
+    {
+        masterTimeRate = speed;
+    }
+
+    /// <summary>
+    /// 高速化フラグに応じた速度に戻す
+    /// </summary>
+    public void ChangeHiSpeed()
+    {
+        if (m_IsHiSpeed)
+        {
+            ChangeSpeed(BattleConfig.s_READONLY_HISPEED);
+        }
+        else
+        {
+            ChangeSpeed(BattleConfig.s_READONLY_NORMALSPEED);
+        }
+    }
+
+    /// <summary>
+    /// 高速化フラグを切り替える
+    /// </summary>
+    public void ChangeHiSpeedFlag()
+    {
+        m_IsHiSpeed = !m_IsHiSpeed;
+        ChangeHiSpeed();
+        m_BattleMenu.ChangeButton(m_IsHiSpeed);
+    }
+
+    /// <summary>
+    /// 戦闘をスキップする
+    /// </summary>
+    public void Skip()
+    {
+        m_IsSkip = true;
+    }
+
+    /// <summary>
+    /// 撤退する
+    /// 敗北として結果を送り、ステージ選択へ戻る
+    /// </summary>
+    public void Retire()
+    {
+        ChangeBattleMode(BattleMode.Wait);
+        EndStartMove();
+        if (m_WinCoroutine != null)
+        {
+            StopCoroutine(m_WinCoroutine);
+            m_WinCoroutine = null;
+        }
+        m_BattleMenu.ChangeActive(false);
+        SingletonMonoBehaviour<BattleCutInManager>.Instance.StopCutIn();
+
+        APIResult(BattleConfig.BattleResult.Lose, () =>
+        {
+            ChangeBattleMode(BattleMode.ReleaseResource);
+        });
+    }
+
+    /// <summary>
+    /// 最終Waveの最後のターン以降かどうか
+    /// 以降ならスキップと撤退は受け付けない
+    /// </summary>
+    public bool CheckLastTurnLater()
+    {
+        if (m_battleData == null || m_Battle_log == null || m_Battle_log.Count == 0)
+        {
+            return true;
+        }
+        if ((m_NowWaveNum + 1) < m_battleData.WaveCount)
+        {
+            return false;
+        }
+        int last = m_Battle_log.Count - 1;
+        if (m_NowBattleLogCount >= last)
+        {
+            return true;
+        }
+        return m_Battle_log[m_NowBattleLogCount].BattleTurn >= m_Battle_log[last].BattleTurn;
+    }
+
+    /// <summary>
+    /// リザルト情報を受け取っていないかどうか
+    /// </summary>
+    public bool IsNullResultData()
+    {
+        return m_ResultData == null;
+    }
+
+    /// <summary>
+    /// バトルのリソースを全て解放してメニューシーンへ遷移する
+    /// </summary>
+    /// <param name="screenId">開くメニュー</param>
+    /// <param name="param">メニューに渡すパラメータ</param>
+    void LoadMenuSceneAndAllReleaseResource(ScreenId screenId, Dictionary<string, object> param)
+    {
+        if (param == null)
+        {
+            param = new Dictionary<string, object>();
+        }
+        ScreenManager.FadeOut(() =>
+        {
+            AllReleaseResource();
+            Resources.UnloadUnusedAssets();
+            param.Add("open_menu", screenId);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, param, true);
+        });
+    }
+
+    /// <summary>
     /// バトルデータから必要な変数の初期化を行う
     /// </summary>
     /// <param name="_databattle">バトルデータ</param>
@@ -524,7 +655,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         SoundManager.SetVolume();
 
         //BGMの再生
-        SoundManager.PlayBGM(m_battleData.Waves[0].BgmName);
+        SoundManager.PlayBGM(m_battleData.Waves[0].BgmId);
 
         // The back key opens the battle menu instead of its default action while the battle runs.
         InputManager.BackKeyEventPush(m_BattleMenu.OnMenu);
@@ -548,9 +679,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 
     IEnumerator _ModeLoadResource()
     {
-        BattleLoadEnumerator routine = new BattleLoadEnumerator();
-        routine.Owner = this;
-        return routine;
+        return CreateAllRes();
     }
 
     /// <summary>
@@ -621,9 +750,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             List<BattleChara> charaList_ = new List<BattleChara>();
             // PvP opponents are fixed for the whole battle, so they are built once from wave 0
             // with full data.
-            for (int i = 0; i < m_battleData.Waves[0].PvPEnemyCards.Count; i++)
+            for (int i = 0; i < m_battleData.Waves[0].EnemyCards.Count; i++)
             {
-                UnitCardRecord charaData = m_battleData.Waves[0].PvPEnemyCards[i];
+                UnitCardRecord charaData = m_battleData.Waves[0].EnemyCards[i];
                 BattlePvPEnemy battleObj = SingletonMonoBehaviour<BattleDataFactory>.Instance.CreateBattlePvPEnemyObj(BattleConfig.s_READONLY_TEST_ENEMY_CHARA_POSITION[i]);
                 battleObj.Init(charaData, m_PvPEnemyCharaObjList[i], m_PvPEnemyCardSprList[i], m_PvPEnemyCharaThumSprList[i], m_PvPEnemyAtkEffList[i], m_PvPEnemyCrtAtkEffList[i], m_PvPEnemyCardSkillEffList[i], m_PvPEnemyCardStandSprList[i]);
                 charaList_.Add(battleObj);
@@ -747,7 +876,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         }
         m_BattleUIMgr.SetNowWaveNo(i_);
 
-        SoundManager.PlayBGM(m_battleData.Waves[m_NowWaveNum].BgmName);
+        SoundManager.PlayBGM(m_battleData.Waves[m_NowWaveNum].BgmId);
 
         ChangeBattleMode(BattleMode.Start);
     }
@@ -851,10 +980,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     /// <returns></returns>
     IEnumerator DirectingFirstStart(Action endCallback)
     {
-        BattleFlowEnumerator routine = new BattleFlowEnumerator();
-        routine.OnFinished = endCallback;
-        routine.Battle2 = this;
-        return routine;
+        return StageBattleDiect(endCallback);
     }
 
     #region ModeStart
@@ -866,10 +992,41 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     /// <returns></returns>
     IEnumerator _ModeStart(Action endCallback)
     {
-        DirectingIterator routine = new DirectingIterator();
-        routine.OnComplete = endCallback;
-        routine.Owner = this;
-        return routine;
+        if ((m_BattleType == BattleType.StageBattle) || (m_BattleType == BattleType.CoopBattle))
+        {
+            switch ((BattleConfig.EnemyKind)m_battleData.Waves[m_NowWaveNum].LotsId)
+            {
+                case BattleConfig.EnemyKind.Zako:
+                    {
+                        //雑魚
+                        yield return StartCoroutine(DirectingEnemyAppearZako());
+                        break;
+                    }
+                case BattleConfig.EnemyKind.Boss:
+                    {
+                        //ボス
+                        yield return StartCoroutine(DirectingEnemyAppearBoss());
+                        break;
+                    }
+                case BattleConfig.EnemyKind.ItemOnly:
+                    {
+                        //アイテムゲットのみ
+                        yield return StartCoroutine(DirectingGetItemOnly());
+                        break;
+                    }
+                default:
+                    {
+                        GameLogger.LogErrorMessage13("lotsID error");
+                        break;
+                    }
+            }
+        }
+        else if (m_BattleType == BattleType.PvPBattle)
+        {
+            yield return StartCoroutine(DirectiongPvPStart());
+        }
+
+        endCallback();
     }
 
     void _SkipModeStart(Action endCallback)
@@ -934,7 +1091,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 number++;
                 eyePosList[i] = cardList[i].CardType.EyePosition;
-                mstCharaIdList[i] = cardList[i].UnitInfo.MstCharaId;
+                mstCharaIdList[i] = cardList[i].UnitInfo.CharaId;
             }
             else
             {
@@ -953,17 +1110,6 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(BattleCutInManager.CutInType.UnitSkill, ht, endCallback);
     }
 
-    /// <summary>
-    /// 雑魚の場合の名前
-    /// </summary>
-    /// <returns></returns>
-    IEnumerator DirectingEnemyAppearZako()
-    {
-        DirectingEnemyAppearZakoState routine = new DirectingEnemyAppearZakoState();
-        routine.Owner = this;
-        return routine;
-    }
-
     void SkipDirectingEnemyAppearZako()
     {
         m_BattleUIMgr.InitMove();
@@ -977,19 +1123,6 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 
         //名前文字は最初しかでないので、ここで消しておく
         m_BattleUIMgr.MoveOutEnemyUI(null, m_IsSkip);
-    }
-
-    /// <summary>
-    /// ボスの場合の名前
-    /// エネミーの名前を分割して表示
-    /// 名前フォント表示 
-    /// </summary>
-    /// <returns></returns>
-    IEnumerator DirectingEnemyAppearBoss()
-    {
-        BossStartSequence routine = new BossStartSequence();
-        routine.Owner = this;
-        return routine;
     }
 
     void SkipDirectingEnemyAppearBoss()
@@ -1007,9 +1140,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     /// <returns></returns>
     IEnumerator DirectingGetItemOnly()
     {
-        BattleWaitRoutine routine = new BattleWaitRoutine();
-        routine.Owner = this;
-        return routine;
+        yield break;
     }
 
     void SkipDirectingGetItemOnly()

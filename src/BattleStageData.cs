@@ -18,19 +18,21 @@ public class BattleStageData : ObjectReader
 
 	public uint BackgroundId { get; set; }
 
-	public List<BattleDataRecord> BattleDetails { get; set; }
+	public List<BattleDataRecord> BattleLogs { get; set; }
 
 	public List<UnitCardRecord> UserCards { get; set; }
 
 	public List<BattleSetupRecord> UnitSkills { get; set; }
 
-	public List<ResponsePayload> Enemies { get; set; }
+	public List<ResponsePayload> EnemyDataList { get; set; }
 
 	public List<RewardPresentData> Rewards { get; set; }
 
 	public List<UnitCardRecord> EnemyCards { get; set; }
 
 	public List<BattleSetupRecord> EnemyUnitSkills { get; set; }
+
+	public uint RemainingTurn { get; set; }
 
 	public override void SetRawDataCopy(object rawData)
 	{
@@ -56,7 +58,12 @@ public class BattleStageData : ObjectReader
 		{
 			BackgroundId = this.GetValue<uint>("background");
 		}
-		BattleDetails = this.GetObjectList<BattleDataRecord>("battleDetail", null);
+		RemainingTurn = 0u;
+		if (HasKey("remainingTurn"))
+		{
+			RemainingTurn = this.GetValue<uint>("remainingTurn");
+		}
+		BattleLogs = this.GetObjectList<BattleDataRecord>("battleDetail", null);
 		UserCards = this.GetObjectList<UnitCardRecord>("userCardDataList", null);
 		// Skill lists start empty so they are never null when the key is absent.
 		UnitSkills = new List<BattleSetupRecord>();
@@ -64,11 +71,11 @@ public class BattleStageData : ObjectReader
 		{
 			UnitSkills = this.GetObjectList<BattleSetupRecord>("unitSkillDataList", null);
 		}
-		// Enemies, Rewards and EnemyCards keep their previous value when the key is missing,
+		// EnemyDataList, Rewards and EnemyCards keep their previous value when the key is missing,
 		// possibly null.
 		if (HasKey("enemyDataList"))
 		{
-			Enemies = this.GetObjectList<ResponsePayload>("enemyDataList", null);
+			EnemyDataList = this.GetObjectList<ResponsePayload>("enemyDataList", null);
 		}
 		if (HasKey("rewardDataList"))
 		{
@@ -87,12 +94,12 @@ public class BattleStageData : ObjectReader
 
 	public void PropagateToParent(bool isActive)
 	{
-		// Reads the last entry, so an empty BattleDetails list throws here.
-		if (BattleDetails[BattleDetails.Count - 1].AreaId != 1u)
+		// Reads the last entry, so an empty BattleLogs list throws here.
+		if (BattleLogs[BattleLogs.Count - 1].AreaId != 1u)
 		{
 			// When the last detail's AreaId is not 1, the flag goes to the second-to-last detail,
 			// which must exist.
-			BattleDetails[BattleDetails.Count - 2].ApplyIsActiveFlag(isActive);
+			BattleLogs[BattleLogs.Count - 2].ApplyIsActiveFlag(isActive);
 		}
 	}
 }

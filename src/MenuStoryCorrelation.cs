@@ -166,9 +166,8 @@ public class MenuStoryCorrelation : BaseMenu
             }
             yield break;
         }
-        System.Action<ulong, Object> okCallback = (key, obj) =>
+        System.Action<ulong, AssetHandle, Sprite> okCallback = (key, type, data) =>
         {
-            Sprite data = obj as Sprite;
             m_CharaDataDic[charaID].StandSprite = data;
             m_uKeyList.Add(key);
             if (null != callback)
@@ -176,7 +175,7 @@ public class MenuStoryCorrelation : BaseMenu
                 callback(data);
             }
         };
-        yield return StartCoroutine(SpriteLoader.LoadStandSprite(charaID, okCallback));
+        yield return StartCoroutine(SpriteLoader.LoadCharaStand(charaID, okCallback));
     }
     /// <summary>キャラアイコン画像を読み込み</summary>
     private IEnumerator LoadCharaIcon(uint charaID, System.Action<Sprite> callback = null)

@@ -185,16 +185,16 @@ public class PopupDescription : PopupBase
 		// ただのテキスト説明
 		if (this.m_Texts.Length <= 1) {
 			m_OKButton.onClick.AddListener(() => { this.OnClickOK(); });
-			m_OKButtonText.text = TextCatalog.GetLocalizedText("common_conf", string.Empty);
+			m_OKButtonText.text = TextCatalog.GetText("common_conf", string.Empty);
 		}
 		// 最後のページ
 		else if (this.m_page + 1 >= this.m_Texts.Length) {
 			m_OKButton.onClick.AddListener(() => { this.OnClickOK(); });
-			m_OKButtonText.text = TextCatalog.GetLocalizedText("common_decision", string.Empty);
+			m_OKButtonText.text = TextCatalog.GetText("common_decision", string.Empty);
 		}
 		else { // 次へ
 			m_OKButton.onClick.AddListener(() => { this.OnClickShiftPage(1); });
-			m_OKButtonText.text = TextCatalog.GetLocalizedText("common_next", string.Empty);
+			m_OKButtonText.text = TextCatalog.GetText("common_next", string.Empty);
 		}
 	}
 }

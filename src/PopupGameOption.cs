@@ -191,7 +191,7 @@ public class PopupGameOption : PopupBase
 		current.Channels = ActivationHost.DefaultChannels;
 		m_EffectSlider.SliderValue = ActivationHost.DefaultChannels;
 		current.Mode = ActivationHost.DefaultMode;
-		m_TextSpeedToggle.GetContent((int)ActivationHost.DefaultMode).isToggled = true;
+		m_TextSpeedToggle.GetContent((int)ActivationHost.DefaultMode).IsOn = true;
 		// Reset does not close or send anything; it only takes effect if confirm is pressed
 		// afterwards.
 		SoundManager.SetVolume();

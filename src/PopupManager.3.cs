@@ -9,7 +9,7 @@ using UnityEngine;
 public partial class PopupManager : CommonBehaviour<PopupManager>
 {
     /// <summary>
-    /// Same value as OpenPopupCount; it counts every tracked popup, whether or not it is active.
+    /// Counts every tracked popup, whether or not it is active.
     /// </summary>
     public static int GetOpenPopupCount()
     {

@@ -37,8 +37,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		callback();
 	}
 	/// <summary>
-	/// Same as PlaySeThreeAndInvoke but with sound effect 1; only
-	/// ShowPopupCommonConfirmMessageWithCallbacks uses it.
+	/// Same as PlaySeThreeAndInvoke but with sound effect 1.
 	/// </summary>
 	static void PlaySeOneAndInvoke(Action callback)
 	{
@@ -481,8 +480,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	#endregion
 	#region 引数","があるもの
 	/// <summary>
-	/// Confirm dialog using sound 3 and CLFHPFGLDKP.IAFDDKEHDEC. buttonMode and displayMode default
-	/// to 1, and onCancel may be null.
+	/// Confirm dialog. buttonMode and displayMode default to 1, and onCancel may be null.
 	/// </summary>
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirmMessageWithOptions(string title, string body, string detail = null, int buttonMode = 1, Action onConfirm = null, Action onCancel = null, int displayMode = 1)
 	{
@@ -499,8 +497,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		return context.Message;
 	}
 	/// <summary>
-	/// Same shape as ShowPopupCommonConfirmMessageWithOptions but with sound 1 and
-	/// CLFHPFGLDKP.OFOGCAODHNK. Choose between the two by these values, not by their names.
+	/// Same shape as ShowPopupCommonConfirmMessageWithOptions.
 	/// </summary>
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirmMessageWithCallbacks(string title, string body, string detail = null, int buttonMode = 1, Action onConfirm = null, Action onCancel = null, int displayMode = 1)
 	{

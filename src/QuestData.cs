@@ -121,7 +121,7 @@ public class QuestData : ObjectReader
 			this.WaveCount = this.Waves.Count;
 			// Only the final wave is marked, and only when it carries battle details; earlier
 			// waves are left as loaded.
-			if (this.GetWaves()[this.GetWaveCount() - 1].BattleDetails.Count != 0)
+			if (this.GetWaves()[this.GetWaveCount() - 1].BattleLogs.Count != 0)
 			{
 				this.GetWaves()[this.GetWaveCount() - 1].PropagateToParent(true);
 			}
@@ -158,7 +158,7 @@ public class QuestData : ObjectReader
 	public void EnableLastWave()
 	{
 		this.WaveCount = this.Waves.Count;
-		if (this.Waves[this.WaveCount - 1].BattleDetails.Count != 0)
+		if (this.Waves[this.WaveCount - 1].BattleLogs.Count != 0)
 		{
 			this.Waves[this.WaveCount - 1].PropagateToParent(true);
 		}
@@ -170,9 +170,9 @@ public class QuestData : ObjectReader
 	public void SyncWaveCount()
 	{
 		this.SetWaveCount(this.GetWaves().Count);
-		if (this.Waves[this.GetWaveCount() - 1].BattleDetails.Count != 0)
+		if (this.Waves[this.GetWaveCount() - 1].BattleLogs.Count != 0)
 		{
-			this.GetWaves()[this.GetWaveCount() - 1].PropagateToAncestor(false);
+			this.GetWaves()[this.GetWaveCount() - 1].PropagateToParent(false);
 		}
 	}
 
@@ -215,7 +215,7 @@ public class QuestData : ObjectReader
 			this.Waves = this.GetObjectList<BattleStageData>("wave", null);
 			this.WaveCount = this.Waves.Count;
 			// An empty wave list under this key makes WaveCount 0 and this index -1, which throws.
-			if (this.Waves[this.WaveCount - 1].BattleDetails.Count != 0)
+			if (this.Waves[this.WaveCount - 1].BattleLogs.Count != 0)
 			{
 				this.Waves[this.WaveCount - 1].PropagateToParent(true);
 			}
@@ -234,7 +234,7 @@ public class QuestData : ObjectReader
 
 	public void AddFirstWaveEnemies(List<UnitCardRecord> value)
 	{
-		this.GetWaves()[0].StoreUserCards(value);
+		this.GetWaves()[0].UserCards.AddRange(value);
 	}
 
 	/// <summary>
@@ -242,7 +242,7 @@ public class QuestData : ObjectReader
 	/// </summary>
 	public void AddSecondWaveEnemies(List<UnitCardRecord> value)
 	{
-		this.GetWaves()[1].StoreUserCards(value);
+		this.GetWaves()[1].UserCards.AddRange(value);
 	}
 
 	/// <summary>
@@ -250,12 +250,12 @@ public class QuestData : ObjectReader
 	/// </summary>
 	public void AppendFirstWaveEnemies(List<UnitCardRecord> value)
 	{
-		this.GetWaves()[0].StoreUserCards(value);
+		this.GetWaves()[0].UserCards.AddRange(value);
 	}
 
 	public void SetFirstWaveEnemies(List<UnitCardRecord> value)
 	{
-		// Replaces the first wave's list, unlike StoreUserCards in the Add methods.
+		// Replaces the first wave's list, unlike the AddRange in the Add methods.
 		this.GetWaves()[0].UserCards = value;
 	}
 

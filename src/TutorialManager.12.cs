@@ -30,7 +30,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 return false;
             case 1:
                 // The callback records the progress and then lifts the touch guard, in that order.
-                Owner.ShowProgressDescription(new System.Action(SetProgress26ThenHideGuard));
+                Owner.ShowProgressDescription(new System.Action(SetBattleResultMissionThenHideGuard));
                 State = -1;
                 break;
             }
@@ -57,7 +57,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                 }
                 return false;
             case 1:
-                Owner.ShowProgressDescription(new System.Action(SetProgressMinus50ThenFinish));
+                Owner.ShowProgressDescription(new System.Action(SetFirstProgressMinus30Advance));
                 State = -1;
                 break;
             }

@@ -143,7 +143,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // User records are applied before the pending count is read, so the count reflects
             // this response.
             GameDataHub.ApplyUserUpdates(records);
-            Owner.BeginnerMissionProgress = GameDataHub.GetPendingCount();
+            Owner.BeginnerMissionProgress = GameDataHub.Tier;
             Owner.EditingCardIndex = reader.GetValue<int>(":{0}/{1}");
             Owner.maxBattlePoints = reader.GetValue<int>("mst_chara_message_id");
             Owner.battlePoints = reader.GetValue<int>("PopupOptionMain");

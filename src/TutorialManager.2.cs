@@ -200,13 +200,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		GameDataHub.ApplyUserUpdates( missionData );
 		// Must follow ApplyUserUpdates; the pending count is read from the data applied on the
 		// line above.
-		BeginnerMissionProgress = GameDataHub.GetPendingCount();
+		BeginnerMissionProgress = GameDataHub.Tier;
 
 		// カード強化用
 		EditingCardIndex = wwwParser.GetValue<int>( "editing_card_List" );
 
 		// ビギナー説明に必要な情報保持
-		BeginnerDesBkUp();
+		RefreshHeaderUI();
 
 		// フェードアウトシーン遷移
 		ScreenManager.FadeOut( new System.Action( LoadMainMenuScene ) );
@@ -215,7 +215,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	void ResumeStartupFlow()
 	{
 		StartupFlow.BeginLoginBonusCheck(null);
-		ApplyBeginnerChanges();
+		RefreshHeaderUI();
 	}
 
 	public static void BeginnerMissionTutorial()

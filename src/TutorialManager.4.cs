@@ -258,7 +258,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		ObjectReader reader = new ObjectReader (payload);
 		List<ItemRecord> list = reader.GetObjectList<ItemRecord> ("quest_mission_detail", null);
 		GameDataHub.ApplyEntryList (list);
-		BeginnerMissionProgress = GameDataHub.GetPendingCount ();
+		BeginnerMissionProgress = GameDataHub.Tier;
 		EditingCardIndex = reader.GetValue<int> ("option_gameoption_button_dcision");
 		maxBattlePoints = reader.GetValue<int> ("userID");
 		battlePoints = reader.GetValue<int> ("Up");

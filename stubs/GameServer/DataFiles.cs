@@ -8,8 +8,8 @@
 //   with a "voice" folder in their path, every other download type the rest;
 // - file_version is taken from the file's content, downloadVersion from the whole list, so both
 //   change when a file does;
-// - a file whose path has a "/sound" or "/movie" part is served encrypted with
-//   GameHelper.EncryptBytes, since DownloadItem decrypts exactly those.
+// - every file is served encrypted with GameHelper.EncryptBytes: DownloadItem decrypts sound and
+//   movie files before saving them, and the loaders (AssetHandle) decrypt the others on reading.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -110,13 +110,13 @@ namespace GameServer
 			return version == 0 ? 1 : version;
 		}
 
-		/// <summary>A download file as served (encrypted where the client decrypts), or null.</summary>
+		/// <summary>A download file as served (encrypted), or null.</summary>
 		public byte[] Read(string path)
 		{
 			string full = FullPath(path);
 			if (full == null || !IsDownload(path) || !File.Exists(full)) return null;
 			byte[] bytes = File.ReadAllBytes(full);
-			return IsEncrypted(path) ? GameHelper.EncryptBytes(bytes) : bytes;
+			return GameHelper.EncryptBytes(bytes);
 		}
 
 		/// <summary>Any file of data/ as text (server tables included), or null when missing.</summary>
@@ -124,12 +124,6 @@ namespace GameServer
 		{
 			string full = FullPath(path);
 			return full != null && File.Exists(full) ? File.ReadAllText(full) : null;
-		}
-
-		public static bool IsEncrypted(string path)
-		{
-			string dir = "/" + path;
-			return dir.Contains("/sound", StringComparison.Ordinal) || dir.Contains("/movie", StringComparison.Ordinal);
 		}
 
 		private static bool IsDownload(string path)

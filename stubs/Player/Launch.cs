@@ -30,11 +30,18 @@ namespace Host
 		/// <summary>Prefabs whose name is not the class they hold: prefab name, class.</summary>
 		public static readonly (string prefab, string cls)[] Prefabs =
 		{
+			("LoginBonus", "LoginBonusMenu"),
 			("PresentBox", "PresentBoxMenu"),
 			("BeginnerMissionMenu", "MissionMenuBeginner"),
 			("DailyMissionMenu", "MissionMenuDaily"),
 			("MenuEventStorySelect", "MenuEventStory"),
 			("MenuEventAnnounce", "EventAnnounce"),
+		};
+
+		/// <summary>The state an Animator starts in (its controller's default state): "Class.field", state.</summary>
+		public static readonly (string field, string state)[] AnimatorStates =
+		{
+			("TitleMenu.m_TitleAnim", "Title"),
 		};
 
 		private static readonly Assembly game = Assembly.Load("Game");
@@ -44,6 +51,7 @@ namespace Host
 		{
 			EngineHost.SceneTable = Scenes.Select(s => (s.name, s.classes.Select(Class).Where(t => t != null).ToArray())).ToList();
 			EngineHost.PrefabClasses = Prefabs.ToDictionary(p => p.prefab, p => p.cls);
+			EngineHost.AnimatorStates = AnimatorStates.ToDictionary(a => a.field, a => a.state);
 			EngineHost.Awoken -= Report;
 			EngineHost.Awoken += Report;
 			SceneManager.LoadFirstScene();

@@ -39,6 +39,8 @@ namespace UnityEngine
 			}
 		}
 
+		internal void StartIn(string stateName) { Enter(stateName, 0f); }
+
 		private void Enter(string stateName, float normalizedTime)
 		{
 			state = stateName;

@@ -73,6 +73,7 @@ namespace UnityEngine
 			{
 				if (f.GetValue(target) != null) continue;
 				object value = Blank(f.FieldType, f.Name, owner, depth);
+				if (value is Animator animator && EngineHost.AnimatorStates.TryGetValue(type.Name + "." + f.Name, out string state)) animator.StartIn(state);
 				if (value != null) f.SetValue(target, value);
 			}
 		}

@@ -45,14 +45,16 @@ namespace UnityEngine
 		public float deltaTime { get; set; }
 	}
 
-	/// <summary>Nothing is touched or pressed: the host's typed lines call the handlers directly.</summary>
+	/// <summary>Nothing is touched or pressed but the host's clicks (EngineHost.Click); the host's
+	/// typed lines call the handlers directly.</summary>
 	public static class Input
 	{
+		internal static int clickFrame = -1;
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && clickFrame == Time.frameCount; }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }

@@ -31,6 +31,13 @@ namespace UnityEngine
 		/// name), as the prefab files would have said; other prefabs hold the class of their name.</summary>
 		public static IDictionary<string, string> PrefabClasses { get; set; } = new Dictionary<string, string>();
 
+		/// <summary>The host's table of the state each Animator starts in, keyed "Class.field" by the
+		/// serialized field that holds it, as the animator controllers would have said.</summary>
+		public static IDictionary<string, string> AnimatorStates { get; set; } = new Dictionary<string, string>();
+
+		/// <summary>A tap on the screen: Input reports the mouse button down during the next frame.</summary>
+		public static void Click() { Input.clickFrame = Time.frameCount; }
+
 		/// <summary>Raised after a behaviour's Awake (the host prints the menus and popups that open).</summary>
 		public static event Action<MonoBehaviour> Awoken;
 
