@@ -8,6 +8,15 @@ public partial class ActivationHost
 	/// SetCoinsFromServer, ApplyCoins, SetCoinBalance and the Coins property all write coins, so
 	/// none of them keeps a separate server or local value.
 	/// </summary>
+	/// <summary>
+	/// The deck, area and stage the battle test starts with.
+	/// </summary>
+	public uint DeckNo { get; set; }
+
+	public uint AreaNo { get; set; }
+
+	public uint StageNo { get; set; }
+
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private string sourcePath;
 

@@ -61,7 +61,7 @@ public class AddAlbum
     private static void ReqAddAlbum(List<uint> addIDs, System.Action<bool> onFinish)
     {
         Hashtable hash = new Hashtable();
-        hash["userID"] = GameDataHub.CurrentUserId;
+        hash["userID"] = GameDataHub.UserId;
 
         string[] cardIDsStr = new string[addIDs.Count];
 
@@ -74,14 +74,14 @@ public class AddAlbum
         string addCardData = string.Join(",", cardIDsStr);
         hash["mstCardIDs"] = addCardData;
         // The screen stays locked until one of the two request callbacks clears the flag.
-        ScreenManager.IsFading = true;
+        ScreenManager.TouchGuardEnabled = true;
         Api.Request("album/addAlbum", hash, (result) =>
         {
-            ScreenManager.IsFading = false;
+            ScreenManager.TouchGuardEnabled = false;
             onFinish(true);
         }, () =>
         {
-            ScreenManager.IsFading = false;
+            ScreenManager.TouchGuardEnabled = false;
             onFinish(false);
             return null;
         });
@@ -100,6 +100,6 @@ public class AddAlbum
 
         ObjectReader jsonRoot = new ObjectReader(result);
 
-        GameDataHub.OwnedUnits = jsonRoot.GetObjectList<UnitCard>("userCardDataList", null);
+        GameDataHub.CardList = jsonRoot.GetObjectList<UnitCard>("userCardDataList", null);
     }
 }

@@ -88,7 +88,7 @@ public class AlbumCharaCardSelect : BaseMenu {
         // Stays 0 when no user card matches cardID, and the request is still sent with that value.
         uint cardNo = 0;
         for (int i = 0; i < albumCharaParam.UserCards.Count; i++) {
-            if (cardID == albumCharaParam.UserCards[i].MstCardId) {
+            if (cardID == albumCharaParam.UserCards[i].CardId) {
                 cardNo = albumCharaParam.UserCards[i].CardNo;
                 break;
             }

@@ -14,7 +14,7 @@ public class AlbumCharaSelect : BaseMenu
 	{
 		get
 		{
-			return AlbumRequester.GetCache().page;
+			return AlbumRequester.GetCache().Items;
 		}
 	}
 

@@ -121,7 +121,7 @@ public class ArmyPageItem : MonoBehaviour
         if (item != null)
         {
             // あらすじ
-            var unitID = item.chapterData.story_data[0].reward_unit_id;
+            var unitID = item.chapterData.Stories[0].PrimaryId;
             // The summary row is looked up by the first story's reward unit id, so a chapter with
             // no stories throws here.
             var data = MasterDataTable<StoryChapterMaster>.GetRecord(unitID.ToString());
@@ -191,10 +191,10 @@ public class ArmyPageItem : MonoBehaviour
         var count = 0;
 
         // 背景
-        for (int union = 0; union < GameDataHub.UserSession.m_Masters.Count; union++)
+        for (int union = 0; union < GameDataHub.UserSession.DataRefs.Count; union++)
         {
             // 章一覧
-            var chapters = StoryChapterMaster.CollectMainStoryChapters(GameDataHub.UserSession.m_Masters[union].chapter_group_id);
+            var chapters = StoryChapterMaster.CollectMainStoryChapters(GameDataHub.UserSession.DataRefs[union].MenuStoryId);
             // The count is raised for a whole union before any load starts, so a callback that
             // fires at once cannot bring it to zero early.
             count += chapters.Count;

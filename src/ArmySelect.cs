@@ -42,7 +42,7 @@ public class ArmySelect : BaseMenu
 		ScreenManager.TouchGuardEnabled = true;
 
 		Dictionary<string, object> hash = new Dictionary<string, object> ();
-		hash.Add ("select_army_id", GameDataHub.StoryCatalog.StoryMenus[num].MenuStoryId);
+		hash.Add ("select_army_id", GameDataHub.UserSession.DataRefs[num].MenuStoryId);
 
 		ScreenManager.FadeOut( delegate{
 			UnitySceneManager.LoadMenu( ScreenId.MainStorySelect, hash, false );
@@ -76,7 +76,7 @@ public class ArmySelect : BaseMenu
 
 	void OnSuccessStoryList()
 	{
-		var masterDatas = GameDataHub.StoryCatalog.StoryMenus;
+		var masterDatas = GameDataHub.UserSession.DataRefs;
 		// Rows beyond either the story menus or the on-screen texts are skipped; the loop only
 		// indexes m_ChapterNums with i, so it must be at least as long as m_ProgressNums.
 		for (int i = 0; i < masterDatas.Count && i < m_ProgressNums.Length; i++) 

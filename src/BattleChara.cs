@@ -167,7 +167,7 @@ public class BattleChara : MonoBehaviour {
 	/// <param name="atkEff">　通常攻撃エフェクト</param>
 	/// <param name="crtAtkEff">　通常攻撃エフェクトのクリティカル時</param>
 	/// <param name="cardStandSpr">立ち絵スプライト</param>
-	public virtual void Init( bool isEmpty, long _nowHP, long maxHP, Sprite charaSpr, Sprite charaThumSpr, GameObject atkEff, GameObject crtAtkEff, Sprite cardStandSpr, GameObject cardSkillEff = null ) {
+	public virtual void Init( bool isEmpty, long _nowHP, long maxHP, Sprite charaSpr, Sprite charaThumSpr, GameObject atkEff = null, GameObject crtAtkEff = null, Sprite cardStandSpr = null, GameObject cardSkillEff = null ) {
 		m_IsEmpty = isEmpty;
 		m_CharaSpr = charaSpr;
 		m_CardStandSpr = cardStandSpr;
@@ -509,7 +509,7 @@ public class BattleChara : MonoBehaviour {
 	}
 
 	public void shakeForDamage( float shakeTime ) {
-		damageLocalShake.ExtendShakeTime12( shakeTime );
+		damageLocalShake.ExtendShakeTime1( shakeTime );
 	}
 
 	/// <summary>

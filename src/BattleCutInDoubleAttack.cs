@@ -281,7 +281,7 @@ public class BattleCutInDoubleAttack : BattleCutInBase
         m_CutInDoubleAttack02.disp(false);
 
         // Allied and enemy attackers use different animation clips.
-        if (this.m_ActorsTeamType == BattleConfig.BattleSide.ATTACK_CHARA)
+        if (this.m_ActorsTeamType == BattleConfig.BattleSide.Player)
         {
             //味方キャラ
             m_CutInDoubleAttack02.PlayAnim(
@@ -301,7 +301,7 @@ public class BattleCutInDoubleAttack : BattleCutInBase
 
         // When the battle log flag is set, the attack animation is paused and global time is
         // slowed to 0.30, so every later wait in this timeline runs under the slowed time scale.
-        if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.DPOJBPNBECG)
+        if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsActive)
         {
             m_CutInDoubleAttack02.Pause();
             GameTime.TimeScale = 0.30f;
@@ -352,7 +352,7 @@ public class BattleCutInDoubleAttack : BattleCutInBase
 
         // With the same flag set, the timeline ends here through the end callback alone. The
         // cut-ins, effects and characters stay shown, and End() is not called.
-        if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.DPOJBPNBECG)
+        if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsActive)
         {
             if (this.m_endCallback != null)
             {

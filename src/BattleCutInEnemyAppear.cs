@@ -59,7 +59,7 @@ public class BattleCutInEnemyAppear : BattleCutInBase
 	{
 		// In.
 		m_CutInChild.disp(false);
- 		SoundManager.PlaySE(SDCardSoundTable.SE.BATTLE_WAVE_IN, false);
+ 		SoundManager.PlaySE(SoundID.BATTLE.WAVE_IN, false);
 		bool end = false;
 		while (true) {
 			// 存在をさせるまで待機 or スキップ.

@@ -29,7 +29,7 @@ public class BattleCutInEnemyAttack : BattleCutInAttack
         if (m_Chara != null)
             m_Chara.Show(m_Face, Vector3.zero, m_Form, false);
 
-        if (m_VoiceType != CutInVoiceType.none)
+        if (m_VoiceType != BattleConfig.BattleEventType.None)
             UtilBattle.PlayVoice(m_VoiceType, m_CharaID, null);
 
         // Scale-in runs alongside the first slide without being awaited; both last 0.2s, so the

@@ -12,10 +12,35 @@ public partial class BattleCutInHeal : BattleCutInBase
     /// <summary>
     /// キャラを横へ移動させながらフェードアウトさせる処理
     /// </summary>
-    private sealed partial class CharaHideSequence
+    private sealed partial class CharaHideSequence : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal BattleCutInHeal Owner;
+        internal object Current;
+        internal bool Disposing;
+        internal int State;
+        private HealCallbacks Capture;
+
         public CharaHideSequence()
         {
+        }
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return Current;
+            }
+        }
+
+        public void Dispose()
+        {
+            Disposing = true;
+            State = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
         }
 
         public bool MoveNext()
@@ -170,6 +195,19 @@ public partial class BattleCutInHeal : BattleCutInBase
             // Forcing State to -1 makes every later MoveNext return false.
             Disposing = true;
             State = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return Current;
+            }
         }
 
         object IEnumerator<object>.Current

@@ -11,6 +11,10 @@ public partial class BattleCutInHeal : BattleCutInBase
   {
     private sealed partial class CharaViewCallbacks
     {
+      internal CharaBackHideSequence OwnerSequence;
+
+      internal GameObject CharaObject;
+
       /// <summary>
       /// Each alpha callback writes the same parent CanvasGroup, so whichever fade runs last sets
       /// the character's visibility. The numbered copies let separate tweens each hold their own
@@ -171,9 +175,23 @@ public partial class BattleCutInHeal : BattleCutInBase
     internal bool IsDisposing;
     internal int State;
 
+    internal void SetTextAreaAlphaInner(float alpha)
+    {
+      this.Owner.m_TextAreaGroup.alpha = alpha;
+    }
+
     internal void SetTextMaskAlpha2(float alpha)
     {
       this.Owner.m_TextMaskGroup.alpha = alpha;
+    }
+
+    object IEnumerator.Current
+    {
+      [DebuggerHidden]
+      get
+      {
+        return this.CurrentItem;
+      }
     }
 
     /// <summary>

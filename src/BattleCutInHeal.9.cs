@@ -5,8 +5,16 @@ using UnityEngine;
 using UnityEngine.UI; 
 public partial class BattleCutInHeal : BattleCutInBase
 {
-	private sealed partial class CloseTextAreaSequence : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class CloseTextAreaSequence
 	{
+		internal BattleCutInHeal Owner;
+
+		internal object CurrentItem;
+
+		internal bool IsDisposing;
+
+		internal int StateIndex;
+
 		public void Dispose13()
 		{
 			this.IsDisposing = true;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-public class BattleCutInHeal : BattleCutInBase
+public partial class BattleCutInHeal : BattleCutInBase
 {
 	[SerializeField]private CutInChild m_StartAnimCutInChild;
 
@@ -254,7 +254,7 @@ public class BattleCutInHeal : BattleCutInBase
 					break;
 
 				DispTextArea();
-				playVoice = StartCoroutine(PlayVoiceWait(BattleConfig.BattleEventType.Heal, m_CharaID));
+				playVoice = StartCoroutine(PlayVoiceWait(BattleConfig.BattleEventType.HealRequest, m_CharaID));
 				isStartAnimEnd = false;
 				m_StartAnimCutInChild.PlayAnim("open_story_count", 141f);
 				while (true)
@@ -274,7 +274,7 @@ public class BattleCutInHeal : BattleCutInBase
 				}
 
 
-				if (TutorialManager.IsValid())
+				if (SingletonMonoBehaviour<TutorialManager>.HasInstance)
 				{
 					SingletonMonoBehaviour<TutorialManager>.Instance.TutorialBattleDesc(TutorialManager.BattleDescType.AreaReward);
 				}
@@ -283,9 +283,10 @@ public class BattleCutInHeal : BattleCutInBase
 				// OnTap.
 				m_TapButton.interactable = false;
 				m_TapEnd = false;
-				// A left or right flick in either waiting loop refuses the heal and ends this
-				// timeline at once, skipping End(); the refusal path calls m_RejectHealCallback,
-				// which must be set in Initialize or RejectHeal will throw.
+				// A left or right flick in either waiting loop refuses the heal and hands the rest
+				// of this cut-in to RejectHealAction, which hides the chara and calls End(); the
+				// refusal path calls m_RejectHealCallback, which must be set in Initialize or
+				// RejectHeal will throw.
 				nowFlickReject = true;
 				while (m_TapEnd == false)
 				{
@@ -360,7 +361,7 @@ public class BattleCutInHeal : BattleCutInBase
 				// Stops a pending heal request voice so it cannot start after the thank-you voice.
 				if (playVoice != null)
 					StopCoroutine(playVoice);
-				UtilBattle.PlayVoice(BattleConfig.BattleEventType.AfterHeal_Thank, m_CharaID, null);
+				UtilBattle.PlayVoice(BattleConfig.BattleEventType.HealThanks, m_CharaID, null);
 
 				if (m_HealTHANKMsg != null)
 					ChangeMessage(m_HealTHANKMsg.FetchText());
@@ -410,7 +411,8 @@ public class BattleCutInHeal : BattleCutInBase
 	private IEnumerator RejectHealAction()
 	{
 		RejectHeal();
-		yield break;
+		yield return StartCoroutine(CharaBackHide());
+		End();
 	}
 
 	private void RejectHeal()
@@ -424,93 +426,17 @@ public class BattleCutInHeal : BattleCutInBase
 	/// <summary> キャラ表示終了 </summary>
 	private IEnumerator CharaHide()
 	{
-		// The slide-out and fade run only when the character renders through a render texture;
-		// otherwise nothing is hidden here.
-		if (m_Chara.IsRenderTexMode())
-		{
-			bool d_FinishRenderTex = false;
-			// Slides the character from x 667 to 960 over 0.7 seconds before its render texture
-			// image takes over.
-			this.StartCoroutine(UtilBattle.ChangeValue(667, 960, 0.7f, delegate (float num) {
-				RectTransform charaRectTran = m_Chara.GetComponent<RectTransform>();
-				charaRectTran.anchoredPosition3D = new Vector3(num, 0);
-			}, delegate () {
-				d_FinishRenderTex = true;
-			}));
-			while (true)
-			{
-				if (d_FinishRenderTex)
-					break;
-
-				yield return null;
-			}
-
-			bool isEndDelayB = false;
-			bool isEndDelayMove = false;
-			this.StartCoroutine(UtilBattle.ChangeValue(0.0f, 0.0f, 200.0f, 0.3f, delegate (float scale, float z) {
-				m_CharaRawImg.rectTransform.anchoredPosition3D = new Vector3(0, -180, z);
-				m_CharaRawImg.rectTransform.localScale = new Vector3(scale, scale, 1f);
-			}, delegate () {
-				isEndDelayMove = true;
-			}));
-
-			RenderTexture tex = m_Chara.GetRenderTex();
-			m_CharaRawImg.color = new Color(1.0f, 1.0f, 1.0f);
-			m_CharaRawImg.gameObject.SetActive(true);
-			m_CharaRawImg.texture = tex;
-			// Waits for both the 0.4 second counter and the 0.3 second move to finish before
-			// fading out.
-			while (true)
-			{
-				if (UtilBattle.Counter(0.4f, ref isEndDelayB))
-				{
-					isEndDelayB = true;
-				}
-
-				if (isEndDelayB && isEndDelayMove)
-				{
-					break;
-				}
-				yield return null;
-			}
-
-			// Alpha is reset to 0 first; the fade below then runs from 1 to 0 over 0.5 seconds.
-			m_CharaRawImg.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
-
-			bool isEndDelayTexEnd = false;
-			this.StartCoroutine(UtilBattle.ChangeValue(1.0f, 0.0f, 0.5f, delegate (float num) {
-				m_CharaRawImg.color = new Color(1.0f, 1.0f, 1.0f, num);
-			}, delegate () {
-				isEndDelayTexEnd = true;
-			}));
-			while (true)
-			{
-				if (isEndDelayTexEnd)
-					break;
-
-				yield return null;
-			}
-			// Passing null only hides the raw image; no object is destroyed.
-			HideCharaRenderTex(null);
-		}
-
-		yield break;
+		CharaHideSequence routine = new CharaHideSequence();
+		routine.Owner = this;
+		return routine;
 	}
 
 	/// <summary> キャラ表示(ダイル)終了 </summary>
 	private IEnumerator CharaBackHide()
 	{
-		if (m_Chara.IsRenderTexMode())
-		{
-			RenderTexture tex = m_Chara.GetRenderTex();
-			m_CharaRawImg.texture = tex;
-			m_CharaRawImg.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
-			m_CharaRawImg.gameObject.SetActive(true);
-			m_Chara.gameObject.SetActive(false);
-			HideCharaRenderTex(null);
-		}
-
-		yield break;
+		CharaBackHideSequence routine = new CharaBackHideSequence();
+		routine.host = this;
+		return routine;
 	}
 
 	private void HideCharaRenderTex(GameObject renderTexObj)

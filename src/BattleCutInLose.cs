@@ -40,6 +40,19 @@ public class BattleCutInLose : BattleCutInBase
 	{
 		base.Hide();
 	}
+
+	/// <summary>
+	/// 敗北表示を出したまま、次の操作へ移る
+	/// </summary>
+	public void ShowUI(System.Action endCallback)
+	{
+		this.gameObject.SetActive(true);
+		m_BGGroup.gameObject.SetActive(true);
+		if( endCallback != null )
+		{
+			endCallback();
+		}
+	}
 	
 	public override void Skip()
 	{
@@ -58,7 +71,7 @@ public class BattleCutInLose : BattleCutInBase
 		
 		m_BGGroup.gameObject.SetActive(true);
 		m_CutInChild.disp(false);
-		SoundManager.PlaySE(SoundManager.eSE.cutin_loose_1p, false);
+		SoundManager.PlaySE(SoundID.BATTLE.CUT_IN_LOSE, false);
 		
 		yield return UtilBattle.CreateWaitForSeconds(3f);
 		

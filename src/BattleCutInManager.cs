@@ -38,10 +38,10 @@ public class BattleCutInManager : SingletonMonoBehaviour<BattleCutInManager>
 	private BattleCutInEnemyAttack m_CutInEnemyAttack;
 	[Header( "勝利" )]
 	[SerializeField]
-	private BattleCutInBase m_CutInWin;
+	private BattleCutInWin m_CutInWin;
 	[SerializeField]
 	[Header( "敗北" )]
-	private BattleCutInBase m_CutInLose;
+	private BattleCutInLose m_CutInLose;
 	[Header( "スキル" )]
 	[SerializeField]
 	private BattleCutInPlayerSkill m_CutInPlayerSkill;
@@ -83,6 +83,11 @@ public class BattleCutInManager : SingletonMonoBehaviour<BattleCutInManager>
 	public BattleCutInBase cutInWin
 	{
 		get { return m_CutInWin; }
+	}
+
+	public BattleCutInLose cutInLose
+	{
+		get { return m_CutInLose; }
 	}
 
 	private void Start()

@@ -27,7 +27,7 @@ public class BattleCutInPlayerAttack : BattleCutInAttack
 	protected override IEnumerator TimeLine()
 	{
 		m_Chara.Show(m_Face, Vector3.zero, m_Form, false);
-		if (m_VoiceType != VoiceType.NONE)
+		if (m_VoiceType != BattleConfig.BattleEventType.None)
 		{
 			UtilBattle.PlayVoice(m_VoiceType, m_CharaID);
 		}
@@ -41,8 +41,8 @@ public class BattleCutInPlayerAttack : BattleCutInAttack
 		// Attack is not awaited, so the effect plays during the final 0.3s slide.
 		StartCoroutine(Attack(m_SoundNo));
 		yield return StartCoroutine(Move(m_MoveObj, new Vector3(-171.82f, -100.0f, 0.0f), new Vector3(-135.52f, -100.0f, 0.0f), 0.3f));
-		// When fleeing, control returns through the callback only, skipping Leave, Hide and End.
-		if (BattleManager.Instance.GetBattleLog.IsEscapeBattle)
+		// On the last attack, control returns through the callback only, skipping Leave, Hide and End.
+		if (BattleManager.Instance.GetBattleLog.IsActive)
 		{
 			if (m_endCallback != null)
 			{

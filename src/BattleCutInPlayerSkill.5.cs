@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// Cut-in for a player's skill. ExecutePlay starts executeContract in parallel, then runs the hit,
 /// shake, SE and hide-chara cues by elapsed time. Both paths can call End() and reset positions.
 /// </summary>
-public class BattleCutInPlayerSkill : BattleCutInBase
+public partial class BattleCutInPlayerSkill : BattleCutInBase
 {
 	//<! コントラクト実行演出
 	private IEnumerator executeContract(){

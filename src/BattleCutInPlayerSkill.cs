@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 //モンスターのスキル。プレイヤーにスキル
-public class BattleCutInPlayerSkill : BattleCutInBase
+public partial class BattleCutInPlayerSkill : BattleCutInBase
 {
 	#region SerializeFields
 
@@ -228,7 +228,7 @@ public class BattleCutInPlayerSkill : BattleCutInBase
             m_ComSkillEff.CharaImg.color = tmpColor;
         } ) );
 
-        SoundManager.PlaySE( (uint)Audio.Cue.BTL_SE_CL_1018 , true);
+        SoundManager.PlaySE( SoundID.BATTLE.BTL_SE_CL_1018 , true);
 
         //スキル名の表示待ち
         yield return UtilBattle.CreateWaitForSeconds(0.366f);
@@ -247,7 +247,7 @@ public class BattleCutInPlayerSkill : BattleCutInBase
 
         yield return UtilBattle.CreateWaitForSeconds(0.201f);
 
-		SoundManager.PlaySE( (uint)Audio.Cue.BTL_SE_CL_1005 , false);
+		SoundManager.PlaySE( SoundID.BATTLE.BTL_SE_CL_1005 , false);
 
 		m_IconSkillEff.SetActive(false);
         m_ComSkillEff.disp(true);
@@ -258,11 +258,11 @@ public class BattleCutInPlayerSkill : BattleCutInBase
         {
             if (m_SkillType == BattleConfig.ActionKind.EnemyAttack || m_SkillType == BattleConfig.ActionKind.PlayerBuff) {
 
-                UtilBattle.PlayVoice( BattleConfig.BattleEventType.cmn_skill , m_CharaID );
+                UtilBattle.PlayVoice( BattleConfig.BattleEventType.SkillBuff , m_CharaID );
 
             } else if (m_SkillType == BattleConfig.ActionKind.PlayerAttack || m_SkillType == BattleConfig.ActionKind.EnemyBuff) {
 
-                UtilBattle.PlayVoice( BattleConfig.BattleEventType.cut_in , m_CharaID );
+                UtilBattle.PlayVoice( BattleConfig.BattleEventType.SkillAtk , m_CharaID );
 
             }
 
@@ -338,9 +338,9 @@ public class BattleCutInPlayerSkill : BattleCutInBase
             if (nowtime >= mc_SkillEff.m_EndTime)
             {
                 //スキル最後のダメージ後停止
-                if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsSkip())
+                if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsActive)
                 {
-                    // While the battle log is skipping, the time scale changes once the skill
+                    // On the last attack of the battle, the time scale changes once the skill
                     // effect's end time is reached.
                     GameTime.TimeScale = 0.792f;
                 }
@@ -349,14 +349,14 @@ public class BattleCutInPlayerSkill : BattleCutInBase
             }
         }
 
-        // This loop keeps the hide check running until HideCharaTime. When skipping, it invokes
-        // the end callback and leaves early, without hiding the effects, calling End or resetting
-        // positions.
+        // This loop keeps the hide check running until HideCharaTime. On the last attack, it
+        // invokes the end callback and leaves early, without hiding the effects, calling End or
+        // resetting positions.
         while (true)
         {
 			if (nowtime >= mc_SkillEff.HideCharaTime) {
 
-                if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsSkip())
+                if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsActive)
                 {
                     if (m_endCallback != null)
                     {
@@ -487,7 +487,7 @@ public class BattleCutInPlayerSkill : BattleCutInBase
 
     private void CheckHideChara(float nowtime , float hideTime )
     {
-        if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.m_SkipFlag )
+        if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsActive )
         {
             return;
         }

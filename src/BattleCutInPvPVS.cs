@@ -46,8 +46,8 @@ public class BattleCutInPvPVS : BattleCutInBase
 			int		face = (int)hash["chara_face"];
 
 			UtilBattle.AttachObject(m_Chara.gameObject, m_CutInChild.CharaImgs[0].transform );
-			m_Chara.transform.setScale(0.65f, 0.65f, 1f);
-			m_Chara.transform.setLocalPosition(-40, 250f, 1f);
+			m_Chara.transform.SetLocalScale(0.65f, 0.65f, 1f);
+			m_Chara.transform.SetLocalPosition(-40, 250f, 1f);
 			m_Chara.SetForm(form);
 			m_Chara.SetFace(face);
 
@@ -64,8 +64,8 @@ public class BattleCutInPvPVS : BattleCutInBase
 			int		face = (int)hash["vsChara_face"];
 
 			UtilBattle.AttachStoryCharaObject(m_Chara.gameObject, m_CutInChild.CharaImgs[1].transform );
-			m_Chara.transform.setScale(0.65f, 0.65f, 1f);
-			m_Chara.transform.setLocalPosition(40, 300f, 1f);
+			m_Chara.transform.SetLocalScale(0.65f, 0.65f, 1f);
+			m_Chara.transform.SetLocalPosition(40, 300f, 1f);
 			m_Chara.SetForm(form);
 			m_Chara.SetFace(face);
 
@@ -93,10 +93,10 @@ public class BattleCutInPvPVS : BattleCutInBase
 		// about 0.83s.
 		yield return new WaitForSeconds( 0.5f );
 
-		SoundManager.PlaySE( (int)SoundCueID.BE_CUTIN_1P_APPER );
+		SoundManager.PlaySE( SoundID.BATTLE.CUT_IN_1P_APPEAR );
 		yield return new WaitForSeconds( 0.33f );
 
-		SoundManager.PlaySE( (int)SoundCueID.BE_CUTIN_VS_BEGIN_APPER );
+		SoundManager.PlaySE( SoundID.BATTLE.CUT_IN_VS_BEGIN_APPEAR );
 		bool	animFinished = false;
 		while( animFinished == false ){
 			animFinished = AnimCheckEnd();

@@ -214,7 +214,7 @@ public class BattleDeck : MonoBehaviour
 
 		for (int i = 0; i < m_DeckObjList.Count; i++)
       	{
-			if (i == m_Page.CurrentIndex)
+			if (i == m_Page.CurrentPage)
 			{
 				m_DeckObjList[i].InitMinFriend(data, cardList, (uint mstCardId, uint cardUserId) =>
 					{
@@ -308,7 +308,7 @@ public class BattleDeck : MonoBehaviour
 		m_Page.ShiftPage(shift);
 		if(m_FlickCallback != null)
 		{
-			m_FlickCallback(m_Page.CurrentIndex);
+			m_FlickCallback(m_Page.CurrentPage);
 		}
 	}
 
@@ -341,7 +341,7 @@ public class BattleDeck : MonoBehaviour
 	public void MovePage(int index, bool isPlayse)
 	{
 		// Moving to the current page does nothing: no sound and no callback.
-		if (m_Page.CurrentIndex == index)
+		if (m_Page.CurrentPage == index)
 		{
 			return;
 		}
@@ -376,7 +376,7 @@ public class BattleDeck : MonoBehaviour
 		m_Page.ShiftPage(shift);
 		if (m_FlickCallback != null)
 		{
-			m_FlickCallback(m_Page.CurrentIndex);
+			m_FlickCallback(m_Page.CurrentPage);
 		}
 	}
 

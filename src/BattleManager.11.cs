@@ -54,7 +54,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 
 		// The jingle starts in the same frame as the cut-in.
 		SoundManager.PlayJingle(3);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.JOKER_ADD_FAIL, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		// Polls once per frame, so OnComplete fires at the earliest one frame after the callback
 		// sets the flag.
 		while (noEffect)
@@ -94,7 +94,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		CutInParams.Add("currentActivity", IsStoryCutIn);
 
 		SoundManager.PlayJingle(3);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.ANOTHER_POINT, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		while (noEffect)
 		{
 			yield return null;
@@ -168,7 +168,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		CutInParams.Add("coop_point_24", IsStoryCutIn);
 
 		SoundManager.PlayJingle(0);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.JOKER_ADD_CHOICE, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		while (noEffect)
 		{
 			yield return null;
@@ -205,7 +205,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		CutInParams.Add("new", IsStoryCutIn);
 
 		SoundManager.PlayJingle(4);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.COUNTER_SHADOW, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		while (noEffect)
 		{
 			yield return null;
@@ -242,7 +242,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		CutInParams.Add("PopupTakeOver", IsStoryCutIn);
 
 		SoundManager.PlayJingle(0);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.ANOTHER_SHADOW, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		while (noEffect)
 		{
 			yield return null;
@@ -279,7 +279,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		CutInParams.Add("deckID", IsStoryCutIn);
 
 		SoundManager.PlayJingle(7);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.DRIVE_SKILL, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		while (noEffect)
 		{
 			yield return null;
@@ -316,7 +316,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		CutInParams.Add("Enter", IsStoryCutIn);
 
 		SoundManager.PlayJingle(7);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.ESCORT_SKILL, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		while (noEffect)
 		{
 			yield return null;
@@ -355,7 +355,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		CutInParams.Add(",", IsStoryCutIn);
 
 		SoundManager.PlayJingle(2);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.POWER_BOOST_SKILL, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		while (noEffect)
 		{
 			yield return null;
@@ -395,7 +395,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		CutInParams.Add("mstCardId", IsStoryCutIn);
 
 		SoundManager.PlayJingle(8);
-		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.GAUGE_SKILL, CutInParams, () => noEffect = false);
+		BattleCutInManager.Instance.StartCutIn(BattleCutInManager.CutInType.PlayerSkill, CutInParams, () => noEffect = false);
 		while (noEffect)
 		{
 			yield return null;

@@ -8,6 +8,33 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {
 	private sealed partial class AllWinEnumerator : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal BattleManager owner;
+
+		internal bool IsStoryCutIn;
+
+		internal Action OnComplete;
+
+		internal Hashtable CutInParams;
+
+		private object current;
+
+		private bool IsDisposing;
+
+		private int state;
+
+		private BattlePlayer player;
+
+		private BattleManager.AllWinEnumerator.CutInContext context;
+
+		object IEnumerator<object>.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return this.current;
+			}
+		}
+
 		object IEnumerator.Current
 		{
 			[DebuggerHidden]
@@ -154,6 +181,64 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		public void Reset()
 		{
 			throw new NotSupportedException();
+		}
+
+		object IEnumerator<object>.Current
+		{
+			[DebuggerHidden]
+			get
+			{
+				return this.CurrentValue;
+			}
+		}
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			this.IsDisposing = true;
+			this.StateIndex = -1;
+		}
+
+		/// <summary>
+		/// Fades the enemy UI out and yields one frame at a time until the fade callback runs.
+		/// </summary>
+		public bool MoveNext()
+		{
+			int currentState = this.StateIndex;
+			this.StateIndex = -1;
+			switch (currentState)
+			{
+			case 0:
+				this.Owner.m_BattleUIMgr.InitMove();
+				this.fadeContext = new BattleManager.FadeOutCoroutine.FadeOutEnemyContext();
+				this.fadeContext.isContinue = true;
+				this.Owner.m_BattleUIMgr.FadeOutEnemy(new Action(this.fadeContext.EndFade), this.Owner.m_IsSkip);
+				break;
+			case 1:
+				if (!this.fadeContext.isContinue)
+				{
+					return false;
+				}
+				break;
+			default:
+				return false;
+			}
+			this.CurrentValue = null;
+			if (!this.IsDisposing)
+			{
+				this.StateIndex = 1;
+			}
+			return true;
+		}
+
+		private sealed class FadeOutEnemyContext
+		{
+			internal bool isContinue;
+
+			internal void EndFade()
+			{
+				this.isContinue = false;
+			}
 		}
 	}
 }

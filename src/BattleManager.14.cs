@@ -2,11 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using KCV;
-using KCV.Battle;
-using KCV.PortBox;
-using KCV.Utils;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -15,6 +10,25 @@ using Random = System.Random;
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
     private sealed partial class EnemyEntranceEnumerator : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal BattleManager Owner;
+
+        internal object CurrentValue;
+
+        internal bool IsDisposing;
+
+        internal int StateIndex;
+
+        private BattleManager.EnemyEntranceEnumerator.EntranceFlag entrance;
+
+        object IEnumerator<object>.Current
+        {
+            [DebuggerHidden]
+            get
+            {
+                return this.CurrentValue;
+            }
+        }
+
         /// <summary>
         /// Ends the sequence in the same way as Dispose. Any later advance returns false.
         /// </summary>

@@ -66,9 +66,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult02(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            // Uses LMGJNCPPAAL in place of TutorialProcessRun. Otherwise the steps match
-            // HandleResult01.
-            TutorialManager.LMGJNCPPAAL();
+            // Same steps as HandleResult01.
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -108,7 +107,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult07(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -116,7 +115,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult08(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -148,7 +147,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult12(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -164,7 +163,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult14(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -180,7 +179,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult16(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -188,7 +187,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult17(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -204,7 +203,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult19(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -236,7 +235,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult23(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -252,7 +251,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult25(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -276,7 +275,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult28(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -284,7 +283,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult29(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -300,7 +299,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         }
         internal void HandleResult31(object response) {
             owner.m_ResultData = new EventDataResponse(response);
-            TutorialManager.LMGJNCPPAAL();
+            TutorialManager.TutorialProcessRun();
             if ((object)onResultReady != null) {
                 onResultReady();
             }
@@ -334,7 +333,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
                 this.CallbackContext.ParameterTable = new System.Collections.Hashtable();
                 // Yielding the Coroutine makes the caller wait for this load. The
                 // AddWhiteoutRaidParams callback runs before step 1 is resumed.
-                this.CurrentValue = Owner.StartCoroutine(SpriteLoader.PIAKGHFNBMP(Owner.m_ResultData.RaidBossData.AHLGDBJONCH, new Action<ulong, AssetHandle, UnityEngine.Sprite>(this.CallbackContext.AddWhiteoutRaidParams)));
+                this.CurrentValue = Owner.StartCoroutine(SpriteLoader.PIAKGHFNBMP(Owner.m_ResultData.RaidBossData.RaidImageId, new Action<ulong, AssetHandle, UnityEngine.Sprite>(this.CallbackContext.AddWhiteoutRaidParams)));
                 // The next state is stored only while not suspended. After Dispose the routine
                 // stays at -1 and ends on the next call.
                 if (!this.IsSuspended) {
@@ -344,10 +343,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
             case 1U:
                 // Only the value 1 takes the two-sprite path. Every other value, including 0, goes
                 // straight to the normal raid cut-in with just the first sprite's parameters.
-                if (Owner.m_ResultData.RaidBossData.LDIMPGGLPEE == 1) {
+                if (Owner.m_ResultData.RaidBossData.BossType == 1) {
                     // The second sprite is loaded into the same table, so the evolved cut-in in
                     // step 2 sees the entries from both loads.
-                    this.CurrentValue = Owner.StartCoroutine(SpriteLoader.PIAKGHFNBMP(Owner.m_ResultData.RaidBossData.BOPAKPPIMAC, new Action<ulong, AssetHandle, UnityEngine.Sprite>(this.CallbackContext.OnResourceLoaded13)));
+                    this.CurrentValue = Owner.StartCoroutine(SpriteLoader.PIAKGHFNBMP(Owner.m_ResultData.RaidBossData.BossImageId, new Action<ulong, AssetHandle, UnityEngine.Sprite>(this.CallbackContext.OnResourceLoaded13)));
                     if (!this.IsSuspended) {
                         this.State = (2);
                     }

@@ -8,10 +8,23 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     {
         private sealed partial class LoadCallbackContext
         {
+            internal BattleManager.LoadRoutine Routine;
+
+            internal System.Collections.Hashtable ParameterTable;
+
+            /// <summary>
+            /// Records the key and adds the evolved boss sprite for the EvoRaidAppear cut-in.
+            /// </summary>
+            internal void OnResourceLoaded13(ulong resourceKey, AssetHandle handle, Sprite sprite)
+            {
+                Routine.Owner.m_EnemyResKeyList.Add(resourceKey);
+                ParameterTable.Add("evo_raid_spr", sprite);
+            }
+
             /// <summary>
             /// Each Add*Params method runs as a load callback for one sprite. It records the
             /// resource key first, so the key is on the release list even if a later Add throws.
-            /// ParameterTable is a Dictionary, so Add throws ArgumentException on a duplicate key.
+            /// ParameterTable is a Hashtable, so Add throws ArgumentException on a duplicate key.
             /// Running the same callback twice against one table fails on the second run, after the
             /// key has already been appended again.
             /// </summary>
@@ -25,7 +38,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 ParameterTable.Add("mstPvpID", sprite);
                 // The value is computed when the sprite arrives, not when the result screen reads
                 // it. Any later change to m_ResultData is not reflected here.
-                ParameterTable.Add("gachaListParam", Routine.Owner.m_ResultData.CFIFEBDMEJN.OBJBCDENHFA());
+                ParameterTable.Add("gachaListParam", Routine.Owner.m_ResultData.RaidBossData.BossId);
             }
 
             /// <summary>
@@ -36,7 +49,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 Routine.Owner.m_EnemyResKeyList.Add(resourceKey);
                 ParameterTable.Add("common_week_sunday", sprite);
-                ParameterTable.Add("maxCount", Routine.Owner.m_ResultData.CFIFEBDMEJN.OMMNMEMFDKE());
+                ParameterTable.Add("maxCount", Routine.Owner.m_ResultData.RaidBossData.RaidImageId);
             }
 
             /// <summary>
@@ -47,7 +60,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 Routine.Owner.m_EnemyResKeyList.Add(resourceKey);
                 ParameterTable.Add("battle/battleContinue", sprite);
-                ParameterTable.Add("appVersion", Routine.Owner.m_ResultData.CFMDDJOHHGI().OMMNMEMFDKE());
+                ParameterTable.Add("appVersion", Routine.Owner.m_ResultData.RaidBossData.RaidImageId);
             }
 
             /// <summary>
@@ -117,7 +130,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 Routine.Owner.m_EnemyResKeyList.Add(resourceKey);
                 ParameterTable.Add("mst_main_story", sprite);
-                ParameterTable.Add(")", Routine.Owner.m_ResultData.CFIFEBDMEJN.DLLGABKANGF());
+                ParameterTable.Add(")", Routine.Owner.m_ResultData.RaidBossData.BossImageId);
             }
 
             internal void SetStateThreeAlt()
@@ -153,7 +166,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 Routine.Owner.m_EnemyResKeyList.Add(resourceKey);
                 ParameterTable.Add("_MainTex", sprite);
-                ParameterTable.Add("PopupBattleHelpSelect", Routine.Owner.m_ResultData.CFIFEBDMEJN.BLALCHGNCLN());
+                ParameterTable.Add("PopupBattleHelpSelect", Routine.Owner.m_ResultData.RaidBossData.BossType);
             }
 
             internal void SetStateEightAgain()
@@ -230,7 +243,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 Routine.Owner.m_EnemyResKeyList.Add(resourceKey);
                 ParameterTable.Add("start", sprite);
-                ParameterTable.Add("back_menu", Routine.Owner.m_ResultData.CFMDDJOHHGI().LDIMPGGLPEE);
+                ParameterTable.Add("back_menu", Routine.Owner.m_ResultData.RaidBossData.BossType);
             }
 
             internal void SetStateEightFourth()
@@ -346,9 +359,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             // The parameter is added after resources are released. If this Add throws, the manager
             // is left released and no scene change is requested.
             SceneParameters.Add("bv_", Argument);
-            // This path goes through HHMAKJKMGKN rather than LoadScene. The two are
-            // interchangeable only as far as this call site shows.
-            UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneParameters, false);
+                        UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, false);
         }
 
         internal void LoadDownloadScreen()
@@ -390,7 +401,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("chara_form", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Length, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.Length, SceneParameters, true);
         }
 
         internal void OpenScene8()
@@ -398,7 +409,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("RenderRawImage", Argument);
-            UnitySceneManager.LoadScene(SceneName.Home, SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, false);
         }
 
         internal void OpenTitleScene()
@@ -430,7 +441,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("coop_ranking_title", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Title, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.Title, SceneParameters, true);
         }
 
         internal void ReplaceWithScene8()
@@ -438,7 +449,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("battle_menu_title", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Home, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, true);
         }
 
         internal void ReplaceWithBootScene()
@@ -446,7 +457,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("billing_untreated_finish_message", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Boot, SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.Boot, SceneParameters, false);
         }
 
         internal void OpenMainMenuScene()
@@ -470,7 +481,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("message", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Home, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, true);
         }
 
         internal void ReplaceWithRaidRewardScene()
@@ -478,7 +489,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("eventRaid/receiveReward", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Home, SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, false);
         }
 
         internal void ReplaceWithMainMenuScene()
@@ -486,7 +497,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("skinshipPoint1", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, true);
         }
 
         internal void OpenBootSceneForHelpList()
@@ -510,7 +521,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("skinshipPoint1", Argument);
-            UnitySceneManager.LoadScene(SceneName.Home, SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, false);
         }
 
         internal void ReplaceWithScene8Desc()
@@ -518,7 +529,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("chara_desc", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Home, SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, false);
         }
 
         internal void OpenDownloadForLoginBonus()
@@ -534,7 +545,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("type", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Boot, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, SceneParameters, true);
         }
 
         internal void ReplaceWithBattleScene()
@@ -542,7 +553,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("mstCorrelationID", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.Battle, SceneParameters, true);
         }
 
         internal void OpenBootSceneForRules()
@@ -558,7 +569,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("battle_result_eventpoint_title", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.MainMenu, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, true);
         }
 
         internal void OpenBattleSceneForCardEdit()
@@ -582,7 +593,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add(",", Argument);
-            UnitySceneManager.LoadScene(SceneName.Home, SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, false);
         }
 
         internal void OpenDownloadForCardIds()
@@ -608,7 +619,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("SETimeline", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, SceneParameters, false);
         }
 
         internal void ReplaceWithBattleForTutorial()
@@ -616,7 +627,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneParameters.Add("tutorial/questList", Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Battle, SceneParameters, true);
+            UnitySceneManager.LoadScene(SceneName.Battle, SceneParameters, true);
         }
     }
 }

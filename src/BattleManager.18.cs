@@ -35,15 +35,14 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         }
 
         /// <summary>
-        /// Uses HHMAKJKMGKN rather than LoadScene for the title, with false as the last flag; the
-        /// release steps before it are the same.
+        /// Loads the title with false as the last flag; the release steps before it are the same.
         /// </summary>
         internal void ReloadTitle()
         {
             this.Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             this.SceneParameters.Add("profile_name_change_popup_invalid_length", this.Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Title, this.SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.Title, this.SceneParameters, false);
         }
 
         /// <summary>
@@ -55,7 +54,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             this.Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             this.SceneParameters.Add("userItemDataList", this.Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Story, this.SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.Story, this.SceneParameters, false);
         }
 
         internal void LoadLengthScene()
@@ -75,7 +74,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             this.Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             this.SceneParameters.Add("com_symbol_{0}", this.Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.Story, this.SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.Story, this.SceneParameters, false);
         }
 
         /// <summary>
@@ -94,12 +93,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             this.Manager.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             this.SceneParameters.Add("areaID", this.Argument);
-            UnitySceneManager.HHMAKJKMGKN(SceneName.TestIphone5MainMenu, this.SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, this.SceneParameters, false);
         }
 
         /// <summary>
-        /// Loads the story scene through LoadScene instead of HHMAKJKMGKN, with the argument under
-        /// "DebugCommand".
+        /// Loads the story scene with the argument under "DebugCommand".
         /// </summary>
         internal void LoadStoryDebug()
         {
@@ -426,6 +424,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         Start,
         Wait,
         End,
+        Play,
+        Pause,
+        Result,
+        Retire,
     }
 
     /// <summary>

@@ -1035,8 +1035,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         // With an unknown battle type url stays empty, and the request is still made.
         Api.Request(url, requestHash, (object result) =>
         {
-            // The user's result is stored in the shared array and also kept as m_ResultData, which
-            // ModeResult checks.
+            // The user's result is kept as m_ResultData, which ModeResult checks.
             m_ResultData = new EventDataResponse(result);
 
             CheckAFEvent(m_ResultData);
@@ -1189,8 +1188,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         switch (m_ModeState)
         {
         case ModeState.Start:
-            // Moving to Wait first makes sure RaidLoad starts only once. Nothing in this method
-            // moves the state on to End.
+            // Moving to Wait first makes sure RaidLoad starts only once. The raid cut-in's end
+            // callback moves the state on to End.
             m_ModeState = ModeState.Wait;
             SoundManager.StopBGM(false);
 
@@ -1211,8 +1210,18 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     /// </summary>
     private IEnumerator RaidLoad()
     {
-        // アニメーションを入れる
-        UIManager.getInstance().showAndPlayAnimation( UIManager.CK.RAID_LOADING );
-        yield return new WaitForSeconds( 2.0f );
+        // レイドボスの画像を読み込んで出現カットインを出す
+        LoadRoutine routine = new LoadRoutine();
+        routine.Owner = this;
+        return routine;
+    }
+
+    /// <summary>
+    /// レイドボス出現カットインのホワイトアウト開始時に、レイドボス画面へ遷移する
+    /// </summary>
+    private void WhiteoutStart()
+    {
+        Dictionary<string, object> param = new Dictionary<string, object> { { "id", m_ResultData.RaidBossData.BossId }, { "bgm_play", false } };
+        LoadMenuSceneAndAllReleaseResource(ScreenId.MenuCoopRaid, param);
     }
 }

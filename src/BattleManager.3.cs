@@ -13,7 +13,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	{
 		// キャラクターの読み込み
 		var count = 0;
-		// Player and PvP arrays are sized to s_READONLY_CHARA_MAX, so MFMKHNGIGBL and OMOHCIMANIH
+		// Player and PvP arrays are sized to s_READONLY_CHARA_MAX, so FirstWaveEnemies and EnemyCards
 		// must never hold more entries than that, or the indexed stores go out of range.
 		m_CharaObjList = new StoryChara[BattleConfig.s_READONLY_CHARA_MAX];
 		m_CharaThumSprList = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
@@ -33,18 +33,18 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		m_PvPEnemyCardStandSprList = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
 		m_PvPEnemyCardSprList = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
 		// One background slot per wave, indexed by the wave loop below.
-		m_BgSprList = new Sprite[m_battleData.EFBBIPJBHPD.Count];
-		for (var losingNum = 0; losingNum < m_battleData.MFMKHNGIGBL.Count; losingNum++)
+		m_BgSprList = new Sprite[m_battleData.Waves.Count];
+		for (var losingNum = 0; losingNum < m_battleData.FirstWaveEnemies.Count; losingNum++)
 		{
 			// キャラクターのモデルとか諸々をセット
-			var chara = m_battleData.MFMKHNGIGBL[losingNum];
-			// A null slot still keeps its index, so the arrays stay aligned with MFMKHNGIGBL
+			var chara = m_battleData.FirstWaveEnemies[losingNum];
+			// A null slot still keeps its index, so the arrays stay aligned with FirstWaveEnemies
 			// positions.
 			if (chara != null)
 			{
 				// キャラクターのモデルにマテリアルとか付け足す
 				count++;
-				LoadStoryChara(chara.UnitInfo.ILFALCEBGMA, chara.UnitInfo.BFPKIFBLPGK, losingNum, m_CharaObjList, () =>
+				LoadStoryChara(chara.UnitInfo.CharaId, chara.UnitInfo.CharaName, losingNum, m_CharaObjList, () =>
 				{
 					count--;
 				});
@@ -91,19 +91,19 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				count++;
 				// Normal and critical attack effects use the same type but fill separate arrays,
 				// picked by the bool flag.
-				UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, chara.CardType.CAPJHPGGPKE, false, losingNum, m_CharaAtkEffList, m_CharaCardResKeyList, () =>
+				UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, chara.CardType.AttackType, false, losingNum, m_CharaAtkEffList, m_CharaCardResKeyList, () =>
 				{
 					count--;
 				});
 				//味方キャラ攻撃エフェクト読み込み        
 				count++;
-				UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, chara.CardType.CAPJHPGGPKE, true, losingNum, m_CharaCrtAtkEffList, m_CharaCardResKeyList, () =>
+				UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, chara.CardType.AttackType, true, losingNum, m_CharaCrtAtkEffList, m_CharaCardResKeyList, () =>
 				{
 					count--;
 				});
 				//味方キャラ必殺技読み込み
 				count++;
-				UtilBattle.LoadCardSkillEffect(this, chara.CardType.MGBAJCPJNDD, losingNum, m_CharaCardSkillEffList, m_CharaResKeyList, () =>
+				UtilBattle.LoadCardSkillEffect(this, chara.CardType.SkillEffectId, losingNum, m_CharaCardSkillEffList, m_CharaResKeyList, () =>
 				{
 					count--;
 				});
@@ -123,11 +123,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			}
 		}
 		//背景とか敵キャラ読み込み
-		for (var wave = 0; wave < m_battleData.EFBBIPJBHPD.Count; wave++)
+		for (var wave = 0; wave < m_battleData.Waves.Count; wave++)
 		{
 			//背景
 			count++;// background
-			UtilBattle.LoadBG(this, m_battleData.EFBBIPJBHPD[wave].NJPBFNAFHBI, wave, m_BgSprList, m_ResKeyList, () =>
+			UtilBattle.LoadBG(this, m_battleData.Waves[wave].BackgroundId, wave, m_BgSprList, m_ResKeyList, () =>
 			{
 				count--;
 			});
@@ -138,10 +138,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			while (count > 0);
 			// Normal and co-op battles append one enemy array per wave, so m_EnemySprList is
 			// indexed by wave; PvP adds nothing to these lists.
-			if (m_BattleType == BattleType.NormalBattle)
+			if (m_BattleType == BattleType.StageBattle)
 			{
 				//敵キャラセット
-				var enemyDatas = m_battleData.EFBBIPJBHPD[wave].IDILCJFICPE;
+				var enemyDatas = m_battleData.Waves[wave].EnemyDataList;
 				UnityEngine.Sprite[] newEnemyModel = new UnityEngine.Sprite[enemyDatas.Count];
 				UnityEngine.Sprite[] newEnemyThumSprList = new UnityEngine.Sprite[enemyDatas.Count];
 				UnityEngine.GameObject[] newEnemyAtkEff = new UnityEngine.GameObject[enemyDatas.Count];
@@ -189,12 +189,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				// Always reads wave 0, so on a second wave the same enemies are loaded again into
 				// the same slots.
-				for (var enemyNum = 0; enemyNum < m_battleData.EFBBIPJBHPD[0].OMOHCIMANIH.Count; enemyNum++)
+				for (var enemyNum = 0; enemyNum < m_battleData.Waves[0].EnemyCards.Count; enemyNum++)
 				{
 					//敵キャラセット
 					//PvPはキャラクター表示数がwave１で固定な為、一度取得すればその後は読み込む必要がない
 					//そのため、完全にデータもObject本体も全て破棄して初回読み込みをする
-					var enemy = m_battleData.EFBBIPJBHPD[0].OMOHCIMANIH[enemyNum];
+					var enemy = m_battleData.Waves[0].EnemyCards[enemyNum];
 					if (enemy != null)
 					{
 						// Seven callbacks follow; keep this number equal to the number of loads
@@ -202,7 +202,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 						count += 7;// char model, thumb, card, char atk, char atk crit, char unique skill, char stand
 
 						// キャラクターのモデルにマテリアルとか付け足す
-						LoadStoryChara(enemy.UnitInfo.ILFALCEBGMA, enemy.UnitInfo.BFPKIFBLPGK, enemyNum, m_PvPEnemyCharaObjList, () =>
+						LoadStoryChara(enemy.UnitInfo.CharaId, enemy.UnitInfo.CharaName, enemyNum, m_PvPEnemyCharaObjList, () =>
 						{
 							count--;
 						});
@@ -219,17 +219,17 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 							count--;
 						});
 						//敵キャラ攻撃エフェクト読み込み
-						UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.PvPEnemy, enemy.CardType.CAPJHPGGPKE, false, enemyNum, m_PvPEnemyAtkEffList, m_EnemyResKeyList, () =>
+						UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.PvPEnemy, enemy.CardType.AttackType, false, enemyNum, m_PvPEnemyAtkEffList, m_EnemyResKeyList, () =>
 						{
 							count--;
 						});
 						//敵キャラ攻撃エフェクト読み込み        
-						UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.PvPEnemy, enemy.CardType.CAPJHPGGPKE, true, enemyNum, m_PvPEnemyCrtAtkEffList, m_EnemyResKeyList, () =>
+						UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.PvPEnemy, enemy.CardType.AttackType, true, enemyNum, m_PvPEnemyCrtAtkEffList, m_EnemyResKeyList, () =>
 						{
 							count--;
 						});
 						//敵キャラ必殺技読み込み
-						UtilBattle.LoadPvPEnemyCardSkillEffect(this, enemy.CardType.MGBAJCPJNDD, enemyNum, m_PvPEnemyCardSkillEffList, m_EnemyResKeyList, () =>
+						UtilBattle.LoadPvPEnemyCardSkillEffect(this, enemy.CardType.SkillEffectId, enemyNum, m_PvPEnemyCardSkillEffList, m_EnemyResKeyList, () =>
 						{
 							count--;
 						});
@@ -259,7 +259,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			else if (m_BattleType == BattleType.CoopBattle)
 			{
 				//敵キャラセット
-				var enemyDatas = m_battleData.EFBBIPJBHPD[wave].IDILCJFICPE;
+				var enemyDatas = m_battleData.Waves[wave].EnemyDataList;
 				UnityEngine.Sprite[] newEnemyModel = new UnityEngine.Sprite[enemyDatas.Count];
 				UnityEngine.Sprite[] newEnemyThumSprList = new UnityEngine.Sprite[enemyDatas.Count];
 				UnityEngine.GameObject[] newEnemyAtkEff = new UnityEngine.GameObject[enemyDatas.Count];

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using ZalnoviaEnc;
 
 
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
@@ -36,10 +35,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		this.m_PvPEnemyCardStandSprList = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
 		this.m_PvPEnemyCardSprList = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
 		// One background slot per wave, indexed by wave number.
-		this.m_BgSprList = new Sprite[this.m_battleData.EFBBIPJBHPD.Count];
-		for (int i = 0; i < this.m_battleData.CFBGBCDOOLN().Count; i++)
+		this.m_BgSprList = new Sprite[this.m_battleData.Waves.Count];
+		for (int i = 0; i < this.m_battleData.GetFirstWaveEnemies().Count; i++)
 		{
-			UnitCardRecord chara = this.m_battleData.CFBGBCDOOLN()[i];
+			UnitCardRecord chara = this.m_battleData.GetFirstWaveEnemies()[i];
 			// An empty party slot keeps null entries so later lookups by slot index still line up.
 			if (chara == null)
 			{
@@ -52,7 +51,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			else
 			{
 				step++;
-				this.LoadStoryChara(chara.GetUnitInfoSnapshot().ECJCCJKNHDJ(), chara.GetUnitInfoCopy().BFPKIFBLPGK, i, this.m_CharaObjList, delegate
+				this.LoadStoryChara(chara.UnitInfo.GetCharaId(), chara.UnitInfo.CharaName, i, this.m_CharaObjList, delegate
 				{
 					step--;
 				});
@@ -63,12 +62,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 					yield return null;
 				}
 				step++;
-				UtilBattle.LoadCharaThum(this, chara.GetCardIdValue(), i, this.m_CharaThumSprList, this.m_CharaResKeyList, delegate
+				UtilBattle.LoadCharaThum(this, chara.CardId, i, this.m_CharaThumSprList, this.m_CharaResKeyList, delegate
 				{
 					step--;
 				});
 				step++;
-				UtilBattle.LoadCharaCard(this, chara.GetCardIdValue(), i, this.m_CharaCardSprList, this.m_CharaCardResKeyList, delegate
+				UtilBattle.LoadCharaCard(this, chara.CardId, i, this.m_CharaCardSprList, this.m_CharaCardResKeyList, delegate
 				{
 					step--;
 				});
@@ -78,7 +77,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 					yield return null;
 				}
 				step++;
-				UtilBattle.LoadCardStand(this, chara.GetCardIdCurrent(), i, this.m_CardStandSprList, this.m_CharaCardResKeyList, delegate
+				UtilBattle.LoadCardStand(this, chara.CardId, i, this.m_CardStandSprList, this.m_CharaCardResKeyList, delegate
 				{
 					step--;
 				});
@@ -87,17 +86,17 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 					yield return null;
 				}
 				step++;
-				UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, chara.GetCardTypeCurrent().CAPJHPGGPKE, false, i, this.m_CharaAtkEffList, this.m_CharaCardResKeyList, delegate
+				UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, chara.CardType.AttackType, false, i, this.m_CharaAtkEffList, this.m_CharaCardResKeyList, delegate
 				{
 					step--;
 				});
 				step++;
-				UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, chara.GetCardTypeNext2().CAPJHPGGPKE, false, i, this.m_CharaCrtAtkEffList, this.m_CharaCardResKeyList, delegate
+				UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, chara.CardType.AttackType, false, i, this.m_CharaCrtAtkEffList, this.m_CharaCardResKeyList, delegate
 				{
 					step--;
 				});
 				step++;
-				UtilBattle.LoadCardSkillEffect(this, chara.GetCardTypeCurrent().MGBAJCPJNDD, i, this.m_CharaCardSkillEffList, this.m_CharaResKeyList, delegate
+				UtilBattle.LoadCardSkillEffect(this, chara.CardType.SkillEffectId, i, this.m_CharaCardSkillEffList, this.m_CharaResKeyList, delegate
 				{
 					step--;
 				});
@@ -109,11 +108,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 			}
 		}
-		for (int j = 0; j < this.m_battleData.JNCBEOGHHKE().Count; j++)
+		for (int j = 0; j < this.m_battleData.GetWaves().Count; j++)
 		{
 			step++;
 			// Each wave's background finishes loading before that wave's enemies are requested.
-			UtilBattle.LoadBG(this, this.m_battleData.JNCBEOGHHKE()[j].NJPBFNAFHBI, j, this.m_BgSprList, this.m_ResKeyList, delegate
+			UtilBattle.LoadBG(this, this.m_battleData.GetWaves()[j].BackgroundId, j, this.m_BgSprList, this.m_ResKeyList, delegate
 			{
 				step--;
 			});
@@ -121,9 +120,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				yield return null;
 			}
-			if (this.m_BattleType == BattleManager.BattleType.NormalBattle)
+			if (this.m_BattleType == BattleManager.BattleType.StageBattle)
 			{
-				List<ResponsePayload> enemyList = this.m_battleData.JNCBEOGHHKE()[j].LLPLJNIJIPG();
+				List<ResponsePayload> enemyList = this.m_battleData.GetWaves()[j].EnemyDataList;
 				Sprite[] enemySprs = new Sprite[enemyList.Count];
 				Sprite[] enemyThumSprs = new Sprite[enemyList.Count];
 				GameObject[] enemyAtkEffs = new GameObject[enemyList.Count];
@@ -138,7 +137,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 					else
 					{
 						step++;
-						UtilBattle.LoadEnemyChara(this, enemyList[k].PeekEnemyImageCopy(), k, enemySprs, this.m_EnemyResKeyList, delegate
+						UtilBattle.LoadEnemyChara(this, enemyList[k].PeekEnemyImage(), k, enemySprs, this.m_EnemyResKeyList, delegate
 						{
 							step--;
 						});
@@ -171,9 +170,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				// Enemies are always read from wave 0 but this block runs once per wave, so the
 				// same enemy set is loaded again for every wave. Slot 0 is skipped as with normal
 				// enemies.
-				for (int k = 1; k < this.m_battleData.JNCBEOGHHKE()[0].FLJNKJJHKDG().Count; k++)
+				for (int k = 1; k < this.m_battleData.GetWaves()[0].EnemyCards.Count; k++)
 				{
-					UnitCardRecord enemyChara = this.m_battleData.EFBBIPJBHPD[0].FLJNKJJHKDG()[k];
+					UnitCardRecord enemyChara = this.m_battleData.Waves[0].EnemyCards[k];
 					if (enemyChara == null)
 					{
 						this.m_PvPEnemyCharaObjList[k] = null;
@@ -188,37 +187,37 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 						continue;
 					}
 					step++;
-					this.LoadStoryChara(enemyChara.GetUnitInfoCopy().ECJCCJKNHDJ(), enemyChara.GetUnitInfoRef().BFPKIFBLPGK, k, this.m_PvPEnemyCharaObjList, delegate
+					this.LoadStoryChara(enemyChara.UnitInfo.GetCharaId(), enemyChara.UnitInfo.CharaName, k, this.m_PvPEnemyCharaObjList, delegate
 					{
 						step--;
 					});
 					step++;
-					UtilBattle.LoadCharaThum(this, enemyChara.GetCardIdCurrent(), k, this.m_PvPEnemyCharaThumSprList, this.m_EnemyThumResKeyList, delegate
+					UtilBattle.LoadCharaThum(this, enemyChara.CardId, k, this.m_PvPEnemyCharaThumSprList, this.m_EnemyThumResKeyList, delegate
 					{
 						step--;
 					});
 					step++;
-					UtilBattle.LoadCharaCard(this, enemyChara.GetCardIdNext4(), k, this.m_PvPEnemyCardSprList, this.m_EnemyResKeyList, delegate
+					UtilBattle.LoadCharaCard(this, enemyChara.CardId, k, this.m_PvPEnemyCardSprList, this.m_EnemyResKeyList, delegate
 					{
 						step--;
 					});
 					step++;
-					UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Enemy, enemyChara.CardType.CAPJHPGGPKE, true, k, this.m_PvPEnemyAtkEffList, this.m_EnemyResKeyList, delegate
+					UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Enemy, enemyChara.CardType.AttackType, true, k, this.m_PvPEnemyAtkEffList, this.m_EnemyResKeyList, delegate
 					{
 						step--;
 					});
 					step++;
-					UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Enemy, enemyChara.CardType.CAPJHPGGPKE, false, k, this.m_PvPEnemyCrtAtkEffList, this.m_EnemyResKeyList, delegate
+					UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Enemy, enemyChara.CardType.AttackType, false, k, this.m_PvPEnemyCrtAtkEffList, this.m_EnemyResKeyList, delegate
 					{
 						step--;
 					});
 					step++;
-					UtilBattle.LoadPvPEnemyCardSkillEffect(this, enemyChara.GetCardTypeNext2().MGBAJCPJNDD, k, this.m_PvPEnemyCardSkillEffList, this.m_EnemyResKeyList, delegate
+					UtilBattle.LoadPvPEnemyCardSkillEffect(this, enemyChara.CardType.SkillEffectId, k, this.m_PvPEnemyCardSkillEffList, this.m_EnemyResKeyList, delegate
 					{
 						step--;
 					});
 					step++;
-					UtilBattle.LoadCardStand(this, enemyChara.GetCardIdNext(), k, this.m_PvPEnemyCardStandSprList, this.m_EnemyThumResKeyList, delegate
+					UtilBattle.LoadCardStand(this, enemyChara.CardId, k, this.m_PvPEnemyCardStandSprList, this.m_EnemyThumResKeyList, delegate
 					{
 						step--;
 					});
@@ -230,9 +229,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 					}
 				}
 			}
-			else if (this.m_BattleType == BattleManager.BattleType.RaidBattle)
+			else if (this.m_BattleType == BattleManager.BattleType.CoopBattle)
 			{
-				List<ResponsePayload> bossList = this.m_battleData.EFBBIPJBHPD[j].IDILCJFICPE;
+				List<ResponsePayload> bossList = this.m_battleData.Waves[j].EnemyDataList;
 				Sprite[] bossSprs = new Sprite[bossList.Count];
 				Sprite[] bossThumSprs = new Sprite[bossList.Count];
 				GameObject[] bossAtkEffs = new GameObject[bossList.Count];
@@ -248,7 +247,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 					else
 					{
 						step++;
-						UtilBattle.LoadRaidBossChara(this, bossList[k].ReadRaidBossImageCopy(), k, bossSprs, this.m_EnemyResKeyList, delegate
+						UtilBattle.LoadRaidBossChara(this, bossList[k].ReadRaidBossImage(), k, bossSprs, this.m_EnemyResKeyList, delegate
 						{
 							step--;
 						});

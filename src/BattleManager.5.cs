@@ -5,8 +5,10 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
-	private sealed partial class BattleLoadEnumerator : IEnumerator, IDisposable, IEnumerator<object> {
+	private sealed partial class BattleLoadEnumerator {
 		private sealed partial class LoadCounter {
+			internal int PendingCount;
+
 			/// <summary>
 			/// Each StepDown method lowers PendingCount by one, and each Hold method leaves it
 			/// unchanged. Callers rely on the amount, not on the number in the name.
@@ -618,7 +620,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 
 		private CallbackHolder callbacks;
 
-		public void Reset21() {
+		public void Reset() {
 			throw new NotSupportedException();
 		}
 
@@ -647,7 +649,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 		/// disposed, no step writes State back, so further calls fall to the default branch and
 		/// return false.
 		/// </summary>
-		public bool MoveNext20() {
+		public bool MoveNext() {
 			// The switch reads the value stored by the previous call. The opening steps only ever
 			// store 0, 1, 3 or 6, and 6 is outside the cases, so storing it ends the sequence.
 			uint num = (uint)State;
@@ -670,15 +672,15 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					callbacks.Step = stepCounter;
 					// The opening uses the stage group at index 1, so that collection must hold at
 					// least two entries here.
-					CurrentGroup = Battle2.m_battleData.EFBBIPJBHPD[1];
-					ScreenManager.SetTouchGuardEnabled(false);
+					CurrentGroup = Battle2.m_battleData.Waves[1];
+					ScreenManager.TouchGuardEnabled = false;
 					// IsReady is already true before the fade check, and the fade branch sets it
 					// to true again. The wait in case 1 is therefore skipped unless something else
 					// clears IsReady.
 					callbacks.IsReady = true;
 					if (ScreenManager.IsFade()) {
 						callbacks.IsReady = true;
-						ScreenManager.StartFadeInDelayed(new Action(callbacks.SetReadyAfterWait));
+						ScreenManager.FadeIn(new Action(callbacks.SetReadyAfterWait));
 					}
 
 					// Yielding null waits one frame before the state stored here is resumed.
@@ -739,11 +741,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 			// Player unit-skill cut-ins. FetchUnitSkills is called twice, once for the count check
 			// and once for the argument, so both calls must return the same contents.
 			if (phase == 0) {
-				if (CurrentGroup.FetchUnitSkills().Count != 0) {
+				if (CurrentGroup.UnitSkills.Count != 0) {
 					stepCounter.Step = stepCounter.Step + 0;
 					// KeepStepAfterCue is called back when the player's cut-in finishes. Any
 					// change to stepCounter.Step is left to that handler.
-					Battle2.DirectingUnitSkill(Battle2.m_battleData.MFMKHNGIGBL, CurrentGroup.FetchUnitSkills(), Battle2.m_CharaCardSprList, new Action(callbacks.KeepStepAfterCue));
+					Battle2.DirectingUnitSkill(Battle2.m_battleData.FirstWaveEnemies, CurrentGroup.UnitSkills, Battle2.m_CharaCardSprList, new Action(callbacks.KeepStepAfterCue));
 					Current = null;
 					if (!IsDisposed) {
 						State = 1;
@@ -761,7 +763,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					// Enemy cards and sprites are taken from the group and the PvP enemy sprite
 					// list. State 6 is not handled by the switch, so the next call returns false
 					// and the interface slide below is not reached from this path.
-					Battle2.DirectingUnitSkill(CurrentGroup.GetEnemyCards(), CurrentGroup.GetEnemyUnitSkills(), Battle2.m_PvPEnemyCardSprList, new Action(callbacks.AdvanceStepAfterEnemySkill));
+					Battle2.DirectingUnitSkill(CurrentGroup.EnemyCards, CurrentGroup.EnemyUnitSkills, Battle2.m_PvPEnemyCardSprList, new Action(callbacks.AdvanceStepAfterEnemySkill));
 					Current = null;
 					if (!IsDisposed) {
 						State = 6;
@@ -821,10 +823,47 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 			}
 		}
 
+		object IEnumerator<object>.Current {
+			[DebuggerHidden]
+			get {
+				return Current;
+			}
+		}
+
+		private sealed class StepCounter {
+			internal BattleFlowEnumerator Owner;
+
+			internal int Step;
+		}
+
+		private sealed class CallbackHolder {
+			internal BattleFlowEnumerator Owner;
+
+			internal StepCounter Step;
+
+			internal bool IsReady;
+
+			internal void KeepStepAfterCue() {
+				Step.Step = Step.Step - 0;
+			}
+
+			internal void AdvanceStepAfterEnemySkill() {
+				Step.Step = Step.Step - 1;
+			}
+
+			internal void KeepStepAfterPause() {
+				Step.Step = Step.Step - 0;
+			}
+
+			internal void SetReadyAfterWait() {
+				IsReady = true;
+			}
+		}
+
 		/// <summary>
 		/// Disposing marks the enumerator so that later steps stop storing their next state.
 		/// </summary>
-		public void Dispose20() {
+		public void Dispose() {
 			IsDisposed = true;
 			State = -1;
 		}

@@ -15,7 +15,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		// Only the first wave plays the opening; later waves go straight to onFinished.
 		if ( this.m_NowWaveNum == 0 )
 		{
-			var currentGroup = this.m_battleData.StageDataList[ 0 ];
+			var currentGroup = this.m_battleData.Waves[ 0 ];
 
 			// タッチガード無効
 			ScreenManager.TouchGuardEnabled = false;
@@ -37,7 +37,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				// The counter goes up before the call so the callback's decrement lets the wait
 				// below end.
 				++step;
-				this.DirectingUnitSkill( this.m_battleData.OwnerCharacter, currentGroup.UnitSkills, this.m_CharaCardSprList, () => step-- );
+				this.DirectingUnitSkill( this.m_battleData.FirstWaveEnemies, currentGroup.UnitSkills, this.m_CharaCardSprList, () => step-- );
 				while ( step > 0 ) { yield return null; }
 			}
 			if ( currentGroup.EnemyUnitSkills.Count != 0 )

@@ -24,7 +24,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		{
 			step++;
 			Hashtable cutInParams = new Hashtable();
-			cutInParams.Add("battle_num", m_battleData.Waves[m_NowWaveNum].BattleNum);
+			cutInParams.Add("battle_num", m_battleData.Waves[m_NowWaveNum].WaveNo);
 			SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(
 				BattleCutInManager.CutInType.EnemyAppear, cutInParams, ()=>{ step--; }
 			);
@@ -81,7 +81,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			UtilBattle.PlayVoice(BattleConfig.BattleEventType.EnemyAppearLast, chara.GetMstChara().CharaId, null);
 			Hashtable cutInParams = new Hashtable();
 			cutInParams["enemy_spr"] = m_EnemySprList[m_NowWaveNum][0];
-			cutInParams["battle_num"] = m_battleData.Waves[m_NowWaveNum].BattleNum;
+			cutInParams["battle_num"] = m_battleData.Waves[m_NowWaveNum].WaveNo;
 			SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(
 				BattleCutInManager.CutInType.BossStart, cutInParams, ()=>{ step--; }
 			);

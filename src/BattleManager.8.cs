@@ -11,6 +11,73 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {
     private sealed partial class BattleIntroSequence : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal BattleManager Owner;
+
+        internal object Current;
+
+        internal bool IsDisposed;
+
+        internal int State;
+
+        internal Hashtable CutInParams;
+
+        internal Action SlideInCallback;
+
+        internal Action FadeInCallback;
+
+        private CutInSequence Context;
+
+        [DebuggerHidden]
+        public void Dispose()
+        {
+            IsDisposed = true;
+            State = -1;
+        }
+
+        [DebuggerHidden]
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        private static void NoopCallbackB()
+        {
+        }
+
+        /// <summary>
+        /// Shared by the sequence and the cut-in and UI callbacks.
+        /// </summary>
+        private sealed class CutInSequence
+        {
+            internal BattleIntroSequence Sequence;
+
+            internal int Step;
+
+            internal bool PlayerUiReady;
+
+            internal bool EnemyUiReady;
+
+            internal void AdvanceStepG()
+            {
+                Step = Step - 1;
+            }
+
+            internal void AdvanceStepI()
+            {
+                Step = Step - 1;
+            }
+
+            internal void ShowPlayerUiJ()
+            {
+                PlayerUiReady = true;
+            }
+
+            internal void ShowEnemyUiJ()
+            {
+                EnemyUiReady = true;
+            }
+        }
+
         object IEnumerator<object>.Current
         {
             [DebuggerHidden]

@@ -28,7 +28,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             pram.Add("se_", 0);
             // The cut-in's completion callback is empty, so this only waits one frame and does not
             // wait for the cut-in to finish.
-            SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(BattleCutInManager.CutInType.BATTLE_START_MOVE_COMIC, pram, () => { });
+            SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(BattleCutInManager.CutInType.PvPVS, pram, () => { });
             yield return null;
         }
 
@@ -205,7 +205,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             pram.Add("file_name", this.m_PvPEnemyCharaObjList[1]);
             pram.Add("chara", 0);
             pram.Add("000", 1);
-            SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(BattleCutInManager.CutInType.BATTLE_LOSE_MOVE_COMIC, pram, () => { });
+            SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(BattleCutInManager.CutInType.Lose, pram, () => { });
             // Waits a single frame; the cut-in's empty callback means its end is not awaited.
             yield return null;
         }

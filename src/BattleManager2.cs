@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Cute;
 using UnityEngine;
 
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
@@ -37,10 +36,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         this.m_PvPEnemyCardSprList = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
         // Sized to the wave count so waveIndex can index it directly. Slot 0 is never filled here
         // because the wave loop starts at 1.
-        this.m_BgSprList = new Sprite[this.m_battleData.JNCBEOGHHKE().Count];
-        for (int charaIndex = 0; charaIndex < this.m_battleData.CFBGBCDOOLN().Count; charaIndex++)
+        this.m_BgSprList = new Sprite[this.m_battleData.GetWaves().Count];
+        for (int charaIndex = 0; charaIndex < this.m_battleData.GetFirstWaveEnemies().Count; charaIndex++)
         {
-            UnitCardRecord playerBattleChara = this.m_battleData.MFMKHNGIGBL[charaIndex];
+            UnitCardRecord playerBattleChara = this.m_battleData.FirstWaveEnemies[charaIndex];
             // An empty roster slot is set to null rather than skipped, so every array stays
             // aligned with the roster index. The attack effect arrays are left at their default
             // null.
@@ -57,7 +56,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 loadCount++;
                 // The story character is loaded on its own and awaited before anything else for
                 // this slot starts.
-                this.LoadStoryChara(playerBattleChara.GetUnitInfoSnapshot().PBCHJLJMKAN(), playerBattleChara.UnitInfo.BFPKIFBLPGK, charaIndex, this.m_CharaObjList, delegate ()
+                this.LoadStoryChara(playerBattleChara.UnitInfo.GetCharaIdCopy(), playerBattleChara.UnitInfo.CharaName, charaIndex, this.m_CharaObjList, delegate ()
                 {
                     loadCount--;
                 });
@@ -67,12 +66,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 }
                 loadCount++;
                 // The thumbnail and card image load together and are awaited as a pair.
-                UtilBattle.LoadCharaThum(this, playerBattleChara.GetCardIdNext4(), charaIndex, this.m_CharaThumSprList, this.m_CharaResKeyList, delegate ()
+                UtilBattle.LoadCharaThum(this, playerBattleChara.CardId, charaIndex, this.m_CharaThumSprList, this.m_CharaResKeyList, delegate ()
                 {
                     loadCount--;
                 });
                 loadCount++;
-                UtilBattle.LoadCharaCard(this, playerBattleChara.GetCardIdNext(), charaIndex, this.m_CharaCardSprList, this.m_CharaCardResKeyList, delegate ()
+                UtilBattle.LoadCharaCard(this, playerBattleChara.CardId, charaIndex, this.m_CharaCardSprList, this.m_CharaCardResKeyList, delegate ()
                 {
                     loadCount--;
                 });
@@ -81,7 +80,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                     yield return null;
                 }
                 loadCount++;
-                UtilBattle.LoadCardStand(this, playerBattleChara.GetCardIdNext5(), charaIndex, this.m_CardStandSprList, this.m_CharaCardResKeyList, delegate ()
+                UtilBattle.LoadCardStand(this, playerBattleChara.CardId, charaIndex, this.m_CardStandSprList, this.m_CharaCardResKeyList, delegate ()
                 {
                     loadCount--;
                 });
@@ -92,19 +91,19 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 loadCount++;
                 // The next and current card types give two separate attack effects, stored in the
                 // normal and critical arrays for the same slot.
-                UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, playerBattleChara.GetCardTypeNext().CAPJHPGGPKE, true, charaIndex, this.m_CharaAtkEffList, this.m_CharaCardResKeyList, delegate ()
+                UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, playerBattleChara.CardType.AttackType, true, charaIndex, this.m_CharaAtkEffList, this.m_CharaCardResKeyList, delegate ()
                 {
                     loadCount--;
                 });
                 loadCount++;
-                UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, playerBattleChara.GetCardTypeCurrent().CAPJHPGGPKE, true, charaIndex, this.m_CharaCrtAtkEffList, this.m_CharaCardResKeyList, delegate ()
+                UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, playerBattleChara.CardType.AttackType, true, charaIndex, this.m_CharaCrtAtkEffList, this.m_CharaCardResKeyList, delegate ()
                 {
                     loadCount--;
                 });
                 loadCount++;
                 // All three effect loads run together. The wait below means the next character
                 // starts only after every asset for this one is in place.
-                UtilBattle.LoadCardSkillEffect(this, playerBattleChara.GetCardTypeNext2().MGBAJCPJNDD, charaIndex, this.m_CharaCardSkillEffList, this.m_CharaResKeyList, delegate ()
+                UtilBattle.LoadCardSkillEffect(this, playerBattleChara.CardType.SkillEffectId, charaIndex, this.m_CharaCardSkillEffList, this.m_CharaResKeyList, delegate ()
                 {
                     loadCount--;
                 });
@@ -115,10 +114,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             }
         }
         // Starts at wave 1. The background and enemy data for index 0 are not loaded by this loop.
-        for (int waveIndex = 1; waveIndex < this.m_battleData.JNCBEOGHHKE().Count; waveIndex++)
+        for (int waveIndex = 1; waveIndex < this.m_battleData.GetWaves().Count; waveIndex++)
         {
             loadCount++;
-            UtilBattle.LoadBG(this, this.m_battleData.EFBBIPJBHPD[waveIndex].GLDELLKBIJK(), waveIndex, this.m_BgSprList, this.m_ResKeyList, delegate ()
+            UtilBattle.LoadBG(this, this.m_battleData.Waves[waveIndex].BackgroundId, waveIndex, this.m_BgSprList, this.m_ResKeyList, delegate ()
             {
                 loadCount--;
             });
@@ -129,11 +128,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             }
             // Only the Normal, PvP and StageBattle types load enemies. Any other type gets
             // backgrounds only.
-            if (this.m_BattleType == BattleManager.BattleType.Normal)
+            if (this.m_BattleType == BattleManager.BattleType.StageBattle)
             {
                 // Per-wave arrays are appended to the enemy lists in wave order starting at wave
                 // 1, so list position equals waveIndex minus one.
-                List<ResponsePayload> enemyEntries = this.m_battleData.EFBBIPJBHPD[waveIndex].IDILCJFICPE;
+                List<ResponsePayload> enemyEntries = this.m_battleData.Waves[waveIndex].EnemyDataList;
                 Sprite[] enemySprites = new Sprite[enemyEntries.Count];
                 Sprite[] enemyThumSprites = new Sprite[enemyEntries.Count];
                 GameObject[] enemyAtkEffects = new GameObject[enemyEntries.Count];
@@ -174,14 +173,14 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 this.m_EnemyThumSprList.Add(enemyThumSprites);
                 this.m_EnemyAtkEffList.Add(enemyAtkEffects);
             }
-            else if (this.m_BattleType == BattleManager.BattleType.PvP)
+            else if (this.m_BattleType == BattleManager.BattleType.PvPBattle)
             {
                 // The PvP roster is always read from entry 1, whatever waveIndex is, and is stored
                 // in the shared m_PvPEnemy arrays. Each wave pass therefore loads into the same
                 // slots again.
-                for (int pvpEnemyIndex = 0; pvpEnemyIndex < this.m_battleData.JNCBEOGHHKE()[1].FLJNKJJHKDG().Count; pvpEnemyIndex++)
+                for (int pvpEnemyIndex = 0; pvpEnemyIndex < this.m_battleData.GetWaves()[1].EnemyCards.Count; pvpEnemyIndex++)
                 {
-                    UnitCardRecord pvpPlayerBattleChara = this.m_battleData.JNCBEOGHHKE()[1].FLJNKJJHKDG()[pvpEnemyIndex];
+                    UnitCardRecord pvpPlayerBattleChara = this.m_battleData.GetWaves()[1].EnemyCards[pvpEnemyIndex];
                     if (pvpPlayerBattleChara == null)
                     {
                         this.m_PvPEnemyCharaObjList[pvpEnemyIndex] = null;
@@ -195,34 +194,34 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                     else
                     {
                         loadCount++;
-                        this.LoadStoryChara(pvpPlayerBattleChara.GetUnitInfoLink().ECJCCJKNHDJ(), pvpPlayerBattleChara.GetUnitInfoRef().BFPKIFBLPGK, pvpEnemyIndex, this.m_PvPEnemyCharaObjList, delegate ()
+                        this.LoadStoryChara(pvpPlayerBattleChara.UnitInfo.GetCharaId(), pvpPlayerBattleChara.UnitInfo.CharaName, pvpEnemyIndex, this.m_PvPEnemyCharaObjList, delegate ()
                         {
                             loadCount--;
                         });
                         loadCount++;
-                        UtilBattle.LoadCharaThum(this, pvpPlayerBattleChara.GetCardIdNext3(), pvpEnemyIndex, this.m_PvPEnemyCharaThumSprList, this.m_EnemyThumResKeyList, delegate ()
+                        UtilBattle.LoadCharaThum(this, pvpPlayerBattleChara.CardId, pvpEnemyIndex, this.m_PvPEnemyCharaThumSprList, this.m_EnemyThumResKeyList, delegate ()
                         {
                             loadCount--;
                         });
                         loadCount++;
-                        UtilBattle.LoadCharaCard(this, pvpPlayerBattleChara.GetCardIdValue(), pvpEnemyIndex, this.m_PvPEnemyCardSprList, this.m_EnemyResKeyList, delegate ()
+                        UtilBattle.LoadCharaCard(this, pvpPlayerBattleChara.CardId, pvpEnemyIndex, this.m_PvPEnemyCardSprList, this.m_EnemyResKeyList, delegate ()
                         {
                             loadCount--;
                         });
                         loadCount++;
-                        UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, pvpPlayerBattleChara.GetCardTypeNext().CAPJHPGGPKE, true, pvpEnemyIndex, this.m_PvPEnemyAtkEffList, this.m_EnemyResKeyList, delegate ()
+                        UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Player, pvpPlayerBattleChara.CardType.AttackType, true, pvpEnemyIndex, this.m_PvPEnemyAtkEffList, this.m_EnemyResKeyList, delegate ()
                         {
                             loadCount--;
                         });
                         loadCount++;
                         // This critical effect uses the PvPEnemy owner and passes false. The
                         // normal attack effect above uses the Player owner and passes true.
-                        UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.PvPEnemy, pvpPlayerBattleChara.GetCardTypeCurrent().CAPJHPGGPKE, false, pvpEnemyIndex, this.m_PvPEnemyCrtAtkEffList, this.m_EnemyResKeyList, delegate ()
+                        UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.PvPEnemy, pvpPlayerBattleChara.CardType.AttackType, false, pvpEnemyIndex, this.m_PvPEnemyCrtAtkEffList, this.m_EnemyResKeyList, delegate ()
                         {
                             loadCount--;
                         });
                         loadCount++;
-                        UtilBattle.LoadPvPEnemyCardSkillEffect(this, pvpPlayerBattleChara.GetCardTypeNext2().MGBAJCPJNDD, pvpEnemyIndex, this.m_PvPEnemyCardSkillEffList, this.m_EnemyResKeyList, delegate ()
+                        UtilBattle.LoadPvPEnemyCardSkillEffect(this, pvpPlayerBattleChara.CardType.SkillEffectId, pvpEnemyIndex, this.m_PvPEnemyCardSkillEffList, this.m_EnemyResKeyList, delegate ()
                         {
                             loadCount--;
                         });
@@ -242,7 +241,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 // Stage enemies come from a different accessor than Normal waves, and they load
                 // raid boss images instead.
-                List<ResponsePayload> enemyEntries = this.m_battleData.JNCBEOGHHKE()[waveIndex].OAHACAKGNGG();
+                List<ResponsePayload> enemyEntries = this.m_battleData.GetWaves()[waveIndex].EnemyDataList;
                 Sprite[] enemySprites = new Sprite[enemyEntries.Count];
                 Sprite[] enemyThumSprites = new Sprite[enemyEntries.Count];
                 GameObject[] enemyAtkEffects = new GameObject[enemyEntries.Count];
@@ -266,7 +265,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                         loadCount++;
                         // Nothing waits inside the stage loop. These loads can still be pending
                         // when the arrays are added below, and the final wait covers them.
-                        UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.RaidBoss, 4294967266U, true, enemyIndex, enemyAtkEffects, this.m_EnemyResKeyList, delegate ()
+                        UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Enemy, 4294967266U, true, enemyIndex, enemyAtkEffects, this.m_EnemyResKeyList, delegate ()
                         {
                             loadCount--;
                         });

@@ -98,7 +98,7 @@ public class BattleMoveEffect : MonoBehaviour {
     public void shakeForDamage( float shakeTime )
     {
         m_DamageShakeStart = true;
-        damageShake.ExtendShakeTime12( shakeTime );
+        damageShake.ExtendShakeTime1( shakeTime );
     }
 
     /// <summary>
@@ -112,6 +112,6 @@ public class BattleMoveEffect : MonoBehaviour {
     public void ShakeForEffect( float shakeTime )
     {
         m_EffectShakeStart = true;
-        effectShake.ExtendShakeTime12( shakeTime );
+        effectShake.ExtendShakeTime1( shakeTime );
     }
 }

@@ -115,8 +115,8 @@ public class BattlePlayer : BattleChara
 		}
 		
 		// ボイスの再生
-		BattleLog log = SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog;
-		if (log.IsLastAttack)
+		BattleDataRecord log = SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog;
+		if (log.IsActive)
 		{
 			UtilBattle.PlayVoice (BattleConfig.BattleEventType.LastAttack, CharaId);
 			// Slow motion for the final blow. Nothing in this method sets the time scale back, so

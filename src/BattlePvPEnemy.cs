@@ -155,7 +155,7 @@ public class BattlePvPEnemy : BattleChara {
 	}
 
 	public Vector2 GetCharaEyePos() {
-		Vector2 pos = new Vector2((float)m_CardData.UnitInfo.EyePosX, (float)m_CardData.UnitInfo.EyePosY);
+		Vector2 pos = new Vector2((float)m_CardData.UnitInfo.CharaEyePosX, (float)m_CardData.UnitInfo.CharaEyePosY);
 		return pos;
 	}
 	
@@ -173,38 +173,38 @@ public class BattlePvPEnemy : BattleChara {
 	public uint GetAtkSeNo(uint criticalType) {
 		uint resultID = 0;
 		if( criticalType == 1 ) {//-- 強い攻撃
-			switch((CardData.AttackMotion)m_CardData.CardType.AttackType) {
-			case CardData.AttackMotion.Slash01:
+			switch((CardData.AttackKind)m_CardData.CardType.AttackType) {
+			case CardData.AttackKind.Slash01:
 				resultID = 40;
 				break;
-			case CardData.AttackMotion.Slash02:
+			case CardData.AttackKind.Slash02:
 				resultID = 41;
 				break;
-			case CardData.AttackMotion.Slash03:
+			case CardData.AttackKind.Slash03:
 				resultID = 42;
 				break;
-			case CardData.AttackMotion.Claw01:
+			case CardData.AttackKind.Claw01:
 				resultID = 45;
 				break;
-			case CardData.AttackMotion.Strike01:
+			case CardData.AttackKind.Strike01:
 				resultID = 46;
 				break;
 			}
 		} else {//-- 通常攻撃
-			switch((CardData.AttackMotion)m_CardData.CardType.AttackType) {
-			case CardData.AttackMotion.Slash01:
+			switch((CardData.AttackKind)m_CardData.CardType.AttackType) {
+			case CardData.AttackKind.Slash01:
 				resultID = 33;
 				break;
-			case CardData.AttackMotion.Slash02:
+			case CardData.AttackKind.Slash02:
 				resultID = 34;
 				break;
-			case CardData.AttackMotion.Slash03:
+			case CardData.AttackKind.Slash03:
 				resultID = 35;
 				break;
-			case CardData.AttackMotion.Claw01:
+			case CardData.AttackKind.Claw01:
 				resultID = 38;
 				break;
-			case CardData.AttackMotion.Strike01:
+			case CardData.AttackKind.Strike01:
 				resultID = 39;
 				break;
 			}

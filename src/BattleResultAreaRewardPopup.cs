@@ -118,7 +118,7 @@ public class BattleResultAreaRewardPopup : MonoBehaviour
         // Stores Data before loading so the entry keeps its reward even if no icon arrives; Id
         // then stays 0 and Icon stays null.
         m_RewardDatas[index] = new RewardEntry(0, string.Empty, null, reward_data);
-        yield return GameDataHub.LoadRewardIcon((AppStrings.ItemCategory)reward_data.RewardType, reward_data.RewardValue, delegate (string key, ulong id, Sprite icon)
+        yield return GameDataHub.LoadResourceSprite((AppStrings.ItemCategory)reward_data.RewardType, reward_data.RewardValue, delegate (string key, ulong id, Sprite icon)
         {
             // Writes through the array element because RewardEntry is a struct; changing a local
             // copy would leave the array unchanged.

@@ -133,7 +133,7 @@ public class BattleResultEvent : BattleResultBase
     /// <summary>
     /// 毎フレームの結果更新
     /// </summary>
-	public override void UpdatePointResult()
+	public void UpdatePointResult()
 	{
 		// This variant finishes the point step in the same frame it starts: with PointInfo present
 		// it goes from GetEventPointStart to GetEventPoint and then into EventPointEndStart.
@@ -238,7 +238,7 @@ public class BattleResultEvent : BattleResultBase
 		OnTap();
 	}
 
-	public override void UpdateRewardResult()
+	public void UpdateRewardResult()
 	{
 		base.UpdateResult();
 
@@ -289,9 +289,9 @@ public class BattleResultEvent : BattleResultBase
 
 		m_ResultManager = manager;
 
-		List<MenuEntry> rewards = response.EventData.RewardList;
+		List<MenuEntry> rewards = response.EventData.Parameters;
 
-		m_PointInfo = response.EventData.PointInfo;
+		m_PointInfo = response.EventData.Background;
 
 		// The phase starts here on every Initialize, and the popup is hidden until the first
 		// update decides whether points exist.
@@ -363,6 +363,6 @@ public class BattleResultEvent : BattleResultBase
 	{
 		m_Phase = EventPhase.End;
 
-		m_EventReward.ShowSecondReward();
+		m_EventReward.Disp();
 	}
 }

@@ -269,10 +269,10 @@ public class BattleResultManager : MonoBehaviour
 
                 if ( null != m_BattleResult.HelpUserData )
                 {
-                    // When StatusCode is 1 or 3, no Friend screen is returned, so OnNext moves on
+                    // When FriendType is 1 or 3, no Friend screen is returned, so OnNext moves on
                     // to End.
-                    if(m_BattleResult.HelpUserData.StatusCode != 1 &&
-                       m_BattleResult.HelpUserData.StatusCode != 3)
+                    if(m_BattleResult.HelpUserData.FriendType != 1 &&
+                       m_BattleResult.HelpUserData.FriendType != 3)
                     {
                         // 演出中は戻るボタン無効
                         InputManager.BackKeyEventPush( m_Friend.OnTap );

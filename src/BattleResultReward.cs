@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 public class BattleResultReward : BattleResultBase

@@ -128,7 +128,7 @@ public class BattleResultWaveEnd : MonoBehaviour
 	private IEnumerator LoadResource(int index, RewardPresentData reward_data, Action loadEndCallback)
 	{
 		this.m_RewardDatas[index] = new BattleResultWaveEnd.RewardEntry(0UL, string.Empty, null, reward_data);
-		yield return GameDataHub.LoadRewardIcon((AppStrings.ItemCategory)reward_data.RewardType, reward_data.RewardValue, delegate(string _name, ulong _id, Sprite _sprite)
+		yield return GameDataHub.LoadResourceSprite((AppStrings.ItemCategory)reward_data.RewardType, reward_data.RewardValue, delegate(string _name, ulong _id, Sprite _sprite)
 		{
 			// RewardEntry is a struct, so the write must go through the array slot; copying the
 			// element to a local first would update only the copy.

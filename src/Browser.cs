@@ -68,6 +68,13 @@ public static class Browser {
 			return SceneManager.GetActiveScene().buildIndex;
 		}
 	}
+	/// <summary>
+	/// The name of the screen now shown, as the test scenes set it.
+	/// </summary>
+	public static string ScreenName { get; private set; }
+	public static void SetScreenName (string screenName) {
+		ScreenName = screenName;
+	}
 	public static string ActiveSceneName {
 		get {
 			return SceneManager.GetActiveScene().name;

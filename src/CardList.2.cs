@@ -18,12 +18,12 @@ public partial class CardList : MonoBehaviour {
 			for (int i = 0; i < cardParamList.Count; ++i) {
 				if (cardParamList[i].AcquisitionType != 3)
 					continue;
-				yield return StartCoroutine(SpriteLoader.LoadItemSprite(cardParamList[i].GetItemList[0].PCJDFIHOJDB, (key, handle, sprite) => {
+				yield return StartCoroutine(SpriteLoader.LoadItemSprite(cardParamList[i].GetItemList[0].MstItemId, (key, handle, sprite) => {
 					// The loop variable i is declared in the for statement, so each callback
 					// shares it; if the load finishes after i advances, the sprite lands at a
 					// later index.
 					m_MaxLimitBreakItemThumnails[i] = sprite;
-					Destroy(handle);
+					handle.ReleaseHandle();
 				}));
 			}
 		}

@@ -8,8 +8,48 @@ public partial class CardList : MonoBehaviour
 {
 	private sealed partial class CardItemBinder : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal CardList Owner;
+		internal object Current;
+
+		public bool MoveNext()
+		{
+			// Nothing starts this binder; it ends at once.
+			return false;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
+		public void Dispose()
+		{
+		}
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return Current;
+			}
+		}
+
+		object IEnumerator<object>.Current
+		{
+			get
+			{
+				return Current;
+			}
+		}
+
 		private sealed partial class BindingClosure
 		{
+			internal CardItemBinder Binder;
+			internal List<UnitCard> CardParams;
+			internal List<Action<CardGridItem>> InitCallbacks;
+			internal List<Action<CardGridItem>> ClickCallbacks;
+			internal Action<int, CardGridItem> ItemBound;
+
 			/// <summary>
 			/// Binds one grid slot to the card at the given index, counting from 0. An index
 			/// outside 0..Count-1 only hides the slot and skips the item setup and the ItemBound

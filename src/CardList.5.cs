@@ -27,4 +27,13 @@ public partial class CardList : MonoBehaviour
 		}
 		yield break;
 	}
+
+	void ImageGetCallback(int index, ulong resourceKey, AssetHandle handle, Sprite sprite)
+	{
+		if (m_ThumnailDic.ContainsKey(m_CardParamList[index].MstCardId) == false)
+		{
+			m_ThumnailDic.Add(m_CardParamList[index].MstCardId, sprite);
+			m_CardListThumResourceKeyList.Add(resourceKey);
+		}
+	}
 }

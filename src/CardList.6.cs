@@ -14,16 +14,16 @@ public partial class CardList : MonoBehaviour {
         if (m_CardParamList.Count > batchSize) batchEnd = batchSize;
         else batchEnd = m_CardParamList.Count;
         for (int i = 1; i < batchEnd; i++) {
-            if (m_ThumnailDic.ContainsKey(m_CardParamList[i].IconImageUrl) == false) {
+            if (m_ThumnailDic.ContainsKey(m_CardParamList[i].MstCardId) == false) {
                 // Waiting here keeps downloads sequential, so a later card with the same URL finds
                 // the cached entry and is not fetched again.
-                yield return StartCoroutine(SpriteLoader.LoadSprite(m_CardParamList[i].IconImageUrl,
+                yield return StartCoroutine(SpriteLoader.LoadCardThum(m_CardParamList[i].MstCardId,
                 delegate(ulong rid, AssetHandle handle, Sprite rsp)
                 {
                     // Dictionary.Add throws on a duplicate key, so the key is checked again before
                     // adding.
-                    if (m_ThumnailDic.ContainsKey(m_CardParamList[i].IconImageUrl) == false) {
-                        m_ThumnailDic.Add(m_CardParamList[i].IconImageUrl, rsp);
+                    if (m_ThumnailDic.ContainsKey(m_CardParamList[i].MstCardId) == false) {
+                        m_ThumnailDic.Add(m_CardParamList[i].MstCardId, rsp);
                         m_CardListThumResourceKeyList.Add(rid);
                     }
                 }));

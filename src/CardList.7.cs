@@ -10,112 +10,115 @@ public partial class CardList : MonoBehaviour
 	{
 		private sealed partial class ThumbnailCallbackScope
 		{
+			internal ThumbnailLoadEnumerator Parent;
+			internal int Index;
+
 			internal void OnThumbnailLoaded01(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
 				// Dictionary.Add throws on a duplicate key, so this guard is required. The
 				// resource key is recorded only when the sprite is stored, so each stored
 				// thumbnail has exactly one key to release later. The card is looked up through
 				// Index when the callback runs, not when the request was made.
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded02(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded03(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded04(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded05(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded06(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded07(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded08(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded09(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded10(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 
 			internal void OnThumbnailLoaded11(ulong _resourceKey, AssetHandle _resourceType, Sprite _texture)
 			{
-				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].cardId))
+				if (!Parent.Owner.m_ThumnailDic.ContainsKey(Parent.Owner.m_CardParamList[Index].MstCardId))
 				{
-					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].cardId, _texture);
+					Parent.Owner.m_ThumnailDic.Add(Parent.Owner.m_CardParamList[Index].MstCardId, _texture);
 					Parent.Owner.m_CardListThumResourceKeyList.Add(_resourceKey);
 				}
 			}
 		}
 	}
 
-	private sealed partial class LoadThumbnailsIterator : IDisposable, IEnumerator, IEnumerator<object>
+	private sealed partial class ThumbnailLoadEnumerator : IDisposable, IEnumerator, IEnumerator<object>
 	{
 		internal int StartIndex;
 
@@ -127,7 +130,7 @@ public partial class CardList : MonoBehaviour
 
 		internal int State;
 
-		private ThumbnailRequest request;
+		private ThumbnailCallbackScope request;
 
 		object IEnumerator<object>.Current
 		{
@@ -172,9 +175,9 @@ public partial class CardList : MonoBehaviour
 			switch (num)
 			{
 			case 0U:
-				request = new ThumbnailRequest();
-				request.iterator = this;
-				request.index = StartIndex;
+				request = new ThumbnailCallbackScope();
+				request.Parent = this;
+				request.Index = StartIndex;
 				break;
 			case 1U:
 				// A new image has arrived, so the list is refreshed before moving past that card.
@@ -183,20 +186,20 @@ public partial class CardList : MonoBehaviour
 				{
 					Owner.ThumnailUpdateEvent();
 				}
-				request.index++;
+				request.Index++;
 				break;
 			default:
 				return false;
 			}
-			while (request.index < Owner.m_CardParamList.Count)
+			while (request.Index < Owner.m_CardParamList.Count)
 			{
 				// Cards whose id already has a sprite are skipped without yielding, which also
 				// covers duplicate ids in the list.
-				if (!Owner.m_ThumnailDic.ContainsKey(Owner.m_CardParamList[request.index].cardId))
+				if (!Owner.m_ThumnailDic.ContainsKey(Owner.m_CardParamList[request.Index].MstCardId))
 				{
 					// Yields the Unity Coroutine so the caller waits until this one image has
 					// loaded before the next step. Only one request is in flight at a time.
-					CurrentItem = Owner.StartCoroutine(SpriteLoader.LoadCardThum(Owner.m_CardParamList[request.index].cardId, request.AddThumbnail5));
+					CurrentItem = Owner.StartCoroutine(SpriteLoader.LoadCardThum(Owner.m_CardParamList[request.Index].MstCardId, request.OnThumbnailLoaded05));
 					// If the iterator was disposed while the load was being started, State stays
 					// -1 and the next MoveNext returns false.
 					if (!IsDisposed)
@@ -205,7 +208,7 @@ public partial class CardList : MonoBehaviour
 					}
 					return true;
 				}
-				request.index++;
+				request.Index++;
 			}
 			return false;
 		}

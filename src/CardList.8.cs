@@ -14,7 +14,7 @@ public partial class CardList : MonoBehaviour
 	{
 		for (int i = startIndex; i < m_CardParamList.Count; i++)
 		{
-			if (m_ThumnailDic.ContainsKey(m_CardParamList[i].APIBBMNFNDC))
+			if (m_ThumnailDic.ContainsKey(m_CardParamList[i].MstCardId))
 			{
 				continue;
 			}
@@ -22,12 +22,12 @@ public partial class CardList : MonoBehaviour
 			// Yielding on the nested coroutine loads one thumbnail at a time, so the next card
 			// starts only after this one finishes and the listeners have fired.
 			yield return StartCoroutine(SpriteLoader.LoadCardThum(
-				m_CardParamList[i].APIBBMNFNDC,
+				m_CardParamList[i].MstCardId,
 				(saveIndex, result, sprite) =>
 				{
 					// The lambda captures the loop variable i, so its key is read when the
 					// callback runs, not when the load begins.
-					m_ThumnailDic[m_CardParamList[i].APIBBMNFNDC] = sprite;
+					m_ThumnailDic[m_CardParamList[i].MstCardId] = sprite;
 				}));
 
 			if (ThumnailUpdateEvent != null)

@@ -139,15 +139,14 @@ public partial class CardList : MonoBehaviour
 			m_MaxLimitBreakItemThumnails = new UnityEngine.Sprite[userCardParamList.Count];
 			for (int j = 0; j < userCardParamList.Count; j++)
 			{
-				// Only acquisition type 1 loads a sprite here, yet the badge code reads this array
-				// for type 3; indices of other cards stay null. GetItemList[1] must exist for
-				// these cards.
-				if (userCardParamList[j].AcquisitionType == 1)
+				// Only acquisition type 3 loads a sprite here, the type the badge code reads this
+				// array for; indices of other cards stay null.
+				if (userCardParamList[j].AcquisitionType == 3)
 				{
 					// The lambda captures the loop variable j, which is shared across iterations;
 					// it still writes the right slot only because each load is awaited before j
 					// advances. If the yield were dropped, later callbacks could see a moved j.
-					yield return StartCoroutine(SpriteLoader.LoadSprite(userCardParamList[j].GetItemList[1].GetResourcePath(), delegate(ulong key, AssetHandle result, UnityEngine.Sprite sprite)
+					yield return StartCoroutine(SpriteLoader.LoadItemSprite(userCardParamList[j].GetItemList[0].MstItemId, delegate(ulong key, AssetHandle result, UnityEngine.Sprite sprite)
 					{
 						m_MaxLimitBreakItemThumnails[j] = sprite;
 					}));
@@ -165,7 +164,7 @@ public partial class CardList : MonoBehaviour
 			StopCoroutine(m_ThumnailLoadUpdateCor);
 			StartCoroutine(m_ThumnailLoadUpdateCor);
 		}
-		m_ItemListCreator.SetupFromIndexOne(userCardParamList.Count, m_CardGridItemRect, delegate(int index, GameObject obj)
+		m_ItemListCreator.Init(userCardParamList.Count, m_CardGridItemRect, delegate(int index, GameObject obj)
 		{
 			// The grid creator may ask for more slots than there are cards; out-of-range indexes
 			// are ignored. Both callback lists must be at least as long as the card list.
@@ -194,9 +193,9 @@ public partial class CardList : MonoBehaviour
 			m_MaxLimitBreakItemThumnails = new UnityEngine.Sprite[userCardParamList.Count];
 			for (int j = 0; j < userCardParamList.Count; j++)
 			{
-				if (userCardParamList[j].AcquisitionType == 1)
+				if (userCardParamList[j].AcquisitionType == 3)
 				{
-					yield return StartCoroutine(SpriteLoader.LoadSprite(userCardParamList[j].GetItemList[1].GetIconResourcePath(), delegate(ulong key, AssetHandle result, UnityEngine.Sprite sprite)
+					yield return StartCoroutine(SpriteLoader.LoadItemSprite(userCardParamList[j].GetItemList[0].MstItemId, delegate(ulong key, AssetHandle result, UnityEngine.Sprite sprite)
 					{
 						m_MaxLimitBreakItemThumnails[j] = sprite;
 					}));
@@ -210,7 +209,7 @@ public partial class CardList : MonoBehaviour
 			StopCoroutine(m_ThumnailLoadUpdateCor);
 			StartCoroutine(m_ThumnailLoadUpdateCor);
 		}
-		m_ItemListCreator.SetupVisibleAtStart(userCardParamList.Count, m_CardGridItemRect, delegate(int index, GameObject obj)
+		m_ItemListCreator.Init(userCardParamList.Count, m_CardGridItemRect, delegate(int index, GameObject obj)
 		{
 			if (userCardParamList.Count > index)
 			{
@@ -228,24 +227,24 @@ public partial class CardList : MonoBehaviour
 		{
 			// The entry is added as null before the load finishes so a duplicate card id later in
 			// the list does not start a second load for the same thumbnail.
-			if (!m_ThumnailDic.ContainsKey(m_CardParamList[i].GetBaseCard().MstCardId))
+			uint cardId = m_CardParamList[i].MstCardId;
+			if (!m_ThumnailDic.ContainsKey(cardId))
 			{
-				m_ThumnailDic.Add(m_CardParamList[i].GetBaseCard().MstCardId, null);
-				ulong item = SpriteLoader.LoadSprite(ResourcePathHelper.GetCardThumbnailPath(m_CardParamList[i].GetBaseCard().MstCardId), delegate(ulong key, AssetHandle result, UnityEngine.Sprite sprite)
+				m_ThumnailDic.Add(cardId, null);
+				StartCoroutine(SpriteLoader.LoadCardThum(cardId, delegate(ulong key, AssetHandle result, UnityEngine.Sprite sprite)
 				{
+					m_CardListThumResourceKeyList.Add(key);
 					if ((UnityEngine.Object)sprite == (UnityEngine.Object)null)
 					{
 						UnityEngine.Debug.LogError("Null Thumnail Sprite");
 					}
 					else
 					{
-						// The callback reads i when it completes, not when it was started; it
-						// writes the correct key only if the load finishes before the loop moves
-						// on. A late callback may use a later card's id.
-						m_ThumnailDic[m_CardParamList[i].GetBaseCard().MstCardId] = sprite;
+						// The card id is taken before the load starts, so a callback that completes
+						// after the loop has moved on still writes its own card's entry.
+						m_ThumnailDic[cardId] = sprite;
 					}
-				});
-				m_CardListThumResourceKeyList.Add(item);
+				}));
 			}
 			yield return null;
 		}
@@ -257,24 +256,25 @@ public partial class CardList : MonoBehaviour
 		{
 			// Here the frame yield happens only when a load is started, so runs of already cached
 			// ids are skipped within one frame.
-			if (!m_ThumnailDic.ContainsKey(m_CardParamList[i].GetBaseCard().MstCardId))
+			uint cardId = m_CardParamList[i].MstCardId;
+			if (!m_ThumnailDic.ContainsKey(cardId))
 			{
-				m_ThumnailDic.Add(m_CardParamList[i].GetBaseCard().MstCardId, null);
-				ulong item = SpriteLoader.LoadSprite(ResourcePathHelper.GetCardThumbnailPath(m_CardParamList[i].GetBaseCard().MstCardId), delegate(ulong key, AssetHandle result, UnityEngine.Sprite sprite)
+				m_ThumnailDic.Add(cardId, null);
+				StartCoroutine(SpriteLoader.LoadCardThum(cardId, delegate(ulong key, AssetHandle result, UnityEngine.Sprite sprite)
 				{
+					m_CardListThumResourceKeyList.Add(key);
 					if ((UnityEngine.Object)sprite == (UnityEngine.Object)null)
 					{
 						UnityEngine.Debug.LogError("Null Thumnail Sprite");
 					}
 					else
 					{
-						m_ThumnailDic[m_CardParamList[i].GetBaseCard().MstCardId] = sprite;
+						m_ThumnailDic[cardId] = sprite;
 						// Tiles built while their thumbnail was still null subscribe to this
 						// event, so every successful load refreshes all of them.
 						this.ThumnailUpdateEvent?.Invoke();
 					}
-				});
-				m_CardListThumResourceKeyList.Add(item);
+				}));
 				yield return null;
 			}
 		}
@@ -303,7 +303,7 @@ public partial class CardList : MonoBehaviour
 		// Tiles are rebuilt with the new list before m_CardParamList and the thumbnail handlers
 		// are replaced; the subscriptions added here are then cleared at 285, so tiles missing a
 		// thumbnail at this point will not get the later update.
-		m_ItemListCreator.UpdataAllItemCount(userCardParamList.Count, delegate(int index, GameObject obj)
+		m_ItemListCreator.Init(userCardParamList.Count, m_CardGridItemRect, delegate(int index, GameObject obj)
 		{
 			if (userCardParamList.Count > index)
 			{
@@ -313,7 +313,7 @@ public partial class CardList : MonoBehaviour
 			{
 				obj.GetComponent<CardGridItem>().ShowEmptyMode();
 			}
-		});
+		}, null, false);
 		m_CardParamList = userCardParamList;
 		this.ThumnailUpdateEvent = null;
 		// Replacing the key list drops the earlier load keys, so CardThumResourceRelease releases
@@ -462,8 +462,8 @@ public partial class CardList : MonoBehaviour
 			break;
 		case 3:
 		{
-			uint itemId = _userCardParam.GetItemList[0].ItemId;
-			int itemNum = _userCardParam.GetItemList[0].ItemNum;
+			uint itemId = _userCardParam.GetItemList[0].MstItemId;
+			int itemNum = _userCardParam.GetItemList[0].Count;
 			List<UnitCard> cardParamList = m_CardParamList;
 			// Counts the type-3 entries with the same card id up to and including this index, so
 			// the first such duplicate shows the base count plus 1 and the second shows plus 2.

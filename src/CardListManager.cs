@@ -7,8 +7,47 @@ public partial class CardList : MonoBehaviour
 {
     private sealed partial class CardListBuilder : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal CardList Owner;
+        internal object Current;
+
+        public bool MoveNext()
+        {
+            // Nothing starts this builder; it ends at once.
+            return false;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        public void Dispose()
+        {
+        }
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return Current;
+            }
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get
+            {
+                return Current;
+            }
+        }
+
         private sealed partial class CreateClosureState
         {
+            internal CardListBuilder Loader;
+            internal List<UnitCard> CardParams;
+            internal List<Action<CardGridItem>> InitCallbacks;
+            internal List<Action<CardGridItem>> SecondaryActions;
+
             internal void RefreshCardFrom1OutHiddenInHidden(int index, GameObject itemObject)
             {
                 // The valid range starts at 1, so index 0 falls through to the else branch with

@@ -51,20 +51,6 @@ public partial class CardSelectBase : CharaSelectBase
 		yield break;
 	}
 
-	/// <summary>
-	/// 切断チェック失敗
-	/// </summary>
-	/// <returns></returns>
-	IEnumerator BreakAwayListCheckFaild()
-	{
-		yield return null;
-	}
-
-	/// <summary>
-	/// 前回編成カード
-	/// </summary>
-	public List<uint> m_EditingCardsAll;
-
 	public void Filtering2()
 	{
 		StartCoroutine(Filtering2Routine());
@@ -94,7 +80,7 @@ public partial class CardSelectBase : CharaSelectBase
 		{
 			// Cards from every saved team are concatenated, so a card used in several teams
 			// appears more than once.
-			m_EditingCardsAll.AddRange(GameDataHub.Cards[i].JKNMLLOOFCI.ToArray());
+			m_EditingCardsAll.AddRange(GameDataHub.Cards[i].CardIds.ToArray());
 		}
 
 		// 利用可能なカードだけ並び順とフィルターを適用する
@@ -119,11 +105,11 @@ public partial class CardSelectBase : CharaSelectBase
 			}
 		}
 
-		// 表示する
-		CreateCardList(() =>
-		{
-			// カードリストフレームを表示する
-			if (isVisibleNotDisplay) CardListNotDisplayFrame(true);
-		});
+		// 表示する: スクロール位置を戻してフェードイン、チュートリアルか脱退可能リスト
+		var steps = new CardSelectCoroutine.TutorialStepCallbacks();
+		steps.Parent = new CardSelectCoroutine();
+		steps.Parent.cardSelect = this;
+		steps.IsSecondTutorial = isVisibleNotDisplay;
+		CreateCardList(steps.RestoreScrollThenFadeInDone);
 	}
 }

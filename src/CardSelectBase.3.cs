@@ -7,11 +7,24 @@ using UnityEngine;
 /// <summary>カード一覧を表示する処理プロセスクラス</summary>
 public partial class CardSelectBase : CharaSelectBase {
 	private sealed partial class CardSelectCoroutine : IEnumerator, IDisposable, IEnumerator<object> {
+		internal CardSelectBase cardSelect;
+		private int state;
+		private object current;
+		private bool isDisposed;
+		private TutorialStepCallbacks closure;
+		private ApiResponseHandlers requestClosure;
+		private string breakawayRequestName;
+		private Func<UnitCard, uint> cardIdSelector;
+
+		private static uint GetCardIdSelect (UnitCard card) {
+			return card.MstCardId;
+		}
+
 		/// <summary>
 		/// This method builds the card list once. State 0 starts it, state 1 resumes after the
 		/// split-off request, and any other state returns false.
 		/// </summary>
-		public bool MoveNext94 () {
+		public bool MoveNext () {
 			int currentState = state;
 			// The state is cleared before the switch. An exception thrown below, or another call
 			// after the last step, therefore lands in the default branch and returns false.
@@ -50,10 +63,10 @@ public partial class CardSelectBase : CharaSelectBase {
 			for (int i = 0; i < GameDataHub.Cards.Count; i++) {
 				// Deck card IDs are appended without removing duplicates, so a card used in two
 				// decks appears twice in m_EditingCardsAll.
-				cardSelect.m_EditingCardsAll.AddRange (GameDataHub.Cards[i].KOFEGIEFJFN ().ToArray ());
+				cardSelect.m_EditingCardsAll.AddRange (GameDataHub.Cards[i].CardIds.ToArray ());
 			}
 			// userCardList is a sorted copy. GameDataHub.CardList keeps its own order.
-			cardSelect.userCardList = PopupCardSort.CloneAndSort (GameDataHub.CardList);
+			cardSelect.userCardList = PopupCardSort.Sort (GameDataHub.CardList);
 			if (cardIdSelector == null) {
 				// The selector delegate is built once and reused on later runs of this instance.
 				cardIdSelector = new Func<UnitCard, uint> (GetCardIdSelect);
@@ -85,12 +98,12 @@ public partial class CardSelectBase : CharaSelectBase {
 			return false;
 		}
 
-		public void Reset95 () {
+		public void Reset () {
 			// The coroutine cannot be rewound. Start a new instance to run the screen setup again.
 			throw new NotSupportedException ();
 		}
 
-		public void Dispose82 () {
+		public void Dispose () {
 			throw new NotSupportedException ();
 		}
 
@@ -101,6 +114,12 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		object IEnumerator.Current {
+			get {
+				return current;
+			}
+		}
+
+		object IEnumerator<object>.Current {
 			get {
 				return current;
 			}
@@ -122,7 +141,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			return current;
 		}
 
-		private sealed partial class TutorialStepCallbacks {
+		internal sealed partial class TutorialStepCallbacks {
 			/// <summary>
 			/// All callbacks below share these fields. IsSecondTutorial is written only in
 			/// MoveNext, before CreateCardList runs; the callbacks only read it.
@@ -134,8 +153,8 @@ public partial class CardSelectBase : CharaSelectBase {
 				// horizontalNormalizedPosition runs from 0 (left edge) to 1 (right edge). It is
 				// set before the fade starts, so the list is already at the saved place when it
 				// becomes visible.
-				Parent.cardSelect.m_CardList.GetItemListCreator.KDMHCCFBNOM ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartFadeInDelayed (new Action (OnScrollEndType8Tutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollEndType8Tutorial));
 			}
 
 			/// <summary>
@@ -150,15 +169,15 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowAfterScroll () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.ONHHHMHJELK ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartFadeInDelayed (new Action (HandleScrollEndTypeSix));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (HandleScrollEndTypeSix));
 			}
 
 			internal void HandleScrollEndTypeSix () {
 				// m_CardList is null-checked only for the scroll flag. The LimitBreak branch below
 				// still indexes into it, so that branch needs a built list.
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.BBBPJGCBBEE = false;
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = false;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.LimitBreak) {
 					if (TutorialManager.IsTutorialIncomplete) {
@@ -188,7 +207,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
 			internal void OnScrollStartTypeSeven () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.BBBPJGCBBEE = true;
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = true;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.SkinShipAwaking) {
 					if (TutorialManager.IsTutorialIncomplete) {
@@ -212,10 +231,9 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowCardStory () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.MIIKJNNNIIM ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				// This variant uses StartLongFade, while others use StartFadeInDelayed or FadeIn.
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
 				// Every variant sets the scroll position before any fade starts.
-				ScreenManager.StartLongFade (new Action (OnScrollStartSkinShipTutorial));
+				ScreenManager.FadeIn (new Action (OnScrollStartSkinShipTutorial));
 			}
 
 			internal void ClosePopupIfCardStory () {
@@ -232,12 +250,10 @@ public partial class CardSelectBase : CharaSelectBase {
 
 			internal void OnScrollEndSkinShipTutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.MLAMJGBKGAE (false);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = false;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.SkinShip) {
-					// The first-tutorial check here calls NDMNOGPDMOB instead of
-					// IsTutorialIncomplete.
-					if (TutorialManager.NDMNOGPDMOB ()) {
+					if (TutorialManager.IsTutorialIncomplete) {
 						CardGridItem item = Parent.cardSelect.m_CardList.GetItemList ()[1];
 						item.SetOnLongClickCallback (null);
 						TutorialManager.TutorialProcessRun (new object[] { item.normalObj });
@@ -258,10 +274,10 @@ public partial class CardSelectBase : CharaSelectBase {
 
 			internal void OnScrollStartType5Tutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.NJKKNNGIDIP (true);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = true;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.Evolution) {
-					if (TutorialManager.NDMNOGPDMOB ()) {
+					if (TutorialManager.IsTutorialIncomplete) {
 						CardGridItem item = Parent.cardSelect.m_CardList.GetItemList ()[0];
 						item.SetOnLongClickCallback (null);
 						TutorialManager.TutorialProcessRun (new object[] { item.normalObj });
@@ -283,13 +299,13 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowCardListTwo () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.MIIKJNNNIIM ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartFadeInDelayed (new Action (OnScrollStartType5Separation));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollStartType5Separation));
 			}
 
 			internal void OnScrollStartSkinShipTutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.KGGMNDBJBHA (true);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = true;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.SkinShip) {
 					if (TutorialManager.IsTutorialIncomplete) {
@@ -306,8 +322,8 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowHandleEnd () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.MIIKJNNNIIM ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartLongFade (new Action (OnScrollEndUnitEditTutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollEndUnitEditTutorial));
 			}
 
 			internal void ClosePopupIfType7 () {
@@ -341,10 +357,10 @@ public partial class CardSelectBase : CharaSelectBase {
 
 			internal void OnScrollStartType5Separation () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.NJKKNNGIDIP (true);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = true;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.Evolution) {
-					if (TutorialManager.NDMNOGPDMOB ()) {
+					if (TutorialManager.IsTutorialIncomplete) {
 						CardGridItem item = Parent.cardSelect.m_CardList.GetItemList ()[0];
 						item.SetOnLongClickCallback (null);
 						TutorialManager.TutorialProcessRun (new object[] { item.normalObj });
@@ -370,13 +386,13 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowHandleStart () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.HPIDGNBHGFK ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartLongFade (new Action (OnScrollStartSkinShipTutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollStartSkinShipTutorial));
 			}
 
 			internal void OnScrollStartType4Tutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.KGGMNDBJBHA (true);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = true;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.Separation) {
 					if (TutorialManager.IsTutorialIncomplete) {
@@ -400,10 +416,10 @@ public partial class CardSelectBase : CharaSelectBase {
 
 			internal void OnScrollEndType5Tutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.LABNMDGPNON (false);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = false;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.Evolution) {
-					if (TutorialManager.NDMNOGPDMOB ()) {
+					if (TutorialManager.IsTutorialIncomplete) {
 						CardGridItem item = Parent.cardSelect.m_CardList.GetItemList ()[1];
 						item.SetOnLongClickCallback (null);
 						TutorialManager.TutorialProcessRun (new object[] { item.normalObj });
@@ -417,13 +433,13 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowFromFadeIn () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.KDMHCCFBNOM ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartFadeInDelayed (new Action (OnScrollStartType5Separation));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollStartType5Separation));
 			}
 
 			internal void OnScrollEndType6Tutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.GLOOOGMMMPA (false);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = false;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.LimitBreak) {
 					if (TutorialManager.IsTutorialIncomplete) {
@@ -441,7 +457,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
 			internal void OnScrollEndUnitEditTutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.KGGMNDBJBHA (false);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = false;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.UnitEdit) {
 					if (TutorialManager.IsTutorialIncomplete) {
@@ -458,13 +474,13 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void FadeInThenShowHandleFade () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.PPAGCGHEEDG ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
 				ScreenManager.FadeIn (new Action (HandleScrollEndTypeSix));
 			}
 
 			internal void OnScrollEndType8Tutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.KGGMNDBJBHA (false);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = false;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.Transfer) {
 					if (TutorialManager.IsTutorialIncomplete) {
@@ -493,8 +509,8 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowEndAlt () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.PPAGCGHEEDG ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartLongFade (new Action (OnScrollEndUnitEditTutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollEndUnitEditTutorial));
 			}
 
 			internal void ClosePopupIfCardStoryAlt () {
@@ -504,8 +520,8 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowOdafStart () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.CFOHIMLMOFE ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartLongFade (new Action (OnScrollEndType6Tutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollEndType6Tutorial));
 			}
 
 			internal void ClosePopupIfCardStoryBeta () {
@@ -515,17 +531,17 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowBhcnStart () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.ONHHHMHJELK ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartFadeInDelayed (new Action (OnScrollStartSkinShipTutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollStartSkinShipTutorial));
 			}
 
 			internal void RestoreScrollThenShowCjenEnd () {
 				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartFadeInDelayed (new Action (OnScrollStartType5Tutorial));
+				ScreenManager.FadeIn (new Action (OnScrollStartType5Tutorial));
 			}
 
 			internal void RestoreScrollThenFadeInAlt () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.KKIDMPAMIFD ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
 				ScreenManager.FadeIn (new Action (ProcessSkinShipTutorial));
 			}
 
@@ -536,8 +552,8 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowBhcnAlt () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.HPIDGNBHGFK ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartLongFade (new Action (OnScrollStartSkinShipTutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollStartSkinShipTutorial));
 			}
 
 			internal void ClosePopupIfType4Beta () {
@@ -547,8 +563,8 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowOdafAlt () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.MABEOBACLJN ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartLongFade (new Action (OnScrollEndType6Tutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollEndType6Tutorial));
 			}
 
 			internal void ClosePopupIfType6Beta () {
@@ -558,13 +574,13 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowMkngEnd () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.MIIKJNNNIIM ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartLongFade (new Action (OnScrollStartType4Tutorial));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollStartType4Tutorial));
 			}
 
 			internal void OnScrollStartType8Tutorial () {
 				if (Parent.cardSelect.m_CardList != null) {
-					Parent.cardSelect.m_CardList.GetScrollRectSe.NJKKNNGIDIP (true);
+					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = true;
 				}
 				if (Parent.cardSelect.m_Type == CardSelectKind.Transfer) {
 					if (TutorialManager.IsTutorialIncomplete) {
@@ -581,8 +597,8 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			internal void RestoreScrollThenShowFiaaAlt () {
-				Parent.cardSelect.m_CardList.GetItemListCreator.AMBEKGLLDMC ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
-				ScreenManager.StartFadeInDelayed (new Action (OnScrollStartType5Separation));
+				Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx ().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+				ScreenManager.FadeIn (new Action (OnScrollStartType5Separation));
 			}
 		}
 	}

@@ -6,30 +6,30 @@ public partial class CardSelectBase : CharaSelectBase
 {
     private sealed partial class CardSelectCoroutine : IDisposable, IEnumerator<object>, IEnumerator
     {
-        private sealed partial class TutorialStepCallbacks
+        internal sealed partial class TutorialStepCallbacks
         {
             internal void ProcessType7Tutorial()
             {
-                if (Parent.AHMEGPJLBHK.m_CardList != null)
+                if (Parent.cardSelect.m_CardList != null)
                 {
-                    Parent.AHMEGPJLBHK.m_CardList.GetScrollRectSe.NJKKNNGIDIP(false);
+                    Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = false;
                 }
-                if (Parent.AHMEGPJLBHK.m_Type == CardSelectKind.SkinShip)
+                if (Parent.cardSelect.m_Type == CardSelectKind.SkinShip)
                 {
                     if (TutorialManager.IsTutorialIncomplete)
                     {
-                        CardGridItem cardGridItem = Parent.AHMEGPJLBHK.m_CardList.GetItemList()[0];
+                        CardGridItem cardGridItem = Parent.cardSelect.m_CardList.GetItemList()[0];
                         cardGridItem.SetOnLongClickCallback(null);
                         object[] param = new object[1] { cardGridItem.normalObj };
                         TutorialManager.TutorialProcessRun(param);
                     }
                     else if (IsSecondTutorial)
                     {
-                        TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.SkinshipSeparation, FDNLJOAFHII);
+                        TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.SkinshipSeparation, PopupIfTypeSeven);
                     }
                     else
                     {
-                        Parent.AHMEGPJLBHK.PopupBreakAwayList();
+                        Parent.cardSelect.PopupBreakAwayList();
                         InputManager.BackKeyEventLock(false);
                     }
                 }
@@ -37,33 +37,33 @@ public partial class CardSelectBase : CharaSelectBase
 
             internal void PopupIfTypeFive()
             {
-                if (Parent.AHMEGPJLBHK.m_Type == CardSelectKind.HPEnhance)
+                if (Parent.cardSelect.m_Type == CardSelectKind.HPEnhance)
                 {
-                    Parent.AHMEGPJLBHK.PopupBreakAwayList();
+                    Parent.cardSelect.PopupBreakAwayList();
                 }
             }
 
             internal void ProcessSkinShipTutorial()
             {
-                if (Parent.AHMEGPJLBHK.m_CardList != null)
+                if (Parent.cardSelect.m_CardList != null)
                 {
-                    Parent.AHMEGPJLBHK.m_CardList.GetScrollRectSe.BBBPJGCBBEE = true;
+                    Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = true;
                 }
-                if (Parent.AHMEGPJLBHK.m_Type == CardSelectKind.SkinShip)
+                if (Parent.cardSelect.m_Type == CardSelectKind.SkinShip)
                 {
                     if (TutorialManager.IsTutorialIncomplete)
                     {
-                        CardGridItem cardGridItem = Parent.AHMEGPJLBHK.m_CardList.GetItemList()[0];
+                        CardGridItem cardGridItem = Parent.cardSelect.m_CardList.GetItemList()[0];
                         cardGridItem.SetOnLongClickCallback(null);
                         TutorialManager.TutorialProcessRun(new object[] { cardGridItem.normalObj });
                     }
                     else if (IsSecondTutorial)
                     {
-                        TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.SkinshipSeparation, FDNLJOAFHII);
+                        TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.SkinshipSeparation, PopupIfTypeSeven);
                     }
                     else
                     {
-                        Parent.AHMEGPJLBHK.PopupBreakAwayList();
+                        Parent.cardSelect.PopupBreakAwayList();
                         InputManager.BackKeyEventLock(false);
                     }
                 }
@@ -71,51 +71,51 @@ public partial class CardSelectBase : CharaSelectBase
 
             internal void ScrollAndShowScreen()
             {
-                Parent.AHMEGPJLBHK.m_CardList.GetItemListCreator.HPIDGNBHGFK().horizontalNormalizedPosition = Parent.AHMEGPJLBHK.m_HorizontalScrollValue;
-                ScreenManager.StartLongFade(MEPGPHJHEGL);
+                Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+                ScreenManager.FadeIn(ProcessSkinShipTutorial);
             }
 
             internal void PopupIfTypeFiveAgain()
             {
-                if (Parent.AHMEGPJLBHK.m_Type == CardSelectKind.HPEnhance)
+                if (Parent.cardSelect.m_Type == CardSelectKind.HPEnhance)
                 {
-                    Parent.AHMEGPJLBHK.PopupBreakAwayList();
+                    Parent.cardSelect.PopupBreakAwayList();
                 }
             }
 
             internal void ScrollAndRunTutorial()
             {
-                Parent.AHMEGPJLBHK.m_CardList.GetItemListCreator.IEKGCLIMKCB().horizontalNormalizedPosition = Parent.AHMEGPJLBHK.m_HorizontalScrollValue;
-                ScreenManager.StartLongFade(ProcessType7Tutorial);
+                Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+                ScreenManager.FadeIn(ProcessType7Tutorial);
             }
 
             internal void PopupIfTypeSeven()
             {
-                if (Parent.AHMEGPJLBHK.m_Type == CardSelectKind.SkinShip)
+                if (Parent.cardSelect.m_Type == CardSelectKind.SkinShip)
                 {
-                    Parent.AHMEGPJLBHK.PopupBreakAwayList();
+                    Parent.cardSelect.PopupBreakAwayList();
                 }
             }
 
             internal void PopupIfCardStory()
             {
-                if (Parent.AHMEGPJLBHK.m_Type == CardSelectKind.CardStory)
+                if (Parent.cardSelect.m_Type == CardSelectKind.CardStory)
                 {
-                    Parent.AHMEGPJLBHK.PopupBreakAwayList();
+                    Parent.cardSelect.PopupBreakAwayList();
                 }
             }
 
             internal void ScrollAndFadeIn()
             {
-                Parent.AHMEGPJLBHK.m_CardList.GetItemListCreator.PGOODEGDLPC().horizontalNormalizedPosition = Parent.AHMEGPJLBHK.m_HorizontalScrollValue;
-                ScreenManager.FadeIn(FIAAAJJIECH);
+                Parent.cardSelect.m_CardList.GetItemListCreator.GetScrollRectEx().horizontalNormalizedPosition = Parent.cardSelect.m_HorizontalScrollValue;
+                ScreenManager.FadeIn(ProcessSkinShipTutorial);
             }
 
             internal void PopupIfUnitEdit()
             {
-                if (Parent.AHMEGPJLBHK.m_Type == CardSelectKind.UnitEdit)
+                if (Parent.cardSelect.m_Type == CardSelectKind.UnitEdit)
                 {
-                    Parent.AHMEGPJLBHK.PopupBreakAwayList();
+                    Parent.cardSelect.PopupBreakAwayList();
                 }
             }
         }
@@ -203,7 +203,7 @@ public partial class CardSelectBase : CharaSelectBase
                 if (reader.HasKey("overlapping "))
                 {
                     List<ItemRecord> resultAction = reader.GetObjectList<ItemRecord>("com_btn_l_{0}", null);
-                    GameDataHub.ApplyItemEntries(resultAction);
+                    GameDataHub.ApplyEntryList(resultAction);
                     GameDataHub.ApplyQuartzToUi();
                 }
                 Loaded = true;
@@ -270,7 +270,7 @@ public partial class CardSelectBase : CharaSelectBase
                 if (reader.HasKey("(（[｛〔〈《「『【〘〖〝‘“｟«"))
                 {
                     List<ItemRecord> resultAction = reader.GetObjectList<ItemRecord>("developerPayload", null);
-                    GameDataHub.ApplyItemEntries(resultAction);
+                    GameDataHub.ApplyEntryList(resultAction);
                     GameDataHub.ApplyQuartzToUi();
                 }
                 Loaded = true;
@@ -327,7 +327,7 @@ public partial class CardSelectBase : CharaSelectBase
                 if (reader.HasKey("mst_chara_id"))
                 {
                     List<ItemRecord> resultAction = reader.GetObjectList<ItemRecord>("userDeckDataList", null);
-                    GameDataHub.ApplyItemEntries(resultAction);
+                    GameDataHub.ApplyEntryList(resultAction);
                     GameDataHub.ApplyQuartzToUi();
                 }
                 Loaded = false;
@@ -404,7 +404,7 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void PushMenuKeepHistory1()
         {
-            UnitySceneManager.KPGHPNKCIJH(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void LoadMenuDeferred1()
@@ -414,7 +414,7 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void PushMenuClearHistory1()
         {
-            UnitySceneManager.KPGHPNKCIJH(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void LoadMenuDeferred2()
@@ -424,22 +424,22 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void ShowMenuOverlay1()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void ShowMenuOverlay2()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void ShowMenuOverlay3()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void PushMenuClearHistory2()
         {
-            UnitySceneManager.KPGHPNKCIJH(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void LoadMenuImmediate1()
@@ -449,12 +449,12 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void ShowMenuOverlay4()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void PushMenuKeepHistory2()
         {
-            UnitySceneManager.KPGHPNKCIJH(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void LoadMenuImmediate2()
@@ -464,17 +464,17 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void ReplaceMenuInline1()
         {
-            UnitySceneManager.MCOMMFPHPIF(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void ShowMenuInline1()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void ShowMenuOverlay5()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void LoadMenuImmediate3()
@@ -484,32 +484,32 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void ShowMenuInline2()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void ShowMenuOverlay6()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void ShowMenuOverlay7()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void ReplaceMenuOverlay1()
         {
-            UnitySceneManager.MCOMMFPHPIF(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void ShowMenuInline3()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void ShowMenuInline4()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void LoadMenuImmediate4()
@@ -519,32 +519,32 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void ShowMenuOverlay8()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void OpenMenuInline1()
         {
-            UnitySceneManager.FIPJAPECJCA(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void OpenMenuInline2()
         {
-            UnitySceneManager.FIPJAPECJCA(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void OpenMenuOverlay1()
         {
-            UnitySceneManager.FIPJAPECJCA(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void ShowMenuOverlay9()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void ReplaceMenuOverlay2()
         {
-            UnitySceneManager.MCOMMFPHPIF(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void LoadMenuImmediate5()
@@ -554,22 +554,22 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void OpenMenuInline3()
         {
-            UnitySceneManager.FIPJAPECJCA(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void PushMenuKeepHistory3()
         {
-            UnitySceneManager.KPGHPNKCIJH(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void ShowMenuOverlay10()
         {
-            UnitySceneManager.LHMNAEBGLCM(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void ReplaceMenuOverlay3()
         {
-            UnitySceneManager.MCOMMFPHPIF(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
 
         internal void LoadMenuDeferred3()
@@ -584,12 +584,12 @@ public partial class CardSelectBase : CharaSelectBase
 
         internal void OpenMenuInline4()
         {
-            UnitySceneManager.FIPJAPECJCA(Owner.m_BackMenu, MenuArgs, false);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, false);
         }
 
         internal void ReplaceMenuOverlay4()
         {
-            UnitySceneManager.MCOMMFPHPIF(Owner.m_BackMenu, MenuArgs, true);
+            UnitySceneManager.LoadMenu(Owner.m_BackMenu, MenuArgs, true);
         }
     }
 

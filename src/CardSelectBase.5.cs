@@ -35,15 +35,15 @@ public partial class CardSelectBase : CharaSelectBase {
 
 		internal void PushScreen1Animated() {
 			// The last argument is true here. In the sibling methods named Instant it is false.
-			UnitySceneManager.FIPJAPECJCA((ScreenId)(-48), Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)(-48), Parameters, true);
 		}
 
 		internal void ReplacePvPBattleSelectInstant() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.MenuPvPBattleSelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MenuPvPBattleSelect, Parameters, false);
 		}
 
 		internal void ShowScreen3Instant() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)(-72), Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)(-72), Parameters, false);
 		}
 
 		internal void LoadCardStatusInstant() {
@@ -55,27 +55,27 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void PushStageBattleSelectInstant() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.MenuStageBattleSelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MenuStageBattleSelect, Parameters, false);
 		}
 
 		internal void ShowScreen7Instant() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)(-66), Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)(-66), Parameters, false);
 		}
 
 		internal void OpenScreen8Animated() {
-			UnitySceneManager.LHMNAEBGLCM((ScreenId)(-128), Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)(-128), Parameters, true);
 		}
 
 		internal void PushScreen9Instant() {
-			UnitySceneManager.FIPJAPECJCA((ScreenId)73, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)73, Parameters, false);
 		}
 
 		internal void ReplaceScreen10Animated() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)97, Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)97, Parameters, true);
 		}
 
 		internal void ShowScreen11Instant() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)(-90), Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)(-90), Parameters, false);
 		}
 	}
 
@@ -96,23 +96,23 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void ShowPresentBoxInstant() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.PresentBox, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.PresentBox, Parameters, false);
 		}
 
 		internal void ShowScreen4Animated() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)65, Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)65, Parameters, true);
 		}
 
 		internal void ShowSkinShipCardStatusInstant() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.SkinShipCardStatus, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, false);
 		}
 
 		internal void PushStoryMenuSelectInstant() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.StoryMenuSelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, Parameters, false);
 		}
 
 		internal void OpenArmySelectInstant() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.ArmySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, false);
 		}
 
 		internal void LoadCoopRewardInstant() {
@@ -120,7 +120,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void PushLoginBonusInstant() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.LoginBonus, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, Parameters, false);
 		}
 
 		internal void LoadScreen10Animated() {
@@ -129,15 +129,15 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void ReplaceScreen11Animated() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)113, Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)113, Parameters, true);
 		}
 
 		internal void OpenScreen12Animated() {
-			UnitySceneManager.LHMNAEBGLCM((ScreenId)124, Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)124, Parameters, true);
 		}
 
 		internal void ShowRankingInstant() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.MenuRanking, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MenuRanking, Parameters, false);
 		}
 
 		internal void LoadScreen14Animated() {
@@ -146,7 +146,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void PushArmySelectInstant() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.ArmySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, false);
 		}
 
 		internal void LoadGameOptionInstant() {
@@ -160,15 +160,15 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void ReplaceMainMenuInstant() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.MainMenu, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, Parameters, false);
 		}
 
 		internal void ReplaceScreen20Instant() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)115, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)115, Parameters, false);
 		}
 
 		internal void ShowScreen21Animated() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)70, Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)70, Parameters, true);
 		}
 
 		internal void LoadSkinShipCardStatusInstant() {
@@ -176,7 +176,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void OpenSkinShipTransferPerfumeAnimated() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.SkinShipTransferPerfume, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, true);
 		}
 
 		internal void LoadScreen24Instant() {
@@ -184,11 +184,11 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void OpenMainMenuInstant() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.MainMenu, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, Parameters, false);
 		}
 
 		internal void PushEventBattleSelectInstant() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.MenuEventBattleSelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MenuEventBattleSelect, Parameters, false);
 		}
 
 		internal void LoadCardStorySelectAnimated() {
@@ -196,19 +196,19 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void OpenMainStorySelectInstant() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.MainStorySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, Parameters, false);
 		}
 
 		internal void PushCardStorySelectAnimated() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.MenuCardStorySelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, Parameters, true);
 		}
 
 		internal void ReplaceScreen30Instant() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)117, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)117, Parameters, false);
 		}
 
 		internal void ShowMainMenuAnimated() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.MainMenu, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, Parameters, true);
 		}
 
 		internal void LoadArmySelectAnimated() {
@@ -216,51 +216,51 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void ReplacePresentBoxAnimated() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.PresentBox, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.PresentBox, Parameters, true);
 		}
 
 		internal void PushSkinShipCardStatusInstant() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.SkinShipCardStatus, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, false);
 		}
 
 		internal void PushArmySelectAnimated() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.ArmySelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, true);
 		}
 
 		internal void OpenLoginBonusAnimated() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.LoginBonus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, Parameters, true);
 		}
 
 		internal void OpenStoryMenuSelectAnimated() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.StoryMenuSelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, Parameters, true);
 		}
 
 		internal void PushSkinShipTransferPerfumeAnimated() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.SkinShipTransferPerfume, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, true);
 		}
 
 		internal void PushArmySelectInstant2() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.ArmySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, false);
 		}
 
 		internal void OpenSkinShipTransferPerfumeInstant() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.SkinShipTransferPerfume, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, false);
 		}
 
 		internal void ShowMainMenuInstant() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.MainMenu, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, Parameters, false);
 		}
 
 		internal void PushScreen42Animated() {
-			UnitySceneManager.FIPJAPECJCA((ScreenId)66, Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)66, Parameters, true);
 		}
 
 		internal void PushPresentBoxAnimated() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.PresentBox, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.PresentBox, Parameters, true);
 		}
 
 		internal void ReplaceScreen44Animated() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)(-2), Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)(-2), Parameters, true);
 		}
 
 		internal void LoadPresentBoxInstant() {
@@ -268,7 +268,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void PushSkinShipCardStatusInstant2() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.SkinShipCardStatus, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, false);
 		}
 
 		internal void LoadPresentBoxInstant2() {
@@ -276,23 +276,23 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void PushArmySelectAnimated2() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.ArmySelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, true);
 		}
 
 		internal void ShowSkinShipTransferPerfumeInstant() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.SkinShipTransferPerfume, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, false);
 		}
 
 		internal void OpenArmySelectAnimated() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.ArmySelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, true);
 		}
 
 		internal void ReplaceScreen52Instant() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)94, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)94, Parameters, false);
 		}
 
 		internal void ShowScreen53Instant() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)100, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)100, Parameters, false);
 		}
 
 		internal void LoadCardStorySelectInstant() {
@@ -305,51 +305,51 @@ public partial class CardSelectBase : CharaSelectBase {
 
 		internal void OpenScreen56Instant() {
 			// Same raw value as ShowScreen4Animated, but sent through LHMNAEBGLCM with false.
-			UnitySceneManager.LHMNAEBGLCM((ScreenId)65, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)65, Parameters, false);
 		}
 
 		internal void OpenSkinShipCardStatusAnimated() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.SkinShipCardStatus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, true);
 		}
 
 		internal void OpenScreen58Instant() {
-			UnitySceneManager.LHMNAEBGLCM((ScreenId)126, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)126, Parameters, false);
 		}
 
 		internal void PushSkinShipCardStatusAnimated() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.SkinShipCardStatus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, true);
 		}
 
 		internal void ShowSkinShipTransferPerfumeAnimated() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.SkinShipTransferPerfume, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, true);
 		}
 
 		internal void ShowSkinShipTransferPerfumeAnimated2() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.SkinShipTransferPerfume, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, true);
 		}
 
 		internal void PushScreen63Instant() {
-			UnitySceneManager.FIPJAPECJCA((ScreenId)59, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)59, Parameters, false);
 		}
 
 		internal void PushMainMenuInstant() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.MainMenu, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, Parameters, false);
 		}
 
 		internal void OpenEventAnnounceAnimated() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.MenuEventAnnounce, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.MenuEventAnnounce, Parameters, true);
 		}
 
 		internal void OpenCardStorySelectAnimated() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.MenuCardStorySelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, Parameters, true);
 		}
 
 		internal void ReplaceUserProfileInstant() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.OptionUserProfile, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.OptionUserProfile, Parameters, false);
 		}
 
 		internal void ShowScreen68Animated() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)(-68), Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)(-68), Parameters, true);
 		}
 
 		internal void LoadLoginBonusInstant() {
@@ -357,19 +357,19 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void OpenScreen70Instant() {
-			UnitySceneManager.LHMNAEBGLCM((ScreenId)120, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)120, Parameters, false);
 		}
 
 		internal void ShowScreen71Animated() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)(-48), Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)(-48), Parameters, true);
 		}
 
 		internal void ShowArmySelectInstant() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.ArmySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, false);
 		}
 
 		internal void ShowLoginBonusAnimated() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.LoginBonus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, Parameters, true);
 		}
 
 		internal void LoadUnitEditInstant() {
@@ -385,7 +385,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void PushSkinShipCardStatusAnimated2() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.SkinShipCardStatus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, true);
 		}
 
 		internal void LoadCardStorySelectAnimated2() {
@@ -393,43 +393,43 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void OpenScreen79Animated() {
-			UnitySceneManager.LHMNAEBGLCM((ScreenId)(-64), Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)(-64), Parameters, true);
 		}
 
 		internal void ShowLoginBonusAnimated2() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.LoginBonus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, Parameters, true);
 		}
 
 		internal void OpenScreen81Animated() {
-			UnitySceneManager.LHMNAEBGLCM((ScreenId)(-66), Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)(-66), Parameters, true);
 		}
 
 		internal void ReplaceSkinShipTransferPerfumeAnimated() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.SkinShipTransferPerfume, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, true);
 		}
 
 		internal void ReplaceVoiceManageMenuAnimated() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.VoiceManageMenu, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.VoiceManageMenu, Parameters, true);
 		}
 
 		internal void ReplaceMainMenuInstant2() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.MainMenu, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, Parameters, false);
 		}
 
 		internal void PushCardStorySelectAnimated2() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.MenuCardStorySelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, Parameters, true);
 		}
 
 		internal void ShowStoryMenuSelectInstant() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.StoryMenuSelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, Parameters, false);
 		}
 
 		internal void ShowSkinShipTransferPerfumeInstant2() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.SkinShipTransferPerfume, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, false);
 		}
 
 		internal void PushSkinShipCardStatusAnimated3() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.SkinShipCardStatus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, true);
 		}
 
 		internal void LoadMainMenuAnimated() {
@@ -437,27 +437,27 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void OpenLoginBonusAnimated2() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.LoginBonus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, Parameters, true);
 		}
 
 		internal void ReplaceSkinShipTransferPerfumeInstant() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.SkinShipTransferPerfume, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, false);
 		}
 
 		internal void ReplaceCardStorySelectInstant() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.MenuCardStorySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, Parameters, false);
 		}
 
 		internal void PushScreen93Instant() {
-			UnitySceneManager.FIPJAPECJCA((ScreenId)121, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)121, Parameters, false);
 		}
 
 		internal void OpenMainStorySelectInstant2() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.MainStorySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, Parameters, false);
 		}
 
 		internal void ShowScreen95Instant() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)(-107), Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)(-107), Parameters, false);
 		}
 
 		internal void LoadLoginBonusAnimated() {
@@ -465,35 +465,35 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void ReplaceMainStorySelectInstant() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.MainStorySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, Parameters, false);
 		}
 
 		internal void ReplaceStoryMenuSelectInstant() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.StoryMenuSelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, Parameters, false);
 		}
 
 		internal void ReplaceLoginBonusAnimated() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.LoginBonus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, Parameters, true);
 		}
 
 		internal void OpenArmySelectInstant2() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.ArmySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, false);
 		}
 
 		internal void ShowStoryMenuSelectAnimated() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.StoryMenuSelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, Parameters, true);
 		}
 
 		internal void ReplaceScreen102Instant() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)(-52), Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)(-52), Parameters, false);
 		}
 
 		internal void ShowScreen103Animated() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)75, Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)75, Parameters, true);
 		}
 
 		internal void ShowArmySelectInstant2() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.ArmySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, false);
 		}
 
 		internal void LoadStoryMenuSelectAnimated() {
@@ -501,28 +501,28 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void PushArmySelectInstant3() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.ArmySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, Parameters, false);
 		}
 
 		internal void ShowScreen107Instant() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)(-21), Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)(-21), Parameters, false);
 		}
 
 		internal void OpenSkinShipTransferPerfumeInstant2() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.SkinShipTransferPerfume, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, false);
 		}
 
 		internal void PushLoginBonusAnimated() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.LoginBonus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, Parameters, true);
 		}
 
 		internal void ReplaceScreen110Instant() {
 			// Same raw value as ShowScreen53Instant, but sent through KPGHPNKCIJH.
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)100, Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)100, Parameters, false);
 		}
 
 		internal void OpenCardStorySelectAnimated2() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.MenuCardStorySelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, Parameters, true);
 		}
 
 		internal void LoadCardStorySelectInstant2() {
@@ -530,27 +530,27 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void ReplaceScreen113Instant() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)(-120), Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)(-120), Parameters, false);
 		}
 
 		internal void ShowStoryMenuSelectAnimated2() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.StoryMenuSelect, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, Parameters, true);
 		}
 
 		internal void ShowStoryMenuSelectInstant2() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.StoryMenuSelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, Parameters, false);
 		}
 
 		internal void ReplaceScreen116Animated() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)(-38), Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)(-38), Parameters, true);
 		}
 
 		internal void PushSkinShipTransferPerfumeAnimated2() {
-			UnitySceneManager.FIPJAPECJCA(ScreenId.SkinShipTransferPerfume, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, Parameters, true);
 		}
 
 		internal void ShowScreen118Instant() {
-			UnitySceneManager.MCOMMFPHPIF((ScreenId)(-86), Parameters, false);
+			UnitySceneManager.LoadMenu((ScreenId)(-86), Parameters, false);
 		}
 
 		internal void LoadArmySelectAnimated2() {
@@ -558,23 +558,23 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void OpenSkinShipCardStatusAnimated2() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.SkinShipCardStatus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, true);
 		}
 
 		internal void ShowPresentBoxInstant2() {
-			UnitySceneManager.MCOMMFPHPIF(ScreenId.PresentBox, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.PresentBox, Parameters, false);
 		}
 
 		internal void ReplaceSkinShipCardStatusAnimated() {
-			UnitySceneManager.KPGHPNKCIJH(ScreenId.SkinShipCardStatus, Parameters, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, Parameters, true);
 		}
 
 		internal void OpenMainStorySelectInstant3() {
-			UnitySceneManager.LHMNAEBGLCM(ScreenId.MainStorySelect, Parameters, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, Parameters, false);
 		}
 
 		internal void ReplaceScreen125Animated() {
-			UnitySceneManager.KPGHPNKCIJH((ScreenId)69, Parameters, true);
+			UnitySceneManager.LoadMenu((ScreenId)69, Parameters, true);
 		}
 	}
 
@@ -607,7 +607,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			// On failure Api receives a Func<IEnumerator> bound to the owner rather than a plain
 			// callback. The failure path is a coroutine factory, so it is only started when Api
 			// invokes it. The final bool is false here and true in some other requests.
-			Api.RequestCharaMini("{0} <color=#A8932C>{1}<size=14>{2}</size></color>まで", hashtable, new Action<object>(JMDFOLKMAOC), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), false);
+			Api.RequestCharaMini("{0} <color=#A8932C>{1}<size=14>{2}</size></color>まで", hashtable, new Action<object>(ReleaseBreakawayCallback), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), false);
 		}
 
 		internal void RequestShopSettlementDelete() {
@@ -616,7 +616,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			hashtable["shop/deleteSettlement"] = Context.MstCardId;
 			// Sent through SendRequestWithRetries with the final bool set to true, unlike most
 			// requests in this class.
-			Api.SendRequestWithRetries("]", hashtable, new Action<object>(JJINFMJAIDJ), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), true);
+			Api.SendRequestWithRetries("]", hashtable, new Action<object>(ReleaseBreakawayCallback), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), true);
 		}
 
 		internal void OnRequestSucceeded2(object DOAKOIHENFD) {
@@ -690,7 +690,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			hashtable["targetID"] = Context.MstCardId;
 			// The final bool is true here, while ShowMissionTimeDialog calls the same
 			// RequestCharaMini method with false.
-			Api.RequestCharaMini("start_time", hashtable, new Action<object>(OFPGNHGOEJO), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), true);
+			Api.RequestCharaMini("start_time", hashtable, new Action<object>(ReleaseBreakawayCallback), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), true);
 		}
 
 		internal void RequestVoiceColorSetting() {
@@ -699,7 +699,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			hashtable["voice_name"] = Context.MstCardId;
 			// Sent through SendRequestNoRetry, so a failure goes straight to
 			// BreakAwayReleaseRequestFailed instead of being retried by this call.
-			Api.SendRequestNoRetry("/", hashtable, new Action<object>(JEJBDEKPDBO), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), false);
+			Api.SendRequestNoRetry("/", hashtable, new Action<object>(ReleaseBreakawayCallback), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), false);
 		}
 
 		internal void OnRequestSucceeded14(object DOAKOIHENFD) {
@@ -712,7 +712,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			hashtable["?"] = Context.MstCardId;
 			// Shares its success callback with RequestTargetBattleStart, so both replies take the
 			// same path.
-			Api.SendRequestWithBusyFlag("_", hashtable, new Action<object>(OFPGNHGOEJO), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), false);
+			Api.SendRequestWithBusyFlag("_", hashtable, new Action<object>(ReleaseBreakawayCallback), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), false);
 		}
 
 		internal void OnRequestSucceeded15(object DOAKOIHENFD) {

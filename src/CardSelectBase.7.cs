@@ -24,6 +24,13 @@ public partial class CardSelectBase : CharaSelectBase
     {
         UnitEdit,
         CardStory,
-        SkinShip
+        SkinShip,
+        Separation,
+        LimitBreak,
+        Evolution,
+        SkinShipAwaking,
+        Transfer,
+        Awakening,
+        HPEnhance
     }
 }

@@ -153,8 +153,7 @@ public partial class CardSelectBase : CharaSelectBase {
 	public override void Init(Dictionary<string, object> hash) {
 		base.Init(hash);
 
-		// While true, the first list-ready callback clears the filter instead of reapplying it,
-		// and Filtering skips its own rebuild.
+		// While true, Filtering skips its own rebuild; Filtering2Routine clears it.
 		m_FilterInit = true;
 
 		if (m_CardList != null && m_CardList.GetItemListCreator.GetScrollRectEx() != null) {
@@ -162,7 +161,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		if (m_CardList != null) {
-			m_CardList.GetScrollRectSe.BBBPJGCBBEE = false;
+			m_CardList.GetScrollRectSe.IsListening = false;
 		}
 
 		//デフォルトスイッチオブジェクトオフ
@@ -173,7 +172,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		// from the previous Init are kept. Only the list is rebuilt.
 		if (m_IsInit && !hash.ContainsKey("unitEdit")) {
 			//２回目以降は非同期で。
-			StartCoroutine(CreateList());
+			StartCoroutine(Filtering2Routine());
 		}
 		else {
 			m_BackMenu = ParamReader.ReadOrDefault<ScreenId>(hash, "back", ScreenId.MainMenu);
@@ -184,33 +183,33 @@ public partial class CardSelectBase : CharaSelectBase {
 
 			if (m_Type == CardSelectKind.SkinShip) {
 				//脱退可能カードリスト
-				StartCoroutine(CheckBreakAwayList());
+				StartCoroutine(BreakAwayListCheckAsync());
 				//脱退のコンテンツ開いた瞬間に出るので、チュートリアルはこのタイミングで固定。
 				TutorialManager.SeccondTutorialBackKeyLock(TutorialManager.EventCondition.SkinshipSeparation);
 			}
 
 			m_IsInit = true;
 
-			StartCoroutine(CreateList());
+			StartCoroutine(Filtering2Routine());
 		}
 
 		switch (m_Type) {
 		case CardSelectKind.SkinShip:
-			CommonUI.ShowTitle(CommonUI.ContentTab.Relation, TextCatalog.GetLocalizedText(TextKeys.GDHLDHGNMJI,string.Empty));
+			CommonUI.ShowTitle(CommonUI.ContentTab.Relation, TextCatalog.GetText(TextKeys.GDHLDHGNMJI,string.Empty));
                 break;
 		case CardSelectKind.CardStory:
-			CommonUI.ShowTitle(CommonUI.ContentTab.Story, TextCatalog.GetLocalizedText(TextKeys.LLKOBEIGAHD, string.Empty));
+			CommonUI.ShowTitle(CommonUI.ContentTab.Story, TextCatalog.GetText(TextKeys.LLKOBEIGAHD, string.Empty));
                 break;
 		case CardSelectKind.UnitEdit:
-			CommonUI.ShowTitle(CommonUI.ContentTab.Other, TextCatalog.GetLocalizedText(TextKeys.LONNPBGPHAK, string.Empty));
+			CommonUI.ShowTitle(CommonUI.ContentTab.Other, TextCatalog.GetText(TextKeys.LONNPBGPHAK, string.Empty));
                 break;
 		default:
                 break;
         }
 
 		CommonUI.SetButtonLayout(m_Type == CardSelectKind.SkinShip
-				? CommonUI.ButtonLayout.SKIN
-				: CommonUI.ButtonLayout.SORT_ONLY
+				? CommonUI.ButtonLayout.LayoutE
+				: CommonUI.ButtonLayout.LayoutA
 				);
 
 		CommonUI.HideFooter();
@@ -222,7 +221,7 @@ public partial class CardSelectBase : CharaSelectBase {
 	/// </summary>
 	IEnumerator CheckBreakAwayList() {
 		Hashtable hash = new Hashtable();
-		hash["chara_scale"] = GameDataHub.CurrentUserId;
+		hash["chara_scale"] = GameDataHub.UserId;
 		// The coroutine ends right after sending. m_BreakAwayIdList is filled later by the
 		// callback, so code that reads it right after Init may see the old list.
 		Api.SendRequestWithScreenLock("nws_icon_important",
@@ -260,101 +259,6 @@ public partial class CardSelectBase : CharaSelectBase {
 	}
 
 	/// <summary>
-	/// カード一覧を作る。
-	/// 編集エリアも更新。
-	/// </summary>
-	IEnumerator CreateList() {
-		//ソートオプション表示 デフォルトではしない。
-		isChangeSortOrder = false;
-
-		//ソート順とフィルタリングを反映させていく。
-		userCardList = PopupCardSort.Sort(GameDataHub.OwnedUnits);
-
-		//一覧を作る。
-		CreateCardList();
-
-		//現在の枚数
-		m_NowCardNum.text = GameDataHub.OwnedUnits.Count + TextCatalog.GetLocalizedText(TextKeys.KLIANLNAOML,string.Empty) + CARD_LIST_MAX_COUNT;
-
-		//カードリストの中を追いだす
-		switch(m_Type) {
-		case CardSelectKind.UnitEdit:
-			//ユニット編集モードから編集するときにカードを置き換えるので、その時置き換え対象のカードを前にあるようにする。
-			ShiftReplaceCard(m_ReplaceID);
-			break;
-		case CardSelectKind.CardStory:
-			//カードストーリー読みたいカードを選んだときに、ストーリーないカードは対象外にする。
-			RemoveNoStoryCard();
-			break;
-		}
-
-		//リストが0の時、無
-		m_NoneShowObj.SetActive(userCardList.Count <= 0);
-
-		//カード一覧作成
-		var all = new List<Action<CardGridItem>>();
-
-		// The click list and the long-tap list must stay the same length as userCardList, one
-		// entry per card.
-		for(int i = 0 ; i < (userCardList.Count) ; i++) {
-			all.Add(OnSelectCard);
-		}
-
-		// The list object is created once and reused on every rebuild.
-		if(m_CardList == null) {
-			m_CardList = Instantiate(m_CardListPrefab);
-			m_CardList.transform.SetParent(m_CardListRoot, false);
-			m_CardList.transform.localPosition = Vector3.zero;
-		}
-
-		// スクロールSEを流すかどうか
-		m_CardList.GetScrollRectSe.CGOHLCOBOLE = userCardList.Count > 0;
-
-		// カードのロングタップ設定
-		// チュートリアル中はロングタップで情報表示しない
-		var longAction = new List<Action<CardGridItem>>();
-		// During the tutorial, a null entry per card disables long tap but keeps the list length.
-		if (TutorialManager.IsTutorialIncomplete) {
-			for (int i = 0; i < userCardList.Count; i++) {
-				longAction.Add(null);
-			}
-		}
-		else {
-			for (int i = 0; i < userCardList.Count; i++) {
-				// ロング
-				longAction.Add(OnLongClickSelectCard);
-			}
-		}
-
-		// カードリスト作成処理
-		m_CardList.UserListCreate(
-			userCardList,
-			all,
-			OnInitCardGridItem,
-			CARD_LIST_CREATE_INIT_COUNT,
-			longAction,
-			() => { {
-					FilterAndSortTextUpdate();
-
-					// The first callback after Init resets the filter. Later ones reapply the
-					// current sort order to the rebuilt list.
-					if (m_FilterInit) {
-						// フィルターリスト初期化
-						FilterAndSortClear();
-						m_FilterInit = false;
-					}
-					else {
-						// フィルターリスト反映
-						number = 1;
-						SortOrderListUpdate(userCardList);
-					}
-				} 
-			}
-			);
-		yield break;
-	}
-
-	/// <summary>
 	/// 脱退可能カードmstId一覧を作成する。
 	/// </summary>
 	void PopupBreakAwayList() {
@@ -374,7 +278,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			}
 
 			// Clearing on close means a later call shows nothing until the list is fetched again.
-			PopupManager.ShowSkinShipBreakAwayList(TextCatalog.GetLocalizedText(TextKeys.MEMENMFNABB,string.Empty), cardName.ToString(), () => { m_BreakAwayIdList.Clear(); });
+			PopupManager.ShowSkinShipBreakAwayList(TextCatalog.GetText(TextKeys.MEMENMFNABB,string.Empty), cardName.ToString(), () => { m_BreakAwayIdList.Clear(); });
 		}
 	}
 
@@ -394,7 +298,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			var backHash = new Dictionary<string, object>();
 			backHash.Add("cardSelectBase", 1);
 
-			ScreenManager.FadeOut(() => Sequencer.RunScene(UnitySceneManager.FNOEDDECCJP.GEGELFLJAIM, backHash));
+			ScreenManager.FadeOut(() => UnitySceneManager.LoadMenu(m_BackMenu, backHash, false));
 		}
 	}
 
@@ -439,7 +343,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		// would be lost.
 		base.CreateCardList();
 		// 現在の枚数更新(カードが削除されるかもしれないので、ここで）
-		m_NowCardNum.text = GameDataHub.OwnedUnits.Count + TextKeys.KLIANLNAOML + CARD_LIST_MAX_COUNT;
+		m_NowCardNum.text = GameDataHub.CardList.Count + TextKeys.KLIANLNAOML + CARD_LIST_MAX_COUNT;
 
 		//カードリストの中を追いだす
 		switch (m_Type) {
@@ -470,7 +374,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		// スクロールSEを流すかどうか
-		m_CardList.GetScrollRectSe.CGOHLCOBOLE = userCardList.Count > 0;
+		m_CardList.GetScrollRectSe.IsListening = userCardList.Count > 0;
 
 		// カードのロングタップ設定
 		// チュートリアル中はロングタップで情報表示しない
@@ -506,11 +410,11 @@ public partial class CardSelectBase : CharaSelectBase {
 		var cardParam = gridItem.callbackData as UnitCard;
 		if(cardParam != null) {
 			hash.Add("mstCardId", cardParam.MstCardId);
-			hash.Add("targetUserId", GameDataHub.CurrentUserId);
+			hash.Add("targetUserId", GameDataHub.UserId);
 		}
 
-		ScreenManager.IsFading = true;
-		ScreenManager.FadeOut(() => { Sequencer.GoCardList(hash); });
+		ScreenManager.TouchGuardEnabled = true;
+		ScreenManager.FadeOut(() => { UnitySceneManager.LoadMenu(ScreenId.CardStatus, hash, false); });
 	}
 
 	/// <summary>
@@ -665,11 +569,11 @@ public partial class CardSelectBase : CharaSelectBase {
 				backHash.Add("cardSelectBase", 1);
 				backHash.Add("selected_card", cardParam);
 
-				ScreenManager.FadeOut(() => { Sequencer.RunScene(UnitySceneManager.FNOEDDECCJP.GEGELFLJAIM, backHash); });
+				ScreenManager.FadeOut(() => { UnitySceneManager.LoadMenu(m_BackMenu, backHash, false); });
 				break;
 			case CardSelectKind.CardStory:
 				backHash.Add("selected_card_param", cardParam);
-				ScreenManager.FadeOut(() => { Sequencer.CardStory(backHash); });
+				ScreenManager.FadeOut(() => { UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, backHash, false); });
 				break;
 			case CardSelectKind.SkinShip:
 				// The tutorial advances before the state check, so tapping a dispatched card also
@@ -690,7 +594,7 @@ public partial class CardSelectBase : CharaSelectBase {
 					//派遣中でも脱退中でもない
 					backHash.Add("userCardParamData", cardParam);
 
-					ScreenManager.FadeOut(() => { Sequencer.SkinShipCardChange(backHash); });
+					ScreenManager.FadeOut(() => { UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, backHash, false); });
 					break;
 				}
 				break;
@@ -708,24 +612,14 @@ public partial class CardSelectBase : CharaSelectBase {
 		if(data != null) {
 			dataStr = data.GetDisplayName();
 		}
-		string str = string.Format(TextCatalog.GetLocalizedText(TextKeys.NKBICAOAGDC,string.Empty), dataStr);
+		string str = string.Format(TextCatalog.GetText(TextKeys.NKBICAOAGDC,string.Empty), dataStr);
 
 		//脱退リリースしますか
-		PopupManager.ShowSkinShipBreakAwayConfirm(TextCatalog.GetLocalizedText(TextKeys.AJPADLINMNH,string.Empty), str, () => {
-			//スキン脱退APIリクエストを送り、ムービーを再生する、
-
-			Hashtable postData = new Hashtable();
-			// The request carries the master card id of the card to release.
-			postData["developerPayload"] = cardParam.MstCardId;
-
-			Api.SendRequestWithRetries("userCardDataList",
-				postData,
-				(r) => {
-					BreakAwayReleaseRequestSuccess(r);
-				},
-				() => BreakAwayReleaseRequestFailed()
-				);
-		});
+		//スキン脱退APIリクエストを送り、ムービーを再生する、
+		var request = new ApiCallbackHandler();
+		request.Context = cardParam;
+		request.Owner = this;
+		PopupManager.ShowSkinShipBreakAwayConfirm(TextCatalog.GetText(TextKeys.AJPADLINMNH,string.Empty), str, request.RequestReleaseBreakaway);
 	}
 
 	/// <summary>
@@ -749,7 +643,7 @@ public partial class CardSelectBase : CharaSelectBase {
 				backHash.Add("back_data", backData);
 
 				StoryScene.Hash = backHash;
-				ScreenManager.FadeOut(() => { Developer.Log("SkinShipBreakAwayMovie"); Sequencer.Story(); });
+				ScreenManager.FadeOut(() => { Debug.Log("SkinShipBreakAwayMovie"); UnitySceneManager.LoadScene(SceneName.Story, null, true); });
 			}
 		}
 	}
@@ -768,7 +662,7 @@ public partial class CardSelectBase : CharaSelectBase {
 	/// </summary>
 	private void OnClickFilter() {
 		SoundManager.PlaySE(2u, false);
-		PopupManager.ShowPopupCardFilter(GameDataHub.OwnedUnits.Select((c) => c.MstCardId).ToList<uint>(), Filtering);
+		PopupManager.ShowPopupCardFilter(GameDataHub.CardList.Select((c) => c.MstCardId).ToList<uint>(), Filtering);
 	}
 
 	/// <summary>
@@ -780,7 +674,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		for (int i = 0; i < filterList.Count; i++) {
 			// Every id in filterList must belong to an owned card, or First throws. Only the first
 			// owned card with that id is taken.
-			userCardList.Add(GameDataHub.OwnedUnits.First((c) => c.MstCardId == filterList[i]));
+			userCardList.Add(GameDataHub.CardList.First((c) => c.MstCardId == filterList[i]));
 		}
 
 		userCardList = PopupCardSort.Sort(userCardList);
@@ -945,7 +839,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
 	public override void OnExit() {
 		base.OnExit();
-		// This requires m_CardList to exist, meaning CreateList has run at least once.
+		// This requires m_CardList to exist, meaning Filtering2Routine has run at least once.
 		m_HorizontalScrollValue = m_CardList.GetItemListCreator.GetScrollRectEx().horizontalNormalizedPosition;
 	}
 }

@@ -410,7 +410,7 @@ public class CardStatus : BaseMenu {
 
             //パーソナルマップ
             List<string> personalMapNameList = new List<string>();
-            personalMapNameList = GameDataHub.GetTextsByGroup(cardParam.MstCardId);
+            personalMapNameList = GameDataHub.GetNamesByCategory(cardParam.MstCardId);
             // The label array must have at least as many entries as the texts returned for this
             // card.
             for (int i = 0; i < personalMapNameList.Count; i++)

@@ -15,11 +15,11 @@ public class CharaSelectBase : BaseMenu
     {
         get
         {
-            return ArrayUtility.GetScaleX(this.m_SortOrderIcon) > 0f;
+            return ArrayUtility.GetLocalScaleX(this.m_SortOrderIcon) > 0f;
         }
         set
         {
-            ArrayUtility.SetScaleX(this.m_SortOrderIcon, (!value) ? -1 : 1);
+            ArrayUtility.SetLocalScaleX(this.m_SortOrderIcon, (!value) ? -1 : 1);
         }
     }
 
@@ -36,7 +36,7 @@ public class CharaSelectBase : BaseMenu
 
     protected virtual void OnClickSort()
     {
-        SoundManager.PlaySE(SoundManager.eSE.MATERIAL_ADD, false);
+        SoundManager.PlaySE(SoundManager.SE.MATERIAL_ADD, false);
         PopupManager.ShowPopupCardSort(this.userCardList, delegate(List<UnitCard> orderList)
         {
             this.SortOrderListUpdate(orderList);
@@ -70,7 +70,7 @@ public class CharaSelectBase : BaseMenu
         {
             return;
         }
-        SoundManager.PlaySE(SoundManager.eSE.MATERIAL_CURSOL_UP, false);
+        SoundManager.PlaySE(SoundManager.SE.MATERIAL_CURSOL_UP, false);
         // The icon flips and the current list reverses together, keeping the shown order matched
         // to the icon.
         this.isAscendingOrder = !this.isAscendingOrder;

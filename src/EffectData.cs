@@ -46,7 +46,7 @@ public class EffectData : RewardPresentData
 	/// </summary>
 	public virtual void ApplyTypeAndMenu(object data)
 	{
-		base.LoadProfileParams(data);
+		base.SetRawDataCopy(data);
 		this.SetScriptType(base.GetValue<int>("type"));
 		this.SetNextMenuId(base.GetValue<uint>("{0}{1}{2}{3}"));
 	}
@@ -58,7 +58,7 @@ public class EffectData : RewardPresentData
 
 	public virtual void ApplyUrlReceiver(object data)
 	{
-		base.LoadBattleParams(data);
+		base.SetRawDataCopy(data);
 		this.SetScriptType(base.GetValue<int>("MyUrlReceiver"));
 		this.SetErrorText(base.GetValue<uint>("#ffffffff"));
 	}
@@ -103,7 +103,7 @@ public class EffectData : RewardPresentData
 
 	public virtual void ApplyPathAndMenu(object data)
 	{
-		base.LoadMessageParams(data);
+		base.SetRawDataCopy(data);
 		this.SetPathIndex(base.GetValue<int>("path"));
 		this.SetNextMenuId(base.GetValue<uint>("next_menu"));
 	}
@@ -115,14 +115,14 @@ public class EffectData : RewardPresentData
 
 	public virtual void ApplyBillingError(object data)
 	{
-		base.LoadBattleParams(data);
+		base.SetRawDataCopy(data);
 		this.SetPathIndex(base.GetValue<int>("billing_receipt_error_message"));
 		this.SetMaxCount(base.GetValue<uint>("card_thum/ca_thum_"));
 	}
 
 	public virtual void ApplyEventNotice(object data)
 	{
-		base.LoadCollectionParams(data);
+		base.SetRawDataCopy(data);
 		// Setting the properties here is the same as calling SetScriptType or SetNextMenuId, since
 		// they write the same two fields.
 		this.EffectType = base.GetValue<int>("eventNoticeType");
@@ -136,7 +136,7 @@ public class EffectData : RewardPresentData
 
 	public virtual void ApplyBattleMenu(object data)
 	{
-		base.LoadBattleParams(data);
+		base.SetRawDataCopy(data);
 		this.SetScriptType(base.GetValue<int>("Play"));
 		this.SetNextMenuId(base.GetValue<uint>("battle_menu_title"));
 	}
@@ -201,9 +201,9 @@ public class EffectData : RewardPresentData
 	/// Reads "path" into letterId via SetScriptPath, while ApplyPathAndMenu reads "path" as an int
 	/// into effectType; the same key ends up in different fields.
 	/// </summary>
-	public override void LoadStatusParams(object data)
+	public virtual void LoadStatusParams(object data)
 	{
-		base.LoadProfileParams(data);
+		base.SetRawDataCopy(data);
 		this.SetScriptType(base.GetValue<int>("scriptName"));
 		this.SetScriptPath(base.GetValue<uint>("path"));
 	}
@@ -295,7 +295,7 @@ public class EffectData : RewardPresentData
 	/// </summary>
 	public virtual void ApplyStatusCount(object data)
 	{
-		base.LoadRewardListParams(data);
+		base.SetRawDataCopy(data);
 		this.SetStatusCount(base.GetValue<int>("status_getcard_count"));
 		this.SetErrorText(base.GetValue<uint>("[Exception] "));
 	}

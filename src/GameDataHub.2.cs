@@ -627,6 +627,21 @@ public partial class GameDataHub
 		accountService.ClearPageTemp();
 	}
 
+	/// <summary>
+	/// 数値を漢数字にする（99まで）
+	/// </summary>
+	public static string ToJapaneseNumeral(int value)
+	{
+		string[] digits = { "〇", "一", "二", "三", "四", "五", "六", "七", "八", "九" };
+		if (value < 10)
+		{
+			return digits[value];
+		}
+		int tens = value / 10;
+		int ones = value % 10;
+		return (tens > 1 ? digits[tens] : string.Empty) + "十" + (ones > 0 ? digits[ones] : string.Empty);
+	}
+
 	public static int GetTotalCount()
 	{
 		return baseCount + bonusCount;

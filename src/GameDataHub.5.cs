@@ -23,6 +23,25 @@ public partial class GameDataHub
 	}
 
 	/// <summary>
+	/// The first chara message of the character with the given message type, or null.
+	/// </summary>
+	public static CharaMessage FindMasterRecordByKey(uint charaId, int messageType)
+	{
+		CharaMessage[] messages = MasterDataTable<CharaMessage>.GetAllRecords();
+		if (messages != null)
+		{
+			for (int i = 0; i < messages.Length; i++)
+			{
+				if (messages[i].CharaId == charaId && messages[i].MessageType == messageType)
+				{
+					return messages[i];
+				}
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
 	/// Every line break (CR LF, LF or CR) becomes replacement.
 	/// </summary>
 	public static string ReplaceNewlines(string text, string replacement)

@@ -16,7 +16,7 @@ public partial class MenuCoopMain : BaseMenu
 			}
 			else
 			{
-				UnitySceneManager.ChangeScene(SceneName.Title, SceneParams, false);
+				UnitySceneManager.LoadScene(SceneName.Title, SceneParams, false);
 			}
 		}
 
@@ -28,7 +28,7 @@ public partial class MenuCoopMain : BaseMenu
 			}
 			else
 			{
-				UnitySceneManager.ChangeScene(SceneName.Boot, SceneParams, true);
+				UnitySceneManager.LoadScene(SceneName.Boot, SceneParams, true);
 			}
 		}
 
@@ -47,7 +47,7 @@ public partial class MenuCoopMain : BaseMenu
 			}
 			else
 			{
-				UnitySceneManager.ChangeScene(SceneName.Title, SceneParams, false);
+				UnitySceneManager.LoadScene(SceneName.Title, SceneParams, false);
 			}
 		}
 
@@ -64,8 +64,7 @@ public partial class MenuCoopMain : BaseMenu
 			}
 			else
 			{
-				// Without the voice data this goes to Prologue rather than Story.
-				UnitySceneManager.ChangeScene(SceneName.Prologue, SceneParams, true);
+				UnitySceneManager.LoadScene(SceneName.Story, SceneParams, true);
 			}
 		}
 
@@ -82,7 +81,7 @@ public partial class MenuCoopMain : BaseMenu
 			}
 			else
 			{
-				UnitySceneManager.ChangeScene(SceneName.TestIphone5MainMenu, SceneParams, true);
+				UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, SceneParams, true);
 			}
 		}
 
@@ -117,7 +116,7 @@ public partial class MenuCoopMain : BaseMenu
 			}
 			else
 			{
-				UnitySceneManager.ChangeScene(SceneName.Length, SceneParams, false);
+				UnitySceneManager.LoadScene(SceneName.Length, SceneParams, false);
 			}
 		}
 
@@ -144,7 +143,7 @@ public partial class MenuCoopMain : BaseMenu
 			else
 			{
 				// The download screen targets Title, while the fallback goes to Story.
-				UnitySceneManager.ChangeScene(SceneName.Story, SceneParams, true);
+				UnitySceneManager.LoadScene(SceneName.Story, SceneParams, true);
 			}
 		}
 
@@ -199,7 +198,7 @@ public partial class MenuCoopMain : BaseMenu
 			}
 			else
 			{
-				UnitySceneManager.ChangeScene(SceneName.MainMenu, SceneParams, true);
+				UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParams, true);
 			}
 		}
 
@@ -209,7 +208,7 @@ public partial class MenuCoopMain : BaseMenu
 		}
 	}
 
-	private sealed partial class CoopMenuIterator : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class CoopMenuIterator
 	{
 		internal bool isEventSession;
 		internal Color storyButtonColor;
@@ -223,14 +222,6 @@ public partial class MenuCoopMain : BaseMenu
 		internal int state;
 		private CallbackScope callbackScope;
 		private RewardCallbacks rewardCallbacks;
-
-		object IEnumerator<object>.Current
-		{
-			get
-			{
-				return current;
-			}
-		}
 
 		public void Dispose2()
 		{

@@ -20,21 +20,21 @@ public partial class MenuCoopMain : BaseMenu
 		};
 
 		// スコアと報酬表示の初期化
-		m_PersonPointText.text = string.Format(TextCatalog.GetText(POINT_KEY_36, "{0}<size=36>pt</size>"), GameHelper.FormatWithThousands(m_Data.Ranking.Point));
+		m_PersonPointText.text = string.Format(TextCatalog.GetText(POINT_KEY_36, "{0}<size=36>pt</size>"), GameHelper.FormatWithThousands(m_Data.SecondaryBinding.Point));
 
-		m_PersonNextPointText.text = string.Format(TextCatalog.GetText(POINT_KEY_24, string.Empty), GameHelper.FormatWithThousands(m_Data.Ranking.NextPoint));
+		m_PersonNextPointText.text = string.Format(TextCatalog.GetText(POINT_KEY_24, string.Empty), GameHelper.FormatWithThousands(m_Data.SecondaryBinding.NextRewardNecessaryPoint));
 
 		// While results are being aggregated, the notice replaces the rank. A rank of 0 shows "- "
 		// instead of a number.
-		m_RankingText.text = m_Data.Ranking.IsAggregating
+		m_RankingText.text = m_Data.SecondaryBinding.AggregationFlg
 			? TextCatalog.GetText(AGGREGATION_KEY, string.Empty)
-			: string.Format(TextCatalog.GetText(RANK_KEY, string.Empty), m_Data.Ranking.Rank != 0ul ? GameHelper.FormatWithThousands(m_Data.Ranking.Rank) : "- "
+			: string.Format(TextCatalog.GetText(RANK_KEY, string.Empty), m_Data.SecondaryBinding.Rank != 0ul ? GameHelper.FormatWithThousands(m_Data.SecondaryBinding.Rank) : "- "
 			);
 
-		m_EventPeriodText.text = m_Data.EventInfo.PeriodText;
-		m_PersonRewardIcon.SetActive(m_Data.Ranking.HasPersonalReward);
-		m_RankingRewardIcon.SetActive(m_Data.Ranking.HasRankingReward);
-		m_BossButton.SetActive(m_Data.IsBossAvailable);
+		m_EventPeriodText.text = m_Data.PrimaryBinding.EventTime;
+		m_PersonRewardIcon.SetActive(m_Data.SecondaryBinding.ReceiveUserRewardFlg);
+		m_RankingRewardIcon.SetActive(m_Data.SecondaryBinding.ReceiveRankingRewardFlg);
+		m_BossButton.SetActive(m_Data.IsEnabled);
 
 		//子要素？のチェック
 		if (0 != m_PersonRewardParent.childCount)
@@ -46,9 +46,9 @@ public partial class MenuCoopMain : BaseMenu
 				Object.Destroy(m_PersonRewardParent.GetChild(i).gameObject);
 			}
 		}
-		// A RewardId of 0 means no personal reward, so no reward card is created and the name is
+		// A PresentValue of 0 means no personal reward, so no reward card is created and the name is
 		// cleared.
-		if (0 == m_Data.Ranking.RewardId)
+		if (0 == m_Data.SecondaryBinding.PresentValue)
 		{
 			//空文字突っ込む
 			m_PersonRewardNameText.text = string.Empty;
@@ -59,13 +59,15 @@ public partial class MenuCoopMain : BaseMenu
 			// 報酬カードの表示
 			RewardItem f_item = Object.Instantiate(m_RewardPrefab, m_PersonRewardParent, false);
 			// Waiting here makes the reward sprite finish loading before the background starts.
-			yield return GameDataHub.LoadResourceSprite((AppStrings.ItemCategory)m_Data.Ranking.RewardCategory, m_Data.Ranking.RewardId, (p_name, p_id, p_sprite) =>
+			yield return GameDataHub.LoadResourceSprite((AppStrings.ItemCategory)m_Data.SecondaryBinding.PresentType, m_Data.SecondaryBinding.PresentValue, (p_name, p_id, p_sprite) =>
 			{
 				//nameとキーを指定する
-				f_item.SetData(p_name, p_id, p_sprite);
+				f_item.Init(p_sprite, 0, (AppStrings.ItemCategory)m_Data.SecondaryBinding.PresentType, m_Data.SecondaryBinding.PresentValue);
+				m_PersonRewardNameText.text = p_name + "\n" + TextCatalog.GetText(CROSS_KEY, string.Empty) + GameHelper.FormatWithThousands(m_Data.SecondaryBinding.PresentCount);
+				m_uKey.Add(p_id);
 			});
 		}
-		yield return StartCoroutine(SpriteLoader.LoadBackground(m_Data.EventInfo.BackgroundId, (p_id, p_type, p_sprite) =>
+		yield return StartCoroutine(SpriteLoader.LoadBGSprite(m_Data.PrimaryBinding.BackgroundImage, (p_id, p_type, p_sprite) =>
 		{
 			m_BG.sprite = p_sprite;
 			//Spriteのサイズを変える
@@ -78,7 +80,7 @@ public partial class MenuCoopMain : BaseMenu
 		{
 			// The banner is loaded only during the event period. Otherwise it stays hidden and is
 			// never fetched.
-			yield return StartCoroutine(SpriteLoader.LoadBanner(m_Data.EventInfo.BannerId, (p_id, p_type, p_sprite) =>
+			yield return StartCoroutine(SpriteLoader.BJMEPCBGKEA(m_Data.PrimaryBinding.BannerImage, (p_id, p_type, p_sprite) =>
 			{
 				m_BannerImage.sprite = p_sprite;
 				m_uKey.Add(p_id);
@@ -91,15 +93,15 @@ public partial class MenuCoopMain : BaseMenu
         // Sprite index 0 is the usable look and index 1 the unavailable look, for both buttons.
         m_QuestButton.enabled = isTermTime;
 
-		m_StoryButton.enabled = m_Data.EventInfo.IsStoryOpen;
-		SpriteExtensions.SetSprite(m_StoryButton.image, m_Data.EventInfo.IsStoryOpen ? m_StoryButtonSprites[0] : m_StoryButtonSprites[1], false);
+		m_StoryButton.enabled = m_Data.PrimaryBinding.IsOpenEventStory;
+		SpriteExtensions.SetSprite(m_StoryButton.image, m_Data.PrimaryBinding.IsOpenEventStory ? m_StoryButtonSprites[0] : m_StoryButtonSprites[1], false);
         // When the story is closed, its label is dimmed to 0.8 alpha.
         m_StoryButtonText.color = new Color
 		{
 			r = 1.0f,
 			g = 1.0f,
 			b = 1.0f,
-			a = m_Data.EventInfo.IsStoryOpen ? 1.0f : 0.8f
+			a = m_Data.PrimaryBinding.IsOpenEventStory ? 1.0f : 0.8f
 		};
 
 		//f_call取り出してCallするactionを渡す

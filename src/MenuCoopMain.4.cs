@@ -6,10 +6,14 @@ using UnityEngine.UI;
 
 public partial class MenuCoopMain : BaseMenu
 {
-	private sealed partial class CoopMenuIterator : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class CoopMenuIterator
 	{
 		private sealed partial class CallbackScope
 		{
+			internal CoopMenuIterator Owner;
+
+			internal Action OnComplete;
+
 			internal void SetBackgroundSprite01(ulong key, AssetHandle handle, Sprite sprite)
 			{
 				// SetNativeSize runs after the sprite is assigned so the background takes the new
@@ -232,10 +236,10 @@ public partial class MenuCoopMain : BaseMenu
 			internal void SetCardRewardLabel(string rewardName, ulong key, Sprite sprite)
 			{
 				MenuCoopMain menu = Owner.owner;
-				if (menu.m_Data.BNOBFMCEOOC().ADMGEHFACEC() == 7)
+				if (menu.m_Data.SecondaryBinding.PresentType == 7)
 				{
 					// The master table is keyed by the id's string form.
-					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.BGEACFPBDAM().LBBGAGDDHDK().ToString());
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					// At this rarity only the card name is shown. Other rarities pass the nickname
 					// and name through the format string.
 					rewardName = (card.CardRare == 6) ? card.CardName : string.Format("commonheader_timespan_format", card.Nickname, card.CardName);
@@ -245,16 +249,16 @@ public partial class MenuCoopMain : BaseMenu
 					{
 						CachedCallback = NavigateSceneMinus101;
 					}
-					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.FJGCMGBHIJA().ADMGEHFACEC(), menu.m_Data.MMPGECFHDPI().NELPFLKNKIG(), 0u, CachedCallback);
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 0u, CachedCallback);
 				}
 				else
 				{
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.BNOBFMCEOOC().ADMGEHFACEC(), menu.m_Data.FNKPLMLDOPF.NELPFLKNKIG());
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue);
 				}
 				// Assigning first replaces the previous label, so repeated loads do not pile up
 				// text before the quantity line is appended.
 				menu.m_PersonRewardNameText.text = rewardName;
-				menu.m_PersonRewardNameText.text += "注意" + TextCatalog.GetText("card_frame_name/s_card/ca_name_s_", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.MMPGECFHDPI().NEHGHECBHJH);
+				menu.m_PersonRewardNameText.text += "注意" + TextCatalog.GetText("card_frame_name/s_card/ca_name_s_", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.SecondaryBinding.PresentCount);
 				// The key is recorded last, after the slot and label are filled.
 				menu.m_uKey.Add(key);
 			}
@@ -276,24 +280,24 @@ public partial class MenuCoopMain : BaseMenu
 			internal void SetPlayerRewardLabel(string rewardName, ulong key, Sprite sprite)
 			{
 				MenuCoopMain menu = Owner.owner;
-				if (menu.m_Data.FJGCMGBHIJA().ADMGEHFACEC() == 4)
+				if (menu.m_Data.SecondaryBinding.PresentType == 4)
 				{
 					// The master table is keyed by the id's string form.
-					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG.ToString());
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					rewardName = (card.CardRare == 0) ? card.CardName : string.Format("item/item_thum_", card.Nickname, card.CardName);
 					if (CachedCallback == null)
 					{
 						CachedCallback = NavigateToMainStorySelect;
 					}
-					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.COGEFBKJACB().ADMGEHFACEC(), menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG, 1u, CachedCallback);
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedCallback);
 				}
 				else
 				{
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.BGEACFPBDAM().ADMGEHFACEC(), menu.m_Data.KFDJIJCOPIA().IHPHDLLLEAF());
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue);
 				}
 				// Assigning first clears the earlier label before the append.
 				menu.m_PersonRewardNameText.text = rewardName;
-				menu.m_PersonRewardNameText.text += "playerID" + TextCatalog.GetText("listImage", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.FNKPLMLDOPF.LNAMLNMKIIL());
+				menu.m_PersonRewardNameText.text += "playerID" + TextCatalog.GetText("listImage", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.SecondaryBinding.PresentCount);
 				menu.m_uKey.Add(key);
 			}
 
@@ -314,23 +318,23 @@ public partial class MenuCoopMain : BaseMenu
 			internal void SetFileRewardLabel(string rewardName, ulong key, Sprite sprite)
 			{
 				MenuCoopMain menu = Owner.owner;
-				if (menu.m_Data.BGEACFPBDAM().ADMGEHFACEC() == 3)
+				if (menu.m_Data.SecondaryBinding.PresentType == 3)
 				{
-					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.KFDJIJCOPIA().HGCEJJAHELN().ToString());
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					rewardName = (card.CardRare == 6) ? card.CardName : string.Format("wave_count", card.Nickname, card.CardName);
 					if (CachedCallback == null)
 					{
-						CachedCallback = ReportSaveLoad;
+						CachedCallback = NavigateScene72;
 					}
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FJGCMGBHIJA().ADMGEHFACEC(), menu.m_Data.COGEFBKJACB().LBBGAGDDHDK(), 1u, CachedCallback);
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedCallback);
 				}
 				else
 				{
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.BNOBFMCEOOC().AENNAGEAFLL, menu.m_Data.KFDJIJCOPIA().IHPHDLLLEAF());
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue);
 				}
 				// Assigning first clears the earlier label before the append.
 				menu.m_PersonRewardNameText.text = rewardName;
-				menu.m_PersonRewardNameText.text += "file_name" + TextCatalog.GetText("Play", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.BNOBFMCEOOC().IBCJFEPHGJI());
+				menu.m_PersonRewardNameText.text += "file_name" + TextCatalog.GetText("Play", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.SecondaryBinding.PresentValue);
 				menu.m_uKey.Add(key);
 			}
 
@@ -341,53 +345,53 @@ public partial class MenuCoopMain : BaseMenu
 			internal void SetWeekRewardLabel(string rewardName, ulong key, Sprite sprite)
 			{
 				MenuCoopMain menu = Owner.owner;
-				if (menu.m_Data.KFDJIJCOPIA().ADMGEHFACEC() == 8)
+				if (menu.m_Data.SecondaryBinding.PresentType == 8)
 				{
-					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.FJGCMGBHIJA().GPNKCCEMOCG.ToString());
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					rewardName = (card.CardRare == 3) ? card.CardName : string.Format("missionType", card.Nickname, card.CardName);
 					if (CachedCallback == null)
 					{
-						CachedCallback = ReportFriendFollow;
+						CachedCallback = NavigateScene81;
 					}
-					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.MMPGECFHDPI().AENNAGEAFLL, menu.m_Data.FNKPLMLDOPF.HGCEJJAHELN(), 0u, CachedCallback);
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 0u, CachedCallback);
 				}
 				else
 				{
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FNKPLMLDOPF.ADMGEHFACEC(), menu.m_Data.FJGCMGBHIJA().FCICJBMOPMM());
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue);
 				}
 				// Assigning first clears the earlier label before the append.
 				menu.m_PersonRewardNameText.text = rewardName;
-				menu.m_PersonRewardNameText.text += "common_week_monday" + TextCatalog.GetText("mstEventStoryID", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.BGEACFPBDAM().IBCJFEPHGJI());
+				menu.m_PersonRewardNameText.text += "common_week_monday" + TextCatalog.GetText("mstEventStoryID", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.SecondaryBinding.PresentValue);
 				menu.m_uKey.Add(key);
 			}
 
 			/// <summary>
-			/// The type check, category and id all come from FNKPLMLDOPF, so both branches describe
+			/// The type check, category and id all come from SecondaryBinding, so both branches describe
 			/// the same reward. Only the tap handler differs.
 			/// </summary>
 			internal void SetCrossRewardLabel(string rewardName, ulong key, Sprite sprite)
 			{
 				MenuCoopMain menu = Owner.owner;
-				if (menu.m_Data.FNKPLMLDOPF.AENNAGEAFLL == 3)
+				if (menu.m_Data.SecondaryBinding.PresentType == 3)
 				{
-					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG.ToString());
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					// At rarity 2 only the card name is shown. Other rarities pass the nickname
 					// and name through SUB_CARD_NAME_FORMAT.
 					rewardName = (card.CardRare == 2) ? card.CardName : string.Format(SUB_CARD_NAME_FORMAT, card.Nickname, card.CardName);
 					if (CachedCallback == null)
 					{
-						CachedCallback = ReportMenuCoop;
+						CachedCallback = NavigateScene119;
 					}
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FNKPLMLDOPF.AENNAGEAFLL, menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG, 0u, CachedCallback);
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 0u, CachedCallback);
 				}
 				else
 				{
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FNKPLMLDOPF.AENNAGEAFLL, menu.m_Data.FNKPLMLDOPF.GPNKCCEMOCG);
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue);
 				}
 				menu.m_PersonRewardNameText.text = rewardName;
 				// The newline puts the localized prefix and the thousands-grouped quantity on a
 				// second line under the name.
-				menu.m_PersonRewardNameText.text += "\n" + TextCatalog.GetText(CROSS_KEY, string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.FNKPLMLDOPF.NEHGHECBHJH);
+				menu.m_PersonRewardNameText.text += "\n" + TextCatalog.GetText(CROSS_KEY, string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.SecondaryBinding.PresentCount);
 				menu.m_uKey.Add(key);
 			}
 
@@ -398,23 +402,23 @@ public partial class MenuCoopMain : BaseMenu
 			internal void SetEffectRewardLabel(string rewardName, ulong key, Sprite sprite)
 			{
 				MenuCoopMain menu = Owner.owner;
-				if (menu.m_Data.COGEFBKJACB().ADMGEHFACEC() == 8)
+				if (menu.m_Data.SecondaryBinding.PresentType == 8)
 				{
-					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.FJGCMGBHIJA().CGLJKFAGLJG().ToString());
+					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					rewardName = (card.CardRare == 0) ? card.CardName : string.Format("data_regist_popup_content", card.Nickname, card.CardName);
 					if (CachedCallback == null)
 					{
 						CachedCallback = NavigateToMainStorySelect;
 					}
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.FNKPLMLDOPF.ADMGEHFACEC(), menu.m_Data.MMPGECFHDPI().IHPHDLLLEAF(), 1u, CachedCallback);
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedCallback);
 				}
 				else
 				{
-					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.FJGCMGBHIJA().ADMGEHFACEC(), menu.m_Data.FNKPLMLDOPF.HAPPNGOHHKH());
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue);
 				}
 				// Assigning first clears the earlier label before the append.
 				menu.m_PersonRewardNameText.text = rewardName;
-				menu.m_PersonRewardNameText.text += "Delete Effect" + TextCatalog.GetText("option_sns_popuptitle", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.MMPGECFHDPI().HHFNGAKLFAM());
+				menu.m_PersonRewardNameText.text += "Delete Effect" + TextCatalog.GetText("option_sns_popuptitle", string.Empty) + GameHelper.FormatWithThousands(menu.m_Data.SecondaryBinding.PresentCount);
 				menu.m_uKey.Add(key);
 			}
 

@@ -160,10 +160,10 @@ public partial class MenuCoopMain : BaseMenu
 	/// </summary>
 	private void StoryCheck(System.Action _end)
 	{
-		if (m_Data.SecondaryBinding.MstEventStoryId != 0)
+		if (m_Data.SecondaryBinding.StoryId != 0)
 		{
 			System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
-			hashtable["mstEventStoryID"] = m_Data.SecondaryBinding.MstEventStoryId;
+			hashtable["mstEventStoryID"] = m_Data.SecondaryBinding.StoryId;
 			hashtable["masterVersion"] = GameDataHub.MaxSlots;
 			Api.Request("story/selectEvent", hashtable, delegate(object result)
 			{
@@ -226,7 +226,7 @@ public partial class MenuCoopMain : BaseMenu
 		dictionary2["id"] = m_Data.PrimaryBinding.MstEventRaidId;
 		dictionary["back_data"] = dictionary2;
 		dictionary["type"] = StoryScene.StoryCategory.EVENT;
-		dictionary["story_id"] = m_Data.SecondaryBinding.MstEventStoryId;
+		dictionary["story_id"] = m_Data.SecondaryBinding.StoryId;
 		dictionary["id"] = m_Data.PrimaryBinding.MstEventRaidId;
 		navigator.SceneParams = dictionary;
 		navigator.OnReady = navigator.RequestStoryLoad;
@@ -242,15 +242,12 @@ public partial class MenuCoopMain : BaseMenu
 	}
 
 	/// <summary>
-	/// Returns a CoopMenuIterator as the coroutine body; _end becomes its completion callback, and
-	/// null means nothing runs afterwards.
+	/// Returns SetupMenu as the coroutine body; _end becomes its completion callback, and null
+	/// means nothing runs afterwards.
 	/// </summary>
 	private IEnumerator DisplayInit(System.Action _end = null)
 	{
-		CoopMenuIterator iterator = new CoopMenuIterator();
-		iterator.onComplete = _end;
-		iterator.owner = this;
-		return iterator;
+		return SetupMenu(_end);
 	}
 
 	/// <summary>
@@ -336,6 +333,49 @@ public partial class MenuCoopMain : BaseMenu
 		});
 	}
 
+	/// <summary>
+	/// Holds the arguments of a button's transition so that the fade-out callback can open the menu.
+	/// </summary>
+	private sealed class SceneLoadActions
+	{
+		internal Dictionary<string, object> SceneArguments;
+
+		internal void OpenStoryList()
+		{
+			UnitySceneManager.LoadMenu(ScreenId.MenuEventStorySelect, SceneArguments, true);
+		}
+
+		internal void OpenQuestList()
+		{
+			UnitySceneManager.LoadMenu(ScreenId.MenuStageBattleSelect, SceneArguments, true);
+		}
+
+		internal void OpenBossBattle()
+		{
+			UnitySceneManager.LoadMenu(ScreenId.MenuCoopRaid, SceneArguments, true);
+		}
+
+		internal void OpenCoopRewardSecond()
+		{
+			UnitySceneManager.LoadMenu(ScreenId.MenuCoopReward, SceneArguments, true);
+		}
+
+		internal void OpenCoopRewardAlt()
+		{
+			UnitySceneManager.LoadMenu(ScreenId.MenuCoopReward, SceneArguments, true);
+		}
+
+		internal void OpenRankingMenu()
+		{
+			UnitySceneManager.LoadMenu(ScreenId.MenuRanking, SceneArguments, true);
+		}
+
+		internal void OpenGachaBanner()
+		{
+			UnitySceneManager.LoadMenu(ScreenId.GachaMenu, SceneArguments, true);
+		}
+	}
+
 	private sealed partial class SceneNavigator
 	{
 		internal MenuState VoiceData;
@@ -356,7 +396,7 @@ public partial class MenuCoopMain : BaseMenu
 			}
 			else
 			{
-				UnitySceneManager.ChangeScene(SceneName.Event, SceneParams, false);
+				UnitySceneManager.LoadScene(SceneName.Story, SceneParams, false);
 			}
 		}
 	}

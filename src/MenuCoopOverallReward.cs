@@ -53,7 +53,7 @@ public class MenuCoopOverallReward : BaseMenu
 		// "data" must be present: a missing entry yields null and the next line throws.
 		m_CoopData = ParamReader.ReadOrDefault<GameScreenController>(hash, "data", null);
 		Hashtable query = new Hashtable();
-		query["mstEventRaidID"] = m_CoopData.PrimaryBinding.id;
+		query["mstEventRaidID"] = m_CoopData.PrimaryBinding.MstEventRaidId;
 		Api.Request("eventRaid/allReward", query, delegate(object result)
 		{
 			ObjectReader apiResult = new ObjectReader(result);
@@ -63,7 +63,7 @@ public class MenuCoopOverallReward : BaseMenu
 			base.gameObject.SetActive(true);
 			m_List.Init(m_Data.Count, m_ListItem, delegate(int index, GameObject obj)
 			{
-				obj.GetComponent<MenuRewardListItem>().Init(m_CoopData.PrimaryBinding.id, m_Data[index], MenuRewardListItem.RewardListMode.All, ReceiveReward);
+				obj.GetComponent<MenuRewardListItem>().Init(m_CoopData.PrimaryBinding.MstEventRaidId, m_Data[index], MenuRewardListItem.RewardListMode.All, ReceiveReward);
 			}, null, true);
 			// With zero rewards the list is built empty and this text takes its place.
 			m_NotListText.SetActive(m_Data.Count <= 0);
@@ -72,7 +72,7 @@ public class MenuCoopOverallReward : BaseMenu
 			ScreenManager.TouchGuardEnabled = false;
 			m_RewardPeriodText.text = apiResult.GetValue<string>("point_receive_time");
 		}, null, false);
-		StartCoroutine(SpriteLoader.BJMEPCBGKEA(m_CoopData.PrimaryBinding.bannerFileName, delegate(ulong uKey, AssetHandle ojb, Sprite sp)
+		StartCoroutine(SpriteLoader.BJMEPCBGKEA(m_CoopData.PrimaryBinding.BannerImage, delegate(ulong uKey, AssetHandle ojb, Sprite sp)
 		{
 			m_KeyImage.sprite = sp;
 			// The key is kept so OnExit can release the banner; if the load has not finished, the
@@ -80,7 +80,7 @@ public class MenuCoopOverallReward : BaseMenu
 			m_uKey = uKey;
 		}));
 		string format = TextCatalog.GetText(TXT_KEY_DATE_FORMAT, string.Empty);
-		m_PeriodText.text = string.Format(TextCatalog.GetText(TXT_KEY_PERIOD_FORMAT, string.Empty), m_CoopData.PrimaryBinding.pointStartDate.ToString(format), m_CoopData.PrimaryBinding.pointEndDate.ToString(format));
+		m_PeriodText.text = string.Format(TextCatalog.GetText(TXT_KEY_PERIOD_FORMAT, string.Empty), m_CoopData.PrimaryBinding.StartTime.ToString(format), m_CoopData.PrimaryBinding.EndTime.ToString(format));
 		ScreenManager.FadeIn(delegate
 		{
 			ScreenManager.TouchGuardEnabled = false;
@@ -96,7 +96,7 @@ public class MenuCoopOverallReward : BaseMenu
 		Dictionary<string, object> hash = new Dictionary<string, object>();
 		// The coop main menu is reopened by event id, the same id this screen sent in its reward
 		// request.
-		hash["id"] = m_CoopData.PrimaryBinding.id;
+		hash["id"] = m_CoopData.PrimaryBinding.MstEventRaidId;
 		ScreenManager.FadeOut(delegate
 		{
 			UnitySceneManager.LoadMenu(ScreenId.MenuCoopMain, hash, true);

@@ -53,16 +53,16 @@ public class MenuCoopRaidHelpItem : MonoBehaviour
 
 	public void Init(MasterDataEntry _data, Sprite _card, int num, Action<int> onClickCallback, Action onLongPressCallback)
 	{
-		// Only the first deck card is shown, so DeckData.Cards must hold at least one entry. A
+		// Only the first deck card is shown, so DeckData.CardIds must hold at least one entry. A
 		// long press opens that card from the raid screen before the caller's callback runs.
-		CardThum.Init(_card, false, GameDataHub.GetCardCost(_data.DeckData.Cards[0]), _data.DeckData.Cards[0], _data.UserId, 0, delegate(uint cardId, uint cardUid)
+		CardThum.Init(_card, false, GameDataHub.GetCardCost(_data.DeckData.CardIds[0]), _data.DeckData.CardIds[0], _data.UserId, 0, delegate(uint cardId, uint cardUid)
 		{
 			GameDataHub.TransitionToScreen(cardId, cardUid, ScreenId.MenuCoopRaid, null, null);
 			onLongPressCallback();
 		}, 2, num, onClickCallback);
 		m_UserName.text = _data.Text;
 		m_UserLv.text = _data.Level.ToString();
-		m_UserPower.text = GameHelper.FormatWithThousands(_data.DeckData.Count).ToString();
+		m_UserPower.text = GameHelper.FormatWithThousands(_data.DeckData.TotalPower).ToString();
 		m_MutualObj.SetActive(_data.ListId == 3u);
 		// ListId indexes m_FriendImages directly, so it must be below the array length. Zero hides
 		// the icon, and 3 also shows the mutual marker.

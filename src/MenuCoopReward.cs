@@ -133,8 +133,8 @@ public class MenuCoopReward : BaseMenu
 
 		// Both toggles get the same value, so opentype Point turns both on and any other mode
 		// turns both off; the ToggleGroupContents handler decides which list is shown.
-		m_Toggle.Toggles[0].isOn = MenuRewardListItem.RewardListMode.Point == opentype;
-		m_Toggle.Toggles[1].isOn = MenuRewardListItem.RewardListMode.Point == opentype;
+		m_Toggle.Toggles[0].ToggleControl.isOn = MenuRewardListItem.RewardListMode.Point == opentype;
+		m_Toggle.Toggles[1].ToggleControl.isOn = MenuRewardListItem.RewardListMode.Point == opentype;
 		ScreenManager.FadeIn(() => { ScreenManager.TouchGuardEnabled = false; });
 	}
 

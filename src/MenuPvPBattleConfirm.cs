@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EveryScript;
 
 [RequireComponent( typeof( CanvasGroup ) )]
 public class MenuPvPBattleConfirm : BaseMenu
@@ -217,7 +216,7 @@ public class MenuPvPBattleConfirm : BaseMenu
 		{
 			// Keys run mstCardID1, mstCardID2 and so on, one per card index, and the loop bound
 			// assumes the deck array holds at least that many entries or indexing throws.
-			hashTable.Add( HASH_MSTCARDID + (i + 1), m_UserData.Deck.JKNMLLOOFCI[ i ]);
+			hashTable.Add( HASH_MSTCARDID + (i + 1), m_UserData.Deck.CardIds[ i ]);
 		}
 
 		Api.Request( API_REQ_GENERATOR, hashTable, ( obj ) =>

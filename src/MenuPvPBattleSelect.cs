@@ -107,11 +107,11 @@ public class MenuPvPBattleSelect : BaseMenu
 		// instantiated opponent button.
 		m_EnemyButtonGroup.onClickEvent += OnEnemyButton;
 		m_EnemyButtonGroup.ResetChildReference();
-		for (int deckIndex = 0; deckIndex < m_PvPData.BattleItem.Deck.Count; deckIndex++)
+		for (int deckIndex = 0; deckIndex < m_PvPData.BattleItem.ItemList.Count; deckIndex++)
 		{
-			for (int cardIndex = 0; cardIndex < m_PvPData.BattleItem.Deck[deckIndex].CardIds.Count; cardIndex++)
+			for (int cardIndex = 0; cardIndex < m_PvPData.BattleItem.ItemList[deckIndex].CardIds.Count; cardIndex++)
 			{
-				uint deckCardId = m_PvPData.BattleItem.Deck[deckIndex].CardIds[cardIndex];
+				uint deckCardId = m_PvPData.BattleItem.ItemList[deckIndex].CardIds[cardIndex];
 				if (!m_CardList.ContainsKey(deckCardId))
 				{
 					yield return StartCoroutine(SpriteLoader.LoadCardSprite(deckCardId, delegate(ulong id, AssetHandle handle, Sprite sprite)
@@ -130,17 +130,17 @@ public class MenuPvPBattleSelect : BaseMenu
 				}
 			}
 		}
-		m_Icon.Init(m_PvPData.BattleItem.Deck.Count);
+		m_Icon.Init(m_PvPData.BattleItem.ItemList.Count);
 		// The saved index is not checked against the deck count. It is assumed to be below it, or
 		// the indexing below throws.
 		int selectedDeck = PlayerPrefsStore.LoadInt(DeckDownloadState.SelectingDeckIndex, 0);
-		m_UserDeck.Init(m_PvPData.BattleItem.Deck, null, m_CardList, selectedDeck, PageShift, delegate(uint deckId, uint cardId)
+		m_UserDeck.Init(m_PvPData.BattleItem.ItemList, null, m_CardList, selectedDeck, PageShift, delegate(uint deckId, uint cardId)
 		{
 			GameDataHub.TransitionToScreen(deckId, cardId, ScreenId.MenuPvPBattleSelect, null, null);
 		}, null, null);
 		// m_UnitSelect stays 0 here even if the stored index differs, until the first PageShift
 		// call.
-		m_CharaImage.sprite = m_CharaList[m_PvPData.BattleItem.Deck[selectedDeck].CardIds[0]];
+		m_CharaImage.sprite = m_CharaList[m_PvPData.BattleItem.ItemList[selectedDeck].CardIds[0]];
 		m_BtnTexUnit.text = TextCatalog.GetText("unitedit_menu_title", string.Empty);
 		ScreenManager.FadeIn(delegate
 		{
@@ -191,12 +191,12 @@ public class MenuPvPBattleSelect : BaseMenu
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
 		dictionary.Add(EnemyDataKey.eUserData.ToString(), new DataRecord
 		{
-			UserName = m_PvPData.BattleItem.PlayerName,
-			Level = m_PvPData.BattleItem.PlayerLevel,
+			UserName = m_PvPData.BattleItem.Text,
+			Level = m_PvPData.BattleItem.FollowerCount,
 			Deck = GameDataHub.Cards[m_UnitSelect],
 			ExtraValue = (uint)m_UnitSelect
 		});
-		dictionary.Add(EnemyDataKey.eEnemyData.ToString(), m_PvPData.EnemyUserList[id].Detail);
+		dictionary.Add(EnemyDataKey.eEnemyData.ToString(), m_PvPData.EnemyUserList[id].Record);
 		dictionary.Add(EnemyDataKey.eMstIdData.ToString(), m_PvPData.MstPvpId);
 		ScreenManager.FadeOut(delegate
 		{
@@ -213,6 +213,6 @@ public class MenuPvPBattleSelect : BaseMenu
 		m_UnitSelect = page;
 		m_Icon.PageSet(page);
 		PlayerPrefsStore.SaveInt(DeckDownloadState.SelectingDeckIndex, page);
-		m_CharaImage.sprite = m_CharaList[m_PvPData.BattleItem.Deck[m_UnitSelect].CardIds[0]];
+		m_CharaImage.sprite = m_CharaList[m_PvPData.BattleItem.ItemList[m_UnitSelect].CardIds[0]];
 	}
 }

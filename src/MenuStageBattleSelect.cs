@@ -81,7 +81,7 @@ public class MenuStageBattleSelect : BaseMenu
 			Api.Request("tutorial/questList", null, delegate(object result)
 			{
 				StartCoroutine(ApiSucsess(result));
-			});
+			}, null);
 		}
 		else if (hash.ContainsKey("cardStatus"))
 		{
@@ -127,7 +127,7 @@ public class MenuStageBattleSelect : BaseMenu
 			Api.Request("battle/questList", hashtable, delegate(object result)
 			{
 				StartCoroutine(ApiSucsess(result));
-			});
+			}, null);
 		}
 		m_ScrollSe.IsListening = false;
 		switch (m_eBattleType)
@@ -223,7 +223,7 @@ public class MenuStageBattleSelect : BaseMenu
 			m_heloPop.gameObject.SetActive(value: true);
 		}, OnGoUnitEdit, OnAutoEdit, delegate
 		{
-			InputManager.BackKeyEventLock(isLock: false);
+			InputManager.BackKeyEventLock(false);
 			m_PopupTroopSelect.Disp();
 		});
 		if (TutorialManager.IsTutorialIncomplete)
@@ -253,7 +253,7 @@ public class MenuStageBattleSelect : BaseMenu
 		hashtable["helpCardID"] = m_SelectSupport.DisplayId;
 		for (int i = 0; i < AppStrings.MaxRetryCount; i++)
 		{
-			uint value = ((GameDataHub.Cards[m_SelectDeckNum].units.Count > i) ? GameDataHub.Cards[m_SelectDeckNum].units[i] : 0u);
+			uint value = ((GameDataHub.Cards[m_SelectDeckNum].CardIds.Count > i) ? GameDataHub.Cards[m_SelectDeckNum].CardIds[i] : 0u);
 			hashtable["mstCardID" + (i + 1)] = value;
 		}
 		hashtable["questListType"] = (int)m_eBattleType;
@@ -261,7 +261,7 @@ public class MenuStageBattleSelect : BaseMenu
 		Api.Request(TutorialManager.IsTutorialIncomplete ? "tutorial/battleGenerator" : "battle/generator", hashtable, delegate(object result)
 		{
 			StartCoroutine(BattleAPISucsess(result));
-		}, null, is_alert_check: true);
+		}, null, true);
 	}
 
 	private IEnumerator BattleAPISucsess(object result)
@@ -278,7 +278,7 @@ public class MenuStageBattleSelect : BaseMenu
 				GameDataHub.Energy -= m_SelectArea.BpCost;
 				CommonUI.AddBP(-m_SelectArea.BpCost, 0.5f);
 			}
-			CardData battleCardData = MasterDataTable<CardData>.GetRecord(GameDataHub.Cards[m_SelectDeckNum].units[0].ToString());
+			CardData battleCardData = MasterDataTable<CardData>.GetRecord(GameDataHub.Cards[m_SelectDeckNum].CardIds[0].ToString());
 			UtilBattle.PlayVoice(BattleConfig.BattleEventType.GoBattle, battleCardData.CharaId);
 			yield return new WaitForSeconds(0.8f);
 			Dictionary<string, object> hash = new Dictionary<string, object>
@@ -363,7 +363,7 @@ public class MenuStageBattleSelect : BaseMenu
 		switch (dispType)
 		{
 		case DispType.SelectStage:
-			InputManager.BackKeyEventLock(isLock: true);
+			InputManager.BackKeyEventLock(true);
 			ScreenManager.TouchGuardEnabled = true;
 			ScreenManager.FadeOut(delegate
 			{

@@ -214,7 +214,7 @@ public class MenuUnionSelect : BaseMenu
 	public void ArrowChangePage(int shift)
 	{
 		//ページ切り替え中は無視
-		if (m_PageGridLayout.IsChagingPage)
+		if (m_PageGridLayout.IsMoving)
 			return;
 
 		SoundManager.PlaySE(4u, false);
@@ -276,7 +276,7 @@ public class MenuUnionSelect : BaseMenu
 	{
         // Flicks are ignored while the touch guard is up, any popup is open, or a page transition
         // is still in progress.
-        return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(0) && !ScreenManager.TouchGuardEnabled && PopupManager.OpenPopupCount == 0 && !m_PageGridLayout.IsChagingPage;
+        return SingletonMonoBehaviour<InputManager>.HasInstance && InputManager.IsFlick(0) && !ScreenManager.TouchGuardEnabled && PopupManager.OpenPopupCount == 0 && !m_PageGridLayout.IsMoving;
 	}
 
     /// <summary>

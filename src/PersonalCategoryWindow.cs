@@ -55,7 +55,7 @@ public class PersonalCategoryWindow : MonoBehaviour {
 	/// </summary>
 	public void WindowClose(bool isSe = true){
 		if (isSe) {
-			SoundManager.PlaySE (Consts.SEID.SE_BACK_DECIDE, false);
+			SoundManager.PlaySE (SoundManager.SE.SE_BACK_DECIDE, false);
 		}
 		// The callback runs after the window is hidden.
 		gameObject.SetActive (false);

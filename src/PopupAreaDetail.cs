@@ -28,11 +28,11 @@ public class PopupAreaDetail : PopupBase
 
         // The callback runs when the sprite load finishes, so reward items appear after Open
         // returns; each loaded id is kept so OnDestroy can release it.
-        StartCoroutine(SpriteLoader.LoadCategorySprite((AppStrings.ItemCategory)_data.Rewards.Category, _data.Rewards.AssetName, (id, enumwnd, sprite) =>
+        StartCoroutine(SpriteLoader.LoadCategorySprite((AppStrings.ItemCategory)_data.Rewards.RewardType, _data.Rewards.RewardValue, (id, enumwnd, sprite) =>
         {
             GameObject obj = Instantiate(m_Item) as GameObject;
             GameHelper.AttachAndReset(m_ItemParent, obj);
-            obj.GetComponent<RewardItem>().Init(sprite, _data.Rewards.Amount, (AppStrings.ItemCategory)_data.Rewards.Category, _data.Rewards.AssetName);
+            obj.GetComponent<RewardItem>().Init(sprite, _data.Rewards.RewardCount, (AppStrings.ItemCategory)_data.Rewards.RewardType, _data.Rewards.RewardValue);
             m_ImageIdList.Add(id);
         }));
 
@@ -64,8 +64,8 @@ public class PopupAreaDetail : PopupBase
             AppearEnemyItem item = Instantiate(m_AppearEnemyItemPref);
             // The type code becomes a colour name that fills the icon name, so a code with no
             // matching atlas sprite gives a null sprite.
-            var spriteName = String.Format(spriteFormat, TextKeyResolver.GetColorNameByCode((int)_data.EnemyList[i].TypeCode));
-            item.Init(m_CommonAtlas.GetSprite(spriteName), _data.EnemyList[i].AppearCount);
+            var spriteName = String.Format(spriteFormat, TextKeyResolver.GetColorNameByCode((int)_data.EnemyList[i].SecondaryId));
+            item.Init(m_CommonAtlas.GetSprite(spriteName), _data.EnemyList[i].Text);
             GameHelper.AttachAndReset(m_AppearEnemyItemParent, item.gameObject);
             m_Item2List.Add(item);
         }

@@ -26,7 +26,7 @@ public class PopupAutoUnitEdit : FilterPopupBase
 
     public void Open(System.Action<List<UnitCard>> onDecided)
     {
-        Open(TextCatalog.GetLocalizedText(TITLE_KEY, string.Empty), OnCloseRequested);
+        Open(TextCatalog.GetText(TITLE_KEY, string.Empty), OnCloseRequested);
         m_OnDecided = onDecided;
     }
 
@@ -54,7 +54,7 @@ public class PopupAutoUnitEdit : FilterPopupBase
 
     private void DecideUnits()
     {
-        UnitCard[] array = GameDataHub.OwnedUnits.ToArray();
+        UnitCard[] array = GameDataHub.CardList.ToArray();
         Array.Sort(array, CompareByPriority);
         List<UnitCard> list = new List<UnitCard>();
         // Take at most five ranked owned units.
@@ -139,12 +139,12 @@ public class PopupAutoUnitEdit : FilterPopupBase
     private List<uint> GetSelectedUnionIds()
     {
         List<uint> list = new List<uint>();
-        // Button 0 is skipped; army button b maps to UnitIds[b - 1].
+        // Button 0 is skipped; army button b maps to ItemIds[b - 1].
         for (uint b = 1u; b < m_ArmyButtons.Length; b++)
         {
             if (m_ArmyButtons[(int)b].IsOn)
             {
-                list.Add(UnitIds[b - 1]);
+                list.Add(ItemIds[b - 1]);
             }
         }
         return list;

@@ -59,10 +59,10 @@ public class PopupBattleContinue : PopupBattleRetireConf
 	}
 
     /// <summary>
-    /// Same layout as ShowRetireMessage. Here the "after" figure is taken from GetTotalOffset(),
+    /// Same layout as ShowRetireMessage. Here the "after" figure is taken from GetTotalCount(),
     /// not TotalCount, while the "before" figure uses TotalCount.
     /// </summary>
-    protected override void RefreshSkinMessage(int rewardCount)
+    protected void RefreshSkinMessage(int rewardCount)
     {
 		string value = string.Empty;
 
@@ -76,8 +76,8 @@ public class PopupBattleContinue : PopupBattleRetireConf
 		}
 	
 		// The two figures come from different sources, so the shown difference equals
-		// m_ContinueCost only when TotalCount and GetTotalOffset() agree.
-		value = string.Format(value, GameDataHub.TotalCount.ToString(), (GameDataHub.GetTotalOffset() - m_ContinueCost).ToString());
+		// m_ContinueCost only when TotalCount and GetTotalCount() agree.
+		value = string.Format(value, GameDataHub.TotalCount.ToString(), (GameDataHub.GetTotalCount() - m_ContinueCost).ToString());
 		m_Message2.text = value;
 
         if (rewardCount != 0)
@@ -93,9 +93,9 @@ public class PopupBattleContinue : PopupBattleRetireConf
         }
     }
 
-    public override void OpenWithPunch(Action onDecide, Action onCancel, Action onClosed)
+    public void OpenWithPunch(Action onDecide, Action onCancel, Action onClosed)
 	{
-		OpenWithPositionAlt(new Vector3(1345f,1647f,1318f) , onDecide, onCancel, onClosed);
+		_Open(new Vector3(1345f,1647f,1318f) , onDecide, onCancel, onClosed);
 	}
 
 	/// <summary>
@@ -106,10 +106,10 @@ public class PopupBattleContinue : PopupBattleRetireConf
 	private int m_ContinueCost = 1;
 
     /// <summary>
-    /// Both the "before" and "after" figures come from GetTotalOffset(), but the branch choice uses
+    /// Both the "before" and "after" figures come from GetTotalCount(), but the branch choice uses
     /// TotalCount.
     /// </summary>
-    protected override void RefreshFirstMessage(int rewardCount)
+    protected void RefreshFirstMessage(int rewardCount)
     {
 		string value = string.Empty;
 		
@@ -122,7 +122,7 @@ public class PopupBattleContinue : PopupBattleRetireConf
 			value = TextCatalog.GetText(TextCategory.TutorialText, TextKeys.ContinueConfirmShort, "000");
 		}
 		
-		value = string.Format(value, GameDataHub.GetTotalOffset().ToString(), (GameDataHub.GetTotalOffset() - m_ContinueCost).ToString());
+		value = string.Format(value, GameDataHub.GetTotalCount().ToString(), (GameDataHub.GetTotalCount() - m_ContinueCost).ToString());
 
 		m_Message2.text = value;
 		
@@ -139,16 +139,16 @@ public class PopupBattleContinue : PopupBattleRetireConf
 		}
     }
 
-    public override void OpenWithSlide(Action onDecide, Action onCancel, Action onClosed)
+    public void OpenWithSlide(Action onDecide, Action onCancel, Action onClosed)
 	{
-		OpenWithRewards(new Vector3(528f,1238f,63f) , onDecide, onCancel, onClosed);
+		_Open(new Vector3(528f,1238f,63f) , onDecide, onCancel, onClosed);
 	}
 
     /// <summary>
-    /// The branch uses GetTotalCount(), the "before" figure uses GetTotalOffset(), and the "after"
+    /// The branch uses GetTotalCount(), the "before" figure uses GetTotalCount(), and the "after"
     /// figure uses TotalCount.
     /// </summary>
-    protected override void RefreshEventPointMessage(int rewardCount)
+    protected void RefreshEventPointMessage(int rewardCount)
     {
 		string value = string.Empty;
 
@@ -161,7 +161,7 @@ public class PopupBattleContinue : PopupBattleRetireConf
 			value = TextCatalog.GetText(TextCategory.TutorialText, TextKeys.ContinueConfirmShort, "mst_enemy_id");
 		}
 		
-		value = string.Format(value, GameDataHub.GetTotalOffset().ToString(), (GameDataHub.TotalCount - m_ContinueCost).ToString());
+		value = string.Format(value, GameDataHub.GetTotalCount().ToString(), (GameDataHub.TotalCount - m_ContinueCost).ToString());
 
 		m_Message2.text = value;
 		
@@ -179,14 +179,14 @@ public class PopupBattleContinue : PopupBattleRetireConf
     }
 
     /// <summary>
-    /// Every balance read here uses GetTotalOffset(), so the branch and both figures stay
+    /// Every balance read here uses GetTotalCount(), so the branch and both figures stay
     /// consistent with each other.
     /// </summary>
-    protected override void RefreshGachaMessage(int rewardCount)
+    protected void RefreshGachaMessage(int rewardCount)
     {
 		string value = string.Empty;
 		
-		if(GameDataHub.GetTotalOffset() >= m_ContinueCost)
+		if(GameDataHub.GetTotalCount() >= m_ContinueCost)
 		{
 			value = TextCatalog.GetText(TextCategory.TutorialText, TextKeys.ContinueConfirm, "android.os.StatFs");
 		}
@@ -195,7 +195,7 @@ public class PopupBattleContinue : PopupBattleRetireConf
 			value = TextCatalog.GetText(TextCategory.TutorialText, TextKeys.ContinueConfirmShort, "gacha_consume_confirm_popup_title");
 		}
 		
-		value = string.Format(value, GameDataHub.GetTotalOffset().ToString(), (GameDataHub.GetTotalOffset() - m_ContinueCost).ToString());
+		value = string.Format(value, GameDataHub.GetTotalCount().ToString(), (GameDataHub.GetTotalCount() - m_ContinueCost).ToString());
 
 		m_Message2.text = value;
 		
@@ -215,7 +215,7 @@ public class PopupBattleContinue : PopupBattleRetireConf
     /// <summary>
     /// Every balance read here uses GetTotalCount().
     /// </summary>
-    protected override void RefreshAnnounceMessage(int rewardCount)
+    protected void RefreshAnnounceMessage(int rewardCount)
     {
 		string value = string.Empty;
 		
@@ -248,7 +248,7 @@ public class PopupBattleContinue : PopupBattleRetireConf
     /// <summary>
     /// The branch uses GetTotalCount(), and both shown figures use the TotalCount property.
     /// </summary>
-    protected override void RefreshLogMessage(int rewardCount)
+    protected void RefreshLogMessage(int rewardCount)
     {
 		string value = string.Empty;
 
@@ -281,7 +281,7 @@ public class PopupBattleContinue : PopupBattleRetireConf
     /// Every balance read here uses GetTotalCount(). The warning text is taken from the
     /// TutorialText category.
     /// </summary>
-    protected override void RefreshCharacterMessage(int rewardCount)
+    protected void RefreshCharacterMessage(int rewardCount)
     {
 		string value = string.Empty;
 
@@ -321,7 +321,7 @@ public class PopupBattleContinue : PopupBattleRetireConf
     /// <summary>
     /// Every balance read here uses GetTotalCount().
     /// </summary>
-    protected override void ShowLevelMessage(int rewardCount)
+    protected void ShowLevelMessage(int rewardCount)
     {
 		string value = string.Empty;
 		
@@ -351,19 +351,19 @@ public class PopupBattleContinue : PopupBattleRetireConf
 		}
     }
 
-    public override void OpenWithFade(Action onDecide, Action onCancel, Action onClosed)
+    public void OpenWithFade(Action onDecide, Action onCancel, Action onClosed)
 	{
-		OpenWithRewardsC(new Vector3(884f, 538f, 1828f) , onDecide, onCancel, onClosed);
+		_Open(new Vector3(884f, 538f, 1828f) , onDecide, onCancel, onClosed);
 	}
 
     /// <summary>
-    /// The branch uses GetTotalOffset(), while both shown figures use the count accessors.
+    /// The branch uses GetTotalCount(), while both shown figures use the count accessors.
     /// </summary>
-    protected override void RefreshMenuMessage(int rewardCount)
+    protected void RefreshMenuMessage(int rewardCount)
     {
 		string value = string.Empty;
 		
-		if(GameDataHub.GetTotalOffset() >= m_ContinueCost)
+		if(GameDataHub.GetTotalCount() >= m_ContinueCost)
 		{
 			value = TextCatalog.GetText(TextCategory.Menu, TextKeys.ContinueConfirm, "mstCardIDs");
 		}
@@ -390,14 +390,14 @@ public class PopupBattleContinue : PopupBattleRetireConf
     }
 
     /// <summary>
-    /// The branch and the "after" figure use GetTotalOffset(), and the "before" figure uses
+    /// The branch and the "after" figure use GetTotalCount(), and the "before" figure uses
     /// TotalCount.
     /// </summary>
-    protected override void RefreshWebviewMessage(int rewardCount)
+    protected void RefreshWebviewMessage(int rewardCount)
     {
 		string value = string.Empty;
 		
-		if(GameDataHub.GetTotalOffset() >= m_ContinueCost)
+		if(GameDataHub.GetTotalCount() >= m_ContinueCost)
 		{
 			value = TextCatalog.GetText(TextCategory.TutorialText, TextKeys.ContinueConfirm, "MenuPrefabs/Webview");
 		}
@@ -406,7 +406,7 @@ public class PopupBattleContinue : PopupBattleRetireConf
 			value = TextCatalog.GetText(TextCategory.Menu, TextKeys.ContinueConfirmShort, "MenuStageBattleSelect");
 		}
 		
-		value = string.Format(value, GameDataHub.TotalCount.ToString(), (GameDataHub.GetTotalOffset() - m_ContinueCost).ToString());
+		value = string.Format(value, GameDataHub.TotalCount.ToString(), (GameDataHub.GetTotalCount() - m_ContinueCost).ToString());
 
 		m_Message2.text = value;
 		

@@ -191,7 +191,7 @@ public class PopupBattleRetireConf : PopupBase
 				//	親オブジェクトを親に設定する
 				GameHelper.AttachAndReset(m_ItemParent, _Item);
 				//	座標の補正
-				ArrayUtility.HOBPHDIGCNB(_Item.transform, ItemPosition);
+				ArrayUtility.SetLocalScale(_Item.transform, ItemPosition);
 				//	報酬アイテムの初期化を行う
 				_Item.GetComponent<RewardItem>().Init(rewardSlots[i].Icon,
 													rewardSlots[i].Reward.RewardCount,

@@ -189,33 +189,33 @@ public class PopupCheckList : PopupBase
         base.OpenEnd();
     }
 
-    public override void OnCloseEndD()
+    public void OnCloseEndD()
     {
         // Every close-end hook calls base.OpenEnd, not a base close-end method.
         base.OpenEnd();
     }
 
-    public override void OnCloseEndC()
+    public void OnCloseEndC()
     {
         base.OpenEnd();
     }
 
-    public override void OnCloseEndB()
+    public void OnCloseEndB()
     {
         base.OpenEnd();
     }
 
-    public override void OnCloseEndE()
+    public void OnCloseEndE()
     {
         base.OpenEnd();
     }
 
-    public override void OnCloseEndA()
+    public void OnCloseEndA()
     {
         base.OpenEnd();
     }
 
-    protected override void OnCancel()
+    protected void OnCancel()
     {
         // The base teardown runs before the callback, so the popup is already torn down when the
         // caller gets the result.
@@ -228,7 +228,7 @@ public class PopupCheckList : PopupBase
         }
     }
 
-    protected override void OnDismiss()
+    protected void OnDismiss()
     {
         // Same result rule as OnCancel: true means button 0.
         base.OnDestroy();
@@ -250,7 +250,7 @@ public class PopupCheckList : PopupBase
         }
     }
 
-    protected override void OnDismissConfirm()
+    protected void OnDismissConfirm()
     {
         base.OnDestroy();
         if (onComplete != null)
@@ -259,7 +259,7 @@ public class PopupCheckList : PopupBase
         }
     }
 
-    protected override void OnDismissCancel()
+    protected void OnDismissCancel()
     {
         base.OnDestroy();
         if (onComplete != null)
@@ -268,7 +268,7 @@ public class PopupCheckList : PopupBase
         }
     }
 
-    protected override void OnAbort()
+    protected void OnAbort()
     {
         base.OnDestroy();
         if (onComplete != null)
@@ -298,7 +298,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnSecondaryChoice(int index)
+    protected void OnSecondaryChoice(int index)
     {
         // The numbered choice handlers all go through base.OnButtonClicked, not their own base
         // override, then store the index and close. Only the sound id and its flag differ between
@@ -317,7 +317,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnThirdChoice(int index)
+    protected void OnThirdChoice(int index)
     {
         base.OnButtonClicked(index);
         selectButton = index;
@@ -334,7 +334,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnFourthChoice(int index)
+    protected void OnFourthChoice(int index)
     {
         base.OnButtonClicked(index);
         selectButton = index;
@@ -349,7 +349,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnSeventhChoice(int index)
+    protected void OnSeventhChoice(int index)
     {
         base.OnButtonClicked(index);
         selectButton = index;
@@ -364,7 +364,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnEighthChoice(int index)
+    protected void OnEighthChoice(int index)
     {
         base.OnButtonClicked(index);
         selectButton = index;
@@ -379,7 +379,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnFifthChoice(int index)
+    protected void OnFifthChoice(int index)
     {
         base.OnButtonClicked(index);
         selectButton = index;
@@ -394,7 +394,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnSixthChoice(int index)
+    protected void OnSixthChoice(int index)
     {
         base.OnButtonClicked(index);
         selectButton = index;
@@ -409,7 +409,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnNinthChoice(int index)
+    protected void OnNinthChoice(int index)
     {
         base.OnButtonClicked(index);
         selectButton = index;
@@ -424,7 +424,7 @@ public class PopupCheckList : PopupBase
         Close();
     }
 
-    protected override void OnTenthChoice(int index)
+    protected void OnTenthChoice(int index)
     {
         base.OnButtonClicked(index);
         selectButton = index;

@@ -127,7 +127,7 @@ public class PopupDescription : PopupBase
 	/// <param name="shiftPageNum"></param>
 	public void OnClickShiftPage(int shiftPageNum)
 	{
-		if (IsAnimating || ScreenManager.IsFading) return;
+		if (IsAnimating || ScreenManager.TouchGuardEnabled) return;
 
 		// Forward plays sound 1 and any other shift plays sound 3, so back gets a different sound.
 		uint seId = (shiftPageNum == 1) ? 1u : 3u;
@@ -141,7 +141,7 @@ public class PopupDescription : PopupBase
 	/// OK・次へボタンを押したとき
 	/// </summary>
 	public void OnClickOK() {
-		if (IsAnimating || ScreenManager.IsFading) { return; }
+		if (IsAnimating || ScreenManager.TouchGuardEnabled) { return; }
 		SoundManager.PlaySE(2u, false);
 
 		if (okCallback != null) {

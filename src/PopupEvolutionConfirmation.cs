@@ -56,12 +56,12 @@ public class PopupEvolutionConfirmation : PopupBase
     /// invoking the callback, so the callback runs with the guard already in its new state. Each
     /// variant reacts to only one result, Enter or Close.
     /// </summary>
-    protected override void OnDestroyEnterShowScreen()
+    protected void OnDestroyEnterShowScreen()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Enter)
         {
-            ScreenManager.SetTouchGuardEnabled(true);
+            ScreenManager.TouchGuardEnabled = true;
             this.m_Callback();
         }
     }
@@ -163,7 +163,7 @@ public class PopupEvolutionConfirmation : PopupBase
 		Open(title, ClosePopup);
 	}
 
-	protected override void OnDestroyCloseSetFlag()
+	protected void OnDestroyCloseSetFlag()
 	{
 		base.OnDestroy();
 		// Unlike OnDestroy, this variant runs the callback only when the player cancelled.
@@ -181,7 +181,7 @@ public class PopupEvolutionConfirmation : PopupBase
 		Close();
 	}
 
-    protected override void OnDestroyCloseClearFlag()
+    protected void OnDestroyCloseClearFlag()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Close)
@@ -210,17 +210,7 @@ public class PopupEvolutionConfirmation : PopupBase
 		Close();
 	}
 
-    protected override void OnDestroyEnterHideScreen()
-    {
-        base.OnDestroy();
-        if (this.m_Callback != null && this.m_Event == ConfirmResult.Enter)
-        {
-            ScreenManager.SetTouchGuardEnabled(false);
-            this.m_Callback();
-        }
-    }
-
-    protected override void OnDestroyEnterClearFlag()
+    protected void OnDestroyEnterHideScreen()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Enter)
@@ -230,7 +220,17 @@ public class PopupEvolutionConfirmation : PopupBase
         }
     }
 
-    protected override void OnDestroyEnterResetFlag()
+    protected void OnDestroyEnterClearFlag()
+    {
+        base.OnDestroy();
+        if (this.m_Callback != null && this.m_Event == ConfirmResult.Enter)
+        {
+            ScreenManager.TouchGuardEnabled = false;
+            this.m_Callback();
+        }
+    }
+
+    protected void OnDestroyEnterResetFlag()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Enter)
@@ -261,12 +261,12 @@ public class PopupEvolutionConfirmation : PopupBase
 		}
 	}
 
-    protected override void OnDestroyCloseHideScreen()
+    protected void OnDestroyCloseHideScreen()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Close)
         {
-            ScreenManager.SetTouchGuardEnabled(false);
+            ScreenManager.TouchGuardEnabled = false;
             this.m_Callback();
         }
     }
@@ -289,12 +289,12 @@ public class PopupEvolutionConfirmation : PopupBase
 		Open(title, CancelSoundFour);
 	}
 
-    protected override void OnDestroyEnterShowRetain()
+    protected void OnDestroyEnterShowRetain()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Enter)
         {
-            ScreenManager.SetTouchGuardEnabled(true);
+            ScreenManager.TouchGuardEnabled = true;
             this.m_Callback();
         }
     }
@@ -311,7 +311,7 @@ public class PopupEvolutionConfirmation : PopupBase
 		Open(title, ConfirmSoundSix);
 	}
 
-    protected override void OnDestroyCloseSetFlagAlt()
+    protected void OnDestroyCloseSetFlagAlt()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Close)
@@ -346,12 +346,12 @@ public class PopupEvolutionConfirmation : PopupBase
 		Close();
 	}
 
-    protected override void OnDestroyEnterShowAgain()
+    protected void OnDestroyEnterShowAgain()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Enter)
         {
-            ScreenManager.SetTouchGuardEnabled(true);
+            ScreenManager.TouchGuardEnabled = true;
             this.m_Callback();
         }
     }
@@ -384,7 +384,7 @@ public class PopupEvolutionConfirmation : PopupBase
 		Close();
 	}
 
-    protected override void OnDestroyEnterSetFlag()
+    protected void OnDestroyEnterSetFlag()
     {
         base.OnDestroy();
         if (this.m_Callback != null && this.m_Event == ConfirmResult.Enter)

@@ -325,7 +325,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// <summary>
 	/// Same front-root setup and arguments as ShowPopupRecovery.
 	/// </summary>
-	public static PopupRecovery ShowPopupLackStamina(AppStrings.CurrencyKind context, Action<int> onClosed)
+	public static PopupRecovery ShowPopupLackStamina(AppStrings.CurrencyKind context, Action<int> onClosed = null)
 	{
 		var closure = new PopupBuilderSecondary();
 		closure.Context = context;

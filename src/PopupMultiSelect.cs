@@ -201,8 +201,8 @@ public class PopupMultiSelect : PopupBase {
 		SetContentOpen(titleText, message, callBack);
 
 		SetYesNoButtons(new string[]{
-			TextCatalog.GetLocalizedText(kNoTextKey, ""),
-			TextCatalog.GetLocalizedText(kYesTextKey, ""),
+			TextCatalog.GetText(kNoTextKey, ""),
+			TextCatalog.GetText(kYesTextKey, ""),
 		});
 	}
 	#endregion

@@ -78,11 +78,11 @@ public class PopupNameList : PopupBase {
 
 		if(_answer == 1)
 		{
-			SoundManager.PlaySE(SEType.CANCEL6, false);
+			SoundManager.PlaySE(SoundManager.SE.CANCEL6, false);
 		}
 		else
 		{
-			SoundManager.PlaySE(SEType.DECISION4, false);
+			SoundManager.PlaySE(SoundManager.SE.DECISION4, false);
 		}
 		
 

@@ -28,10 +28,10 @@ public class PopupRaidHelpSelect : PopupBase
         {
             Sprite sprite = null;
             // Only the first icon id is looked up; a missing sprite leaves null rather than
-            // throwing, while an empty iconId_ array would throw here.
-            if (iconSprites.ContainsKey(entries[index].DeckData.iconId_[0]))
+            // throwing, while an empty CardIds list would throw here.
+            if (iconSprites.ContainsKey(entries[index].DeckData.CardIds[0]))
             {
-                sprite = iconSprites[entries[index].DeckData.iconId_[0]];
+                sprite = iconSprites[entries[index].DeckData.CardIds[0]];
             }
 
             go.GetComponent<MenuCoopRaidHelpItem>().Init(entries[index], sprite, index, delegate (int listIndex)

@@ -99,7 +99,7 @@ public class PopupSkinShipReleaseStoryList : PopupBase
   /// Same dispatch as OnDestroy, but the guard is set through SetTouchGuardEnabled instead of the
   /// property.
   /// </summary>
-  protected override void InvokeEnterCallbackKeepScreen()
+  protected void InvokeEnterCallbackKeepScreen()
   {
     base.OnDestroy();
 
@@ -107,7 +107,7 @@ public class PopupSkinShipReleaseStoryList : PopupBase
     {
       if (this.m_enterCallback != null)
       {
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.TouchGuardEnabled = true;
         this.m_enterCallback();
       }
     }
@@ -127,7 +127,7 @@ public class PopupSkinShipReleaseStoryList : PopupBase
     this.Close();
   }
 
-  protected override void InvokeEnterCallback()
+  protected void InvokeEnterCallback()
   {
     base.OnDestroy();
 
@@ -194,7 +194,7 @@ public class PopupSkinShipReleaseStoryList : PopupBase
     this.Close();
   }
 
-  protected override void InvokeEnterCallbackNotify()
+  protected void InvokeEnterCallbackNotify()
   {
     base.OnDestroy();
 
@@ -254,7 +254,7 @@ public class PopupSkinShipReleaseStoryList : PopupBase
   /// Unlike the other handlers, a Close result here runs the enter callback and turns on the touch
   /// guard, and the close callback is never called from this path.
   /// </summary>
-  protected override void InvokeCloseCallback()
+  protected void InvokeCloseCallback()
   {
     base.OnDestroy();
 
@@ -262,7 +262,7 @@ public class PopupSkinShipReleaseStoryList : PopupBase
     {
       if (this.m_enterCallback != null)
       {
-        ScreenManager.SetTouchGuardEnabled(true);
+        ScreenManager.TouchGuardEnabled = true;
         this.m_enterCallback();
       }
     }
@@ -281,7 +281,7 @@ public class PopupSkinShipReleaseStoryList : PopupBase
   /// This variant turns the touch guard off, not on, before the enter callback; the close branch
   /// matches the other handlers.
   /// </summary>
-  protected override void InvokeEnterCallbackNoFlag()
+  protected void InvokeEnterCallbackNoFlag()
   {
     base.OnDestroy();
 

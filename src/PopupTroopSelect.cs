@@ -132,17 +132,17 @@ public class PopupTroopSelect : MonoBehaviour
 		{
 			// The reward object is created once and reused, so calling Init again re-attaches the
 			// same object instead of adding another; its key is still added on every load.
-			StartCoroutine( SpriteLoader.LoadCategorySprite( (AppStrings.ItemCategory)m_AreaData.Rewards.OBFANKHCJHM, m_AreaData.Rewards.DLAFFDHBLEC, ( ulong ukey, AssetHandle resObj, Sprite sprite ) => {
+			StartCoroutine( SpriteLoader.LoadCategorySprite( (AppStrings.ItemCategory)m_AreaData.Rewards.RewardType, m_AreaData.Rewards.RewardValue, ( ulong ukey, AssetHandle resObj, Sprite sprite ) => {
 				if( m_ItemObj == null )
 				{
 					m_ItemObj = Instantiate(m_RewardItem);
 				}
                 GameHelper.AttachAndReset(m_RewardParent, m_ItemObj);
 
-				if( m_AreaData.Rewards.OBFANKHCJHM == (int)AppStrings.ItemCategory.EquipItem )
+				if( m_AreaData.Rewards.RewardType == (int)AppStrings.ItemCategory.Card )
 				{
-					m_ItemObj.GetComponent<RewardItem>().Init( sprite, m_AreaData.Rewards.PNCFEDPNHFI,
-						(AppStrings.ItemCategory)m_AreaData.Rewards.OBFANKHCJHM, m_AreaData.Rewards.DLAFFDHBLEC,
+					m_ItemObj.GetComponent<RewardItem>().Init( sprite, m_AreaData.Rewards.RewardCount,
+						(AppStrings.ItemCategory)m_AreaData.Rewards.RewardType, m_AreaData.Rewards.RewardValue,
 						0u,( uint mstCardId, uint cardUserId ) =>
 						{
 							GameDataHub.TransitionToScreen( mstCardId, cardUserId, ScreenId.MenuStageBattleSelect );
@@ -150,8 +150,8 @@ public class PopupTroopSelect : MonoBehaviour
 				}
 				else
 				{
-					m_ItemObj.GetComponent<RewardItem>().Init(sprite, m_AreaData.Rewards.PNCFEDPNHFI,
-						(AppStrings.ItemCategory)m_AreaData.Rewards.OBFANKHCJHM, m_AreaData.Rewards.DLAFFDHBLEC);
+					m_ItemObj.GetComponent<RewardItem>().Init(sprite, m_AreaData.Rewards.RewardCount,
+						(AppStrings.ItemCategory)m_AreaData.Rewards.RewardType, m_AreaData.Rewards.RewardValue);
 				}
 				m_uKeyList.Add( ukey );
 			}) );
@@ -270,7 +270,7 @@ public class PopupTroopSelect : MonoBehaviour
 		else
 		{
 			// A negative page index falls back to deck 0.
-			if( m_goBattleCallback != null ) m_goBattleCallback( m_Page.FOMJGPPLANL >= 0 ? m_Page.FOMJGPPLANL : 0);
+			if( m_goBattleCallback != null ) m_goBattleCallback( m_Page.CurrentPage >= 0 ? m_Page.CurrentPage : 0);
 		}
     }
 
@@ -283,7 +283,7 @@ public class PopupTroopSelect : MonoBehaviour
 		bool deckInSlot = false;
 		for ( int i = 0; i < AppStrings.MaxRetryCount; i++ )
 		{
-			if ( GameDataHub.Cards[m_Page.FOMJGPPLANL].CardIds[i] != 0 )
+			if ( GameDataHub.Cards[m_Page.CurrentPage].CardIds[i] != 0 )
 			{
 				deckInSlot = true;
 			}

@@ -205,7 +205,7 @@ public class PvPCardDrum : MonoBehaviour
 	// YPosで比較
 	public int ZSortCard(Transform trnsA,Transform trnsB){
 		// Returns 1 when A is lower, placing lower (nearer) cards later in the list.
-		float posYa = ArrayUtility.GetPositionY( trnsA ) - ArrayUtility.GetPositionY( trnsB );
+		float posYa = ArrayUtility.GetY( trnsA ) - ArrayUtility.GetY( trnsB );
 		int ret = 0;
 		if( posYa < 0f ){
 			ret = 1;

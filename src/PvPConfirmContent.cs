@@ -68,7 +68,7 @@ public class PvPConfirmContent : MonoBehaviour
 		m_Cards = new CardInfo[5];
 		// Kind 0 resolves cards through GameDataHub.GetDeckCards; any other kind uses the record's
 		// own CardList as is.
-		List<UnitCard> cardDataList = ((userType != 0) ? m_pvpUserData.Deck.CardList : GameDataHub.GetDeckCards(m_pvpUserData.Deck));
+		List<UnitCard> cardDataList = ((userType != 0) ? m_pvpUserData.Deck.Entries : GameDataHub.GetDeckCards(m_pvpUserData.Deck));
 		for (int i = 0; i < 5; i++)
 		{
 			m_Cards[i] = Object.Instantiate(m_CardOrigin);
@@ -128,7 +128,7 @@ public class PvPConfirmContent : MonoBehaviour
 		// A user id of 0 falls back to the current user, so the detail lookup still has an owner.
 		if (accountId == 0)
 		{
-			accountId = GameDataHub.CurrentUserId;
+			accountId = GameDataHub.UserId;
 		}
 		GameDataHub.TransitionToScreen(cardId, accountId, ScreenId.MenuPvPBattleConfirm, null, delegate
 		{
@@ -149,7 +149,7 @@ public class PvPConfirmContent : MonoBehaviour
 			uint accountId = userId;
 			if (accountId == 0)
 			{
-				accountId = GameDataHub.CurrentUserId;
+				accountId = GameDataHub.UserId;
 			}
 			GameDataHub.TransitionToScreen(cardId, accountId, ScreenId.MenuPvPBattleConfirm, null, null);
 			SoundManager.PlaySE(2u);

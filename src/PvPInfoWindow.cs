@@ -39,7 +39,7 @@ public class PvPInfoWindow : MonoBehaviour
     {
         // Only the player's own panel swaps in the own-frame sprite; a rival keeps the frame set
         // in the inspector.
-        if (playerEnemye == MenuPvPBattleConfirm.ConfirmKind.eWhoPlayer )
+        if (playerEnemye == MenuPvPBattleConfirm.ConfirmKind.Player )
         {
             // 自分するとき.
             m_Frame.sprite = m_Atlas.GetSprite(FrameName);

@@ -7,7 +7,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 {
 	private IEnumerator EvolutionAnimSequence()
 	{
-		if (s_SkinShipResultData.MJDKGINIHLB == 1)
+		if (s_SkinShipResultData.EvolutionFlag == 1)
 		{
 			m_isAnimEvolved = true;
 			m_PersonalMapAnimObj.SetActive(value: true);
@@ -16,7 +16,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 			// PERSONAL_MAP_ANIM_FINISH_TIME to play.
 			yield return new WaitForSeconds(PERSONAL_MAP_ANIM_FINISH_TIME);
 			m_EvolutionBtnEffect.SetActive(value: true);
-			m_EvolutionBtnEffectSoundRoop.Init(ROOP_SOUND_START_TIME, 4f, isLoop: true);
+			m_EvolutionBtnEffectSoundRoop.Init(ROOP_SOUND_START_TIME, 4f, true);
 		}
 		// Tap guard lifts before any popup so the player can dismiss it.
 		CommonUI.HideTapGuard();

@@ -8,6 +8,31 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 {
 	private sealed partial class AnimationSequence : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal SkinShipCardStatusMenu menu;
+		private int state;
+		private object current;
+		private bool isAnimFinished;
+		private bool isDisposing;
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return this.current;
+			}
+		}
+
+		public void Dispose()
+		{
+			this.isDisposing = true;
+			this.state = -1;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
 		public bool MoveNext()
 		{
 			// Casting to uint sends -1 (finished or running) and any other negative state to the
@@ -89,12 +114,12 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenArmySelect()
 		{
-			UnitySceneManager.SwitchMenu(ScreenId.ArmySelect, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, this.sceneArgs, true);
 		}
 
 		internal void OpenStoryMenuSelect()
 		{
-			UnitySceneManager.SwitchMenu(ScreenId.StoryMenuSelect, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, this.sceneArgs, true);
 		}
 
 		internal void OpenMainMenu()
@@ -114,7 +139,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenSkinShipCardStatus()
 		{
-			UnitySceneManager.LoadMenuWithFade(ScreenId.SkinShipCardStatus, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, this.sceneArgs, false);
 		}
 
 		internal void OpenSkinShipTransferPerfume()
@@ -124,7 +149,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenArmySelectAfterFade()
 		{
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.ArmySelect, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, this.sceneArgs, true);
 		}
 
 		internal void OpenStoryMenuSelectDirect()
@@ -139,27 +164,27 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenLoginBonus()
 		{
-			UnitySceneManager.SwitchMenu(ScreenId.LoginBonus, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, this.sceneArgs, false);
 		}
 
 		internal void OpenMainStorySelectAfterFade()
 		{
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.MainStorySelect, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, this.sceneArgs, true);
 		}
 
 		internal void OpenSkinShipCardStatusAfterFade()
 		{
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.SkinShipCardStatus, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, this.sceneArgs, true);
 		}
 
 		internal void OpenSkinShipTransferPerfumeAlt()
 		{
-			UnitySceneManager.LoadMenuImmediate(ScreenId.SkinShipTransferPerfume, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, this.sceneArgs, false);
 		}
 
 		internal void OpenMainStorySelectNoWait()
 		{
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.MainStorySelect, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, this.sceneArgs, false);
 		}
 
 		internal void OpenMenuCardStorySelectPlain()
@@ -169,32 +194,32 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenLoginBonusQuick()
 		{
-			UnitySceneManager.LoadMenuWithFade(ScreenId.LoginBonus, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, this.sceneArgs, false);
 		}
 
 		internal void OpenSkinShipTransferPerfumeNow()
 		{
-			UnitySceneManager.LoadMenuImmediate(ScreenId.SkinShipTransferPerfume, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, this.sceneArgs, true);
 		}
 
 		internal void OpenSkinShipCardStatusQuick()
 		{
-			UnitySceneManager.LoadMenuWithFade(ScreenId.SkinShipCardStatus, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, this.sceneArgs, false);
 		}
 
 		internal void OpenMainStorySelectNow()
 		{
-			UnitySceneManager.LoadMenuImmediate(ScreenId.MainStorySelect, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, this.sceneArgs, true);
 		}
 
 		internal void OpenMainStorySelectFade()
 		{
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.MainStorySelect, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, this.sceneArgs, true);
 		}
 
 		internal void OpenMainMenuNow()
 		{
-			UnitySceneManager.LoadMenuImmediate(ScreenId.MainMenu, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, this.sceneArgs, true);
 		}
 
 		internal void OpenSkinShipCardStatusDelayed()
@@ -214,7 +239,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenStoryMenuSelectFade()
 		{
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.StoryMenuSelect, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, this.sceneArgs, true);
 		}
 
 		internal void OpenMainStorySelectDelayed()
@@ -224,32 +249,32 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenArmySelectQuick()
 		{
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.ArmySelect, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, this.sceneArgs, false);
 		}
 
 		internal void OpenMenuCardStorySelectAlt()
 		{
-			UnitySceneManager.SwitchMenu(ScreenId.MenuCardStorySelect, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, this.sceneArgs, false);
 		}
 
 		internal void OpenMainMenuWithFade()
 		{
-			UnitySceneManager.LoadMenuWithFade(ScreenId.MainMenu, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, this.sceneArgs, true);
 		}
 
 		internal void OpenArmySelectNoFade()
 		{
-			UnitySceneManager.LoadMenuImmediate(ScreenId.ArmySelect, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.ArmySelect, this.sceneArgs, false);
 		}
 
 		internal void OpenMainMenuAlt()
 		{
-			UnitySceneManager.SwitchMenu(ScreenId.MainMenu, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.MainMenu, this.sceneArgs, true);
 		}
 
 		internal void OpenLoginBonusFade()
 		{
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.LoginBonus, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.LoginBonus, this.sceneArgs, true);
 		}
 
 		internal void OpenLoginBonusDelayed()
@@ -259,7 +284,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenPresentBoxAlt()
 		{
-			UnitySceneManager.SwitchMenu(ScreenId.PresentBox, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.PresentBox, this.sceneArgs, false);
 		}
 
 		internal void OpenMainStorySelectDelayedAlt()
@@ -269,12 +294,12 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		internal void OpenMainStorySelectWithFade()
 		{
-			UnitySceneManager.LoadMenuWithFade(ScreenId.MainStorySelect, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, this.sceneArgs, true);
 		}
 
 		internal void OpenMainStorySelectAlt()
 		{
-			UnitySceneManager.SwitchMenu(ScreenId.MainStorySelect, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, this.sceneArgs, false);
 		}
 	}
 
@@ -293,19 +318,19 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 		internal void ShowKeyThenOpenFriendList()
 		{
 			CommonUI.ShowKey();
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.FriendListMenu, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.FriendListMenu, this.sceneArgs, false);
 		}
 
 		internal void ShowKeyThenOpenSkinShipEvolutionResult()
 		{
 			CommonUI.ShowKey();
-			UnitySceneManager.SwitchMenu(ScreenId.SkinShipEvolutionResult, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipEvolutionResult, this.sceneArgs, true);
 		}
 
 		internal void ShowKeyThenOpenMenuEmpty()
 		{
 			CommonUI.ShowKey();
-			UnitySceneManager.LoadMenuWithFade(ScreenId.MenuEmpty, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.MenuEmpty, this.sceneArgs, false);
 		}
 
 		internal void ShowKeyThenOpenProfilePage()
@@ -317,13 +342,13 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 		internal void ShowKeyThenOpenCardStatus()
 		{
 			CommonUI.ShowKey();
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.CardStatus, this.sceneArgs, false);
+			UnitySceneManager.LoadMenu(ScreenId.CardStatus, this.sceneArgs, false);
 		}
 
 		internal void ShowKeyThenOpenMenuMovie()
 		{
 			CommonUI.ShowKey();
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.MenuMovie, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.MenuMovie, this.sceneArgs, true);
 		}
 
 		internal void ShowKeyThenOpenCardSelectBase()
@@ -341,7 +366,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 		internal void ShowKeyThenOpenSkinShipTransferPerfume()
 		{
 			CommonUI.ShowKey();
-			UnitySceneManager.LoadMenuAfterFade(ScreenId.SkinShipTransferPerfume, this.sceneArgs, true);
+			UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, this.sceneArgs, true);
 		}
 
 		internal void ShowKeyThenOpenUnitEdit()

@@ -1,11 +1,6 @@
-using DfoPacket;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Extensions.GameCore;
-using Extensions.Resource;
-using UniRx;
-using Extensions;
 
 /// <summary>
 /// スキンシップと攻守ステータスの画面
@@ -21,7 +16,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
         internal void OpenPvPBattleSelect()
         {
             CommonUI.ShowKey();
-            UnitySceneManager.ShowMenu(ScreenId.MenuPvPBattleSelect, sceneArgs, true);
+            UnitySceneManager.LoadMenu(ScreenId.MenuPvPBattleSelect, sceneArgs, true);
         }
 
         /// <summary>
@@ -31,7 +26,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
         internal void OpenCoopMain()
         {
             CommonUI.ShowKey();
-            UnitySceneManager.OpenMenu(ScreenId.MenuCoopMain, sceneArgs, false);
+            UnitySceneManager.LoadMenu(ScreenId.MenuCoopMain, sceneArgs, false);
         }
     }
 
@@ -50,7 +45,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
         internal void OpenLoginBonusMenu()
         {
-            UnitySceneManager.OpenMenu(ScreenId.LoginBonus, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.LoginBonus, sceneParams, false);
         }
 
         internal void LoadStoryMenuSelect()
@@ -60,17 +55,17 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
         internal void ShowStoryMenuSelect()
         {
-            UnitySceneManager.ShowMenu(ScreenId.StoryMenuSelect, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, sceneParams, false);
         }
 
         internal void OpenStoryMenuSelect()
         {
-            UnitySceneManager.OpenMenu(ScreenId.StoryMenuSelect, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, sceneParams, false);
         }
 
         internal void ReplaceArmySelect()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.ArmySelect, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.ArmySelect, sceneParams, false);
         }
 
         /// <summary>
@@ -79,22 +74,22 @@ public partial class SkinShipCardStatusMenu : BaseMenu
         /// </summary>
         internal void ShowSkinShipCardStatus()
         {
-            UnitySceneManager.ShowMenu(ScreenId.SkinShipCardStatus, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, sceneParams, false);
         }
 
         internal void OpenPresentBox()
         {
-            UnitySceneManager.PushMenu(ScreenId.PresentBox, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.PresentBox, sceneParams, false);
         }
 
         internal void OpenCardStorySelectStacked()
         {
-            UnitySceneManager.OpenMenu(ScreenId.MenuCardStorySelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, sceneParams, true);
         }
 
         internal void ReshowSkinShipCardStatus()
         {
-            UnitySceneManager.ShowMenu(ScreenId.SkinShipCardStatus, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, sceneParams, false);
         }
 
         internal void LoadLoginBonus()
@@ -104,32 +99,32 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
         internal void PushSkinShipCardStatus()
         {
-            UnitySceneManager.PushMenu(ScreenId.SkinShipCardStatus, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, sceneParams, true);
         }
 
         internal void OpenArmySelectStacked()
         {
-            UnitySceneManager.OpenMenu(ScreenId.ArmySelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.ArmySelect, sceneParams, true);
         }
 
         internal void OpenArmySelect()
         {
-            UnitySceneManager.OpenMenu(ScreenId.ArmySelect, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.ArmySelect, sceneParams, false);
         }
 
         internal void ReplaceLoginBonus()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.LoginBonus, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.LoginBonus, sceneParams, false);
         }
 
         internal void ShowStoryMenuSelectStacked()
         {
-            UnitySceneManager.ShowMenu(ScreenId.StoryMenuSelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, sceneParams, true);
         }
 
         internal void PushCardStorySelect()
         {
-            UnitySceneManager.PushMenu(ScreenId.MenuCardStorySelect, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, sceneParams, false);
         }
 
         /// <summary>
@@ -138,22 +133,22 @@ public partial class SkinShipCardStatusMenu : BaseMenu
         /// </summary>
         internal void PushLoginBonusStacked()
         {
-            UnitySceneManager.PushMenu(ScreenId.LoginBonus, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.LoginBonus, sceneParams, true);
         }
 
         internal void PushMainStorySelect()
         {
-            UnitySceneManager.PushMenu(ScreenId.MainStorySelect, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, sceneParams, false);
         }
 
         internal void PushLoginBonusOverlay()
         {
-            UnitySceneManager.PushMenu(ScreenId.LoginBonus, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.LoginBonus, sceneParams, true);
         }
 
         internal void ReplaceMainStorySelectStacked()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.MainStorySelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, sceneParams, true);
         }
 
         /// <summary>
@@ -166,17 +161,17 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
         internal void PushLoginBonusWithBack()
         {
-            UnitySceneManager.PushMenu(ScreenId.LoginBonus, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.LoginBonus, sceneParams, true);
         }
 
         internal void ShowSkinShipTransferPerfume()
         {
-            UnitySceneManager.ShowMenu(ScreenId.SkinShipTransferPerfume, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, sceneParams, false);
         }
 
         internal void ShowSkinShipCardStatusStacked()
         {
-            UnitySceneManager.ShowMenu(ScreenId.SkinShipCardStatus, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, sceneParams, true);
         }
 
         internal void LoadCardStorySelectStacked()
@@ -191,7 +186,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
         internal void OpenMainStorySelectStacked()
         {
-            UnitySceneManager.OpenMenu(ScreenId.MainStorySelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, sceneParams, true);
         }
 
         /// <summary>
@@ -199,27 +194,27 @@ public partial class SkinShipCardStatusMenu : BaseMenu
         /// </summary>
         internal void ShowStoryMenuSelectOnTop()
         {
-            UnitySceneManager.ShowMenu(ScreenId.StoryMenuSelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, sceneParams, true);
         }
 
         internal void PushCardStorySelectStacked()
         {
-            UnitySceneManager.PushMenu(ScreenId.MenuCardStorySelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, sceneParams, true);
         }
 
         internal void ReplaceStoryMenuSelectStacked()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.StoryMenuSelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, sceneParams, true);
         }
 
         internal void PushSkinShipTransferPerfume()
         {
-            UnitySceneManager.PushMenu(ScreenId.SkinShipTransferPerfume, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, sceneParams, true);
         }
 
         internal void PushLoginBonus()
         {
-            UnitySceneManager.PushMenu(ScreenId.LoginBonus, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.LoginBonus, sceneParams, false);
         }
 
         internal void LoadMainStorySelect()
@@ -232,17 +227,17 @@ public partial class SkinShipCardStatusMenu : BaseMenu
         /// </summary>
         internal void ReplaceMainStorySelectOnTop()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.MainStorySelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, sceneParams, true);
         }
 
         internal void ShowSkinShipCardStatusPlain()
         {
-            UnitySceneManager.ShowMenu(ScreenId.SkinShipCardStatus, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, sceneParams, false);
         }
 
         internal void ReplaceStoryMenuSelectOnTop()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.StoryMenuSelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.StoryMenuSelect, sceneParams, true);
         }
 
         internal void LoadMainStorySelectPlain()
@@ -262,32 +257,32 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
         internal void ReplaceLoginBonusStacked()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.LoginBonus, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.LoginBonus, sceneParams, true);
         }
 
         internal void OpenSkinShipCardStatusStacked()
         {
-            UnitySceneManager.OpenMenu(ScreenId.SkinShipCardStatus, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, sceneParams, true);
         }
 
         internal void ShowSkinShipCardStatusOnTop()
         {
-            UnitySceneManager.ShowMenu(ScreenId.SkinShipCardStatus, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipCardStatus, sceneParams, true);
         }
 
         internal void OpenSkinShipTransferPerfumeStacked()
         {
-            UnitySceneManager.OpenMenu(ScreenId.SkinShipTransferPerfume, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, sceneParams, true);
         }
 
         internal void ReplaceMainMenu()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.MainMenu, sceneParams, false);
+            UnitySceneManager.LoadMenu(ScreenId.MainMenu, sceneParams, false);
         }
 
         internal void ReplaceCardStorySelectStacked()
         {
-            UnitySceneManager.ReplaceMenu(ScreenId.MenuCardStorySelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, sceneParams, true);
         }
 
         internal void LoadSkinShipTransferPerfume()
@@ -297,10 +292,11 @@ public partial class SkinShipCardStatusMenu : BaseMenu
     }
 
     /// <summary>
-    /// Values start at 1, so a default(CardStatusPage) of 0 matches neither page.
+    /// Pages start at 1; NONE (0), the default, is the toggle from the change button.
     /// </summary>
     public enum CardStatusPage
     {
+        NONE = 0,       //ボタンから切替
         STATUS = 1,     //攻守ステータス
         PERSONAL = 2,   //スキンシップ
     }

@@ -212,20 +212,20 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 		// Source priority: a card passed in the scene hash, then the bonding story result, then
 		// the evolution result. If none applies, the card stays null.
-		if (hash.ContainsKey(HashSceneParamName.CARD_PARAM))
+		if (hash.ContainsKey("userCardParamData"))
 		{
 			//カード詳細から
-			m_UserCardParamData = (UnitCard)hash[HashSceneParamName.CARD_PARAM];
+			m_UserCardParamData = (UnitCard)hash["userCardParamData"];
 		}
 		else if (s_isSkinShipStory)
 		{
 			//スキンシップ後
-			m_UserCardParamData = s_SkinShipResultData.GetCardAssetValue();
+			m_UserCardParamData = s_SkinShipResultData.CardAsset;
 		}
 		else if (s_isEvolutionResult)
 		{
 			//進化結果
-			m_UserCardParamData = s_SkinShipEvolutionResultData.GetAssetCopy();
+			m_UserCardParamData = s_SkinShipEvolutionResultData.Asset;
 		}
 
 		ChangeState(CardStatusPage.STATUS);
@@ -356,7 +356,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 								// the map update.
 								m_IsMapUpdateSkiped = false;
 								CommonUI.ShowTapGuard(PersonalMapUpdateSkip);
-								StartCoroutine(m_PersonalMapInfo.MapUpdateCoroutine(m_UserCardParamData, () => StartCoroutine(PersonalMapUpdateEnd())));
+								StartCoroutine(m_PersonalMapInfo.MapUpdateCoroutine(m_UserCardParamData, () => StartCoroutine(EvolutionAnimSequence())));
 							}
 							else
 							{
@@ -441,72 +441,6 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 		m_PersonalMapInfo.MapUpdateStop();
 	}
 
-	private IEnumerator PersonalMapUpdateEnd()
-	{
-		//変則ステート経由でUniTapが以外のステートから進化演出を行うと次の動作に移らないので一工夫
-		m_isAnimEvolved = true;
-
-		ChangeState(CardStatusPage.PERSONAL);
-
-		//人間ダイアグラムオブジェクト起動
-		m_PersonalMapInfo.gameObject.SetActive(true);
-		//人間ダイアグラムカテゴリーウィンドウを開く
-		m_PersonalMapInfo.MapCategoryWindowOpen();
-
-		//マップ演出管理オブジェクトを表示する
-		m_PersonalMapAnimObj.SetActive(true);
-
-		// Restarts the awake animation from its first frame on layer 0.
-		m_PersonalMapAwakeAnim.Play(PERSONAL_MAP_ANIM_HASH, 0, 0);
-		yield return StartCoroutine(PersonalMapAnimAwakeLblSet());
-
-		// Time left in the map animation after the label step. For example, at normalizedTime 0.6
-		// this waits 3.5 - 3.5 * 0.6 = 1.4 seconds. A normalizedTime above 1 gives a negative
-		// value, so the wait ends at once.
-		float PERSONAL_MAP_ANIM_FINISH_LATE_TIME = PERSONAL_MAP_ANIM_FINISH_TIME - PERSONAL_MAP_ANIM_FINISH_TIME * m_PersonalMapAwakeAnim.GetCurrentAnimatorStateInfo(0).normalizedTime;
-
-		// NONE is set after the PERSONAL switch, so the next toggle from the button lands on
-		// STATUS, because NONE is not STATUS.
-		m_DispState = CardStatusPage.NONE;
-
-		m_EvolutionBtnSoundRoop.Init(false);
-
-		yield return new WaitForSeconds(PERSONAL_MAP_ANIM_FINISH_LATE_TIME);
-
-		m_isAnimEvolved = false;
-
-		//進化結果へ : 演出中に進化処理を行っているが、無効時は進化結果を再生
-		if (s_isEvolutionResult)
-		{
-			Dictionary<string, object> data = new Dictionary<string, object>();
-			data.Add("story_name", s_SkinShipEvolutionResultData.ScriptPath);
-			data.Add("type", StoryScene.StoryCategory.AWAKENING);
-			data.Add("back_menu", ScreenId.SkinShipEvolutionResult);
-
-			// The evolution result screen's data must be set before the story scene loads.
-			SkinShipEvolutionResult.SetSkinShipEvolutionResultData(s_SkinShipEvolutionResultData.Asset);
-			// Set again so that, when the story returns here, Init takes the evolution result
-			// path.
-			SetEvolutionResultData(true, s_SkinShipEvolutionResultData);
-			UnitySceneManager.LoadScene(SceneName.Story, data);
-		}
-		else if (TutorialManager.IsTutorialIncomplete)
-		{
-			//新規ステータスアップチュートリアル終了後、スキル
-			TutorialManager.TutorialProcessRun();
-		}
-		else if (m_UserCardParamData.EvolutionState == 1 && !s_isSkinShipStory)
-		{
-			//進化可能、スキンシップ無効
-			TutorialManager.SeccondTutorialRun(
-				TutorialManager.EventCondition.SkinshipAwaking,
-				() =>
-				{
-					//スキンシップを無効
-				});
-		}
-	}
-
 	/// <summary>
 	/// シナリオ再生
 	/// </summary>
@@ -544,7 +478,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 					nextHash.Add("selected_card_param", m_UserCardParamData);
 					nextHash.Add("back_menu", ScreenId.SkinShipCardStatus);
 
-					ScreenManager.FadeOut(() => { Comm.changeScene(SceneName.Gacha, nextHash); });
+					ScreenManager.FadeOut(() => { UnitySceneManager.LoadMenu(ScreenId.MenuCardStorySelect, nextHash, false); });
 
 					// The back key is unlocked on both the confirm and cancel paths, once the
 					// popup closes.
@@ -667,7 +601,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 		// Input is blocked before the fade so the button cannot be pressed twice during the scene
 		// change.
 		ScreenManager.TouchGuardEnabled = true;
-		ScreenManager.FadeOut(() => { Comm.changeScene(SceneName.SkinShip, nextHash); });
+		ScreenManager.FadeOut(() => { UnitySceneManager.LoadMenu(ScreenId.SkinShipTransferPerfume, nextHash, false); });
 	}
 
 	/// <summary>
@@ -847,7 +781,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 		nextHash.Add("type", CardSelectBase.CardSelectKind.SkinShip);
 
 		ScreenManager.TouchGuardEnabled = true;
-		ScreenManager.FadeOut(() => { Comm.changeScene(SceneName.Gacha, nextHash); });
+		ScreenManager.FadeOut(() => { UnitySceneManager.LoadMenu(ScreenId.CardSelectBase, nextHash, false); });
 	}
 	#endregion
 

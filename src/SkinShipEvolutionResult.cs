@@ -106,7 +106,7 @@ public class SkinShipEvolutionResult : BaseMenu
 		ScreenManager.FadeIn(1f, Color.white, () =>
 		{
 			SoundManager.PlayJingle(8);
-			ScreenManager.SetTouchGuardEnabled(true);
+			ScreenManager.TouchGuardEnabled = true;
 			StartCoroutine(AnimPlay());
 		});
 	}

@@ -87,9 +87,9 @@ public class SkinShipTransferPerfumeMenu : BaseMenu
 			// Each item starts at the player's held amount capped at 999, so 1500 held shows 999
 			// and 12 shows 12. The status values are indexed by item position, so there must be at
 			// least as many values as items.
-			if( GameDataHub.GetStatusValues()[ i ] < TRANSFER_MAX_COUNT )
+			if( GameDataHub.GetQuartzValues()[ i ] < TRANSFER_MAX_COUNT )
 			{
-				itemValue = GameDataHub.GetStatusValues()[ i ];
+				itemValue = GameDataHub.GetQuartzValues()[ i ];
 			}
 			else
 			{

@@ -29,7 +29,7 @@ public class SlotMap<T> where T : class
             shift++;
         }
         // Only powers of two pass, since GetIndex masks with Capacity - 1; any other capacity
-        // leaves the map cleared and Allocate returns the GMLOALDIDBJ handle.
+        // leaves the map cleared and Allocate returns the DefaultValue handle.
         if (1 << shift != (int)capacity)
         {
             return;
@@ -39,8 +39,8 @@ public class SlotMap<T> where T : class
         {
             this.slots[i] = new Slot();
             // Each slot starts with a state equal to its index, so the first handle for slot i is
-            // i with EEENPEIBGNN set.
-            this.slots[i].State = SlotHandle.LOIKLMHIALA(i);
+            // i with HighBitMask set.
+            this.slots[i].State = SlotHandle.FromUInt03(i);
             this.slots[i].Next = (int)i + 1;
         }
         // The last slot ends the free chain; FreeTail points at it so releases append to the tail.
@@ -66,11 +66,11 @@ public class SlotMap<T> where T : class
     {
         if (value == null)
         {
-            return SlotHandle.LOIKLMHIALA(SlotHandle.GMLOALDIDBJ);
+            return SlotHandle.FromUInt03(SlotHandle.DefaultValue);
         }
         if (this.Count >= this.Capacity)
         {
-            return SlotHandle.LOIKLMHIALA(SlotHandle.GMLOALDIDBJ);
+            return SlotHandle.FromUInt03(SlotHandle.DefaultValue);
         }
         this.Count++;
         Slot slot = this.slots[this.FreeHead];
@@ -81,14 +81,14 @@ public class SlotMap<T> where T : class
         {
             this.FreeTail = -1;
         }
-        slot.State = SlotHandle.LOIKLMHIALA(SlotHandle.LOIKLMHIALA(slot.State) | SlotHandle.EEENPEIBGNN);
+        slot.State = SlotHandle.FromUInt03(SlotHandle.ToUInt01(slot.State) | SlotHandle.HighBitMask);
         slot.Value = value;
         return slot.State;
     }
 
     public void ReleaseHandle2(SlotHandle handle)
     {
-        if (SlotHandle.LOIKLMHIALA(handle) == SlotHandle.GMLOALDIDBJ)
+        if (SlotHandle.ToUInt01(handle) == SlotHandle.DefaultValue)
         {
             return;
         }
@@ -96,7 +96,7 @@ public class SlotMap<T> where T : class
         Slot slot = this.slots[index];
         // Ignores handles whose slot is already free or whose generation differs, so a double
         // release leaves the count unchanged.
-        if ((SlotHandle.LOIKLMHIALA(slot.State) & SlotHandle.EEENPEIBGNN) == 0u || SlotHandle.LOIKLMHIALA(slot.State) != SlotHandle.LOIKLMHIALA(handle))
+        if ((SlotHandle.ToUInt01(slot.State) & SlotHandle.HighBitMask) == 0u || SlotHandle.ToUInt01(slot.State) != SlotHandle.ToUInt01(handle))
         {
             return;
         }
@@ -104,15 +104,15 @@ public class SlotMap<T> where T : class
         {
             this.ActiveHead = slot.Next;
         }
-        slot.State = SlotHandle.LOIKLMHIALA(SlotHandle.LOIKLMHIALA(slot.State) & ~SlotHandle.EEENPEIBGNN);
+        slot.State = SlotHandle.FromUInt03(SlotHandle.ToUInt01(slot.State) & ~SlotHandle.HighBitMask);
         // Adding Capacity bumps only the bits above the index, keeping the index intact; with
         // Capacity 8, state 3 becomes 11, then 19.
-        slot.State = SlotHandle.LOIKLMHIALA(SlotHandle.LOIKLMHIALA(slot.State) + this.Capacity);
-        // The addition can carry into the EEENPEIBGNN bit, so it is cleared again to keep the slot
+        slot.State = SlotHandle.FromUInt03(SlotHandle.ToUInt01(slot.State) + this.Capacity);
+        // The addition can carry into the HighBitMask bit, so it is cleared again to keep the slot
         // marked free.
-        if ((SlotHandle.LOIKLMHIALA(slot.State) & SlotHandle.EEENPEIBGNN) != 0u)
+        if ((SlotHandle.ToUInt01(slot.State) & SlotHandle.HighBitMask) != 0u)
         {
-            slot.State = SlotHandle.LOIKLMHIALA(SlotHandle.LOIKLMHIALA(slot.State) & ~SlotHandle.EEENPEIBGNN);
+            slot.State = SlotHandle.FromUInt03(SlotHandle.ToUInt01(slot.State) & ~SlotHandle.HighBitMask);
         }
         slot.Next = -1;
         if (this.FreeTail == -1)
@@ -134,7 +134,7 @@ public class SlotMap<T> where T : class
         // must be initialized.
         int index = this.GetIndex(handle);
         Slot slot = this.slots[index];
-        if ((SlotHandle.LOIKLMHIALA(slot.State) & SlotHandle.EEENPEIBGNN) != 0u && SlotHandle.LOIKLMHIALA(slot.State) == SlotHandle.LOIKLMHIALA(handle))
+        if ((SlotHandle.ToUInt01(slot.State) & SlotHandle.HighBitMask) != 0u && SlotHandle.ToUInt01(slot.State) == SlotHandle.ToUInt01(handle))
         {
             return slot.Value;
         }
@@ -148,7 +148,7 @@ public class SlotMap<T> where T : class
             return null;
         }
         Slot slot = this.slots[index];
-        if ((SlotHandle.LOIKLMHIALA(slot.State) & SlotHandle.EEENPEIBGNN) != 0u)
+        if ((SlotHandle.ToUInt01(slot.State) & SlotHandle.HighBitMask) != 0u)
         {
             return slot.Value;
         }
@@ -159,7 +159,7 @@ public class SlotMap<T> where T : class
     {
         if (index < 0 || index >= (long)(ulong)this.Capacity)
         {
-            return SlotHandle.LOIKLMHIALA(SlotHandle.GMLOALDIDBJ);
+            return SlotHandle.FromUInt03(SlotHandle.DefaultValue);
         }
         Slot slot = this.slots[index];
         return slot.State;
@@ -172,7 +172,7 @@ public class SlotMap<T> where T : class
             return -1;
         }
         Slot slot = this.slots[index];
-        if ((SlotHandle.LOIKLMHIALA(slot.State) & SlotHandle.EEENPEIBGNN) != 0u)
+        if ((SlotHandle.ToUInt01(slot.State) & SlotHandle.HighBitMask) != 0u)
         {
             return slot.Next;
         }
@@ -182,7 +182,7 @@ public class SlotMap<T> where T : class
     private int GetIndex(SlotHandle handle)
     {
         uint mask = this.Capacity - 1u;
-        return (int)(SlotHandle.LOIKLMHIALA(handle) & mask);
+        return (int)(SlotHandle.ToUInt01(handle) & mask);
     }
 
     private class Slot

@@ -29,6 +29,15 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         public const uint BUTTON = 2u;
         /// <summary>The reward sound of the login bonus (16).</summary>
         public const uint SE_UI_REWARD = 16u;
+        /// <summary>The back (cancel) sound, as a window closes (3).</summary>
+        public const uint SE_BACK_DECIDE = 3u;
+        /// <summary>The card list's sort button, which opens the sort popup (2).</summary>
+        public const uint MATERIAL_ADD = 2u;
+        /// <summary>The card list's sort order switch (1).</summary>
+        public const uint MATERIAL_CURSOL_UP = 1u;
+        /// <summary>The name list popup's two answers (6 and 4, as their names say).</summary>
+        public const uint CANCEL6 = 6u;
+        public const uint DECISION4 = 4u;
     }
 
     private static Music musicPlayer;

@@ -53,7 +53,7 @@ public class UnitEdit : BaseMenu
 	public void ShiftPage(int direction)
 	{
 		// Ignored mid-scroll so a second flick cannot start another fade.
-		if (!this.m_UnitPage.IsScrolling)
+		if (!this.m_UnitPage.IsMoving)
 		{
 			this.m_UnitGroup.CheckUnitSave(delegate
 			{

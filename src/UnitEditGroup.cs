@@ -328,7 +328,7 @@ public class UnitEditGroup : MonoBehaviour
         if (m_CardList[deckIndex] == null)
         {
             var cardList = Instantiate<CardList>(m_CardListPrefab);
-            cardList.GetScrollRectSe.BBBPJGCBBEE = false;
+            cardList.GetScrollRectSe.IsListening = false;
             m_CardList[deckIndex] = cardList;
             isCreate = true;// 一度作成した一覧は使い回し、表示状態は部隊切替時に制御する
         }
@@ -441,7 +441,7 @@ public class UnitEditGroup : MonoBehaviour
         // returns.
         m_ReplaceIndex = item.ItemIndex;
         var dict = new Dictionary<string, object>();
-        dict.Add("type", ScreenId.UnitEdit);
+        dict.Add("type", CardSelectBase.CardSelectKind.UnitEdit);
         dict.Add("replace_card_id", m_EditingCards[m_ReplaceIndex].MstCardId);
         dict.Add("editing_card_List", m_EditingCards);
         dict.Add("back", ScreenId.UnitEdit);

@@ -202,7 +202,7 @@ namespace GameServer
 							if (!result.ContainsKey(pair.Key)) result[pair.Key] = pair.Value;
 						}
 					}
-					answer["result"] = result;
+					answer["result"] = call.ResultList != null ? (object)call.ResultList : result;
 					if (call.User != null && Files.Version(0) != call.User.DownloadVersion && !call.NoDownloadCheck)
 					{
 						answer["downloadFlg"] = 1;

@@ -253,6 +253,10 @@ namespace GameServer
 				{ "breakaway_state", BreakawayState },
 				{ "lock_flg", Locked ? 1 : 0 },
 				{ "getTime", GetTime.ToString("yyyy-MM-dd HH:mm:ss") },
+				// The card screens read these two lists without a null check (CardList,
+				// PersonalMapMenu); a card no skinship has touched has five zeros and no bonus.
+				{ "personal_value_list", new List<int>(new int[5]) },
+				{ "personal_bonus_ids", new List<uint>() },
 			};
 			foreach (KeyValuePair<string, object> pair in Extra)
 			{

@@ -188,6 +188,12 @@ namespace GameServer
 		/// <summary>Set by a handler to leave the user's data out of the answer.</summary>
 		public bool SkipUserData { get; set; }
 
+		/// <summary>
+		/// Set by a handler whose answer's result is a JSON array (a client that reads result
+		/// itself as a list); it then stands for the dictionary the handler returns.
+		/// </summary>
+		public List<object> ResultList { get; set; }
+
 		/// <summary>True for the folders that never raise downloadFlg.</summary>
 		public bool NoDownloadCheck { get; set; }
 

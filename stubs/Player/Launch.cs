@@ -21,7 +21,7 @@ namespace Host
 			("Blank", new[] { "BlankScene" }),
 			("MainMenu", new[] { "MainMenuScene" }),
 			("Story", new[] { "StoryScene" }),
-			("Battle", new[] { "BattleScene" }),
+			("Battle", new[] { "BattleScene", "BattleManager", "BattleCutInManager", "BattleDataFactory" }),
 			("Download", new[] { "DownloadScene", "DownloadMenu" }),
 			("MainMenu_iPhone5", new[] { "MainMenuScene_iphone5" }),
 			("MenuBattle", new string[0]),
@@ -36,6 +36,15 @@ namespace Host
 			("DailyMissionMenu", "MissionMenuDaily"),
 			("MenuEventStorySelect", "MenuEventStory"),
 			("MenuEventAnnounce", "EventAnnounce"),
+			("SkinShipCardStatus", "SkinShipCardStatusMenu"),
+			("SkinShipTransferPerfume", "SkinShipTransferPerfumeMenu"),
+			("MenuCardStorySelect", "MenuCardStory"),
+		};
+
+		/// <summary>Serialized fields whose object is of a subclass of the field's type: "Class.field", class.</summary>
+		public static readonly (string field, string cls)[] FieldClasses =
+		{
+			("ItemListCreator.m_ScrollRect", "UtilScrollRectEx"),
 		};
 
 		/// <summary>The state an Animator starts in (its controller's default state): "Class.field", state.</summary>
@@ -51,6 +60,7 @@ namespace Host
 		{
 			EngineHost.SceneTable = Scenes.Select(s => (s.name, s.classes.Select(Class).Where(t => t != null).ToArray())).ToList();
 			EngineHost.PrefabClasses = Prefabs.ToDictionary(p => p.prefab, p => p.cls);
+			EngineHost.FieldClasses = FieldClasses.ToDictionary(f => f.field, f => f.cls);
 			EngineHost.AnimatorStates = AnimatorStates.ToDictionary(a => a.field, a => a.state);
 			EngineHost.Awoken -= Report;
 			EngineHost.Awoken += Report;

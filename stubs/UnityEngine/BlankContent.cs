@@ -72,7 +72,10 @@ namespace UnityEngine
 			foreach (FieldInfo f in SerializedFields(type))
 			{
 				if (f.GetValue(target) != null) continue;
-				object value = Blank(f.FieldType, f.Name, owner, depth);
+				Type fieldType = f.FieldType;
+				for (Type t = type; t != null && IsOwn(t); t = t.BaseType)
+					if (EngineHost.FieldClasses.TryGetValue(t.Name + "." + f.Name, out string cls)) { fieldType = Resources.BehaviourNamed(cls) ?? fieldType; break; }
+				object value = Blank(fieldType, f.Name, owner, depth);
 				if (value is Animator animator && EngineHost.AnimatorStates.TryGetValue(type.Name + "." + f.Name, out string state)) animator.StartIn(state);
 				if (value != null) f.SetValue(target, value);
 			}

@@ -35,6 +35,10 @@ namespace UnityEngine
 		/// serialized field that holds it, as the animator controllers would have said.</summary>
 		public static IDictionary<string, string> AnimatorStates { get; set; } = new Dictionary<string, string>();
 
+		/// <summary>The host's table of serialized fields whose object, in the scene or prefab, is of a
+		/// subclass of the field's type: "Class.field" → class name.</summary>
+		public static IDictionary<string, string> FieldClasses { get; set; } = new Dictionary<string, string>();
+
 		/// <summary>A tap on the screen: Input reports the mouse button down during the next frame.</summary>
 		public static void Click() { Input.clickFrame = Time.frameCount; }
 

@@ -85,7 +85,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		/// <summary>The game's MonoBehaviour class of that name (a class-named prefab holds it).</summary>
+		/// <summary>The game's component class of that name (a class-named prefab holds it).</summary>
 		internal static Type BehaviourNamed(string name)
 		{
 			if (behaviourTypes == null)
@@ -97,7 +97,7 @@ namespace UnityEngine
 					Type[] types;
 					try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
 					foreach (Type t in types)
-						if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && !map.ContainsKey(t.Name)) map[t.Name] = t;
+						if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && !map.ContainsKey(t.Name)) map[t.Name] = t;
 				}
 				behaviourTypes = map;
 			}
