@@ -47,6 +47,17 @@ namespace Host
 			("ItemListCreator.m_ScrollRect", "UtilScrollRectEx"),
 		};
 
+		/// <summary>Children that a serialized field's object holds: "Class.field", child class, count.</summary>
+		public static readonly (string field, string cls, int count)[] ChildObjects =
+		{
+			("CommonUI.m_ButtonGroup", "MenuButtonContents", 5),
+			("MainMenu.m_MainMenuGroup", "MenuButtonContents", 4),
+			("MainMenu.m_InfoButtonGroup", "MenuButtonContents", 6),
+			("PopupOptionMain.ButtonGroup", "MenuButtonContents", 15),
+			("StoryMenuSelect.m_StoryMenuGroup", "MenuButtonContents", 4),
+			("PopupGameOption.m_TextSpeedToggle", "ToggleContents", 4),
+		};
+
 		/// <summary>The state an Animator starts in (its controller's default state): "Class.field", state.</summary>
 		public static readonly (string field, string state)[] AnimatorStates =
 		{
@@ -61,9 +72,12 @@ namespace Host
 			EngineHost.SceneTable = Scenes.Select(s => (s.name, s.classes.Select(Class).Where(t => t != null).ToArray())).ToList();
 			EngineHost.PrefabClasses = Prefabs.ToDictionary(p => p.prefab, p => p.cls);
 			EngineHost.FieldClasses = FieldClasses.ToDictionary(f => f.field, f => f.cls);
+			EngineHost.ChildObjects = ChildObjects.ToDictionary(c => c.field, c => (c.cls, c.count));
 			EngineHost.AnimatorStates = AnimatorStates.ToDictionary(a => a.field, a => a.state);
 			EngineHost.Awoken -= Report;
 			EngineHost.Awoken += Report;
+			UnityEngine.Networking.WebTraffic.Sent -= ReportRequest;
+			UnityEngine.Networking.WebTraffic.Sent += ReportRequest;
 			SceneManager.LoadFirstScene();
 		}
 
@@ -74,13 +88,26 @@ namespace Host
 			return t;
 		}
 
+		private static void ReportRequest(string method, string url)
+		{
+			Console.WriteLine("[request] " + method + " " + url);
+		}
+
 		private static void Report(MonoBehaviour mb)
+		{
+			string kind = Kind(mb);
+			if (kind != null) Console.WriteLine("[" + kind + "] " + mb.GetType().Name);
+		}
+
+		/// <summary>"menu" or "popup" for the game's menus and popups, else null.</summary>
+		public static string Kind(MonoBehaviour mb)
 		{
 			for (Type t = mb.GetType(); t != null; t = t.BaseType)
 			{
-				if (t.Name == "BaseMenu") { Console.WriteLine("[menu] " + mb.GetType().Name); return; }
-				if (t.Name == "PopupBase") { Console.WriteLine("[popup] " + mb.GetType().Name); return; }
+				if (t.Name == "BaseMenu") return "menu";
+				if (t.Name == "PopupBase") return "popup";
 			}
+			return null;
 		}
 	}
 }

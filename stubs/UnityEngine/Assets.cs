@@ -95,7 +95,7 @@ namespace UnityEngine
 	{
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
-		public Texture mainTexture { get; set; }
+		public Texture mainTexture { get; set; } = new Texture2D();
 		public Material() { }
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }

@@ -17,7 +17,7 @@ namespace UnityEngine
 	internal static class BlankContent
 	{
 		/// <summary>How deep blank children get blank children of their own.</summary>
-		private const int MaxDepth = 2;
+		private const int MaxDepth = 4;
 		private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		private static readonly Dictionary<Type, FieldInfo[]> serialized = new Dictionary<Type, FieldInfo[]>();
 		private static readonly Dictionary<Type, FieldInfo[]> runtime = new Dictionary<Type, FieldInfo[]>();
@@ -76,6 +76,15 @@ namespace UnityEngine
 				for (Type t = type; t != null && IsOwn(t); t = t.BaseType)
 					if (EngineHost.FieldClasses.TryGetValue(t.Name + "." + f.Name, out string cls)) { fieldType = Resources.BehaviourNamed(cls) ?? fieldType; break; }
 				object value = Blank(fieldType, f.Name, owner, depth);
+				if (value is Component holder && EngineHost.ChildObjects.TryGetValue(type.Name + "." + f.Name, out var children))
+					for (int i = 0; i < children.count; i++)
+					{
+						var child = new GameObject(children.cls + i, true, owner.isAsset);
+						child.transform.SetParentRaw(holder.transform);
+						if (!owner.isAsset) child.SetSceneRecursive(owner.scene);
+						Type childType = Resources.BehaviourNamed(children.cls);
+						if (childType != null) child.AddComponent(childType);
+					}
 				if (value is Animator animator && EngineHost.AnimatorStates.TryGetValue(type.Name + "." + f.Name, out string state)) animator.StartIn(state);
 				if (value != null) f.SetValue(target, value);
 			}

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Debug writes to the console; Application.logMessageReceived hears it.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -39,7 +40,11 @@ namespace UnityEngine
 		public static void LogError(object message) { if (console.logEnabled) Write(LogType.Error, message, null); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-		public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace); }
+		public static void LogException(Exception exception)
+		{
+			string at = string.Join(" < ", (exception.StackTrace ?? "").Split('\n').Take(3).Select(l => l.Trim()));
+			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + " " + at, exception.StackTrace);
+		}
 		public static void LogException(Exception exception, Object context) { LogException(exception); }
 		public static void Break() { }
 		public static void DrawLine(Vector3 start, Vector3 end) { }

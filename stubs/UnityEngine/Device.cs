@@ -81,13 +81,25 @@ namespace UnityEngine
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return Open(text); }
 	}
 
-	/// <summary>The Java side of Android: no class answers; calls return empty values.</summary>
+	/// <summary>The Java side of Android: android.os.StatFs answers from this machine's disk; no
+	/// other class answers, and its calls return empty values.</summary>
 	public class AndroidJavaObject : IDisposable
 	{
+		private const int BlockSize = 4096;
 		private readonly string className;
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		private readonly object[] args;
+		public AndroidJavaObject(string className, params object[] args) { this.className = className; this.args = args; }
 		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
+		public T Call<T>(string methodName, params object[] args)
+		{
+			if (className == "android.os.StatFs" && typeof(T) == typeof(int))
+			{
+				long free = new System.IO.DriveInfo(System.IO.Path.GetFullPath((string)this.args[0])).AvailableFreeSpace;
+				if (methodName == "getBlockSize") return (T)(object)BlockSize;
+				if (methodName == "getAvailableBlocks") return (T)(object)(int)Math.Min(int.MaxValue, free / BlockSize);
+			}
+			return default(T);
+		}
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
 		public T Get<T>(string fieldName) { return default(T); }

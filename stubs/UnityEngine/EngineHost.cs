@@ -39,6 +39,10 @@ namespace UnityEngine
 		/// subclass of the field's type: "Class.field" → class name.</summary>
 		public static IDictionary<string, string> FieldClasses { get; set; } = new Dictionary<string, string>();
 
+		/// <summary>The host's table of the children that a serialized field's object holds in the scene
+		/// or prefab (e.g. the buttons of a button group): "Class.field" → (child class, count).</summary>
+		public static IDictionary<string, (string cls, int count)> ChildObjects { get; set; } = new Dictionary<string, (string, int)>();
+
 		/// <summary>A tap on the screen: Input reports the mouse button down during the next frame.</summary>
 		public static void Click() { Input.clickFrame = Time.frameCount; }
 
