@@ -73,8 +73,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     /// <summary>最初の導入の部分が終わっていないか</summary>
     public static bool IsTutorialIncomplete
     {
-        // The introduction counts as incomplete until the End progress has been reached.
-        get{ return !TutorialManager.IsFirstProgress(TutorialProgress.End); }
+        // The introduction counts as incomplete while the manager runs and has not reached End; Init
+        // creates no manager for a player who has finished it.
+        get{ return HasInstance && !TutorialManager.IsFirstProgress(TutorialProgress.End); }
     }
 
     #endregion // プロパティ

@@ -419,7 +419,8 @@ namespace UnityEngine
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (gameObject == null || !gameObject.Live)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive! at "
+					+ string.Join(" < ", new System.Diagnostics.StackTrace(1, true).GetFrames().Take(3).Select(f => f.GetMethod()?.DeclaringType?.Name + "." + f.GetMethod()?.Name)));
 				return null;
 			}
 			return EngineHost.StartCoroutine(this, routine);
