@@ -46,7 +46,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
                         ret = false;
                         ApplicationLayerManager.CatchTransMessageSB(applicationLayer, null);
                     }
-                    else if (functionAfter != null) { functionAfter.Invoke(); }
+                    else if (functionAfter != null) { StartAfter(functionAfter); }
 
                     // Only the index 0 button returns to the title screen for these codes, after
                     // its link or follow-up has been handled.
@@ -61,7 +61,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
                         ret = false;
                         ApplicationLayerManager.CatchTransMessageSB(applicationLayer, null);
                     }
-                    else if (functionAfter != null) { functionAfter.Invoke(); }
+                    else if (functionAfter != null) { StartAfter(functionAfter); }
 
                     ScreenManager.TouchGuardEnabled = false;
                 }
@@ -73,5 +73,13 @@ public partial class Api : SingletonMonoBehaviour<Api> {
         // Reads ret only after the popup coroutine has finished, so the button's choice is already
         // set.
         if (ret == true && onComplete != null) { onComplete.Invoke(); }
+    }
+
+    /// <summary>
+    /// Runs the caller's follow-up: the routine it returns (none for a plain callback) is started.
+    /// </summary>
+    private void StartAfter(Func<IEnumerator> functionAfter) {
+        IEnumerator after = functionAfter.Invoke();
+        if (after != null) { StartCoroutine(after); }
     }
 }

@@ -223,7 +223,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 			SingletonMonoBehaviour<TutorialManager>.Instance.ShowTouchGuard();
 		}
 
-		yield return StartCoroutine(UtilBattle.ChangeValue(450.0f, 1825.0f, 698.0f, delegate (float num) {
+		yield return StartCoroutine(UtilBattle.ChangeValue(0.0f, 1.0f, 0.3f, delegate (float num) {
 			m_BackGroundGroup.alpha = num;
 		}));
 		if (!isEndDelay)

@@ -397,7 +397,7 @@ public partial class CardSelectBase : CharaSelectBase {
 			OnInitCardGridItem,
 			CARD_LIST_CREATE_INIT_COUNT,
 			lonAction,
-			createEndCallback);
+			new DispChangeHandler { OnComplete = createEndCallback, Owner = this }.RefreshCardListAndSortOrder);
 	}
 
 	/// <summary>

@@ -129,8 +129,9 @@ public class GachaResult : BaseMenu
 			list.Add( SetClickResult );
 		}
 
-		// MULTY_GACHA_TYPE (8) is passed as the list layout type for the multi-draw grid.
-		m_CardList.UserListCreate( m_GachaResult.Cards, list, MULTY_GACHA_TYPE, null, delegate ()
+		// MULTY_GACHA_TYPE (8) is passed as the list layout type for the multi-draw grid. No card has
+		// a long press, but the list must be as long as Cards.
+		m_CardList.UserListCreate( m_GachaResult.Cards, list, MULTY_GACHA_TYPE, new List<System.Action<CardGridItem>>( new System.Action<CardGridItem>[ m_GachaResult.Cards.Count ] ), delegate ()
 		{
 			GoAdventureMenu();
 		}, true ); // コールバック.

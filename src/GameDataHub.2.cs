@@ -463,7 +463,7 @@ public partial class GameDataHub
 
 	public static List<ItemRecord> GetRawEntries()
 	{
-		return friendEntries;
+		return ItemEntries;
 	}
 
 	public static List<int> GetQuartzValues()

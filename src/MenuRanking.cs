@@ -408,7 +408,8 @@ public partial class MenuRanking : BaseMenu
 		hashtable["rank"] = m_Data?.SortEntries[_num].Start ?? 0;
 		Api.Request(API_NAME[(int)m_Type], hashtable, delegate(object result)
 		{
-			RankingData rankingData = new RankingData(result);
+			// RemoveOutOgRange reads the bracket from m_Data, so the reply is stored first.
+			RankingData rankingData = m_Data = new RankingData(result);
 			List<RaidRankingEntry> list = RemoveOutOgRange(rankingData.RankingItems);
 			m_UserDataList.AddRange(list.ToArray());
 			StartCoroutine(CardResourceLoad(list));

@@ -467,7 +467,7 @@ public static partial class PurchaseFlow {
         }
         // userID comes from the user session here, while the other requests read
         // GameDataHub.UserId directly.
-        parameters["userID"] = GameDataHub.GetUserSession().UserId;
+        parameters["userID"] = GameDataHub.GetUserSession().Coins;
         Api.Request(endpoint, parameters, state.InvokeCallback16, continuation);
     }
     private static IEnumerator ConsumptionCancelRoutine() {

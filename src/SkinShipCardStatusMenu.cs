@@ -228,7 +228,7 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 			m_UserCardParamData = s_SkinShipEvolutionResultData.Asset;
 		}
 
-		ChangeState(CardStatusPage.STATUS);
+		ChangeState(s_isSkinShipStory ? CardStatusPage.PERSONAL : CardStatusPage.STATUS);
 
 		m_CardStatusInfo.Init(m_UserCardParamData);
 		m_CardStatusName.Init(m_UserCardParamData);

@@ -348,10 +348,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 	void SkinshipADVEnd()
 	{
-		SetFirstProgress(TutorialManager.TutorialProgress.SkinshipResult, null, true);
-		// Progress is advanced first so that this run dispatches to SkinshipResult instead of back
-		// to this method.
-		TutorialProcessRun();
+		// The next run waits for the saved progress, so it dispatches to SkinshipResult instead of
+		// back to this method.
+		SetFirstProgress(TutorialManager.TutorialProgress.SkinshipResult, () => TutorialProcessRun(), true);
 	}
 
 	/// <summary>

@@ -493,8 +493,8 @@ public class UnitEditGroup : MonoBehaviour
                            action();
                        }
                    })
-                   , TextCatalog.GetText(TextCategory.Menu, "common_yameru", string.Empty)
-                   , TextCatalog.GetText(TextCategory.Menu, "unitedit_save", string.Empty)).Destroyed += (popup) =>
+                   , TextCatalog.GetText(TextCategory.Menu, "unitedit_save", string.Empty)
+                   , TextCatalog.GetText(TextCategory.Menu, "common_yameru", string.Empty)).Destroyed += (popup) =>
                    {
                        if (!isPopupClech)
                        {

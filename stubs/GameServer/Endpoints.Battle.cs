@@ -243,8 +243,8 @@ namespace GameServer
 				if (!user.ClearedAreaIds.Contains(battle.AreaId))
 				{
 					user.ClearedAreaIds.Add(battle.AreaId);
-					PresentBox.Grant(call, user, PresentBox.Billing, 0, BattleBook.FirstClearStones);
-					areaRewards.Add(PresentBox.RewardData(PresentBox.Billing, 0, BattleBook.FirstClearStones));
+					PresentBox.Grant(call, user, PresentBox.Billing, 1, BattleBook.FirstClearStones);
+					areaRewards.Add(PresentBox.RewardData(PresentBox.Billing, 1, BattleBook.FirstClearStones));
 				}
 				if (!battle.Tutorial)
 				{
@@ -542,6 +542,14 @@ namespace GameServer
 			record.Point += point;
 			record.UpdatedAt = call.Now;
 			int exp = outcome.Won ? RaidBook.Exp : RaidBook.Exp / 2;
+			// The point rewards this battle's points reached (received from MenuCoopReward).
+			var reached = RaidBook.RewardRows(call, RaidBook.Raid(call, battle.MstEventRaidId), RaidEventBook.AchievePoint)
+				.Where(r => MenuData.Long(r, "border_count") > before && MenuData.Long(r, "border_count") <= record.Point)
+				.Select(r => (object)new Dictionary<string, object>
+				{
+					{ "reward", PresentBox.RewardData(MenuData.Int(r, "present_type"), MenuData.UInt(r, "present_value"), MenuData.Int(r, "present_count")) },
+					{ "point", MenuData.Long(r, "border_count").ToString(CultureInfo.InvariantCulture) },
+				}).ToList();
 			return new Dictionary<string, object>
 			{
 				{ "userInfo", BattleBook.GiveUserExp(call, user, exp) },
@@ -556,6 +564,7 @@ namespace GameServer
 								{ "befPoint", before.ToString(CultureInfo.InvariantCulture) },
 								{ "aftPoint", record.Point.ToString(CultureInfo.InvariantCulture) },
 							} },
+						{ "eventReward", reached },
 					} },
 			};
 		}
@@ -609,6 +618,9 @@ namespace GameServer
 		public const int QuestNormal = 1;
 		public const int QuestSpecial = 2;
 		public const int QuestEvent = 3;
+
+		/// <summary>mst_event event_type of a co-op raid event (AppStrings.MissionMode).</summary>
+		public const int CoopEventType = 3;
 
 		/// <summary>BattleConfig.EnemyKind: a wave of common enemies, the boss wave.</summary>
 		public const uint LotsZako = 1;
@@ -724,12 +736,21 @@ namespace GameServer
 					{ "areaList", areas },
 				});
 			}
-			return new Dictionary<string, object>
+			var answer = new Dictionary<string, object>
 			{
 				{ "questList", quests },
 				{ "appearBossFlg", RaidBook.ActiveBoss(call, user) != null ? 1 : 0 },
 				{ "questType", questListType == QuestEvent ? 3 : questListType },
 			};
+			// With no event quests, the event battles of a running co-op raid event are its hub (MenuCoopMain).
+			JsonObject coop = questListType != QuestEvent || quests.Count > 0 ? null : MenuData.ServerTable(call.Files, "event/mst_event")
+				.FirstOrDefault(e => MenuData.Int(e, "event_type") == CoopEventType && MenuData.InPeriod(e, "start_time", "end_time", call.Now));
+			if (coop != null)
+			{
+				answer["eventID"] = MenuData.UInt(coop, "mst_event_id");
+				answer["eventType"] = CoopEventType;
+			}
+			return answer;
 		}
 
 		/// <summary>The cards of a user's deck (index from 0) that the user holds, in slot order.</summary>
@@ -781,8 +802,12 @@ namespace GameServer
 		{
 			JsonObject master = MenuData.Find(files, "card/mst_card", "mst_card_id", mstCardId);
 			int hp = card != null ? card.Hp : master == null ? 1000 : MenuData.Int(master, "hp");
+			JsonObject skill = master == null ? null : MenuData.Find(files, "card/mst_skill", "mst_skill_id", MenuData.UInt(master, "mst_card_skill_id"));
 			return new BattleUnit
 			{
+				SkillId = skill == null ? 0u : MenuData.UInt(skill, "mst_skill_id"),
+				SkillEffect = skill == null ? 0 : MenuData.Int(skill, "skill_effect_type"),
+				SkillPower = skill == null ? 0 : MenuData.Int(skill, "skill_effect1"),
 				Slot = slot,
 				MstCardId = mstCardId,
 				UserCardId = userCardId,
@@ -1076,7 +1101,7 @@ namespace GameServer
 				user.MaxBp += user.Level - beforeLevel;
 				user.Bp = Math.Max(user.Bp, user.MaxBp);
 				user.FreeStone += user.Level - beforeLevel;
-				levelRewards.Add(PresentBox.RewardData(PresentBox.Billing, 0, user.Level - beforeLevel));
+				levelRewards.Add(PresentBox.RewardData(PresentBox.Billing, 1, user.Level - beforeLevel));
 			}
 			List<JsonObject> levels = MenuData.Table(call.Files, "mst_user_level");
 			return new Dictionary<string, object>
@@ -1169,8 +1194,8 @@ namespace GameServer
 				{
 					status = 1;
 					user.ClearedMissions.Add(key);
-					PresentBox.Grant(call, user, PresentBox.Billing, 0, MissionStones);
-					rewards.Add(PresentBox.RewardData(PresentBox.Billing, 0, MissionStones));
+					PresentBox.Grant(call, user, PresentBox.Billing, 1, MissionStones);
+					rewards.Add(PresentBox.RewardData(PresentBox.Billing, 1, MissionStones));
 				}
 				achievement[no.ToString(CultureInfo.InvariantCulture)] = status;
 			}
@@ -1264,7 +1289,7 @@ namespace GameServer
 				{ "deckData", deck },
 				{ "totalPower", deck["totalPower"] },
 				{ "helpPoint", (friendType & 1) != 0 ? 20 : 10 },
-				{ "mstItemID", 0 },
+				{ "mstItemID", GachaPointItem },
 				{ "friendType", friendType },
 			};
 		}
@@ -1514,7 +1539,10 @@ namespace GameServer
 	/// The battle rule, the same for every mode. Each turn: a player's card under 30% HP may ask for
 	/// a heal (one a turn, once a card, while heals are left); then every living unit acts by speed
 	/// (the player's side first on a tie, then by slot), hitting the first living unit of the other
-	/// side for max(1, atk - def). A wave ends when a side has fallen, or after the turn limit as the
+	/// side for max(1, atk - def). Every third turn the first two of the player's cards to act strike
+	/// that unit together (a double attack, a hit each); every fourth turn a card whose skill deals
+	/// damage uses it in place of its attack (one unit, or every unit, at skill_effect1 percent of
+	/// the hit). A wave ends when a side has fallen, or after the turn limit as the
 	/// player's defeat. HP carries from wave to wave. A heal accepted (BattleDecision) gives back half
 	/// the max HP; a continue brings every card back at full HP in place of the defeat.
 	/// </summary>
@@ -1528,6 +1556,11 @@ namespace GameServer
 		private const int ActionAttack = 1;
 		private const int ActionHeal = 2;
 		private const int ActionContinue = 4;
+		private const int ActionDoubleAttack = 5;
+		private const int ActionSkill = 100;
+		/// <summary>mst_skill skill_effect_type: damage to one unit, to every unit.</summary>
+		private const int SkillOne = 4;
+		private const int SkillAll = 6;
 		private const int StateAlive = 0;
 		private const int StatePlayerDead = 1;
 		private const int StateEnemyDead = 2;
@@ -1600,9 +1633,10 @@ namespace GameServer
 						logs.Add(Record(turn, hurt, ActionHeal, 0, new[] { hurt }, 0, players, enemies, StateAlive));
 					}
 					List<Fighter> order = players.Concat(enemies).OrderByDescending(f => f.Unit.Spd).ThenBy(f => f.Side).ThenBy(f => f.Unit.Slot).ToList();
+					var acted = new HashSet<Fighter>();
 					foreach (Fighter actor in order)
 					{
-						if (actor.Hp <= 0)
+						if (actor.Hp <= 0 || acted.Contains(actor))
 						{
 							continue;
 						}
@@ -1612,14 +1646,42 @@ namespace GameServer
 						{
 							break;
 						}
-						long damage = Math.Max(1, actor.Unit.Atk - target.Unit.Def);
-						damage = Math.Min(damage, target.Hp);
-						target.Hp -= damage;
-						if (target.Side == 1)
+						Fighter partner = actor.Side == 0 && turn % 3 == 0 && acted.Count(a => a.Side == 0) == 0
+							? order.FirstOrDefault(f => f != actor && f.Side == 0 && f.Hp > 0 && !acted.Contains(f) && order.IndexOf(f) > order.IndexOf(actor)) : null;
+						bool skill = partner == null && turn % 4 == 0 && (actor.Unit.SkillEffect == SkillOne || actor.Unit.SkillEffect == SkillAll);
+						acted.Add(actor);
+						if (partner != null)
 						{
-							outcome.EnemyDamage += damage;
+							acted.Add(partner);
+							long first = Hit(actor, target, 100);
+							long second = target.Hp > 0 ? Hit(partner, target, 100) : 0;
+							outcome.EnemyDamage += first + second;
+							logs.Add(Record(turn, new[] { actor, partner }, ActionDoubleAttack, 0, new[] { first, second }, new[] { target }, 1, players, enemies, StateAlive));
 						}
-						logs.Add(Record(turn, actor, ActionAttack, damage, new[] { target }, 1 - actor.Side, players, enemies, StateAlive));
+						else if (skill)
+						{
+							Fighter[] targets = actor.Unit.SkillEffect == SkillAll ? foes.Where(f => f.Hp > 0).ToArray() : new[] { target };
+							var hits = targets.Select(t => Hit(actor, t, actor.Unit.SkillPower)).ToArray();
+							if (actor.Side == 0)
+							{
+								outcome.EnemyDamage += hits.Sum();
+							}
+							Dictionary<string, object> record = Record(turn, new[] { actor }, ActionSkill, actor.Unit.SkillId, null, targets, 1 - actor.Side, players, enemies, StateAlive);
+							for (int t = 0; t < targets.Length; t++)
+							{
+								record["damage" + (targets[t].Unit.Slot + 1).ToString(CultureInfo.InvariantCulture)] = hits[t].ToString(CultureInfo.InvariantCulture);
+							}
+							logs.Add(record);
+						}
+						else
+						{
+							long damage = Hit(actor, target, 100);
+							if (target.Side == 1)
+							{
+								outcome.EnemyDamage += damage;
+							}
+							logs.Add(Record(turn, actor, ActionAttack, damage, new[] { target }, 1 - actor.Side, players, enemies, StateAlive));
+						}
 						if (enemies.All(f => f.Hp <= 0))
 						{
 							result = StateEnemyDead;
@@ -1658,18 +1720,35 @@ namespace GameServer
 			return outcome;
 		}
 
-		/// <summary>A battleDetail entry (BattleDataRecord): ids from 1, one value a slot for damage, state and HP.</summary>
+		/// <summary>One hit of the actor on the target at the given percent: max(1, atk - def), no more than the HP left.</summary>
+		private static long Hit(Fighter actor, Fighter target, int percent)
+		{
+			long damage = Math.Max(1, (long)(actor.Unit.Atk - target.Unit.Def) * percent / 100);
+			damage = Math.Min(damage, target.Hp);
+			target.Hp -= damage;
+			return damage;
+		}
+
 		private static Dictionary<string, object> Record(uint turn, Fighter actor, int action, long damage, Fighter[] targets, int targetTeam,
 			List<Fighter> players, List<Fighter> enemies, int state)
 		{
+			return Record(turn, actor == null ? null : new[] { actor }, action, 0, new[] { damage }, targets, targetTeam, players, enemies, state);
+		}
+
+		/// <summary>A battleDetail entry (BattleDataRecord): ids from 1 (several actors comma separated), one value a slot for
+		/// damage (a hit each, comma separated), state and HP.</summary>
+		private static Dictionary<string, object> Record(uint turn, Fighter[] actors, int action, uint actionValue, long[] hits, Fighter[] targets, int targetTeam,
+			List<Fighter> players, List<Fighter> enemies, int state)
+		{
+			Fighter actor = actors == null ? null : actors[0];
 			var record = new Dictionary<string, object>
 			{
 				{ "battleTurn", turn },
 				{ "subButtleTurn", 0 },
-				{ "playerID", actor == null ? "" : (actor.Unit.Slot + 1).ToString(CultureInfo.InvariantCulture) },
+				{ "playerID", actors == null ? "" : string.Join(",", actors.Select(a => (a.Unit.Slot + 1).ToString(CultureInfo.InvariantCulture))) },
 				{ "playerTeam", actor == null ? 0 : actor.Side },
 				{ "actionType", action },
-				{ "actionTypeValue", 0 },
+				{ "actionTypeValue", actionValue },
 				{ "criticalType", 0 },
 				{ "targetID", targets == null ? "" : string.Join(",", targets.Select(t => (t.Unit.Slot + 1).ToString(CultureInfo.InvariantCulture))) },
 				{ "targetTeam", targetTeam },
@@ -1680,7 +1759,7 @@ namespace GameServer
 			{
 				string n = (s + 1).ToString(CultureInfo.InvariantCulture);
 				bool hit = targets != null && targets.Any(t => t.Unit.Slot == s);
-				record["damage" + n] = (hit ? damage : 0).ToString(CultureInfo.InvariantCulture);
+				record["damage" + n] = hit && hits != null ? string.Join(",", hits.Select(h => h.ToString(CultureInfo.InvariantCulture))) : "0";
 				Fighter side = targetSide.FirstOrDefault(f => f.Unit.Slot == s);
 				record["targetState" + n] = side != null && side.Hp <= 0 ? 1 : 0;
 				Fighter player = players.FirstOrDefault(f => f.Unit.Slot == s);
@@ -1757,6 +1836,10 @@ namespace GameServer
 		public int Spd { get; set; }
 		public bool Helper { get; set; }
 		public bool Boss { get; set; }
+		/// <summary>A card's skill (mst_skill): its id, skill_effect_type and skill_effect1.</summary>
+		public uint SkillId { get; set; }
+		public int SkillEffect { get; set; }
+		public int SkillPower { get; set; }
 	}
 
 	public sealed class BattleWave

@@ -12,7 +12,8 @@
 //   personal_value_list padded to the five axes of the client's radar; personal_value_total is
 //   the rate 0-100 of the values against their personal_max_value;
 // - skinship: perfume k (skinshipPoint1..4) is the item 9+k; each one used raises the card's
-//   k-th personal value by the item's item_value, up to personal_max_value; a personal bonus opens
+//   k-th personal value by the item's item_value, up to personal_max_value, and the values past
+//   the fourth (the fifth axis) by the item_value of every perfume used; a personal bonus opens
 //   once its value reaches personal_bonus_value and adds its personal_status_value to HP, ATK,
 //   DEF or SPD (status kinds 1-4); the card can evolve (evolution_state 1) once every value is at
 //   its maximum and the master names an evolution_card_id; the bottle is the number of perfume
@@ -618,6 +619,7 @@ namespace GameServer
 			Refresh(call, user);
 			List<JsonObject> personals = Personals(call, card.MstCardId);
 			double rateBefore = Rate(personals, card.PersonalValues);
+			long mixed = 0;
 			for (int k = 0; k < PerfumeKinds; k++)
 			{
 				if (points[k] == 0)
@@ -636,6 +638,11 @@ namespace GameServer
 				int step = item == null ? 1 : Math.Max(1, MenuData.Int(item, "item_value"));
 				int max = MenuData.Int(personals[k], "personal_max_value");
 				card.PersonalValues[k] = (int)Math.Min(max, card.PersonalValues[k] + (long)points[k] * step);
+				mixed += (long)points[k] * step;
+			}
+			for (int i = PerfumeKinds; i < personals.Count; i++)
+			{
+				card.PersonalValues[i] = (int)Math.Min(MenuData.Int(personals[i], "personal_max_value"), card.PersonalValues[i] + mixed);
 			}
 
 			// Bonuses whose value is reached open now, each adding its status once.
@@ -663,6 +670,13 @@ namespace GameServer
 					case 4: card.Spd += value; card.PersonalSpd += value; break;
 					}
 				}
+			}
+
+			// The tutorial replays its skinship with every point 0 (TutorialManager.RequestSkinshipProcess):
+			// that replay reports the bonuses the card holds, as the result screen shows them again.
+			if (tutorial && points.All(p => p == 0))
+			{
+				opened = card.PersonalBonusIds.ToList();
 			}
 
 			// Every value at its maximum makes a card with an evolution evolvable.

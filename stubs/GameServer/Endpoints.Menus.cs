@@ -484,6 +484,9 @@ namespace GameServer
 		private static Dictionary<string, object> ItemItemList(Call call)
 		{
 			User user = call.RequireUser();
+			// OptionItemList asks for the list again whenever the user's status changes
+			// (GameDataHub.LevelChanged, CardsUpdated), so this answer carries no status.
+			call.SkipUserData = true;
 			var rows = new List<object>();
 			foreach (Item item in user.Items.Where(i => i.Count > 0).OrderBy(i => i.MstItemId))
 			{

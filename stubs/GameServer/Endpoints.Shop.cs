@@ -225,6 +225,12 @@ namespace GameServer
 					pool = GachaSetup.CardPool(call.Files, null, 0);
 				}
 				user.TutorialGachaSlots = DrawCards(call, user, table, pool, tutorial.Rates, tutorial.PrizeCount, tutorial.GuaranteeRare);
+				// The cards drawn make the new player's first deck, which the tutorial battle starts from.
+				if (user.Decks[0].MstCardIds.All(id => id == 0))
+				{
+					user.Decks[0].MstCardIds = user.TutorialGachaSlots.Select(s => s.MstCardId).Distinct()
+						.Concat(Enumerable.Repeat(0u, User.DeckSlots)).Take(User.DeckSlots).ToList();
+				}
 			}
 			return GachaResult(call, user, table, user.TutorialGachaSlots, new List<object>(), tutorial.PresentText, false);
 		}

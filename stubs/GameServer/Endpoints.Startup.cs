@@ -15,6 +15,9 @@ namespace GameServer
 		/// <summary>AppStrings.ItemCategory.Billing: a stone reward.</summary>
 		private const int RewardTypeStone = 1;
 
+		/// <summary>The free stone's mst_item_id: a stone reward's reward_type_value (the client looks its item up).</summary>
+		private const int FreeStoneItemId = 1;
+
 		/// <summary>Boot/Startup: in_review_status 1 for an app version under review.</summary>
 		[Endpoint("common/checkInReview")]
 		private static Dictionary<string, object> CheckInReview(Call call)
@@ -141,7 +144,7 @@ namespace GameServer
 				{
 					{ "day", i + 1 },
 					{ "reward_type", RewardTypeStone },
-					{ "reward_type_value", 0 },
+					{ "reward_type_value", FreeStoneItemId },
 					{ "reward_count", LoginBonusStones[i] },
 				});
 			}

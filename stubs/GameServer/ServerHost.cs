@@ -197,6 +197,7 @@ namespace GameServer
 					answer = Envelope(call, null);
 					if (call.User != null && !call.SkipUserData)
 					{
+						CardBook.Refresh(call, call.User);
 						foreach (KeyValuePair<string, object> pair in call.User.Wire(call.Now))
 						{
 							if (!result.ContainsKey(pair.Key)) result[pair.Key] = pair.Value;
@@ -243,7 +244,9 @@ namespace GameServer
 			return answer;
 		}
 
-		/// <summary>The server popup that Api.GameStart shows: the right button (index 0) closes it.</summary>
+		/// <summary>The server popup that Api.GameStart shows: the right button (index 0) closes it. A
+		/// button without a link has a null url (GameStart takes any string, "" too, for a link and
+		/// then skips the request's follow-up).</summary>
 		public static Dictionary<string, object> Popup(string title, string message)
 		{
 			return new Dictionary<string, object>
@@ -251,9 +254,9 @@ namespace GameServer
 				{ "title", title },
 				{ "message", message },
 				{ "rightBtnName", "OK" },
-				{ "rightBtnUrl", "" },
+				{ "rightBtnUrl", null },
 				{ "leftBtnName", "" },
-				{ "leftBtnUrl", "" },
+				{ "leftBtnUrl", null },
 				{ "applicationLayer", "" },
 			};
 		}

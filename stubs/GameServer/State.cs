@@ -174,8 +174,11 @@ namespace GameServer
 				{ "user_level", Level },
 				{ "user_max_bp", MaxBp },
 				{ "user_bp", Bp },
+				// The seconds one BP (SP) takes to come back; CommonUI divides by them.
+				{ "BpRecoverTime", 300 },
 				{ "user_max_sp", MaxSp },
 				{ "user_sp", Sp },
+				{ "SpRecoverTIme", 300 },
 				{ "user_max_follower", MaxFollower },
 				{ "user_follower", Follower },
 				{ "user_max_follow", MaxFollow },

@@ -30,6 +30,7 @@ namespace Host
 		/// <summary>Prefabs whose name is not the class they hold: prefab name, class.</summary>
 		public static readonly (string prefab, string cls)[] Prefabs =
 		{
+			("VoiceManageMenu", "VoiceMangeMenu"),
 			("LoginBonus", "LoginBonusMenu"),
 			("PresentBox", "PresentBoxMenu"),
 			("BeginnerMissionMenu", "MissionMenuBeginner"),
@@ -39,29 +40,265 @@ namespace Host
 			("SkinShipCardStatus", "SkinShipCardStatusMenu"),
 			("SkinShipTransferPerfume", "SkinShipTransferPerfumeMenu"),
 			("MenuCardStorySelect", "MenuCardStory"),
+			("TroopItem", "BattleCardDeck"),
+			("TroopItem2", "BattleCardDeck"),
+			("TroopItemMini", "BattleCardDeck"),
+			("TroopItemMiniPvp", "BattleCardDeck"),
+			("CardThumnail", "BattleCardThum"),
+			("ef_battle_cardskill_001", "CutInChild"),
+			("ef_battle_cardskill_002", "CutInChild"),
+			("ef_battle_cardskill_003", "CutInChild"),
+			("ef_battle_cardskill_004", "CutInChild"),
+			("ef_battle_cardskill_005", "CutInChild"),
+			("ef_battle_cardskill_006", "CutInChild"),
+			("ef_battle_cardskill_op_001", "CutInChild"),
+			("ef_battle_cardskill_op_002", "CutInChild"),
+			("ef_battle_cardskill_op_003", "CutInChild"),
+			("ef_battle_cardskill_op_004", "CutInChild"),
+			("ef_battle_cardskill_op_005", "CutInChild"),
+			("ef_battle_cardskill_op_006", "CutInChild"),
+			("st_00101", "StoryChara"),
+			("st_00102", "StoryChara"),
+			("st_00201", "StoryChara"),
+			("st_00202", "StoryChara"),
+			("st_00301", "StoryChara"),
+			("st_00302", "StoryChara"),
+			("st_00401", "StoryChara"),
+			("st_00402", "StoryChara"),
+			("st_00501", "StoryChara"),
+			("st_00502", "StoryChara"),
+			("st_00601", "StoryChara"),
+			("st_00602", "StoryChara"),
 		};
 
 		/// <summary>Serialized fields whose object is of a subclass of the field's type: "Class.field", class.</summary>
 		public static readonly (string field, string cls)[] FieldClasses =
 		{
 			("ItemListCreator.m_ScrollRect", "UtilScrollRectEx"),
+			("BattleResultManager.m_RewardPref", "BattleResultReward"),
+			("BattleResultManager.m_MilitaryCommanderPref", "BattleResultMilitarycommander"),
+			("BattleResultManager.m_MissonPref", "BattleResultMission"),
+			("BattleResultManager.m_FriendPref", "BattleResultFriend"),
+			("BattleResultManager.m_EventPref", "BattleResultEvent"),
 		};
 
 		/// <summary>Children that a serialized field's object holds: "Class.field", child class, count.</summary>
 		public static readonly (string field, string cls, int count)[] ChildObjects =
 		{
+			("PopupStillFilter.m_TextsPopupButton", "Text", 2),
+			("PopupStillFilter.m_TextsKind", "Text", 6),
+			("PopupStillFilter.m_TextsArmy", "Text", 16),
+			("PopupStillFilter.m_TypeButtonGroup", "SwitchObject", 3),
+			("PopupStillFilter.m_ArmyButtonGroup", "SwitchObject", 8),
+			("ChapterSelectGroup.m_StoryGroup", "StorySelectItem", 5),
+			("SwitchMultiObject.m_SwitchObjects", "GameObject", 3),
+			("MainStorySelect.m_ArmyPage", "ArmyPage", 6),
 			("CommonUI.m_ButtonGroup", "MenuButtonContents", 5),
 			("MainMenu.m_MainMenuGroup", "MenuButtonContents", 4),
 			("MainMenu.m_InfoButtonGroup", "MenuButtonContents", 6),
-			("PopupOptionMain.ButtonGroup", "MenuButtonContents", 15),
+			("PopupOptionMain.m_ButtonGroup", "MenuButtonContents", 17),
+			("PopupOptionMain.m_Texts", "Text", 16),
+			("PopupOptionSns.m_Texts", "Text", 2),
+			("OptionSnsContents.m_Texts", "Text", 2),
+			("PopupGameOption.m_SoundSliders", "GameOptionParameterSlider", 3),
 			("StoryMenuSelect.m_StoryMenuGroup", "MenuButtonContents", 4),
 			("PopupGameOption.m_TextSpeedToggle", "ToggleContents", 4),
+			("StoryChara.m_FormList", "CharaFace", 1),
+			("FriendProfilePageUI.m_BtnImgs", "Image", 3),
+			("FriendProfilePageUI.m_Labels", "Text", 3),
+			("OptionGameOption.m_TrnsPrmParts", "RectTransform", 3),
+			("MissionMenuBeginner.m_ItemRoot", "MissionItemBeginner", 5),
+			("MenuEventSelect.m_Texts", "Text", 3),
+			("EventStoryBannerList.m_Grids", "RectTransform", 2),
+			("MenuCoopMain.m_QuestButtonSprites", "Sprite", 2),
+			("MenuCoopMain.m_StoryButtonSprites", "Sprite", 2),
+			("MenuRankingSortItem.m_ButtonImages", "Sprite", 2),
+			("MenuRewardListItem.m_ButtonSprites", "Sprite", 3),
+			("MenuCoopReward.m_Toggle", "ToggleContents", 2),
+			("MenuRewardRankingListItem.m_ButtonSprites", "Sprite", 3),
+			("OptionGameOption.m_TrnsOnOffParts", "RectTransform", 3),
+			("OptionGameOption.m_ToggleGroupContents", "ToggleContents", 4),
+			("UnitEdit.m_UnitPage", "UnitPage", 3),
+			("PopupCardFilter.m_ArmyButtonGroup", "SwitchObject", 8),
+			("PopupCardFilter.m_ElementButtonGroup", "SwitchObject", 4),
+			("PopupAutoUnitEdit.m_ArmyButtonGroup", "SwitchObject", 8),
+			("PopupAutoUnitEdit.m_ElementButtonGroup", "SwitchObject", 4),
+			("PopupCharaFilter.m_ArmyButtonGroup", "SwitchObject", 8),
+			("ArmySelect.m_ChapterNums", "Text", 6),
+			("ArmySelect.m_ProgressNums", "Text", 6),
+			("ArmySelect.m_ArmyGroup", "MenuButtonContents", 6),
+			("CardStatus.m_PersonalmapNameLbls", "Text", 5),
+			("PersonalParameterCategory.m_CategoryRoots", "GameObject", 5),
+			("PersonalMapMenu.m_TextLbls", "Text", 5),
+			("PersonalMapMenu.m_CategoryBtnImgs", "Image", 5),
+			("PersonalMapMenu.m_CategoryButtons", "Button", 5),
+			("SkinShipTransferPerfumeMenu.m_TransferPefumeItems", "SkinShipTransferPerfumeItem", 4),
+			("CharaCardList.m_Grids", "RectTransform", 2),
+			("CharaCardList.m_PagingGrid", "Page", 2),
+			("UIPositionRoll.m_PositionObjects", "RectTransform", 5),
+			("UIPositionRoll.m_MoveObjects", "RectTransform", 5),
+			("MenuUnionSelect.m_PageGridLayout", "MenuUnionSelectItem", 6),
+			("CutInChild.m_SpriteRenderers", "SpriteRenderer", 1),
+			("CutInChild.m_CharaImgs", "Image", 5),
+			("CutInChild.m_CharaParents", "Transform", 5),
+			("BattleResultBushoItem.m_Texts", "Text", 2),
+			("BattleResultFriend.m_Texts", "Text", 6),
+			("BattleResultMission.m_Texts", "Text", 3),
+			("BattleResultReward.m_Texts", "Text", 4),
+			("MenuPvPBattleConfirm.m_EfectP", "GameObject", 2),
+			("MenuPvPBattleConfirm.m_EfectE", "GameObject", 2),
+			("MenuCoopRaid.m_BossElementImages", "Sprite", 3),
+			("MenuCoopRaid.m_BossEffect", "Animator", 2),
+			("MenuCoopRaid.m_BossImage", "Image", 2),
+			("GachaDisChargeRareTypeLbl.m_RareNameLbls", "Text", 5),
+			("GachaDisChargeRareTypeLbl.m_RareValueLbls", "Text", 5),
+			("GachaDisChargeRareTypeListItem.m_RareRateLbl", "Text", 5),
+			("PopupRecoveryItem.m_ButtonSprites", "Sprite", 2),
+			("PopupSelectPeriod.m_BtnAllTexts", "Text", 1),
+			("PopupSelectPeriod.m_BtnTexts", "Text", 2),
 		};
 
-		/// <summary>The state an Animator starts in (its controller's default state): "Class.field", state.</summary>
+		/// <summary>Other components that a serialized field's object (or a prefab of that name) holds: "Class.field" or prefab, classes (engine classes by full name).</summary>
+		public static readonly (string field, string[] classes)[] AlsoHolds =
+		{
+			("MenuCardStory.m_ListItem", new[] { "MenuCardStoryItem" }),
+			("ChapterSelectGroup.m_ChapterItemPrefab", new[] { "UnityEngine.UI.LayoutElement" }),
+			("SwitchMultiObject.m_SwitchObjects", new[] { "UnityEngine.UI.Button" }),
+			("StoryComBack.m_Image2", new[] { "UtilObjectMove" }),
+			("StoryComBack.m_Image1", new[] { "UtilObjectMove" }),
+			("GachaMenu.m_ButtonContent", new[] { "GachaGroupBtn" }),
+			("PopupGachaConsumeConfirm.m_FlameImagePattern", new[] { "UnityEngine.UI.RawImage" }),
+			("PopupADVReward.m_Item", new[] { "RewardItem" }),
+			("GachaResultStatus.m_CardInfo", new[] { "UnityEngine.UI.Button" }),
+			("PopupGachaDisChargeDetail.m_CardInfoPrefabObj", new[] { "UnityEngine.UI.Button" }),
+			("CardGridItem.m_LimitBreakObj", new[] { "UnityEngine.CanvasGroup" }),
+			("CardGridItem.m_MaxLimitBreakPerfumeItem", new[] { "UnityEngine.CanvasGroup" }),
+			("BattleSelectGroup.m_StageSelectPref", new[] { "UnityEngine.UI.LayoutElement" }),
+			("BattleSelectGroup.m_QuestGroup", new[] { "UnityEngine.UI.HorizontalLayoutGroup" }),
+			("PopupMultiSelect.m_YesButton", new[] { "MenuButtonContents", "UnityEngine.UI.Text" }),
+			("PopupMultiSelect.m_NoButton", new[] { "MenuButtonContents", "UnityEngine.UI.Text" }),
+			("PopupAlert.m_YesButton", new[] { "MenuButtonContents" }),
+			("PopupAlert.m_NoButton", new[] { "MenuButtonContents" }),
+			("GameOptionParameterSlider.m_Slider", new[] { "UnityEngine.UI.Slider" }),
+			("PopupTransferPerfumeSlider.m_CancelButton", new[] { "UnityEngine.UI.Button" }),
+			("BattleDataFactory.m_MissonClearEffPref", new[] { "UnityEngine.Animator" }),
+			("BattleCutInWin.m_CutInWinPref", new[] { "CutInChild" }),
+			("BattleCutInAllWin.m_CutInWinPref", new[] { "CutInChild" }),
+			("BattleCutInBossStart.m_CutInBossPref", new[] { "CutInChild" }),
+			("BattleCutInEnemyAppear.m_CutInEnemyApperPref", new[] { "CutInChild" }),
+			("BattleCutInHeal.m_CutInEnemyApperPref", new[] { "CutInChild" }),
+			("BattleCutInLose.m_CutInLosePref", new[] { "CutInChild" }),
+			("BattleCutInUnitSkill.m_CutInSkillNamePref", new[] { "CutInChild" }),
+			("BattleCutInRaidAppear.m_CutInRaidApperPref", new[] { "UnityEngine.Animator", "CutInChild" }),
+			("BattleCutInEvoRaidAppear.m_CutInRaidApperPref", new[] { "UnityEngine.Animator", "CutInChild" }),
+			("BattleCutInPvPVS.m_CutInRaidApperPref", new[] { "UnityEngine.Animator", "CutInChild" }),
+			("BattleDataFactory.playerCharaPref", new[] { "UnityEngine.RectTransform", "BattlePlayer" }),
+			("BattleDataFactory.enemyCharaPref", new[] { "UnityEngine.RectTransform", "BattleEnemy" }),
+			("BattleDataFactory.pvpEnemyCharaPref", new[] { "UnityEngine.RectTransform", "BattlePvPEnemy" }),
+			("BattleDataFactory.hpGaugePref", new[] { "UnityEngine.RectTransform", "BattleHPGauge" }),
+			("BattleUI.m_PlayerUI", new[] { "UnityEngine.CanvasGroup" }),
+			("BattleUI.m_EnemyUI", new[] { "UnityEngine.CanvasGroup" }),
+			("PvPConfirmContent.m_CardOrigin", new[] { "UnityEngine.UI.Button", "UtilLongPress" }),
+			("ef_battle_cardskill_001", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_002", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_003", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_004", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_005", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_006", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_op_001", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_op_002", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_op_003", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_op_004", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_op_005", new[] { "CutInSkillSetting" }),
+			("ef_battle_cardskill_op_006", new[] { "CutInSkillSetting" }),
+			("CardList.m_CardGridItemRect", new[] { "CardGridItem" }),
+			("StoryChara.m_FormList", new[] { "UnityEngine.UI.Image", "AlphaSplitImage" }),
+			("PopupNews.m_NewsItem", new[] { "PopupNewsItem" }),
+			("FriendListMenu.m_FriendListRectItem", new[] { "FriendListItem" }),
+			("PopupSelectPeriod.m_Item", new[] { "SwitchObject", "MenuButtonContents", "UnityEngine.UI.Text" }),
+			("MenuEventStory.m_ListItem", new[] { "MenuEventStoryItem" }),
+			("MenuRanking.m_ListItem", new[] { "MenuRankingItem" }),
+			("PopupRankingSort.m_ItemObj", new[] { "MenuRankingSortItem" }),
+			("MenuCoopReward.m_RankingListItem", new[] { "MenuRewardRankingListItem" }),
+			("MenuCoopReward.m_PointListItem", new[] { "MenuRewardListItem" }),
+			("MenuRewardRankingListItem.m_RewardItem", new[] { "RewardItem" }),
+			("MenuCoopMain.m_QuestButton", new[] { "UnityEngine.UI.Image" }),
+			("MenuCoopMain.m_StoryButton", new[] { "UnityEngine.UI.Image" }),
+			("CardStatus.m_PrefabCardInfo", new[] { "CardInfo", "UnityEngine.UI.Button", "UtilLongPress" }),
+			("CardStatus.m_PrefabCardZoomTapGuard", new[] { "UnityEngine.UI.Button" }),
+			("SkinShipEvolutionResult.m_CardInfoPrefabObj", new[] { "UnityEngine.UI.Button" }),
+			("CharaCardList.m_Prefab", new[] { "UnityEngine.UI.Button" }),
+			("UIPositionRoll.m_MoveObjects", new[] { "AlbumCharaItem" }),
+			("SkinShipTransferPerfumeItem.m_Particle", new[] { "UnityEngine.Renderer" }),
+			("SkinShipTransferPerfumeMenu.m_BottleParticleCross", new[] { "UnityEngine.Renderer" }),
+			("SkinShipTransferPerfumeMenu.m_BottleParticleRiple", new[] { "UnityEngine.Renderer" }),
+		};
+
+		/// <summary>Serialized fields whose object is another field's object of the same component: "Class.field", other field
+		/// (or "field.field", a field of that field's component); "Class.field.field" sets a field of the component
+		/// that the class's field holds.</summary>
+		public static readonly (string field, string other)[] SameObjects =
+		{
+			("MenuStoryCorrelation.m_ItemPare", "m_ArmyPage"),
+			("MainStorySelect.m_ArmyPageGridRoot", "m_ArmyPage"),
+			("StoryComText.m_LogObj.m_Parent", "m_LogRoot"),
+			("MenuBannerList.m_ButtonParent", "m_PageGridLayout"),
+			("MenuBannerList.m_ButtonGroup", "m_PageGridLayout"),
+			("BattleDeck.m_DeckParent", "m_Page"),
+			("PopupTroopSelect.m_Page", "m_Deck.m_Page"),
+		};
+
+		/// <summary>Serialized fields that refer to another prefab: "Class.field", prefab name.</summary>
+		public static readonly (string field, string prefab)[] PrefabFields =
+		{
+			("RewardItem.m_CardPrefab", "CardThumnail"),
+			("BattleResultAreaRewardPopup.m_Item", "RewardItem"),
+			("BattleResultWaveEnd.m_Item", "RewardItem"),
+			("PopupBattleRetireConf.m_Item", "RewardItem"),
+			("PopupTroopSelect.m_RewardItem", "RewardItem"),
+			("PopupHelpSelect.m_HelperPref", "HelpSelectItem"),
+			("BattleResultEvent.m_EventRewardPref", "BattleResultEventReward"),
+			("PopupEventRewardOpen.m_IconPrefab", "RewardItem"),
+		};
+
+		/// <summary>Plain serialized values that a class's objects hold in the scenes and prefabs: "Class.field", value (an array's elements separated by commas).</summary>
+		public static readonly (string field, string value)[] FieldValues =
+		{
+			("CharaFace.m_LipSyncFaceID", "1,2"),
+			("CharaFace.m_Max", "5"),
+			("CharaFace.m_eType", "First"),
+			("PagingGrid.m_AutoScrollPace", "4"),
+			("PagingGrid.m_CenteringTime", "0.2"),
+			("EventStoryBannerList.m_PageItemNum", "4"),
+			("CharaCardList.m_PageItemNum", "8"),
+		};
+
+		/// <summary>The calls that a serialized UnityEvent holds in the scene: "Class.field", "TargetClass.Method".</summary>
+		public static readonly (string field, string call)[] Calls =
+		{
+			("StoryMenu.m_MenuTouchCall", "StoryScenario.TouchMenu"),
+			("StoryMenu.m_SpeedUpCall", "StoryScenario.TouchSpeedUp"),
+			("StoryMenu.m_MessageHideCall", "StoryScenario.TouchFull"),
+			("StoryMenu.m_SkipCall", "StoryScenario.ToucnSkip"),
+			("StoryMenu.m_LogCall", "StoryScenario.TouchLogShow"),
+			("StoryMenu.m_LogCloseCall", "StoryScenario.TouchLogHide"),
+		};
+
+		/// <summary>Serialized fields whose object starts inactive in the scenes and prefabs: "Class.field".</summary>
+		public static readonly string[] StartsInactive =
+		{
+			"CardGridItem.m_RemoveMaskObj",
+			"SkinShipEvolutionResult.m_TouchGuard",
+		};
+
+		/// <summary>The state an Animator starts in (its controller's default state): "Class.field", state (or "state:seconds" for one longer than a second).</summary>
 		public static readonly (string field, string state)[] AnimatorStates =
 		{
 			("TitleMenu.m_TitleAnim", "Title"),
+			("BattleCutInRaidAppear.m_CutInRaidApperPref", "Appear:3"),
+			("BattleCutInEvoRaidAppear.m_CutInRaidApperPref", "Appear:3"),
+			("SkinShipTransferPerfumeMenu.m_MixAnim", "Interact_02"),
+			("SkinShipCardStatusMenu.m_PersonalMapAwakeAnim", "PersonalMAP"),
 		};
 
 		private static readonly Assembly game = Assembly.Load("Game");
@@ -74,6 +311,12 @@ namespace Host
 			EngineHost.FieldClasses = FieldClasses.ToDictionary(f => f.field, f => f.cls);
 			EngineHost.ChildObjects = ChildObjects.ToDictionary(c => c.field, c => (c.cls, c.count));
 			EngineHost.AnimatorStates = AnimatorStates.ToDictionary(a => a.field, a => a.state);
+			EngineHost.AlsoHolds = AlsoHolds.ToDictionary(a => a.field, a => a.classes);
+			EngineHost.SameObjects = SameObjects.ToDictionary(o => o.field, o => o.other);
+			EngineHost.Calls = Calls.ToDictionary(c => c.field, c => c.call);
+			EngineHost.FieldValues = FieldValues.ToDictionary(v => v.field, v => v.value);
+			EngineHost.PrefabFields = PrefabFields.ToDictionary(p => p.field, p => p.prefab);
+			EngineHost.StartsInactive = new System.Collections.Generic.HashSet<string>(StartsInactive);
 			EngineHost.Awoken -= Report;
 			EngineHost.Awoken += Report;
 			UnityEngine.Networking.WebTraffic.Sent -= ReportRequest;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Animator. Nothing is animated: Play/SetTrigger/SetBool start a
-// state whose normalizedTime rises from 0 to past 1 over about a second of game time, so "wait for
-// the animation to end" loops end.
+// state whose normalizedTime rises from 0 to past 1 over about a second of game time (a default
+// state the host's table gives may last longer), so "wait for the animation to end" loops end. As
+// in Unity, an Animator starts its default state again when its object becomes active.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,12 +9,12 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal int fullHash, shortHash;
-		internal float time;
+		internal float time, seconds;
 		public int fullPathHash { get { return fullHash; } }
 		public int shortNameHash { get { return shortHash; } }
 		public int nameHash { get { return fullHash; } }
 		public float normalizedTime { get { return time; } }
-		public float length { get { return Animator.StateLength; } }
+		public float length { get { return seconds; } }
 		public bool loop { get { return false; } }
 		public bool IsName(string name) { int h = Animator.StringToHash(name); return h == fullHash || h == shortHash; }
 	}
@@ -23,6 +24,9 @@ namespace UnityEngine
 		internal const float StateLength = 1f;
 		private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
 		private string state = "Entry";
+		private string defaultState = "Entry";
+		private float defaultLength = StateLength;
+		private float stateLength = StateLength;
 		private float stateStart;
 
 		public float speed { get; set; } = 1f;
@@ -39,11 +43,26 @@ namespace UnityEngine
 			}
 		}
 
-		internal void StartIn(string stateName) { Enter(stateName, 0f); }
+		/// <summary>The default state: "State", or "State:seconds" for one that lasts longer than a second.</summary>
+		internal void StartIn(string stateName)
+		{
+			int colon = stateName.IndexOf(':');
+			defaultState = colon < 0 ? stateName : stateName.Substring(0, colon);
+			defaultLength = colon < 0 ? StateLength : float.Parse(stateName.Substring(colon + 1), System.Globalization.CultureInfo.InvariantCulture);
+			Rebind();
+		}
+
+		/// <summary>The object became active: the default state starts again.</summary>
+		internal void Rebind()
+		{
+			Enter(defaultState, 0f);
+			stateLength = defaultLength;
+		}
 
 		private void Enter(string stateName, float normalizedTime)
 		{
 			state = stateName;
+			stateLength = StateLength;
 			stateStart = Time.time - normalizedTime * StateLength;
 		}
 
@@ -70,7 +89,7 @@ namespace UnityEngine
 				shortHash = StringToHash(state.Substring(state.LastIndexOf('.') + 1));
 			}
 			float elapsed = (Time.time - stateStart) * (speed == 0f ? 0f : speed);
-			return new AnimatorStateInfo { fullHash = full, shortHash = shortHash, time = elapsed / StateLength };
+			return new AnimatorStateInfo { fullHash = full, shortHash = shortHash, time = elapsed / stateLength, seconds = stateLength };
 		}
 	}
 }

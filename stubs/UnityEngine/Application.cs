@@ -47,11 +47,13 @@ namespace UnityEngine
 			{
 				string dir = Environment.GetEnvironmentVariable("GAME_ASSETS_DIR");
 				if (!string.IsNullOrEmpty(dir)) return dir;
-				for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-				{
-					string candidate = Path.Combine(d.FullName, "data");
-					if (Directory.Exists(candidate) && Directory.Exists(Path.Combine(d.FullName, "src"))) return candidate;
-				}
+				// From the program's folder, else (built elsewhere, e.g. with --artifacts-path) from the working folder.
+				foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+					for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+					{
+						string candidate = Path.Combine(d.FullName, "data");
+						if (Directory.Exists(candidate) && Directory.Exists(Path.Combine(d.FullName, "src"))) return candidate;
+					}
 				return Path.Combine(AppContext.BaseDirectory, "data");
 			}
 		}

@@ -59,23 +59,85 @@ namespace UnityEngine
 				&& IsOwn(t) && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null;
 		}
 
-		/// <summary>Gives a new component's null serialized fields their blank content.</summary>
+		/// <summary>Gives a new component's null serialized fields their blank content, and the plain
+		/// values that the host's table sets.</summary>
 		internal static void Fill(Component c, int depth)
 		{
 			if (!IsOwn(c.GetType()) || c is Transform) return;
 			if (depthOf.TryGetValue(c.gameObject.transform, out int parentDepth)) depth = parentDepth;
+			SetValues(c);
 			FillObject(c, c.GetType(), c.gameObject, depth);
+			WireCalls(c, c.GetType());
+		}
+
+		/// <summary>The plain serialized values (numbers, flags) that the scene or prefab sets.</summary>
+		private static void SetValues(Component c)
+		{
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+				for (Type t = c.GetType(); t != null && IsOwn(t); t = t.BaseType)
+					if (EngineHost.FieldValues.TryGetValue(t.Name + "." + f.Name, out string text))
+					{
+						f.SetValue(c, f.FieldType.IsArray ? Values(f.FieldType.GetElementType(), text) : Value(f.FieldType, text));
+						break;
+					}
+		}
+
+		private static object Value(Type type, string text)
+		{
+			return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>An array value: its elements separated by commas.</summary>
+		private static Array Values(Type element, string text)
+		{
+			string[] parts = text.Split(',');
+			Array array = Array.CreateInstance(element, parts.Length);
+			for (int i = 0; i < parts.Length; i++) array.SetValue(Value(element, parts[i].Trim()), i);
+			return array;
 		}
 
 		private static void FillObject(object target, Type type, GameObject owner, int depth)
 		{
 			foreach (FieldInfo f in SerializedFields(type))
 			{
-				if (f.GetValue(target) != null) continue;
+				// An array that the field's initializer sized holds deserialized elements, never nulls.
+				if (f.GetValue(target) is Array sized && IsSerializableClass(f.FieldType.GetElementType() ?? typeof(object)))
+					for (int i = 0; i < sized.Length; i++)
+						if (sized.GetValue(i) == null) sized.SetValue(Blank(f.FieldType.GetElementType(), f.Name, owner, depth), i);
+				// A serializable struct's own fields are deserialized too (its arrays and strings are never null).
+				if (f.FieldType.IsValueType && IsOwn(f.FieldType) && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && depth < MaxDepth)
+				{
+					object boxed = f.GetValue(target);
+					FillObject(boxed, f.FieldType, owner, depth + 1);
+					f.SetValue(target, boxed);
+					continue;
+				}
+				if (f.GetValue(target) != null || EngineHost.SameObjects.ContainsKey(type.Name + "." + f.Name)) continue;
 				Type fieldType = f.FieldType;
 				for (Type t = type; t != null && IsOwn(t); t = t.BaseType)
 					if (EngineHost.FieldClasses.TryGetValue(t.Name + "." + f.Name, out string cls)) { fieldType = Resources.BehaviourNamed(cls) ?? fieldType; break; }
+				// A reference to another prefab holds that prefab's asset, whole however deep this one is.
+				if (EngineHost.PrefabFields.TryGetValue(type.Name + "." + f.Name, out string prefab))
+				{
+					f.SetValue(target, Resources.Load(prefab, fieldType));
+					continue;
+				}
 				object value = Blank(fieldType, f.Name, owner, depth);
+				bool isList = fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>);
+				if ((fieldType.IsArray || isList) && EngineHost.ChildObjects.TryGetValue(type.Name + "." + f.Name, out var items))
+				{
+					Type element = isList ? fieldType.GetGenericArguments()[0] : fieldType.GetElementType();
+					IList array = isList ? (IList)Activator.CreateInstance(fieldType) : Array.CreateInstance(element, items.count);
+					for (int i = 0; i < items.count; i++)
+					{
+						object item = Blank(Resources.BehaviourNamed(items.cls) ?? element, items.cls + i, owner, depth);
+						if (item is Component held) AlsoHold(held.gameObject, type.Name + "." + f.Name);
+						else if (item is GameObject heldObject) AlsoHold(heldObject, type.Name + "." + f.Name);
+						item = item is Component c && element == typeof(GameObject) ? c.gameObject : item;
+						if (isList) array.Add(item); else array[i] = item;
+					}
+					value = array;
+				}
 				if (value is Component holder && EngineHost.ChildObjects.TryGetValue(type.Name + "." + f.Name, out var children))
 					for (int i = 0; i < children.count; i++)
 					{
@@ -85,8 +147,64 @@ namespace UnityEngine
 						Type childType = Resources.BehaviourNamed(children.cls);
 						if (childType != null) child.AddComponent(childType);
 					}
+				GameObject ownedObject = value is Component owned ? owned.gameObject : value as GameObject;
+				if (ownedObject != null) AlsoHold(ownedObject, type.Name + "." + f.Name);
+				if (ownedObject != null && EngineHost.StartsInactive.Contains(type.Name + "." + f.Name)) ownedObject.SetActive(false);
 				if (value is Animator animator && EngineHost.AnimatorStates.TryGetValue(type.Name + "." + f.Name, out string state)) animator.StartIn(state);
 				if (value != null) f.SetValue(target, value);
+			}
+			foreach (FieldInfo f in SerializedFields(type))
+			{
+				if (f.GetValue(target) != null || !EngineHost.SameObjects.TryGetValue(type.Name + "." + f.Name, out string otherName)) continue;
+				object other = target;
+				foreach (string part in otherName.Split('.'))
+					other = other == null ? null : SerializedFields(other.GetType()).FirstOrDefault(o => o.Name == part)?.GetValue(other);
+				GameObject shared = other is Component oc ? oc.gameObject : other as GameObject;
+				if (shared == null) continue;
+				if (f.FieldType == typeof(GameObject)) f.SetValue(target, shared);
+				else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(target, shared.GetComponent(f.FieldType) ?? shared.AddComponent(f.FieldType));
+			}
+			// "Class.field.field": a field of the component that one of this component's fields holds
+			// (e.g. a template whose parent is outside it).
+			foreach (KeyValuePair<string, string> same in EngineHost.SameObjects)
+			{
+				string[] key = same.Key.Split('.');
+				if (key.Length != 3 || key[0] != type.Name) continue;
+				object holder = SerializedFields(type).FirstOrDefault(o => o.Name == key[1])?.GetValue(target);
+				FieldInfo f = holder == null ? null : SerializedFields(holder.GetType()).FirstOrDefault(o => o.Name == key[2]);
+				object other = SerializedFields(type).FirstOrDefault(o => o.Name == same.Value)?.GetValue(target);
+				GameObject shared = other is Component oc ? oc.gameObject : other as GameObject;
+				if (f == null || shared == null) continue;
+				if (f.FieldType == typeof(GameObject)) f.SetValue(holder, shared);
+				else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(holder, shared.GetComponent(f.FieldType) ?? shared.AddComponent(f.FieldType));
+			}
+		}
+
+		/// <summary>Gives the component's UnityEvents the calls that the host's table says the scene wires to them.</summary>
+		private static void WireCalls(object target, Type type)
+		{
+			foreach (FieldInfo f in SerializedFields(type))
+			{
+				if (!(f.GetValue(target) is UnityEvent e) || !EngineHost.Calls.TryGetValue(type.Name + "." + f.Name, out string call)) continue;
+				int dot = call.LastIndexOf('.');
+				Type cls = Resources.BehaviourNamed(call.Substring(0, dot));
+				MethodInfo m = cls?.GetMethod(call.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+				if (m != null) e.AddListener(() => { Object live = Object.FindObjectOfType(cls); if (live != null) m.Invoke(live, null); });
+			}
+		}
+
+		/// <summary>Adds the other components that the host's table says the object holds; an image
+		/// holds a blank sprite, as one placed in a prefab shows a picture.</summary>
+		internal static void AlsoHold(GameObject ownedObject, string key)
+		{
+			if (!EngineHost.AlsoHolds.TryGetValue(key, out string[] others)) return;
+			foreach (string other in others)
+			{
+				Type otherType = Resources.BehaviourNamed(other) ?? typeof(Object).Assembly.GetType(other);
+				if (otherType == null || ownedObject.GetComponent(otherType) != null) continue;
+				Component added = ownedObject.AddComponent(otherType);
+				if (added is Animator animator && EngineHost.AnimatorStates.TryGetValue(key, out string state)) animator.StartIn(state);
+				if (added is UI.Image image) image.sprite = new Sprite { name = ownedObject.name };
 			}
 		}
 

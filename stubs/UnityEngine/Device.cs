@@ -45,19 +45,29 @@ namespace UnityEngine
 		public float deltaTime { get; set; }
 	}
 
-	/// <summary>Nothing is touched or pressed but the host's clicks (EngineHost.Click); the host's
-	/// typed lines call the handlers directly.</summary>
+	/// <summary>Nothing is touched or pressed but the host's clicks (EngineHost.Click), keys (EngineHost.Key) and swipes
+	/// (EngineHost.Swipe: one finger down in a frame, up in the next); the host's typed lines call
+	/// the handlers directly.</summary>
 	public static class Input
 	{
 		internal static int clickFrame = -1;
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+		internal static int keyFrame = -1;
+		internal static KeyCode keyDown;
+		internal static int swipeFrame = -1;
+		internal static Vector2 swipeFrom, swipeTo;
+		public static int touchCount { get { return Time.frameCount == swipeFrame || Time.frameCount == swipeFrame + 1 ? 1 : 0; } }
+		public static Touch GetTouch(int index)
+		{
+			if (index >= touchCount) throw new ArgumentException("Index out of bounds.");
+			if (Time.frameCount == swipeFrame) return new Touch { position = swipeFrom, phase = TouchPhase.Began, tapCount = 1 };
+			return new Touch { position = swipeTo, deltaPosition = swipeTo - swipeFrom, phase = TouchPhase.Ended, tapCount = 1 };
+		}
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && clickFrame == Time.frameCount; }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
+		public static bool GetKeyDown(KeyCode key) { return key == keyDown && keyFrame == Time.frameCount; }
 		public static bool anyKey { get { return false; } }
 		public static bool anyKeyDown { get { return false; } }
 		public static string inputString { get { return ""; } }
@@ -81,8 +91,9 @@ namespace UnityEngine
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return Open(text); }
 	}
 
-	/// <summary>The Java side of Android: android.os.StatFs answers from this machine's disk; no
-	/// other class answers, and its calls return empty values.</summary>
+	/// <summary>The Java side of Android: android.os.StatFs answers from this machine's disk, and the
+	/// push plugin's GcmManager holds a registration id (as once GCM has answered); no other class
+	/// answers, and its calls return empty values.</summary>
 	public class AndroidJavaObject : IDisposable
 	{
 		private const int BlockSize = 4096;
@@ -102,7 +113,12 @@ namespace UnityEngine
 		}
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-		public T Get<T>(string fieldName) { return default(T); }
+		public T Get<T>(string fieldName)
+		{
+			if (className == "jp.clinks.lib.gcm.GcmManager" && fieldName == "mRegisterationId" && typeof(T) == typeof(string))
+				return (T)(object)("stand-in-gcm-" + string.Join("", args));
+			return default(T);
+		}
 		public void Dispose() { }
 	}
 

@@ -43,8 +43,38 @@ namespace UnityEngine
 		/// or prefab (e.g. the buttons of a button group): "Class.field" → (child class, count).</summary>
 		public static IDictionary<string, (string cls, int count)> ChildObjects { get; set; } = new Dictionary<string, (string, int)>();
 
+		/// <summary>The host's table of other components that a serialized field's object holds beside the
+		/// field's own (e.g. a tab button's look): "Class.field" → class names.</summary>
+		public static IDictionary<string, string[]> AlsoHolds { get; set; } = new Dictionary<string, string[]>();
+
+		/// <summary>The host's table of serialized fields whose object, in the scene or prefab, is another
+		/// field's object of the same component: "Class.field" → other field's name.</summary>
+		public static IDictionary<string, string> SameObjects { get; set; } = new Dictionary<string, string>();
+
+		/// <summary>The host's table of the calls that a serialized UnityEvent holds in the scene (its persistent
+		/// listeners): "Class.field" → "TargetClass.Method" (no arguments; called on the live TargetClass).</summary>
+		public static IDictionary<string, string> Calls { get; set; } = new Dictionary<string, string>();
+
+		/// <summary>The host's table of plain serialized values (numbers, flags, enums) that a class's
+		/// objects hold in the scenes and prefabs: "Class.field" → value.</summary>
+		public static IDictionary<string, string> FieldValues { get; set; } = new Dictionary<string, string>();
+
+		/// <summary>The host's table of serialized fields that refer to another prefab (an asset of its
+		/// own, loaded as Resources.Load would): "Class.field" → prefab name.</summary>
+		public static IDictionary<string, string> PrefabFields { get; set; } = new Dictionary<string, string>();
+
+		/// <summary>The host's table of serialized fields whose object starts inactive in the scene or prefab
+		/// (e.g. a mask that the code shows when needed): "Class.field".</summary>
+		public static ISet<string> StartsInactive { get; set; } = new HashSet<string>();
+
 		/// <summary>A tap on the screen: Input reports the mouse button down during the next frame.</summary>
 		public static void Click() { Input.clickFrame = Time.frameCount; }
+
+		/// <summary>A key press (e.g. KeyCode.Escape, Android's back key): Input reports it down during the next frame.</summary>
+		public static void Key(KeyCode key) { Input.keyDown = key; Input.keyFrame = Time.frameCount; }
+
+		/// <summary>A swipe on the screen: a finger goes down at from during the next frame and up at to in the one after.</summary>
+		public static void Swipe(Vector2 from, Vector2 to) { Input.swipeFrom = from; Input.swipeTo = to; Input.swipeFrame = Time.frameCount; }
 
 		/// <summary>Raised after a behaviour's Awake (the host prints the menus and popups that open).</summary>
 		public static event Action<MonoBehaviour> Awoken;
@@ -61,6 +91,7 @@ namespace UnityEngine
 
 		internal static void Activate(Component c)
 		{
+			if (c is Animator animator) animator.Rebind();
 			if (!(c is MonoBehaviour mb)) return;
 			if (!mb.awoken)
 			{

@@ -73,6 +73,7 @@ namespace UnityEngine
 				GameObject prefab = BlankContent.Prefab(name);
 				Type behaviour = BehaviourNamed(name);
 				if (behaviour != null) prefab.AddComponent(behaviour);
+				BlankContent.AlsoHold(prefab, name);
 				return prefab;
 			}
 			if (!type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)

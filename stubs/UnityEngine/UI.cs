@@ -138,7 +138,9 @@ namespace UnityEngine.UI
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable { get; set; } = true;
-		public Graphic targetGraphic { get; set; }
+		private Graphic m_TargetGraphic;
+		/// <summary>Unset, the graphic on the same object (as the editor sets it when the control is added).</summary>
+		public Graphic targetGraphic { get { return m_TargetGraphic != null ? m_TargetGraphic : GetComponent<Graphic>(); } set { m_TargetGraphic = value; } }
 		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 
 		/// <summary>Interactable, and no CanvasGroup above (or on) it forbids interaction.</summary>
@@ -196,7 +198,24 @@ namespace UnityEngine.UI
 		private float m_Value;
 
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-		public RectTransform handleRect { get; set; }
+		private RectTransform handle;
+
+		/// <summary>The handle: a slider placed in a scene or prefab has one (a child with an image).</summary>
+		public RectTransform handleRect
+		{
+			get
+			{
+				if (handle == null)
+				{
+					var child = new GameObject("Handle");
+					child.transform.SetParent(transform, false);
+					child.AddComponent<Image>();
+					handle = child.AddComponent<RectTransform>();
+				}
+				return handle;
+			}
+			set { handle = value; }
+		}
 
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
