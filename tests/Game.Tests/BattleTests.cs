@@ -1,0 +1,368 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The battle part: stage and PvP battles, the co-op raid, from their menus to the result.</summary>
+	public class BattleTests
+	{
+		/// <summary>Home with three cards of the given strength in the first deck (the one with a damage skill first).</summary>
+		private static GameRun AtHomeWithDeck(int atk, int hp = 2000, int def = 200)
+		{
+			GameRun run = GameRun.AtHome();
+			User user = Player(run);
+			foreach (uint id in new uint[] { 401001, 101001, 201001 })
+				run.Server.State.AddCard(user, new Card { MstCardId = id, Hp = hp, Atk = atk, Def = def, Spd = 90, MaxLevel = 50 }, DateTime.Now);
+			user.Decks[0].MstCardIds = new List<uint> { 401001, 101001, 201001, 0, 0 };
+			run.Server.State.Save();
+			return run;
+		}
+
+		private static User Player(GameRun run) { return run.Server.State.Users.First(); }
+
+		private static object Mode(BattleManager manager) { return GameRun.Field<object>(manager, "m_BattleMode"); }
+
+		/// <summary>The texts a menu or popup shows.</summary>
+		private static string Texts(MonoBehaviour shown)
+		{
+			return string.Join(" | ", shown.GetComponentsInChildren<Text>().Select(t => t.text).Where(t => !string.IsNullOrEmpty(t)));
+		}
+
+		/// <summary>From the home screen: a mode of the battle select (0 main battles, 2 PvP, 3 events).</summary>
+		private static void OpenBattleSelect(GameRun run, int mode)
+		{
+			GameRun.Call(GameRun.Live<MainMenu>(), "OnClickBattle");
+			run.Expect(() => GameRun.Live<MenuBattleSelect>() != null, "battle select");
+			GameRun.Call(GameRun.Live<MenuBattleSelect>(), "OnTouchMainBattle", mode);
+		}
+
+		/// <summary>The main battles' stage list, an area of the first quest, the first helper: the troop select.</summary>
+		private static void OpenTroopSelect(GameRun run, int area)
+		{
+			OpenBattleSelect(run, 0);
+			Func<bool> still = () => GameRun.Live<BattleSelectGroup>() != null && GameRun.Field<object>(GameRun.Live<BattleSelectGroup>(), "m_OpeningItem") != null
+				&& GameRun.Field<object>(GameRun.Live<BattleSelectGroup>(), "m_AnimCoroutine") == null;
+			run.Expect(still, "the stage list");
+			GameRun.Call(GameRun.Live<BattleSelectGroup>(), "OnClickStage", 0);
+			run.Expect(() => still() && GameRun.Live<BattleSelectGroup>().openingIndex == 0, "the first quest's areas");
+			GameRun.Call(GameRun.Live<BattleSelectGroup>(), "OnClickQuest", area);
+			run.Expect(() => GameRun.Live<PopupHelpSelect>() != null && GameRun.Field<List<HelpSelectItem>>(GameRun.Live<PopupHelpSelect>(), "helpItems")?.Count > 0
+				&& GameRun.Field<UtilScrollRectSe>(GameRun.Live<PopupHelpSelect>(), "m_ScrollSe").IsListening, "helpers");
+			GameRun.Call(GameRun.Live<PopupHelpSelect>(), "OnButtonClicked", 0);
+			run.Expect(() => GameRun.Live<PopupTroopSelect>() != null && GameRun.Field<PagingGrid>(GameRun.Live<PopupTroopSelect>(), "m_Page").CurrentPage == 0, "troop select");
+		}
+
+		private static void StartStage(GameRun run, int area = 0)
+		{
+			OpenTroopSelect(run, area);
+			GameRun.Call(GameRun.Live<PopupTroopSelect>(), "OnGoBattle");
+			run.Expect(() => GameRun.Live<BattleManager>() != null && Mode(GameRun.Live<BattleManager>()).ToString() == "MainLoop", "the battle");
+		}
+
+		/// <summary>Plays the battle to its end: heal requests answered by accept (in their order), the result screens tapped
+		/// through, the helper followed.</summary>
+		private static void PlayOut(GameRun run, Func<int, bool> accept)
+		{
+			int heals = 0;
+			bool followed = false;
+			run.Expect(() =>
+			{
+				if (GameRun.Live<BattleCutInHeal>() != null) AnswerHeal(run, accept(heals++));
+				BattleResultManager result = GameRun.Live<BattleResultManager>();
+				object shown = result == null ? null : GameRun.Field<object>(result, "m_NowResult");
+				if (GameRun.Live<PopupCommonConfirmMessage>() != null) GameRun.Call(GameRun.Live<PopupCommonConfirmMessage>(), "OnClickOk");
+				else if (shown is BattleResultFriend helper) { if (!followed) GameRun.Call(helper, "OnYes"); followed = true; }
+				else if (shown != null) GameRun.Call(result, "OnTap");
+				return GameRun.Live<BattleManager>() == null;
+			}, "the battle's end", 600);
+		}
+
+		/// <summary>Answers the heal request on screen: a tap on the text then a long press on the character accepts it, a flick refuses it.</summary>
+		private static void AnswerHeal(GameRun run, bool accept)
+		{
+			BattleCutInHeal heal = GameRun.Live<BattleCutInHeal>();
+			run.Expect(() => !GameRun.Field<CutInChild>(heal, "m_StartAnimCutInChild").AnimatorData.enabled, "heal request");
+			if (accept)
+			{
+				GameRun.Call(heal, "OnTap");
+				run.Expect(() => GameRun.Field<GameObject>(heal, "m_HealHelpImg").activeSelf, "long-press hint");
+				GameRun.Call(heal, "LongPress");
+				run.Expect(() => { GameRun.Call(heal, "OnTap"); return GameRun.Live<BattleCutInHeal>() == null; }, "heal cut-in end");
+			}
+			else
+			{
+				EngineHost.Swipe(new Vector2(500, 300), new Vector2(100, 300));
+				run.Expect(() => GameRun.Live<BattleCutInHeal>() == null, "heal cut-in end");
+			}
+		}
+
+		[Fact]
+		public void BattleSelectOpensTheStageListAndThePvPList()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(400))
+				{
+					OpenBattleSelect(run, 0);
+					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null && Texts(GameRun.Live<MenuStageBattleSelect>()).Contains("尾張平定"), "the main quests");
+					GameRun.Call(GameRun.Live<MenuStageBattleSelect>(), "OnBack");
+					run.Expect(() => GameRun.Live<MenuBattleSelect>() != null, "battle select again");
+					GameRun.Call(GameRun.Live<MenuBattleSelect>(), "OnTouchMainBattle", 2);
+					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null, "the PvP opponents");
+				}
+			});
+		}
+
+		[Fact]
+		public void StageBattleIsPlayedWaveByWaveToTheResultAndBackToTheStageList()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(380))
+				{
+					User user = Player(run);
+					user.Exp = 90;
+					User helper = run.Server.State.Create(DateTime.Now);
+					helper.UserName = "Hanako";
+					run.Server.State.AddCard(helper, new Card { MstCardId = 102001, Hp = 2000, Atk = 380, Def = 200, Spd = 90 }, DateTime.Now);
+					helper.Decks[0].MstCardIds = new List<uint> { 102001, 0, 0, 0, 0 };
+					run.Server.State.Save();
+					StartStage(run);
+					Assert.Equal(2, user.Bp);
+					List<uint> actions = GameRun.Field<QuestData>(GameRun.Live<BattleManager>(), "m_battleData").Waves.SelectMany(w => w.BattleLogs).Select(l => l.ActionType).ToList();
+					Assert.Contains((uint)BattleConfig.CommandType.DoubleAttack, actions);
+					Assert.Contains((uint)BattleConfig.CommandType.Skill, actions);
+					int points = user.ItemCount(4);
+					PlayOut(run, i => true);
+					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null, "the stage list");
+					Assert.Contains(101u, user.ClearedAreaIds);
+					Assert.Null(user.Battle);
+					Assert.True(user.Exp > 0);
+					Assert.Equal(points + 20, user.ItemCount(4));
+					Assert.Equal(2, user.Level);
+					Assert.True(user.IsFollowing(helper.UserId));
+				}
+			});
+		}
+
+		[Fact]
+		public void TooLittleBPOpensTheRecoveryPopupInsteadOfTheBattle()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(400))
+				{
+					Player(run).Bp = 1;
+					run.Server.State.Save();
+					OpenTroopSelect(run, 0);
+					GameRun.Call(GameRun.Live<PopupTroopSelect>(), "OnGoBattle");
+					run.Expect(() => GameRun.Live<PopupRecovery>() != null, "the BP recovery popup");
+					Assert.Null(GameRun.Live<BattleManager>());
+					Assert.Null(Player(run).Battle);
+					Assert.Equal(1, Player(run).Bp);
+				}
+			});
+		}
+
+		[Fact]
+		public void HealRequestIsAcceptedByALongPressAndRefusedByAFlick()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(100, 300, 0))
+				{
+					StartStage(run);
+					BattleManager manager = GameRun.Live<BattleManager>();
+					run.Expect(() => GameRun.Live<BattleCutInHeal>() != null, "a heal request", 300);
+					AnswerHeal(run, true);
+					Assert.Single(Player(run).Battle.Decisions, d => d.Kind == BattleDecision.Heal);
+					Assert.Equal(2u, manager.RecoveryPoint);
+					run.Expect(() => GameRun.Live<BattleCutInHeal>() != null, "another heal request", 300);
+					int log = GameRun.Field<int>(manager, "m_NowBattleLogCount");
+					AnswerHeal(run, false);
+					run.Expect(() => GameRun.Field<int>(manager, "m_NowBattleLogCount") > log, "the battle going on");
+					Assert.Single(Player(run).Battle.Decisions, d => d.Kind == BattleDecision.Heal);
+					Assert.Equal(2u, manager.RecoveryPoint);
+				}
+			});
+		}
+
+		[Fact]
+		public void BattleMenuSpeedsUpAndRetiresAsALoss()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(380))
+				{
+					StartStage(run);
+					GameRun.Call(GameRun.Live<BattleMenu>(), "OnMenu");
+					run.Expect(() => GameRun.Live<PopupBattleMenu>() != null, "the battle menu");
+					Assert.Equal(0f, GameRun.Live<BattleManager>().masterTimeRate);
+					GameRun.Call(GameRun.Live<PopupBattleMenu>(), "OnHiSpeed");
+					run.Expect(() => GameRun.Live<PopupBattleMenu>() == null, "the menu closed");
+					Assert.Equal(BattleConfig.s_READONLY_HISPEED, GameRun.Live<BattleManager>().masterTimeRate);
+					GameRun.Call(GameRun.Live<BattleMenu>(), "OnMenu");
+					run.Expect(() => GameRun.Live<PopupBattleMenu>() != null, "the battle menu again");
+					GameRun.Call(GameRun.Live<PopupBattleMenu>(), "OnRetire");
+					run.Expect(() => GameRun.Live<PopupBattleRetireConf>() != null, "the retire question");
+					GameRun.Call(GameRun.Live<PopupBattleRetireConf>(), "OnYes");
+					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null, "the stage list");
+					Assert.True(Player(run).Battle.Lost);
+					Assert.DoesNotContain(101u, Player(run).ClearedAreaIds);
+				}
+			});
+		}
+
+		[Fact]
+		public void LossOffersAContinueForAStoneAndTheShopWhenNoneIsLeft()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(100, 300, 0))
+				{
+					User user = Player(run);
+					user.FreeStone = 1;
+					run.Server.State.Save();
+					StartStage(run);
+					for (int stones = 1; stones >= 0; stones--)
+					{
+						run.Expect(() => { if (GameRun.Live<BattleCutInHeal>() != null) AnswerHeal(run, false); return GameRun.Live<PopupBattleContinue>() != null; }, "the continue question", 600);
+						run.Expect(() => Texts(GameRun.Live<PopupBattleContinue>()).Contains("所持戦刻石：" + stones + "個"), "the stones shown");
+						GameRun.Call(GameRun.Live<PopupBattleContinue>(), "OnYes");
+						run.Expect(() => GameRun.Live<PopupBattleContinue>() == null, "the question closed");
+					}
+					Assert.Single(user.Battle.Decisions, d => d.Kind == BattleDecision.Continue);
+					Assert.Equal(0, user.FreeStone);
+					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the shop question");
+					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 1);
+					run.Expect(() => GameRun.Live<PopupShopAgeCheck>() != null, "the shop");
+				}
+			});
+		}
+
+		[Fact]
+		public void PvPBattleGoesFromTheOpponentListToTheResultAndBack()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(450))
+				{
+					OpenBattleSelect(run, 2);
+					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null, "the PvP opponents");
+					run.Run(1);
+					GameRun.Call(GameRun.Live<MenuPvPBattleSelect>(), "OnEnemyButton", 0);
+					run.Expect(() => GameRun.Live<MenuPvPBattleConfirm>() != null, "the VS confirmation");
+					run.Run(1);
+					GameRun.Call(GameRun.Live<MenuPvPBattleConfirm>(), "OnClick", 0);
+					run.Expect(() => GameRun.Live<BattleManager>() != null, "the battle");
+					PlayOut(run, i => true);
+					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null, "the PvP opponents again");
+					Assert.Equal(1, Player(run).PvpWins);
+					Assert.Null(Player(run).Battle);
+				}
+			});
+		}
+
+		[Fact]
+		public void RaidBossAppearsAfterAQuestsLastAreaAndIsFoughtForPoints()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(700))
+				{
+					User user = Player(run);
+					user.ClearedAreaIds.AddRange(new uint[] { 101, 102 });
+					run.Server.State.Save();
+					StartStage(run, 2);
+					PlayOut(run, i => true);
+					run.Expect(() => GameRun.Live<MenuCoopRaid>() != null && Texts(GameRun.Live<MenuCoopRaid>()).Contains("大百足"), "the raid boss");
+					user.RaidBoss.Hp = 1500;
+					run.Server.State.Save();
+					int sp = user.Sp;
+					GameRun.Call(GameRun.Live<MenuCoopRaid>(), "OnClickGoBattle");
+					run.Expect(() => GameRun.Live<BattleManager>() != null, "the boss battle");
+					PlayOut(run, i => true);
+					run.Expect(() => GameRun.Live<MenuCoopMain>() != null, "the co-op hub");
+					Assert.Null(user.RaidBoss);
+					Assert.True(user.EventRaid(1).Point > 1500);
+					Assert.Equal(sp - 1, user.Sp);
+				}
+			});
+		}
+
+		[Fact]
+		public void CoopHubOpensItsRewardsAndTheBossCanBeLetGo()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(400))
+				{
+					User user = Player(run);
+					user.RaidBoss = new RaidBossState { MstEventRaidId = 1, MstRaidBossId = 1, Level = 1, Hp = 50000, HpMax = 50000, LimitTime = DateTime.Now.AddHours(1) };
+					run.Server.State.Save();
+					OpenBattleSelect(run, 3);
+					Func<bool> hub = () => GameRun.Live<MenuCoopMain>() != null && GameRun.Field<object>(GameRun.Live<MenuCoopMain>(), "m_Data") != null;
+					run.Expect(hub, "the co-op hub");
+					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 5);
+					run.Expect(() => GameRun.Live<MenuCoopReward>() != null && GameRun.Field<System.Collections.IList>(GameRun.Live<MenuCoopReward>(), "m_PointData")?.Count > 0, "the point rewards");
+					GameRun.Call(GameRun.Live<MenuCoopReward>(), "OnBack");
+					run.Expect(hub, "the co-op hub again");
+					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 3);
+					run.Expect(() => GameRun.Live<MenuCoopRaid>() != null && GameRun.Field<object>(GameRun.Live<MenuCoopRaid>(), "m_Data") != null, "the raid boss");
+					GameRun.Call(GameRun.Live<MenuCoopRaid>(), "OnClickRetreat");
+					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the retreat question");
+					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 1);
+					run.Expect(() => user.RaidBoss == null && GameRun.Live<MenuCoopRaid>() == null, "the boss let go");
+				}
+			});
+		}
+
+		[Fact]
+		public void InterruptedBattleIsResumedAtTheNextLogin()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(450))
+				{
+					StartStage(run);
+					EngineHost.Reset();
+					Host.Launch.Start();
+					run.StartTitle();
+					GameRun.Call(GameRun.Live<TitleMenu>(), "OnClickGameStart");
+					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null && Texts(GameRun.Live<PopupMultiSelect>()).Contains("バトル再開"), "the resume notice");
+					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 0);
+					run.Expect(() => GameRun.Live<BattleManager>() != null, "the battle again");
+					PlayOut(run, i => true);
+					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null, "the stage list");
+					Assert.Contains(101u, Player(run).ClearedAreaIds);
+				}
+			});
+		}
+
+		[Fact]
+		public void TutorialArmySelectConfirmsTheArmyShownAndGoesOnToTheDraw()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = new GameRun(true, GameRun.Registered()))
+				{
+					run.StartTitle();
+					GameRun.Call(GameRun.Live<TitleMenu>(), "OnClickGameStart");
+					run.Expect(() => GameRun.Live<MenuUnionSelect>() != null && GameRun.Live<PopupDescription>() != null, "the army select");
+					GameRun.Call(GameRun.Live<MenuUnionSelect>(), "ArrowChangePage", 1);
+					run.Run(1);
+					GameRun.Call(GameRun.Live<MenuUnionSelect>(), "OnClickSelectButton");
+					run.Expect(() => GameRun.Live<PopupUnionSelect>() != null && Texts(GameRun.Live<PopupUnionSelect>()).Contains("武田軍"), "the army confirmation");
+					GameRun.Call(GameRun.Live<PopupUnionSelect>(), "OnButtonClicked", 1);
+					run.Expect(() => GameRun.Live<GachaResultAnimation>() != null, "the tutorial draw");
+					Assert.NotEmpty(Player(run).TutorialGachaSlots);
+				}
+			});
+		}
+	}
+}
