@@ -16,6 +16,7 @@ public partial class MenuCoopMain : BaseMenu
         PersonReward,
         PersonRanking,
         Home,
-        Banner
+        Banner,
+        AllReward
     }
 }

@@ -312,6 +312,11 @@ public partial class MenuCoopMain : BaseMenu
 			ScreenManager.TouchGuardEnabled = true;
 			ScreenManager.FadeOut(actions.OpenGachaBanner);
 			break;
+		case ButtonType.AllReward:
+			actions.SceneArguments["data"] = m_Data;
+			ScreenManager.TouchGuardEnabled = true;
+			ScreenManager.FadeOut(actions.OpenAllReward);
+			break;
 		default:
 			GameLogger.LogErrorMessage13("ID指定外");
 			break;
@@ -373,6 +378,11 @@ public partial class MenuCoopMain : BaseMenu
 		internal void OpenGachaBanner()
 		{
 			UnitySceneManager.LoadMenu(ScreenId.GachaMenu, SceneArguments, true);
+		}
+
+		internal void OpenAllReward()
+		{
+			UnitySceneManager.LoadMenu(ScreenId.MenuCoopAllReward, SceneArguments, true);
 		}
 	}
 

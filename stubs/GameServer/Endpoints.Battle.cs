@@ -1404,6 +1404,7 @@ namespace GameServer
 				{ "raid_item_type", 0 },
 				{ "raid_item_value", 0 },
 				{ "banner_image", ev == null ? "" : MenuData.Str(ev, "banner_image") },
+				{ "rule_image", ev == null ? "" : MenuData.Str(ev, "rule_image") },
 				{ "mst_gacha_display_id", 0 },
 				{ "start_time", MenuData.Time(start) },
 				{ "end_time", MenuData.Time(end) },

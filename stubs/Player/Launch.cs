@@ -25,12 +25,14 @@ namespace Host
 			("Download", new[] { "DownloadScene", "DownloadMenu" }),
 			("MainMenu_iPhone5", new[] { "MainMenuScene_iphone5" }),
 			("MenuBattle", new string[0]),
+			("TestBattle", new[] { "TestBattle", "MainManager", "ScreenManager", "PopupManager", "BattleManager", "BattleCutInManager", "BattleDataFactory" }),
 		};
 
 		/// <summary>Prefabs whose name is not the class they hold: prefab name, class.</summary>
 		public static readonly (string prefab, string cls)[] Prefabs =
 		{
 			("VoiceManageMenu", "VoiceMangeMenu"),
+			("MenuCoopAllReward", "MenuCoopOverallReward"),
 			("LoginBonus", "LoginBonusMenu"),
 			("PresentBox", "PresentBoxMenu"),
 			("BeginnerMissionMenu", "MissionMenuBeginner"),
@@ -209,6 +211,7 @@ namespace Host
 			("ef_battle_cardskill_op_002", new[] { "CutInSkillSetting" }),
 			("ef_battle_cardskill_op_003", new[] { "CutInSkillSetting" }),
 			("ef_battle_cardskill_op_004", new[] { "CutInSkillSetting" }),
+			("TestBattle.m_SkillEffPref", new[] { "CutInSkillSetting" }),
 			("ef_battle_cardskill_op_005", new[] { "CutInSkillSetting" }),
 			("ef_battle_cardskill_op_006", new[] { "CutInSkillSetting" }),
 			("CardList.m_CardGridItemRect", new[] { "CardGridItem" }),
@@ -221,6 +224,7 @@ namespace Host
 			("PopupRankingSort.m_ItemObj", new[] { "MenuRankingSortItem" }),
 			("MenuCoopReward.m_RankingListItem", new[] { "MenuRewardRankingListItem" }),
 			("MenuCoopReward.m_PointListItem", new[] { "MenuRewardListItem" }),
+			("MenuCoopOverallReward.m_ListItem", new[] { "MenuRewardListItem" }),
 			("MenuRewardRankingListItem.m_RewardItem", new[] { "RewardItem" }),
 			("MenuCoopMain.m_QuestButton", new[] { "UnityEngine.UI.Image" }),
 			("MenuCoopMain.m_StoryButton", new[] { "UnityEngine.UI.Image" }),
@@ -304,7 +308,8 @@ namespace Host
 		private static readonly Assembly game = Assembly.Load("Game");
 
 		/// <summary>Sets up the engine's scene table and opens the first scene, as the app's launch does.</summary>
-		public static void Start()
+		/// <summary>Opens firstScene, or the build's first scene (as a device does) when it is null.</summary>
+		public static void Start(string firstScene = null)
 		{
 			EngineHost.SceneTable = Scenes.Select(s => (s.name, s.classes.Select(Class).Where(t => t != null).ToArray())).ToList();
 			EngineHost.PrefabClasses = Prefabs.ToDictionary(p => p.prefab, p => p.cls);
@@ -321,7 +326,8 @@ namespace Host
 			EngineHost.Awoken += Report;
 			UnityEngine.Networking.WebTraffic.Sent -= ReportRequest;
 			UnityEngine.Networking.WebTraffic.Sent += ReportRequest;
-			SceneManager.LoadFirstScene();
+			if (firstScene == null) SceneManager.LoadFirstScene();
+			else SceneManager.LoadScene(firstScene);
 		}
 
 		private static Type Class(string name)

@@ -312,6 +312,16 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<MenuCoopReward>() != null && GameRun.Field<System.Collections.IList>(GameRun.Live<MenuCoopReward>(), "m_PointData")?.Count > 0, "the point rewards");
 					GameRun.Call(GameRun.Live<MenuCoopReward>(), "OnBack");
 					run.Expect(hub, "the co-op hub again");
+					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 9);
+					run.Expect(() => GameRun.Live<MenuCoopOverallReward>() != null && GameRun.Field<System.Collections.IList>(GameRun.Live<MenuCoopOverallReward>(), "m_Data")?.Count > 0, "the whole server's rewards");
+					GameRun.Call(GameRun.Live<MenuCoopOverallReward>(), "OnBack");
+					run.Expect(hub, "the co-op hub once more");
+					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 0);
+					run.Expect(() => GameRun.Live<PopupEventRule>() != null && GameRun.Field<bool>(GameRun.Live<PopupEventRule>(), "m_IsOpen"), "the event's rules");
+					GameRun.Call(GameRun.Live<PopupEventRule>(), "ShiftPage", 1);
+					Assert.Equal(1, GameRun.Field<int>(GameRun.Live<PopupEventRule>(), "m_CurPage"));
+					GameRun.Call(GameRun.Live<PopupEventRule>(), "Close");
+					run.Expect(() => GameRun.Live<PopupEventRule>() == null, "the rules closed");
 					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 3);
 					run.Expect(() => GameRun.Live<MenuCoopRaid>() != null && GameRun.Field<object>(GameRun.Live<MenuCoopRaid>(), "m_Data") != null, "the raid boss");
 					GameRun.Call(GameRun.Live<MenuCoopRaid>(), "OnClickRetreat");
@@ -361,6 +371,21 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<PopupUnionSelect>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<GachaResultAnimation>() != null, "the tutorial draw");
 					Assert.NotEmpty(Player(run).TutorialGachaSlots);
+				}
+			});
+		}
+
+		[Fact]
+		public void TestBattleScenePlaysTheSavedBattleToItsResult()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = new GameRun(false, GameRun.Registered()))
+				{
+					Host.Launch.Start("TestBattle");
+					run.Expect(() => GameRun.Live<BattleManager>() != null && Mode(GameRun.Live<BattleManager>()).ToString() == "MainLoop", "the saved battle");
+					run.Expect(() => GameRun.Live<PopupAlert>() != null, "the result's answer", 300);
+					Assert.Equal("Win", Mode(GameRun.Live<BattleManager>()).ToString());
 				}
 			});
 		}
