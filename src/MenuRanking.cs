@@ -300,7 +300,7 @@ public partial class MenuRanking : BaseMenu
 						m_Scrollbar.enabled = true;
 						m_ScrollRect.enabled = true;
 						isReqNow = false;
-					});
+					}, false);
 				}
 				else
 				{
@@ -314,6 +314,7 @@ public partial class MenuRanking : BaseMenu
 				}
 				m_Data = rankingData;
 				DispUpdate();
+				ScreenManager.TouchGuardEnabled = false;
 			});
 		}
 		else
@@ -420,7 +421,7 @@ public partial class MenuRanking : BaseMenu
 					end();
 				}
 				isInitEnd = true;
-			});
+			}, false);
 			m_Data = rankingData;
 			DispUpdate();
 		}, null);

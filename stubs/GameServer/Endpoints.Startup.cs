@@ -12,6 +12,10 @@ namespace GameServer
 		/// <summary>The normal login bonus: free stones by day of a 7-day cycle.</summary>
 		private static readonly int[] LoginBonusStones = { 5, 5, 5, 10, 5, 5, 30 };
 
+		/// <summary>The cycle's day that also brings a character's letter (EffectData effectType 1, letterID a mst_chara_id).</summary>
+		private const int LoginBonusLetterDay = 7;
+		private const int LoginBonusLetterChara = 101;
+
 		/// <summary>AppStrings.ItemCategory.Billing: a stone reward.</summary>
 		private const int RewardTypeStone = 1;
 
@@ -146,6 +150,8 @@ namespace GameServer
 					{ "reward_type", RewardTypeStone },
 					{ "reward_type_value", FreeStoneItemId },
 					{ "reward_count", LoginBonusStones[i] },
+					{ "effectType", i + 1 == LoginBonusLetterDay ? 1 : 0 },
+					{ "letterID", i + 1 == LoginBonusLetterDay ? LoginBonusLetterChara : 0 },
 				});
 			}
 			var normal = new Dictionary<string, object>

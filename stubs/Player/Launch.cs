@@ -158,6 +158,7 @@ namespace Host
 			("PopupRecoveryItem.m_ButtonSprites", "Sprite", 2),
 			("PopupSelectPeriod.m_BtnAllTexts", "Text", 1),
 			("PopupSelectPeriod.m_BtnTexts", "Text", 2),
+			("DebugBoot.m_UserText", "DebugCheckFPS", 1),
 		};
 
 		/// <summary>Other components that a serialized field's object (or a prefab of that name) holds: "Class.field" or prefab, classes (engine classes by full name).</summary>

@@ -229,6 +229,14 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<CardSelectBase>() != null && Shown(Grid(GameRun.Live<CardSelectBase>())).Count > 0, "card select");
 					CardSelectBase select = GameRun.Live<CardSelectBase>();
 					Assert.Equal(new uint[] { 101001 }, Shown(Grid(select)));
+					GameRun.Call(select, "OnSelectCard", Tile(Grid(select), 101001));
+					run.Expect(() => GameRun.Live<MenuCardStory>() != null && GameRun.Live<MenuCardStory>().GetComponentsInChildren<MenuCardStoryItem>().Length == 2, "the card's stories");
+					MenuCardStory stories = GameRun.Live<MenuCardStory>();
+					Assert.Equal("魔王の素顔", GameRun.Field<Text>(stories.GetComponentsInChildren<MenuCardStoryItem>()[0], "m_Title").text);
+					Assert.True(GameRun.Field<GameObject>(stories, "m_SkinShipObj").activeSelf);
+					GameRun.Call(stories, "OnBack");
+					run.Expect(() => GameRun.Live<MenuCardStory>() == null && GameRun.Live<CardSelectBase>() != null && Shown(Grid(GameRun.Live<CardSelectBase>())).Count > 0, "card select again");
+					select = GameRun.Live<CardSelectBase>();
 					GameRun.Call(select, "OnLongClickSelectCard", Tile(Grid(select), 101001));
 
 					run.Expect(() => GameRun.Live<CardStatus>() != null && GameRun.Field<CardInfo>(GameRun.Live<CardStatus>(), "m_CardInfo") != null, "card status");

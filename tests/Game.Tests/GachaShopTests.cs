@@ -230,6 +230,38 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void LetterDayOfTheLoginBonusShowsTheCharactersLetterThenHerGiftThenHome()
+		{
+			Fresh.Run(static () =>
+			{
+				using (var run = new GameRun(false, GameRun.Registered()))
+				{
+					User user = run.Server.State.Users.Single();
+					user.TutorialProgress = 999999;
+					user.DialogProgress = Enumerable.Repeat(true, 20).ToList();
+					user.UnionId = 1;
+					user.BeginnerMissionFlag = true;
+					user.LoginBonusCount = 6;
+					run.Server.State.Save();
+					Host.Launch.Start();
+					run.StartTitle();
+					GameRun.Call(GameRun.Live<TitleMenu>(), "OnClickGameStart");
+					RewardLetter letter = Shown<RewardLetter>(run, "letter");
+					CanvasGroup shown = GameRun.Field<CanvasGroup>(letter, "m_CanvasGroup");
+					run.Expect(() => shown.alpha == 1f && !ScreenManager.TouchGuardEnabled, "letter faded in");
+					Assert.Null(GameRun.Live<PopupRewardItem>());
+					GameRun.Call(letter, "OnOK");
+					PopupRewardItem gift = Shown<PopupRewardItem>(run, "the day's gift", "織田信長からの贈り物");
+					Assert.Equal(30, user.FreeStone);
+					GameRun.Call(gift, "Close");
+					run.Expect(() => GameRun.Live<MainMenu>() != null, "home");
+					Assert.Equal(0f, shown.alpha);
+					Assert.Equal(7, user.LoginBonusCount);
+				}
+			});
+		}
+
+		[Fact]
 		public void TooFewStonesOfferTheShopAndTooFewItemsOnlyTellSo()
 		{
 			Fresh.Run(static () =>

@@ -429,5 +429,38 @@ namespace Game.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void RaidRankingLoadsTheNextPageAtTheEndOfTheList()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = Home())
+				{
+					// 100 ahead of the player and 199 behind: rank 101 opens the bracket 101-1000,
+					// whose first page (MenuRanking.APIRANKINGNUM) holds 150 rows.
+					for (int i = 0; i < 299; i++) Other(run, "P" + i, 1).EventRaid(1).Point = i < 100 ? 9000 - i : 5000 - i;
+					Me(run).EventRaid(1).Point = 6000;
+					GameRun.Call(GameRun.Field<MenuBannerList>(GameRun.Live<MainMenu>(), "m_TopBannerList"), "OnBannerTap", 0);
+					run.Expect(() => GameRun.Live<MenuCoopMain>() != null && !ScreenManager.IsFadeout(), "raid event page");
+					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 6);
+					run.Expect(() => GameRun.Live<MenuRankingItem>() != null && !ScreenManager.TouchGuardEnabled, "ranking");
+					MenuRanking ranking = GameRun.Live<MenuRanking>();
+					Func<int> held = () => GameRun.Field<System.Collections.IList>(ranking, "m_UserDataList").Count;
+					Assert.Equal(150, held());
+					// Scrolled to the end, the list hands its row past the last one to the screen,
+					// which asks for the ranks after it under a touch guard until they come.
+					ItemListCreator list = GameRun.Field<ItemListCreator>(ranking, "m_List");
+					GameObject row = list.GetContents()[0];
+					GameRun.Call(list, "SetItemActiveI", 150, row);
+					Assert.True(ScreenManager.TouchGuardEnabled);
+					run.Expect(() => !GameRun.Field<bool>(ranking, "isReqNow"), "the next page");
+					Assert.Equal(200, held());
+					Assert.False(ScreenManager.TouchGuardEnabled);
+					GameRun.Call(list, "SetItemActiveI", 151, row);
+					Assert.Equal("P250", GameRun.Field<Text>(row.GetComponent<MenuRankingItem>(), "m_NameText").text);
+				}
+			});
+		}
 	}
 }

@@ -286,6 +286,50 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void DebugHubClearsSettlementsOpensTheDebugPageAndDeletesTheSavedData()
+		{
+			Fresh.Run(static () =>
+			{
+				using (var run = new GameRun(true, Registered()))
+				{
+					run.Expect(() => Live<Boot>() != null, "boot screen");
+					run.Server.State.Users.Single().Settlements.Add(new Settlement { SettlementId = 1, Status = Settlement.Start });
+					DebugMenu debug = Live<DebugMenu>();
+					Call(debug, "OnClickDebug");
+					Assert.True(Field<MenuButtonGroup>(debug, "m_Menu").gameObject.activeSelf);
+					StringWriter log = Requests(run);
+					Call(debug, "OnClickMenuItem", (int)DebugMenu.DebugMenuItem.DeletePurchase);
+					run.Expect(() => log.ToString().Contains("shop/deleteSettlement user=100001 code=0"), "settlements deleted");
+					Assert.Empty(run.Server.State.Users.Single().Settlements);
+					string printed = Printed(() => Call(debug, "OnClickMenuItem", (int)DebugMenu.DebugMenuItem.WebView));
+					Assert.Contains("page loaded: " + Api.GetWebviewURL("admin/debuglist") + "?p=", printed);
+					Assert.NotNull(Live<UtilWebViewPopup>());
+					Call(debug, "OnClickMenuItem", (int)DebugMenu.DebugMenuItem.WebView);
+					run.Run(0.5f);
+					Assert.Null(Live<UtilWebViewPopup>());
+					Assert.Null(Live<DebugCheckFPS>());
+					Call(debug, "OnClickMenuItem", (int)DebugMenu.DebugMenuItem.TestFPS);
+					run.Run(0.5f);
+					Assert.NotEmpty(Field<Text>(Live<DebugCheckFPS>(), "fpsText02").text);
+
+					Boot boot = Live<Boot>();
+					string backup = GameHelper.GetBackupFile(AppStrings.BackupSaveFileName);
+					Assert.True(File.Exists(backup));
+					foreach (string name in new[] { AppStrings.TokenSaveFileName, AppStrings.DataConnectSaveFileName, AppStrings.ServerSaveFileName }) File.WriteAllText(GameHelper.GetDocumentsFile(name), "saved");
+					Call(boot, "OnUserDataDelete");
+					Assert.Empty(Directory.GetFiles(GameHelper.GetDocumentsPath()));
+					Assert.True(File.Exists(backup));
+					Call(boot, "OnBackUpDataDelete");
+					Assert.False(File.Exists(backup));
+					Call(boot, "OnUserResourceDelete");
+					run.Expect(() => Live<PopupCommonConfirmMessage>() != null, "resources deleted");
+					Assert.StartsWith("DLファイルを削除しました。", Field<Text>(Live<PopupCommonConfirmMessage>(), "m_MessageLbl1").text);
+					Assert.False(File.Exists(GameHelper.GetCachePath() + "master/card/mst_card.json"));
+				}
+			});
+		}
+
+		[Fact]
 		public void ContactOpensTheFaqWithThePlayersIds()
 		{
 			Fresh.Run(static () =>

@@ -131,6 +131,7 @@ namespace Game.Tests
 					ArmyPageItem page = GameRun.Live<ArmyPageItem>();
 
 					select.ShiftPage(1);
+					select.ShiftPage(1);
 					run.Expect(() => !pages.IsMoving && !page.isScrollEffecting, "the page moved");
 					Assert.Equal(1, pages.CurrentPage);
 					Assert.Equal(2u, page.chapterGroup.mainStory.MenuStoryId);
