@@ -219,6 +219,11 @@ namespace GameServer
 			if (user.TutorialGachaSlots.Count == 0)
 			{
 				uint unionId = call.UInt("mstUnionID");
+				// The tutorial's draw is from the army the player chose to serve.
+				if (unionId != 0)
+				{
+					user.UnionId = unionId;
+				}
 				List<GachaSetup.Slot> pool = GachaSetup.CardPool(call.Files, null, unionId);
 				if (pool.Count == 0)
 				{

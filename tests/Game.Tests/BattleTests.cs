@@ -371,6 +371,7 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<PopupUnionSelect>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<GachaResultAnimation>() != null, "the tutorial draw");
 					Assert.NotEmpty(Player(run).TutorialGachaSlots);
+					Assert.Equal(2u, Player(run).UnionId);
 				}
 			});
 		}
