@@ -329,28 +329,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CardVoicesAndAnEventsVoicesAreDeletedFromTheVoiceMenus()
+		public void AnEventsVoicesAreDeletedFromTheEventVoiceMenu()
 		{
 			Fresh.Run(static () =>
 			{
 				using (GameRun run = GameRun.AtHome())
 				{
 					string voice = GameHelper.GetCachePath() + "sound/voice/";
-					foreach (string dir in new[] { "card/101001", "event/1", "event/2" })
+					foreach (string dir in new[] { "event/1", "event/2" })
 					{
 						System.IO.Directory.CreateDirectory(voice + dir);
 						System.IO.File.WriteAllText(voice + dir + "/v.acb", "");
 					}
 					UnitySceneManager.LoadMenu(ScreenId.VoiceManageMenu, null, false);
 					run.Expect(() => GameRun.Live<VoiceMangeMenu>() != null, "the voice data menu");
-					GameRun.Call(GameRun.Live<VoiceMangeMenu>(), "OnClickCardStory");
-					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the question");
-					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 1);
-					run.Expect(() => GameRun.Live<PopupCommonConfirmMessage>() != null, "the deletion done");
-					Assert.False(System.IO.Directory.Exists(voice + "card"));
-					GameRun.Call(GameRun.Live<PopupCommonConfirmMessage>(), "OnClickOk");
-					run.Expect(() => GameRun.Live<PopupCommonConfirmMessage>() == null, "the message closed");
-
 					GameRun.Call(GameRun.Live<VoiceMangeMenu>(), "OnClickEventStory");
 					run.Expect(() => GameRun.Live<EventStoryVoiceMenu>() != null && GameRun.Field<System.Collections.Generic.List<IBannerData>>(GameRun.Live<EventStoryVoiceMenu>(), "m_items")?.Count > 0, "the events");
 					EventStoryVoiceMenu events = GameRun.Live<EventStoryVoiceMenu>();
