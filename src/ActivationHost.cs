@@ -4,11 +4,6 @@ using System.Runtime.CompilerServices;
 public partial class ActivationHost
 {
 	/// <summary>
-	/// Many public members below alias the same few fields. For example, SetCoins,
-	/// SetCoinsFromServer, ApplyCoins, SetCoinBalance and the Coins property all write coins, so
-	/// none of them keeps a separate server or local value.
-	/// </summary>
-	/// <summary>
 	/// The deck, area and stage the battle test starts with.
 	/// </summary>
 	public uint DeckNo { get; set; }
@@ -17,6 +12,11 @@ public partial class ActivationHost
 
 	public uint StageNo { get; set; }
 
+	/// <summary>
+	/// Many public members below alias the same few fields. For example, SetCoins,
+	/// SetCoinsFromServer, ApplyCoins, SetCoinBalance and the Coins property all write coins, so
+	/// none of them keeps a separate server or local value.
+	/// </summary>
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private string sourcePath;
 

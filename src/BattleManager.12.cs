@@ -199,46 +199,15 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			this.StateIndex = -1;
 		}
 
-		/// <summary>
-		/// Fades the enemy UI out and yields one frame at a time until the fade callback runs.
-		/// </summary>
 		public bool MoveNext()
 		{
-			int currentState = this.StateIndex;
+			// Nothing starts this routine (FadeOutEnemyUI is the live one); it ends at once.
 			this.StateIndex = -1;
-			switch (currentState)
-			{
-			case 0:
-				this.Owner.m_BattleUIMgr.InitMove();
-				this.fadeContext = new BattleManager.FadeOutCoroutine.FadeOutEnemyContext();
-				this.fadeContext.isContinue = true;
-				this.Owner.m_BattleUIMgr.FadeOutEnemy(new Action(this.fadeContext.EndFade), this.Owner.m_IsSkip);
-				break;
-			case 1:
-				if (!this.fadeContext.isContinue)
-				{
-					return false;
-				}
-				break;
-			default:
-				return false;
-			}
-			this.CurrentValue = null;
-			if (!this.IsDisposing)
-			{
-				this.StateIndex = 1;
-			}
-			return true;
+			return false;
 		}
 
 		private sealed class FadeOutEnemyContext
 		{
-			internal bool isContinue;
-
-			internal void EndFade()
-			{
-				this.isContinue = false;
-			}
 		}
 	}
 }

@@ -359,7 +359,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             // The parameter is added after resources are released. If this Add throws, the manager
             // is left released and no scene change is requested.
             SceneParameters.Add("bv_", Argument);
-                        UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, false);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneParameters, false);
         }
 
         internal void LoadDownloadScreen()

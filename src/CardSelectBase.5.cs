@@ -24,8 +24,8 @@ public partial class CardSelectBase : CharaSelectBase {
 
 	/// <summary>
 	/// Each method forwards the shared Parameters dictionary unchanged to one UnitySceneManager
-	/// entry point with a fixed ScreenId. Methods differ only in which entry point they call, which
-	/// screen they target and the final bool. Parameters is read at call time, so assign it before
+	/// entry point with a fixed ScreenId. Methods differ only in which screen they target and the
+	/// final bool. Parameters is read at call time, so assign it before
 	/// the method runs. Several targets are raw numbers cast to ScreenId, including negative ones.
 	/// Those values compile whether or not the enum defines them, so renumbering the enum does not
 	/// update them.
@@ -154,8 +154,8 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void LoadScreen18Instant() {
-			// LoadMenu here takes the same raw value that OpenScreen81Animated passes to
-			// LHMNAEBGLCM. ShowScreen7Instant passes it to MCOMMFPHPIF.
+			// LoadMenu here takes the same raw value that OpenScreen81Animated passes
+			// with true. ShowScreen7Instant passes it with false too.
 			UnitySceneManager.LoadMenu((ScreenId)(-66), Parameters, false);
 		}
 
@@ -304,7 +304,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void OpenScreen56Instant() {
-			// Same raw value as ShowScreen4Animated, but sent through LHMNAEBGLCM with false.
+			// Same raw value as ShowScreen4Animated, but sent with false.
 			UnitySceneManager.LoadMenu((ScreenId)65, Parameters, false);
 		}
 
@@ -517,7 +517,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		}
 
 		internal void ReplaceScreen110Instant() {
-			// Same raw value as ShowScreen53Instant, but sent through KPGHPNKCIJH.
+			// Same raw value and flag as ShowScreen53Instant.
 			UnitySceneManager.LoadMenu((ScreenId)100, Parameters, false);
 		}
 

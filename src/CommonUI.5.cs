@@ -882,14 +882,6 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 				ui.m_ButtonGroup.GetContent((int)Buttons[i]).gameObject.SetActive(Visible);
 			}
 		}
-
-		internal void ApplyButtonVisibility8(CommonUI ui)
-		{
-			for (int i = 0; i < Buttons.Length; i++)
-			{
-				ui.m_ButtonGroup.GetContent((int)Buttons[i]).gameObject.SetActive(Visible);
-			}
-		}
 	}
 
 	/// <summary>
@@ -975,11 +967,6 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 		internal int Quartz1Value;
 
 		internal void RefreshMagicQuartz1Text1(CommonUI ui)
-		{
-			ui.m_MagicQuartz1Lbl.text = GameHelper.FormatWithThousands(Quartz1Value);
-		}
-
-		internal void RefreshMagicQuartz1Text4(CommonUI ui)
 		{
 			ui.m_MagicQuartz1Lbl.text = GameHelper.FormatWithThousands(Quartz1Value);
 		}

@@ -217,8 +217,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 	}
 
 	/// <summary>
-	/// Takes the buttons as params. SetButtonsEnabled takes an explicit array and runs a different
-	/// apply callback.
+	/// Takes the buttons as params; SetButtonsEnabled takes an explicit array.
 	/// </summary>
 	public static void SetButtonEnable( bool visible, params ButtonKind[] buttons ) {
 		var context = new ButtonEnableContext();
@@ -273,13 +272,13 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 	}
 
 	/// <summary>
-	/// Fills a MagicQuartz1Context just like SetMagicQuartz1, but runs a different callback on it.
+	/// Fills a MagicQuartz1Context just like SetMagicQuartz1.
 	/// </summary>
 	public static void SetOwnedNum( int value ) {
 		var context = new MagicQuartz1Context();
 		context.Quartz1Value = value;
 
-		Access( context.RefreshMagicQuartz1Text4 );
+		Access( context.RefreshMagicQuartz1Text1 );
 	}
 
 	/// <summary>
@@ -718,7 +717,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 		context.Buttons = buttons;
 		context.Visible = visible;
 
-		Access( context.ApplyButtonVisibility8 );
+		Access( context.ApplyButtonVisibility14 );
 	}
 
 	void RefreshBpAndSp() {

@@ -16,7 +16,7 @@ public partial class EventAnnounce : BaseMenu
 			int l_Index = i;
 			CardData3 l_Data = m_DataAnnounce.MainCards[i];
 
-			yield return StartCoroutine(SpriteLoader.LoadCardSprite(l_Data.CardId,
+			yield return StartCoroutine(SpriteLoader.LoadCardImage(l_Data.CardId,
 				(l_Id, l_Handle, l_Sprite) =>
 				{
 					if(l_Sprite != null)
@@ -28,7 +28,7 @@ public partial class EventAnnounce : BaseMenu
 			CardData l_Card = MasterDataTable<CardData>.GetRecord(l_Data.CardId.ToString());
 			if(l_Card != null)
 			{
-				yield return StartCoroutine(SpriteLoader.LoadCharaSprite(l_Card.CharaId,
+				yield return StartCoroutine(SpriteLoader.LoadCharaImage(l_Card.CharaId,
 					(l_Id, l_Handle, l_Sprite) =>
 					{
 						// The character image replaces the card image at the same slot, but only

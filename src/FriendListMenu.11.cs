@@ -68,7 +68,7 @@ public partial class FriendListMenu : BaseMenu
             binder.menu = Owner;
             item.SetActive(true);
             binder.listItem = item.GetComponent<FriendListItem>();
-            binder.listItem.Init(Owner.followEntries[index], Owner.tabSprites[index], index, Owner.OnFriendSelected);
+            binder.listItem.Init(Owner.followEntries[index], Owner.tabSprites[index], index, Owner.NavigateToUserPage);
             // A null portrait means the icon has not loaded yet, so the row subscribes to
             // InitCallbacks and updates its thumbnail when the icons arrive.
             if (Owner.tabSprites[index] == null)
@@ -89,7 +89,7 @@ public partial class FriendListMenu : BaseMenu
             binder.menu = Owner;
             item.SetActive(true);
             binder.listItem = item.GetComponent<FriendListItem>();
-            binder.listItem.Init(Owner.followerEntries[index], Owner.alternateTabSprites[index], index, Owner.OnFriendSelected);
+            binder.listItem.Init(Owner.followerEntries[index], Owner.alternateTabSprites[index], index, Owner.NavigateToUserPage);
             if (Owner.alternateTabSprites[index] == null)
             {
                 Owner.LoadCompleted += binder.RegisterThumbnailUpdate;

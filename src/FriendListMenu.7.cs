@@ -55,7 +55,7 @@ public partial class FriendListMenu : BaseMenu
 		{
 			// Yielding on the nested coroutine waits for each load before i advances, so a
 			// callback run inside that load writes to the slot for the current entry.
-			yield return StartCoroutine(SpriteLoader.LoadCardThum(entries[i].GetMstCardIdCopy(), (ulong id, AssetHandle handle, Sprite sprite) =>
+			yield return StartCoroutine(SpriteLoader.LoadSprite(entries[i].GetMstCardIdCopy(), (ulong id, AssetHandle handle, Sprite sprite) =>
 			{
 				if (sprite != null)
 				{
@@ -77,7 +77,7 @@ public partial class FriendListMenu : BaseMenu
 	{
 		for (int i = 0; i < entries.Count; i++)
 		{
-			yield return StartCoroutine(SpriteLoader.LoadCardThum(entries[i].GetMstCardIdValue(), (ulong id, AssetHandle handle, Sprite sprite) =>
+			yield return StartCoroutine(SpriteLoader.LoadSprite(entries[i].GetMstCardIdValue(), (ulong id, AssetHandle handle, Sprite sprite) =>
 			{
 				if (sprite != null)
 				{
@@ -96,7 +96,7 @@ public partial class FriendListMenu : BaseMenu
 	{
 		for (int i = 0; i < entries.Count; i++)
 		{
-			yield return StartCoroutine(SpriteLoader.LoadCardThum(entries[i].GetMstCardIdCopy(), (ulong id, AssetHandle handle, Sprite sprite) =>
+			yield return StartCoroutine(SpriteLoader.LoadSprite(entries[i].GetMstCardIdCopy(), (ulong id, AssetHandle handle, Sprite sprite) =>
 			{
 				if (sprite != null)
 				{

@@ -859,12 +859,6 @@ public partial class FriendListMenu : BaseMenu
 	// プロフィール
 	//---------------------------------------
 
-	// 行タップ：そのユーザーのプロフィールへ
-	private void OnFriendSelected(uint userId)
-	{
-		NavigateToUserPage(userId);
-	}
-
 	private void NavigateToUserPage(uint userId)
 	{
 		SceneLoader loader = new SceneLoader();

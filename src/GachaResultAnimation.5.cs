@@ -128,8 +128,8 @@ public partial class GachaResultAnimation : BaseMenu {
                 this.Enumerator.Owner.canSkip = true;
                 SoundManager.PauseBgm(true);
                 SoundManager.PlayJingle(0u);
-                // This variant stores the result routine rather than the play routine. It still
-                // goes by the same card rarity.
+                // This variant stores the play routine as well. It still goes by the same card
+                // rarity.
                 this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(170u, true);
             }
@@ -139,7 +139,7 @@ public partial class GachaResultAnimation : BaseMenu {
                 this.Enumerator.Owner.canSkip = true;
                 SoundManager.StopMainBgm(false);
                 SoundManager.PlayJingle(0u);
-                // This variant also stores the result routine, with the touch guard off and
+                // This variant also stores the play routine, with the touch guard off and
                 // skipping allowed.
                 this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(135u, true);
@@ -159,7 +159,7 @@ public partial class GachaResultAnimation : BaseMenu {
                 this.Enumerator.Owner.canSkip = false;
                 SoundManager.StopMainBgm(true);
                 SoundManager.PlayJingle(1u);
-                // The phase is PLAYING but the stored routine is the result routine, so phase and
+                // The phase is PLAYING and the stored routine is the play routine; phase and
                 // routine kind are set independently.
                 this.Enumerator.Owner.playCoroutine = this.Enumerator.Owner.CreatePlayRoutine(this.Busho.CardRare);
                 SoundManager.PlaySE(4294967143u, false);

@@ -53,7 +53,7 @@ public static class TextCatalog
 	{
 		// Empty text stores nothing, leaving the category unloaded so a later EnsureLoaded retries
 		// it.
-		if (string.IsNullOrEmpty(text))
+		if (text == string.Empty)
 		{
 			return false;
 		}

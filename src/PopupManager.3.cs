@@ -35,17 +35,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         Action actNo = null,
         int yesButtonType = 1)
     {
-        var context = new CommonConfirmContext();
-        context.Title = title;
-        context.Body = message;
-        context.SubText = selectCancelText;
-        context.ButtonMode = cancelButtonType;
-        context.OnConfirm = actYes;
-        context.OnCancel = actNo;
-        context.DisplayMode = yesButtonType;
-        context.Message = null;
-        Access(context.QueuePopupVariant35);
-        return context.Message;
+        return ShowPopupCommonConfirmMessage2(title, message, selectCancelText, cancelButtonType, actYes, actNo, yesButtonType);
     }
 
     /// <summary>
@@ -57,14 +47,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         Action actYes = null,
         bool actionWithNothingTransition = true)
     {
-        var context = new ConfirmContext();
-        context.Text = title;
-        context.Body = message;
-        context.OnConfirm = actYes;
-        context.RaycastEnabled = actionWithNothingTransition;
-        context.Message = null;
-        Access(context.QueueRaycastPopup07);
-        return context.Message;
+        return ShowPopupConfirmMessageFlag(title, message, actYes, actionWithNothingTransition);
     }
 
     public static PopupCommonConfirmMessage ShowSimpleConfirm(
@@ -100,17 +83,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         Action actNo = null,
         int yesButtonType = 1)
     {
-        var context = new CommonConfirmContext();
-        context.Title = title;
-        context.Body = message;
-        context.SubText = select1;
-        context.ButtonMode = cancelButtonType;
-        context.OnConfirm = actYes;
-        context.OnCancel = actNo;
-        context.DisplayMode = yesButtonType;
-        context.Message = null;
-        Access(context.QueuePopupVariant35);
-        return context.Message;
+        return ShowPopupCommonConfirmMessage2(title, message, select1, cancelButtonType, actYes, actNo, yesButtonType);
     }
 
     public static PopupCommonConfirmMessage ShowCommonConfirmFull(
@@ -173,13 +146,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// </summary>
 	public static PopupCheckList ShowPopupCheckRare(string title ,string checkText, Action<bool> act)
     {
-        var context = new CheckListClosure();
-        context.ContentKey = title;
-        context.ButtonText = checkText;
-        context.OnAnswered = act;
-        context.CheckList = null;
-        Access(context.ShowSellCheckMenu);
-        return context.CheckList;
+        return ShowPopupCheckList(title, checkText, act);
     }
 
     public static PopupCheckList ShowCheckListSelect(string title, string checkText, Action<bool> act)
@@ -201,12 +168,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     public static PopupAreaDetail ShowAreaDetail2(MissionData data)
     {
-        var context = new AreaDetailContext();
-        context.Args = data;
-        context.CreatedPopup = null;
-        context.OnComplete = null;
-        Access(context.ShowAreaDetail);
-        return context.CreatedPopup;
+        return ShowPopupAreaDetail(data);
     }
 
     /// <summary>
@@ -214,14 +176,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     public static PopupSkinShipReleaseStoryList ShowReleaseStoryList(string title, string message, Action actYes, Action actCancel)
     {
-        var context = new ReleaseStoryContext();
-        context.Message2 = title;
-        context.Message = message;
-        context.OnConfirm = actYes;
-        context.OnCancel = actCancel;
-        context.Popup = null;
-        Access(context.ShowShipReleaseStoryPopup);
-        return context.Popup;
+        return ShowPopupSkinShipReleaseStoryList(title, message, actYes, actCancel);
     }
     
     /// <summary>
@@ -260,16 +215,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="message">Message.</param>
     public static PopupDataConfirm ShowDataConfirm(string title, string message, int select0, int select1, Action bodAct, Action gachaInfoAct)
     {
-        var context = new ConfirmPopupOpener();
-        context.FirstText = title;
-        context.Message = message;
-        context.FirstValue = select0;
-        context.Flags = select1;
-        context.OnConfirm = bodAct;
-        context.OnCancel = gachaInfoAct;
-        context.ConfirmPopup = null;
-        Access(context.ShowDataConfirm);
-        return context.ConfirmPopup;
+        return ShowPopupData(title, message, select0, select1, bodAct, gachaInfoAct);
     }
 
     /// <summary>
@@ -413,13 +359,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="onCancel">On cancel.</param>
     public static PopupShopAgeCheck ShowPopupShopAgeCheck(string title, Action<int> onAccept, Action onCancel = null)
     {
-        var context = new AgeCheckContext();
-        context.ContentKey = title;
-        context.OnSelected = onAccept;
-        context.OnClosed = onCancel;
-        context.AgeCheck = null;
-        Access(context.OpenAgeCheck);
-        return context.AgeCheck;
+        return ShowPopupShopAgeCheck2(title, onAccept, onCancel);
     }
 
     /// <summary>
@@ -433,15 +373,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <param name="confirmCloseAction">Confirm close action.</param>
     public static PopupShopStoneBreakDown ShowPopupShopStoneBreakDown(string title, int prevLimit, int addCount, int nextLimit, Action confirmCloseAction = null)
     {
-        var context = new PopupShopStoneBreakDownRequest();
-        context.message = title;
-        context.firstValue = prevLimit;
-        context.secondValue = addCount;
-        context.thirdValue = nextLimit;
-        context.onClose = confirmCloseAction;
-        context.popup = null;
-        Access(context.ShowPopupShopStoneBreakDown3);
-        return context.popup;
+        return ShowPopupStoneBreakDown(title, prevLimit, addCount, nextLimit, confirmCloseAction);
     }
 
     public static PopupShopStoneBreakDown ShowStoneBreakDown(string title, int prevLimit, int addCount, int nextLimit, Action confirmCloseAction = null)
@@ -626,14 +558,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     // 着任選択ポップ用
     public static PopupSelectPeriod ShowSelectPeriod(string title, List<MenuDataRecord> data, Action act, bool[] AvailableOffice)
     {
-        var context = new SelectPeriodContext();
-        context.Title = title;
-        context.Items = data;
-        context.OnComplete = act;
-        context.Flags = AvailableOffice;
-        context.SelectPeriodPopup = null;
-        Access(context.ShowSelectPeriodSelect);
-        return context.SelectPeriodPopup;
+        return ShowPopupSelectPeriod(title, data, act, AvailableOffice);
     }
 
     // 同時着任ポップ
@@ -669,24 +594,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule ShowPopupEventRule(
         List<string> szInfoList)
     {
-        var context = new EventRuleContext();
-        context.Items = szInfoList;
-        context.Popup = null;
-        Access(context.OpenEventRule);
-        return context.Popup;
+        return ShowEventRuleList(szInfoList);
     }
     
     // ガチャポップアップだよ～
     public static PopupGachaDisChargeDetail ShowPopupGachaDisChargeDetail(string title, uint tableId, string boustTitle, string boustUrl)
     {
-        var context = new GachaDetailContext();
-        context.CaptionText = title;
-        context.ItemId = tableId;
-        context.ImagePath = boustTitle;
-        context.Label = boustUrl;
-        context.GachaDetailPopup = null;
-        Access(context.ShowSelfDetail);
-        return context.GachaDetailPopup;
+        return ShowPopupGachaDisChargeDetail3(title, tableId, boustTitle, boustUrl);
     }
 
     /// <summary>
@@ -728,15 +642,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// </summary>
     public static PopupShopList ShowShopList(string title, List<ShopProductRecord> haveUseItemDatas, Action<uint, int, string> act, List<ConfigRecord2> limitDatas, Action confirmCloseAction = null)
     {
-        var context = new PopupShopListRequest();
-        context.ContentKey = title;
-        context.Items = haveUseItemDatas;
-        context.OnConfirmed = act;
-        context.Choices = limitDatas;
-        context.OnClosed = confirmCloseAction;
-        context.ShopList = null;
-        Access(context.ShowPopupShopList2);
-        return context.ShopList;
+        return ShowPopupShopList(title, haveUseItemDatas, act, limitDatas, confirmCloseAction);
     }
 
     /// <summary>
@@ -745,10 +651,6 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// <returns>The popup game option.</returns>
     public static PopupGameOption ShowGameOption(Action onAccept)
     {
-        var context = new GameOptionClosure();
-        context.OnDone = onAccept;
-        context.CreatedPopup = null;
-        Access(context.ShowGameOption);
-        return context.CreatedPopup;
+        return ShowPopupGameOption(onAccept);
     }
 }

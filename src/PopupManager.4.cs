@@ -46,36 +46,15 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirmSimple(string title, string message, Action onConfirm = null, bool raycastEnabled = true)
 	{
-		var context = new ConfirmContext();
-		context.Text = title;
-		context.Body = message;
-		context.OnConfirm = onConfirm;
-		context.RaycastEnabled = raycastEnabled;
-		context.Message = null;
-		Access(context.QueueRaycastPopup07);
-		return context.Message;
+		return ShowPopupConfirmMessageFlag(title, message, onConfirm, raycastEnabled);
 	}
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirm(string title, string message, Action onConfirm = null, bool raycastEnabled = true)
 	{
-		var context = new ConfirmContext();
-		context.Text = title;
-		context.Body = message;
-		context.OnConfirm = onConfirm;
-		context.RaycastEnabled = raycastEnabled;
-		context.Message = null;
-		Access(context.QueueRaycastPopup07);
-		return context.Message;
+		return ShowPopupConfirmMessageFlag(title, message, onConfirm, raycastEnabled);
 	}
 	public static PopupMultiSelect ShowPopupMultiSelectSimple(string title, string message, Action<bool, Action> choiceCallback)
 	{
-		var context = new MultiSelectContext();
-		context.ChoiceCallback = choiceCallback;
-		context.Title = title;
-		context.Message = message;
-		context.Popup = null;
-		context.ResultCallback = context.RelaySecondChoice1;
-		Access(context.CreateMultiSelectPopup);
-		return context.Popup;
+		return ShowTwoSelect(title, message, choiceCallback);
 	}
 	public static PopupMultiSelect ShowPopupMultiSelectWithChoices(string title, string message, Action<bool, Action> toggleHandler, string firstOption, string secondOption)
 	{
@@ -143,12 +122,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupNameList ShowPopupAddAlbum(string message, Action<bool> onResult)
 	{
-		var context = new NameListContext();
-		context.Message = message;
-		context.OnResult = onResult;
-		context.NameList = null;
-		Access(context.ShowAddAlbumNameList);
-		return context.NameList;
+		return OpenNameListPopup(message, onResult);
 	}
 	public static PopupOptionHelp ShowPopupOptionHelp()
 	{
@@ -159,58 +133,31 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupOptionHelp OpenPopupOptionHelp()
 	{
-		var context = new HelpPopupBuilder();
-		context.CreatedPopup = null;
-		Access(context.ShowOptionHelp);
-		return context.CreatedPopup;
+		return ShowPopupOptionHelp();
 	}
 	public static PopupOptionMain ShowPopupOptionMain(Action onConfirm)
 	{
-		var context = new OptionMainClosure();
-		context.onConfirm = onConfirm;
-		context.popup = null;
-		Access(context.ShowMainOption);
-		return context.popup;
+		return ShowPopupOption(onConfirm);
 	}
 	public static PopupOptionSns ShowPopupOptionSns(Action callback)
 	{
-		var context = new OptionSnsContext();
-		context.Callback = callback;
-		context.Popup = null;
-		Access(context.AddSelfNamedOption);
-		return context.Popup;
+		return OpenOptionSnsPopup(callback);
 	}
 	public static PopupOptionSnsRecieved ShowPopupOptionSnsReceived()
 	{
-		var context = new OptionSnsReceivedContext();
-		context.Popup = null;
-		Access(context.ShowSelfNamedRecieved);
-		return context.Popup;
+		return ShowPopupOptionSnsRecieved();
 	}
 	public static PopupOptionSnsRecieved ShowPopupOptionSnsReceivedDetail()
 	{
-		var context = new OptionSnsReceivedContext();
-		context.Popup = null;
-		Access(context.ShowSelfNamedRecieved);
-		return context.Popup;
+		return ShowPopupOptionSnsRecieved();
 	}
 	public static PopupTermsOfService ShowPopupTermsOfService(Action onClose)
 	{
-		var context = new TermsContext();
-		context.OnClose = onClose;
-		context.TermsPopup = null;
-		Access(context.ShowTermsOfServicePopup);
-		return context.TermsPopup;
+		return ShowTermsOfService(onClose);
 	}
 	public static PopupBattleMenu ShowPopupBattleMenu2(BattleManager.BattleType context, Action onSuccess, Action onFailure)
 	{
-		var closure = new BattleMenuClosure();
-		closure.Context = context;
-		closure.OnSuccess = onSuccess;
-		closure.OnFailure = onFailure;
-		closure.BattleMenuPopup = null;
-		Access(closure.ShowBattleMenu);
-		return closure.BattleMenuPopup;
+		return ShowPopupBattleMenu(context, onSuccess, onFailure);
 	}
 	public static PopupBattleContinue ShowPopupBattleContinue(Action onConfirm, Action onCancel, Action onClose)
 	{
@@ -224,12 +171,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupBattleMissionDic ShowPopupBattleMissionDic(string text, MissionData filter)
 	{
-		var context = new BattleMissionClosure();
-		context.Text = text;
-		context.Filter = filter;
-		context.Popup = null;
-		Access(context.BattleMissionPopup);
-		return context.Popup;
+		return ShowPopupMissionDic(text, filter);
 	}
 	public static PopupFriendListSort ShowFriendListSortPopup(string label, int index, Action<int> onSelect)
 	{
@@ -247,15 +189,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupFriendSearchResult ShowPopupFriendSearchResult(string text, UserProfileResponse searchFilter, Sprite icon, Action<uint, string> onSelect, Action onClose = null)
 	{
-		var context = new FriendSearchContext();
-		context.text = text;
-		context.searchFilter = searchFilter;
-		context.icon = icon;
-		context.onSelect = onSelect;
-		context.onClose = onClose;
-		context.popup = null;
-		Access(context.ShowSearchResultPopup);
-		return context.popup;
+		return ShowFriendSearchResult(text, searchFilter, icon, onSelect, onClose);
 	}
 	public static PopupNews ShowPopupNews(Action closeCallback = null)
 	{
@@ -267,22 +201,11 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupNews ShowPopupNewsLegacy(Action closeCallback = null)
 	{
-		var context = new NewsContext();
-		context.CloseCallback = closeCallback;
-		context.NewsPopup = null;
-		Access(context.ShowNewsPopup);
-		return context.NewsPopup;
+		return ShowPopupNews(closeCallback);
 	}
 	public static PopupGachaDisChargeDetail ShowPopupGachaDisChargeDetail2(string captionText, uint itemId, string imagePath, string label)
 	{
-		var context = new GachaDetailContext();
-		context.CaptionText = captionText;
-		context.ItemId = itemId;
-		context.ImagePath = imagePath;
-		context.Label = label;
-		context.GachaDetailPopup = null;
-		Access(context.ShowSelfDetail);
-		return context.GachaDetailPopup;
+		return ShowPopupGachaDisChargeDetail3(captionText, itemId, imagePath, label);
 	}
 	public static PopupGachaDisChargeList ShowPopupGachaDisChargeList(string message, ResponseBinder listData)
 	{
@@ -295,44 +218,22 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupSkinShipParamUpResult ShowPopupSkinShipParamUp(string title, string message, Action onClose = null)
 	{
-		var context = new ParamUpContext();
-		context.title = title;
-		context.message = message;
-		context.onClose = onClose;
-		context.paramUpPopup = null;
-		Access(context.ShowParamUpByTypeName);
-		return context.paramUpPopup;
+		return ShowSkinShipParamUpResult(title, message, onClose);
 	}
 	public static PopupSkinShipParamUpResult ShowPopupSkinShipParamUpConfirm(string title, string message, Action onClose = null)
 	{
-		var context = new ParamUpContext();
-		context.title = title;
-		context.message = message;
-		context.onClose = onClose;
-		context.paramUpPopup = null;
-		Access(context.ShowParamUpByTypeName);
-		return context.paramUpPopup;
+		return ShowSkinShipParamUpResult(title, message, onClose);
 	}
 	public static PopupRecovery ShowPopupRecovery(AppStrings.CurrencyKind context, Action<int> onClosed)
 	{
-		var closure = new PopupBuilderPrimary();
-		closure.Context = context;
-		closure.OnClosed = onClosed;
-		closure.Popup = null;
-		Access(closure.ShowRecoveryPopup26);
-		return closure.Popup;
+		return OpenRecoveryPopup(context, onClosed);
 	}
 	/// <summary>
 	/// Same front-root setup and arguments as ShowPopupRecovery.
 	/// </summary>
 	public static PopupRecovery ShowPopupLackStamina(AppStrings.CurrencyKind context, Action<int> onClosed = null)
 	{
-		var closure = new PopupBuilderSecondary();
-		closure.Context = context;
-		closure.OnClosed = onClosed;
-		closure.Popup = null;
-		Access(closure.ShowSecondaryPopup13);
-		return closure.Popup;
+		return ShowPopupRecoveryItem(context, onClosed);
 	}
 	public static PopupLackCube ShowPopupLackCube(string message, int number)
 	{
@@ -349,12 +250,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupCorrelationRead ShowPopupCorreiationRead(CorrelationDialog options, Action onComplete)
 	{
-		var context = new CorrelationReadContext();
-		context.Options = options;
-		context.OnComplete = onComplete;
-		context.Read = null;
-		Access(context.OpenCorrelationRead);
-		return context.Read;
+		return OpenCorrelationReadPopupLate(options, onComplete);
 	}
 	public static PopupCorrelationRead OpenCorrelationReadWithCallback(CorrelationDialog options, Action onComplete)
 	{
@@ -366,12 +262,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupAreaDetail ShowPopupAreaDetail2(MissionData args)
 	{
-		var context = new AreaDetailContext();
-		context.Args = args;
-		context.CreatedPopup = null;
-		context.OnComplete = null;
-		Access(context.ShowAreaDetail);
-		return context.CreatedPopup;
+		return ShowPopupAreaDetail(args);
 	}
 	public static PopupAutoUnitEdit ShowPopupAutoUnitEdit(Action<List<UnitCard>> onComplete)
 	{
@@ -383,25 +274,11 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupShopAgeCheck ShowPopupShopAgeCheck3(string contentKey, Action<int> onSelected, Action onClosed = null)
 	{
-		var context = new AgeCheckContext();
-		context.ContentKey = contentKey;
-		context.OnSelected = onSelected;
-		context.OnClosed = onClosed;
-		context.AgeCheck = null;
-		Access(context.OpenAgeCheck);
-		return context.AgeCheck;
+		return ShowPopupShopAgeCheck2(contentKey, onSelected, onClosed);
 	}
 	public static PopupShopStoneBreakDown ShowPopupShopStoneBreakDown2(string message, int firstValue, int secondValue, int thirdValue, Action onClose = null)
 	{
-		var context = new PopupShopStoneBreakDownRequest();
-		context.message = message;
-		context.firstValue = firstValue;
-		context.secondValue = secondValue;
-		context.thirdValue = thirdValue;
-		context.onClose = onClose;
-		context.popup = null;
-		Access(context.ShowPopupShopStoneBreakDown3);
-		return context.popup;
+		return ShowPopupStoneBreakDown(message, firstValue, secondValue, thirdValue, onClose);
 	}
 	public static PopupRewardItem ShowPopupRewardItem(string itemName, string itemDescription, RewardPresentData rewardItemData)
 	{
@@ -415,57 +292,23 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupADVReward ShowPopupADVRewardReceive(string title, string message, List<RewardPresentData> items, Action onClose)
 	{
-		var context = new AdvRewardContext();
-		context.Title = title;
-		context.Message = message;
-		context.Items = items;
-		context.OnClose = onClose;
-		context.Popup = null;
-		Access(context.ShowAdvRewardPopup);
-		return context.Popup;
+		return ShowPopupADVReward(title, message, items, onClose);
 	}
 	public static PopupADVReward ShowPopupADVRewardList(string title, string message, List<RewardPresentData> items, Action onClose)
 	{
-		var context = new AdvRewardContext();
-		context.Title = title;
-		context.Message = message;
-		context.Items = items;
-		context.OnClose = onClose;
-		context.Popup = null;
-		Access(context.ShowAdvRewardPopup);
-		return context.Popup;
+		return ShowPopupADVReward(title, message, items, onClose);
 	}
 	public static PopupUnionSelect ShowPopupUnionSelect2(string title, string body, Action onSelected)
 	{
-		var context = new UnionSelectContext();
-		context.Title = title;
-		context.Body = body;
-		context.OnSelected = onSelected;
-		context.Popup = null;
-		Access(context.OpenUnionSelect);
-		return context.Popup;
+		return ShowUnionSelect(title, body, onSelected);
 	}
 	public static PopupSelectPeriod ShowPopupSelectPeriod2(string title, List<MenuDataRecord> items, Action onComplete, bool[] flags)
 	{
-		var context = new SelectPeriodContext();
-		context.Title = title;
-		context.Items = items;
-		context.OnComplete = onComplete;
-		context.Flags = flags;
-		context.SelectPeriodPopup = null;
-		Access(context.ShowSelectPeriodSelect);
-		return context.SelectPeriodPopup;
+		return ShowPopupSelectPeriod(title, items, onComplete, flags);
 	}
 	public static PopupSkinShipReleaseStoryList ShowPopupSkinShipReleaseStory(string message2, string message, Action onConfirm, Action onCancel)
 	{
-		var context = new ReleaseStoryContext();
-		context.Message2 = message2;
-		context.Message = message;
-		context.OnConfirm = onConfirm;
-		context.OnCancel = onCancel;
-		context.Popup = null;
-		Access(context.ShowShipReleaseStoryPopup);
-		return context.Popup;
+		return ShowPopupSkinShipReleaseStoryList(message2, message, onConfirm, onCancel);
 	}
 	public static PopupSkinShipBreakAwayList ShowSkinShipBreakAwayList(string title, string message, Action onClose)
 	{
@@ -484,34 +327,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// </summary>
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirmMessageWithOptions(string title, string body, string detail = null, int buttonMode = 1, Action onConfirm = null, Action onCancel = null, int displayMode = 1)
 	{
-		var context = new CommonConfirmContext();
-		context.Title = title;
-		context.Body = body;
-		context.SubText = detail;
-		context.ButtonMode = buttonMode;
-		context.OnConfirm = onConfirm;
-		context.OnCancel = onCancel;
-		context.DisplayMode = displayMode;
-		context.Message = null;
-		Access(context.QueuePopupVariant35);
-		return context.Message;
+		return ShowPopupCommonConfirmMessage2(title, body, detail, buttonMode, onConfirm, onCancel, displayMode);
 	}
 	/// <summary>
 	/// Same shape as ShowPopupCommonConfirmMessageWithOptions.
 	/// </summary>
 	public static PopupCommonConfirmMessage ShowPopupCommonConfirmMessageWithCallbacks(string title, string body, string detail = null, int buttonMode = 1, Action onConfirm = null, Action onCancel = null, int displayMode = 1)
 	{
-		var context = new CommonConfirmContext();
-		context.Title = title;
-		context.Body = body;
-		context.SubText = detail;
-		context.ButtonMode = buttonMode;
-		context.OnConfirm = onConfirm;
-		context.OnCancel = onCancel;
-		context.DisplayMode = displayMode;
-		context.Message = null;
-		Access(context.QueuePopupVariant35);
-		return context.Message;
+		return ShowPopupCommonConfirmMessage2(title, body, detail, buttonMode, onConfirm, onCancel, displayMode);
 	}
 	/// <summary>
 	/// Forwards to ShowMessage, keeping fallbackText.
@@ -522,15 +345,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	}
 	public static PopupTakeOver ShowPopupTakeOver2(string title, string message, Action onConfirm, Action onCancel, Action onClose = null)
 	{
-		var context = new PopupTakeOverBuilder();
-		context.Title = title;
-		context.Message = message;
-		context.OnConfirm = onConfirm;
-		context.OnCancel = onCancel;
-		context.OnClose = onClose;
-		context.TakeOver = null;
-		Access(context.ShowTakeOverPopup);
-		return context.TakeOver;
+		return ShowPopupTakeOver(title, message, onConfirm, onCancel, onClose);
 	}
 	#endregion
 	#endregion

@@ -54,7 +54,7 @@ public partial class ProfilePageMenu : BaseMenu
 				if(cardData != null)
 				{
 					// The panel is repositioned only after this load coroutine finishes.
-					yield return StartCoroutine(SpriteLoader.LoadCardStand(tester.GetCardId(), (cardId, handle, sprite) => {
+					yield return StartCoroutine(SpriteLoader.LoadCardStandSprite(tester.GetCardId(), (cardId, handle, sprite) => {
 						this.PendingRequestIds.Add(cardId);
 						SpriteExtensions.SetSprite(m_CardStandTexture, sprite, false);
 					}));

@@ -477,7 +477,7 @@ public partial class ProfilePageMenu : BaseMenu
                         // at once is then not overwritten, and a value left from an earlier run
                         // cannot end the wait early.
                         callbacks.ChoiceSelected = false;
-                        GameDataHub.ReloadData(new Action<bool>(callbacks.ClearChoiceOnNotify));
+                        GameDataHub.ReloadData(new Action<bool>(callbacks.ClearChoiceOnNo));
                         // WaitUntil checks the predicate once per frame and resumes the routine
                         // when it returns true.
                         current = new WaitUntil(new Func<bool>(callbacks.IsChoiceUnanswered));
@@ -560,7 +560,7 @@ public partial class ProfilePageMenu : BaseMenu
                         // read against that starting value, so change the two together.
                         callbacks.ChoiceSelected = true;
                         GameDataHub.RequestRefresh(new Action<bool>(callbacks.ClearChoiceOnNo));
-                        current = new WaitUntil(new Func<bool>(callbacks.IsChoiceAbsent));
+                        current = new WaitUntil(new Func<bool>(callbacks.IsChoiceUnanswered));
                         if (!disposed)
                         {
                             state = 0;
@@ -572,7 +572,7 @@ public partial class ProfilePageMenu : BaseMenu
                         GameDataHub.CurrentLanguage = simpleData.GetValue<string>("Title");
                         GameDataHub.GetUserSession().SetRegion(simpleData.GetValue<string>("num"));
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnPick));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {
@@ -645,8 +645,8 @@ public partial class ProfilePageMenu : BaseMenu
                         GameDataHub.CurrentLanguage = simpleData.GetValue<string>("Boot");
                         GameDataHub.GetUserSession().SetRegion(simpleData.GetValue<string>("PopupSkinShipBreakAwayList"));
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnPick));
-                        current = new WaitUntil(new Func<bool>(callbacks.IsConfirmHidden));
+                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                        current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {
                             state = 2;
@@ -705,7 +705,7 @@ public partial class ProfilePageMenu : BaseMenu
                         // lost.
                         callbacks.ChoiceSelected = false;
                         GameDataHub.RequestRefresh(new Action<bool>(callbacks.ClearChoiceOnNo));
-                        current = new WaitUntil(new Func<bool>(callbacks.IsChoiceUnselected));
+                        current = new WaitUntil(new Func<bool>(callbacks.IsChoiceUnanswered));
                         if (!disposed)
                         {
                             state = 0;
@@ -718,7 +718,7 @@ public partial class ProfilePageMenu : BaseMenu
                         GameDataHub.GetUserSession().Region = simpleData.GetValue<string>("charaMessage");
                         callbacks.ConfirmDone = false;
                         GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
-                        current = new WaitUntil(new Func<bool>(callbacks.IsConfirmUnset));
+                        current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {
                             state = 1;

@@ -143,17 +143,7 @@ public partial class ProfilePageMenu : BaseMenu
                 ChoiceSelected = false;
             }
 
-            internal void ClearChoiceOnNotify(bool result)
-            {
-                ChoiceSelected = false;
-            }
-
             internal void MarkConfirmOnApply(bool result)
-            {
-                ConfirmDone = true;
-            }
-
-            internal void MarkConfirmOnPick(bool result)
             {
                 ConfirmDone = true;
             }
@@ -168,32 +158,12 @@ public partial class ProfilePageMenu : BaseMenu
                 return !ChoiceSelected;
             }
 
-            internal bool IsChoiceAbsent()
-            {
-                return !ChoiceSelected;
-            }
-
-            internal bool IsChoiceUnselected()
-            {
-                return !ChoiceSelected;
-            }
-
             internal bool IsConfirmOpen()
             {
                 return ConfirmDone;
             }
 
             internal bool IsConfirmPendingFlag()
-            {
-                return !ConfirmDone;
-            }
-
-            internal bool IsConfirmHidden()
-            {
-                return !ConfirmDone;
-            }
-
-            internal bool IsConfirmUnset()
             {
                 return !ConfirmDone;
             }

@@ -340,7 +340,7 @@ public static partial class PurchaseFlow
 						}
 						else if (Context.Payload.GetProcessKind() == ResponseData.ProcessKind.Use)
 						{
-							// For a lottery process with a nonzero status, the server is asked to
+							// For a Use process with a nonzero status, the server is asked to
 							// cancel consumption of the current settlement, with no callbacks, and
 							// the flow goes on to settlement.
 							PurchaseFlow.RequestConsumptionCancel(PurchaseFlow.currentSettlementId, null, null);

@@ -417,7 +417,7 @@ public static partial class PurchaseFlow {
         SingletonMonoBehaviour<BillingManager>.Instance.ConsumePurchase(state.ProductId, state.OnConsumeSuccess, state.OnConsumeError);
     }
     private static IEnumerator ConsumeRetryRoutine() {
-        PurchaseFlow.ConsumeRetryIterator iterator = new PurchaseFlow.ConsumeRetryIterator();
+        PurchaseFlow.ConsumptionCancelIterator iterator = new PurchaseFlow.ConsumptionCancelIterator();
         return iterator;
     }
     private static IEnumerator RequestRoutine(Action<object> onComplete, Func<IEnumerator> continuation) {
@@ -434,7 +434,7 @@ public static partial class PurchaseFlow {
     /// キャンセル失敗⇒復帰処理
     /// </summary>
     private static IEnumerator CancelConsumptionRoutine() {
-        PurchaseFlow.CancelConsumptionIterator iterator = new PurchaseFlow.CancelConsumptionIterator();
+        PurchaseFlow.ConsumptionCancelIterator iterator = new PurchaseFlow.ConsumptionCancelIterator();
         return iterator;
     }
     private static IEnumerator DeleteSettlementRoutine() {
@@ -710,48 +710,6 @@ public static partial class PurchaseFlow {
         public void Dispose() {
             Disposed = true;
             State = -1;
-        }
-    }
-
-    private sealed class ConsumeRetryIterator : IEnumerator, IDisposable, IEnumerator<object> {
-        internal object Current;
-        internal int State;
-
-        public bool MoveNext() {
-            State = -1;
-            return false;
-        }
-        object IEnumerator.Current {
-            get { return Current; }
-        }
-        object IEnumerator<object>.Current {
-            get { return Current; }
-        }
-        public void Reset() {
-            throw new NotSupportedException();
-        }
-        public void Dispose() {
-        }
-    }
-
-    private sealed class CancelConsumptionIterator : IEnumerator, IDisposable, IEnumerator<object> {
-        internal object Current;
-        internal int State;
-
-        public bool MoveNext() {
-            State = -1;
-            return false;
-        }
-        object IEnumerator.Current {
-            get { return Current; }
-        }
-        object IEnumerator<object>.Current {
-            get { return Current; }
-        }
-        public void Reset() {
-            throw new NotSupportedException();
-        }
-        public void Dispose() {
         }
     }
 }

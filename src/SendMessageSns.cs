@@ -26,10 +26,6 @@ public static class SendMessageSns
 
 	private static bool Send(string url, string message)
 	{
-		if (string.IsNullOrEmpty(message))
-		{
-			return false;
-		}
 		Application.OpenURL(url + System.Uri.EscapeDataString(message));
 		return true;
 	}

@@ -362,8 +362,8 @@ public class ShopManager : MonoBehaviour {
 
         #endregion
 
-        // The result callback does nothing here. A failure shows the failed popup, and the third
-        // callback reloads the shop with the stored age.
+        // The result callback does nothing here. A success reloads the shop with the stored age,
+        // and a failure shows the failed popup.
         sendMessageCB1 = (id, reader) => { };
         sendMessageCB2 = ShowPurchaseFailed;
         sendMessageCB3 = RetryShopTop;

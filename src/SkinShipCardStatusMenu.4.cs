@@ -91,8 +91,8 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 
 	/// <summary>
 	/// Each method sends the stored sceneArgs to one target screen. sceneArgs must be assigned
-	/// before any method is called. The methods differ only in which UnitySceneManager call they
-	/// use and the bool they pass.
+	/// before any method is called. The methods differ only in the target screen and the bool
+	/// they pass.
 	/// </summary>
 	private sealed class MenuSceneNavigator
 	{

@@ -196,13 +196,6 @@ public static partial class SpriteLoader
 	}
 
 	/// <summary>
-	/// A co-op event background, "event/raid/background_NN".
-	/// </summary>
-	public static IEnumerator LoadBackground( uint backgroundId, Action<ulong, AssetHandle, Sprite> onLoaded ) {
-		return LoadRaidBackground( string.Empty, "background_" + backgroundId.ToString( "00" ), backgroundId, onLoaded );
-	}
-
-	/// <summary>
 	/// The battle background by number.
 	/// </summary>
 	public static IEnumerator MakeStoryBG( uint bgId, Action<ulong, AssetHandle, Sprite> onLoaded ) {
@@ -236,13 +229,6 @@ public static partial class SpriteLoader
 	/// </summary>
 	public static IEnumerator BJMEPCBGKEA( string name, Action<ulong, AssetHandle, Sprite> onLoaded ) {
 		return new SpriteLoadEnumerator4 { Source = name, OnLoaded = onLoaded };
-	}
-
-	/// <summary>
-	/// A banner by number, "banner/banner_NN".
-	/// </summary>
-	public static IEnumerator LoadBanner( uint bannerId, Action<ulong, AssetHandle, Sprite> onLoaded ) {
-		return BJMEPCBGKEA( "banner_" + bannerId.ToString( "00" ), onLoaded );
 	}
 
 	/// <summary>

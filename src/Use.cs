@@ -10,8 +10,7 @@ public static class Use
 	/// </summary>
 	public static float easeOutCubic(float t)
 	{
-		t = 1f - t;
-		return 1f - t * t * t;
+		return UtilBattle.Ease_Cubic_Out(t, 0f, 1f, 1f);
 	}
 
 	/// <summary>
@@ -19,8 +18,7 @@ public static class Use
 	/// </summary>
 	public static float easeOutQuint(float t)
 	{
-		t = 1f - t;
-		return 1f - t * t * t * t * t;
+		return UtilBattle.Ease_Quintic_Out(t, 0f, 1f, 1f);
 	}
 
 	/// <summary>

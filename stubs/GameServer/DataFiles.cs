@@ -36,22 +36,6 @@ namespace GameServer
 			Root = Path.GetFullPath(root);
 		}
 
-		/// <summary>Env GAME_ASSETS_DIR, else the repository's data/ (as the engine stand-in finds it).</summary>
-		public static string DefaultRoot()
-		{
-			string dir = Environment.GetEnvironmentVariable("GAME_ASSETS_DIR");
-			if (!string.IsNullOrEmpty(dir)) return dir;
-			foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
-			{
-				for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
-				{
-					string candidate = Path.Combine(d.FullName, "data");
-					if (Directory.Exists(candidate) && Directory.Exists(Path.Combine(d.FullName, "src"))) return candidate;
-				}
-			}
-			return Path.Combine(Directory.GetCurrentDirectory(), "data");
-		}
-
 		public sealed class Entry
 		{
 			public string Path;

@@ -232,6 +232,7 @@ namespace GameServer
 			var areaRewards = new List<object>();
 			if (won)
 			{
+				user.CountAction("battle_win", call.Now);
 				foreach (BattleWave wave in battle.Waves)
 				{
 					foreach (BattleReward reward in wave.Rewards)

@@ -599,28 +599,13 @@ namespace GameServer
 			if (!EventStoryBook.IsRead(user, story))
 			{
 				user.EventStoryReads.Add(new StoryRead { MstEventStoryId = storyId, ReadAt = call.Now });
-				foreach (JsonObject reward in MenuData.ServerTable(call.Files, "story/mst_event_story_reward").Where(r => MenuData.UInt(r, "mst_event_story_id") == storyId))
-				{
-					int type = MenuData.Int(reward, "reward_type");
-					uint value = MenuData.UInt(reward, "reward_type_value");
-					int count = MenuData.Int(reward, "reward_count");
-					PresentBox.Grant(call, user, type, value, count);
-					rewards.Add(PresentBox.RewardData(type, value, count));
-				}
+				rewards.AddRange(StoryBook.Give(call, user, MenuData.ServerTable(call.Files, "story/mst_event_story_reward").Where(r => MenuData.UInt(r, "mst_event_story_id") == storyId)));
 			}
-			string voiceFolder = "/voice/event/" + MenuData.UInt(story, "event_id") + "/";
 			return new Dictionary<string, object>
 			{
 				{ "scriptName", MenuData.Str(story, "story_script_name") },
 				{ "rewardDataList", rewards },
-				{ "voiceDownloadData", new Dictionary<string, object>
-					{
-						{ "url", call.BaseUrl + ServerHost.AssetsPath },
-						{ "downloadVersion", call.Files.Version(DataFiles.VoiceDownloadType) },
-						{ "downloadList", call.Files.List(DataFiles.VoiceDownloadType)
-							.Where(e => ("/" + e.Path).Contains(voiceFolder, StringComparison.Ordinal))
-							.Select(e => (object)e.Wire()).ToList() },
-					} },
+				{ "voiceDownloadData", StoryBook.VoiceData(call, "voice/event/" + MenuData.UInt(story, "event_id") + "/") },
 			};
 		}
 

@@ -51,12 +51,6 @@ namespace GameServer
 			};
 		}
 
-		/// <summary>True while a notice open now is unread (the home screen's news mark, EventScreenData isInfoFlg).</summary>
-		public static bool HasUnreadInfo(Call call, User user)
-		{
-			return InfoTable.Open(call.Files, call.Now).Any(i => !user.ReadInfoIds.Contains(i.MstInfoId));
-		}
-
 		/// <summary>
 		/// PopupOptionSns.Open: the share texts ({0} = user id) and the reward state of the campaign
 		/// running now (RewardRecord sns_reward_type: 0 none, 1 not yet received, 2 received).

@@ -193,7 +193,7 @@ namespace GameServer
 			if (draw.OnceADay)
 			{
 				user.GachaDailyDraws.RemoveAll(d => d.GachaSetId == draw.GachaSetId);
-				user.GachaDailyDraws.Add(new GachaDailyDraw { GachaSetId = draw.GachaSetId, Date = call.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) });
+				user.GachaDailyDraws.Add(new GachaDailyDraw { GachaSetId = draw.GachaSetId, Date = User.Day(call.Now) });
 			}
 			List<GachaSetup.Slot> pool = table.Pool(call.Files, gacha, union);
 			List<GachaSlot> slots = DrawCards(call, user, table, pool, gacha.Rates, draw.PrizeCount, draw.GuaranteeRare);
@@ -968,7 +968,7 @@ namespace GameServer
 
 		public bool DrewToday(uint gachaSetId, DateTime now)
 		{
-			string day = now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+			string day = Day(now);
 			return GachaDailyDraws.Any(d => d.GachaSetId == gachaSetId && d.Date == day);
 		}
 	}

@@ -2,7 +2,6 @@
 // bonus, account link (migration/*) and the tutorial's progress and header.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 
 namespace GameServer
@@ -123,7 +122,7 @@ namespace GameServer
 
 		private static bool LoginBonusDue(Call call, User user)
 		{
-			return user.LoginBonusDate != call.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+			return user.LoginBonusDate != User.Day(call.Now);
 		}
 
 		/// <summary>
@@ -138,7 +137,7 @@ namespace GameServer
 			{
 				user.FreeStone += LoginBonusStones[user.LoginBonusCount % LoginBonusStones.Length];
 				user.LoginBonusCount++;
-				user.LoginBonusDate = call.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+				user.LoginBonusDate = User.Day(call.Now);
 			}
 			int day = (user.LoginBonusCount - 1) % LoginBonusStones.Length + 1;
 			var bonuses = new List<object>();

@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 
@@ -560,76 +559,11 @@ namespace GameServer
 			return Personal(call, user, MenuData.UInt(story, "mst_card_id")) >= MenuData.Int(story, "necessary_personal");
 		}
 
-		/// <summary>
-		/// The personal rate (0-100) of the user's best copy of a card: its personal_value_total,
-		/// else its personal_value_list against the maximums of mst_personal; 0 without the card.
-		/// </summary>
+		/// <summary>The personal rate (0-100) of the user's best copy of a card (CardBook.Rate); 0 without the card.</summary>
 		public static double Personal(Call call, User user, uint mstCardId)
 		{
-			double best = 0;
-			foreach (Card card in user.Cards.Where(c => c.MstCardId == mstCardId))
-			{
-				object value;
-				double rate = 0;
-				if (card.Extra.TryGetValue("personal_value_total", out value))
-				{
-					rate = Numbers(value).DefaultIfEmpty(0).First();
-				}
-				else if (card.Extra.TryGetValue("personal_value_list", out value))
-				{
-					double max = MenuData.Table(call.Files, "skinship/mst_personal")
-						.Where(p => MenuData.UInt(p, "mst_card_id") == mstCardId)
-						.Sum(p => MenuData.Long(p, "personal_max_value"));
-					rate = max <= 0 ? 0 : Numbers(value).Sum() * 100.0 / max;
-				}
-				best = Math.Max(best, rate);
-			}
-			return best;
-		}
-
-		/// <summary>The numbers in a saved value: a number, a numeric text, or a list of them (JsonElement after a reload).</summary>
-		private static List<double> Numbers(object value)
-		{
-			var numbers = new List<double>();
-			double number;
-			if (value is JsonElement)
-			{
-				var element = (JsonElement)value;
-				if (element.ValueKind == JsonValueKind.Array)
-				{
-					foreach (JsonElement item in element.EnumerateArray())
-					{
-						numbers.AddRange(Numbers(item));
-					}
-				}
-				else if (element.ValueKind == JsonValueKind.Number)
-				{
-					numbers.Add(element.GetDouble());
-				}
-				else if (element.ValueKind == JsonValueKind.String && double.TryParse(element.GetString(), NumberStyles.Float, CultureInfo.InvariantCulture, out number))
-				{
-					numbers.Add(number);
-				}
-			}
-			else if (value is string)
-			{
-				if (double.TryParse((string)value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
-				{
-					numbers.Add(number);
-				}
-			}
-			else if (value is System.Collections.IEnumerable)
-			{
-				foreach (object item in (System.Collections.IEnumerable)value)
-				{
-					numbers.AddRange(Numbers(item));
-				}
-			}
-			else if (value is IConvertible)
-			{
-				numbers.Add(Convert.ToDouble(value, CultureInfo.InvariantCulture));
-			}
-			return numbers;
+			List<JsonObject> personals = CardBook.Personals(call, mstCardId);
+			return user.Cards.Where(c => c.MstCardId == mstCardId).Select(c => CardBook.Rate(personals, c.PersonalValues)).DefaultIfEmpty(0).Max();
 		}
 
 		/// <summary>1 while the user holds no card of the related character, else 2 unread or 3 read.</summary>

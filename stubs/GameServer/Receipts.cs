@@ -17,12 +17,6 @@ namespace GameServer
 			paid[orderIdOrReceipt] = true;
 		}
 
-		/// <summary>For tests only: forgets every mark.</summary>
-		public static void Clear()
-		{
-			paid.Clear();
-		}
-
 		/// <summary>
 		/// True when the receipt (the purchase's originalJson, as PurchaseFlow sends it) or its
 		/// "orderId" has been marked paid. Anything else is refused.

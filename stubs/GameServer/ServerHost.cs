@@ -61,7 +61,7 @@ namespace GameServer
 		{
 			DataDir = Path.GetFullPath(dataDir ?? DefaultDataDir());
 			Directory.CreateDirectory(DataDir);
-			Files = new DataFiles(assetsDir ?? DataFiles.DefaultRoot());
+			Files = new DataFiles(assetsDir ?? UnityEngine.Application.dataPath);
 			State = State.Load(Path.Combine(DataDir, "state.json"));
 			Port = port == 0 ? FreePort() : port;
 			Url = "http://127.0.0.1:" + Port;

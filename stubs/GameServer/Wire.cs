@@ -97,24 +97,6 @@ namespace GameServer
 			}
 			return null;
 		}
-
-		/// <summary>Builds p and h as the client does (for tests that call the server directly).</summary>
-		public static Dictionary<string, string> Encode(IEnumerable<KeyValuePair<string, string>> pairs)
-		{
-			var text = new StringBuilder();
-			var values = new StringBuilder();
-			foreach (KeyValuePair<string, string> pair in pairs)
-			{
-				text.Append(pair.Key).Append(GameHelper.TokenAlpha).Append(pair.Value).Append(GameHelper.TokenBeta);
-				values.Append(pair.Value);
-			}
-			text.Append("h").Append(GameHelper.TokenAlpha).Append(GameHelper.HashString(values + SigningKey));
-			return new Dictionary<string, string>
-			{
-				{ "p", GameHelper.EncryptText(text.ToString()) },
-				{ "h", GameHelper.HashString(values.ToString()) },
-			};
-		}
 	}
 
 	/// <summary>

@@ -94,7 +94,7 @@ namespace Host
 			("PopupStillFilter.m_ArmyButtonGroup", "SwitchObject", 8),
 			("ChapterSelectGroup.m_StoryGroup", "StorySelectItem", 5),
 			("SwitchMultiObject.m_SwitchObjects", "GameObject", 3),
-			("MainStorySelect.m_ArmyPage", "ArmyPage", 6),
+			("MainStorySelect.m_ArmyPage", "RectTransform", 6),
 			("CommonUI.m_ButtonGroup", "MenuButtonContents", 5),
 			("MainMenu.m_MainMenuGroup", "MenuButtonContents", 4),
 			("MainMenu.m_InfoButtonGroup", "MenuButtonContents", 6),
@@ -120,7 +120,7 @@ namespace Host
 			("MenuRewardRankingListItem.m_ButtonSprites", "Sprite", 3),
 			("OptionGameOption.m_TrnsOnOffParts", "RectTransform", 3),
 			("OptionGameOption.m_ToggleGroupContents", "ToggleContents", 4),
-			("UnitEdit.m_UnitPage", "UnitPage", 3),
+			("UnitEdit.m_UnitPage", "RectTransform", 3),
 			("PopupCardFilter.m_ArmyButtonGroup", "SwitchObject", 8),
 			("PopupCardFilter.m_ElementButtonGroup", "SwitchObject", 4),
 			("PopupAutoUnitEdit.m_ArmyButtonGroup", "SwitchObject", 8),
@@ -136,7 +136,7 @@ namespace Host
 			("PersonalMapMenu.m_CategoryButtons", "Button", 5),
 			("SkinShipTransferPerfumeMenu.m_TransferPefumeItems", "SkinShipTransferPerfumeItem", 4),
 			("CharaCardList.m_Grids", "RectTransform", 2),
-			("CharaCardList.m_PagingGrid", "Page", 2),
+			("CharaCardList.m_PagingGrid", "RectTransform", 2),
 			("UIPositionRoll.m_PositionObjects", "RectTransform", 5),
 			("UIPositionRoll.m_MoveObjects", "RectTransform", 5),
 			("MenuUnionSelect.m_PageGridLayout", "MenuUnionSelectItem", 6),
@@ -308,8 +308,8 @@ namespace Host
 
 		private static readonly Assembly game = Assembly.Load("Game");
 
-		/// <summary>Sets up the engine's scene table and opens the first scene, as the app's launch does.</summary>
-		/// <summary>Opens firstScene, or the build's first scene (as a device does) when it is null.</summary>
+		/// <summary>Sets up the engine's tables and opens firstScene, or the build's first scene (as a device's
+		/// launch does) when it is null.</summary>
 		public static void Start(string firstScene = null)
 		{
 			EngineHost.SceneTable = Scenes.Select(s => (s.name, s.classes.Select(Class).Where(t => t != null).ToArray())).ToList();

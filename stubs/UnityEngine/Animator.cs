@@ -9,13 +9,9 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal int fullHash, shortHash;
-		internal float time, seconds;
+		internal float time;
 		public int fullPathHash { get { return fullHash; } }
-		public int shortNameHash { get { return shortHash; } }
-		public int nameHash { get { return fullHash; } }
 		public float normalizedTime { get { return time; } }
-		public float length { get { return seconds; } }
-		public bool loop { get { return false; } }
 		public bool IsName(string name) { int h = Animator.StringToHash(name); return h == fullHash || h == shortHash; }
 	}
 
@@ -30,7 +26,6 @@ namespace UnityEngine
 		private float stateStart;
 
 		public float speed { get; set; } = 1f;
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
 		public static int StringToHash(string name)
 		{
@@ -67,17 +62,12 @@ namespace UnityEngine
 		}
 
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
 		public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime); }
 		public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
-		public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, 0f); }
 		public void Play(int stateNameHash, int layer, float normalizedTime) { Enter("#" + stateNameHash, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime); }
 		public void SetTrigger(string name) { Enter(name, 0f); }
-		public void SetTrigger(int id) { Enter("#" + id, 0f); }
 		public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; Enter(name, 0f); }
-		public void SetBool(int id, bool value) { bools[id] = value; Enter("#" + id, 0f); }
 		public bool GetBool(string name) { return bools.TryGetValue(StringToHash(name), out bool v) && v; }
-		public bool GetBool(int id) { return bools.TryGetValue(id, out bool v) && v; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
@@ -89,7 +79,7 @@ namespace UnityEngine
 				shortHash = StringToHash(state.Substring(state.LastIndexOf('.') + 1));
 			}
 			float elapsed = (Time.time - stateStart) * (speed == 0f ? 0f : speed);
-			return new AnimatorStateInfo { fullHash = full, shortHash = shortHash, time = elapsed / stateLength, seconds = stateLength };
+			return new AnimatorStateInfo { fullHash = full, shortHash = shortHash, time = elapsed / stateLength };
 		}
 	}
 }

@@ -82,11 +82,8 @@ namespace UnityEngine
 		public static void CancelQuit() { quitRequested = false; }
 		public static void OpenURL(string url) { Console.WriteLine("[app] open url " + url); }
 		public static void ExternalCall(string functionName, params object[] args) { }
-		public static void CaptureScreenshot(string filename) { }
 		public static void CaptureScreenshot(string filename, int superSize) { }
-		public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
 		public static bool CanStreamedLevelBeLoaded(int levelIndex) { return true; }
-		public static float GetStreamProgressForLevel(string levelName) { return 1f; }
 		public static float GetStreamProgressForLevel(int levelIndex) { return 1f; }
 		public static bool HasProLicense() { return false; }
 		public static bool HasUserAuthorization(UserAuthorization mode) { return false; }

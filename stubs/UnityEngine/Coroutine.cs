@@ -39,7 +39,6 @@ namespace UnityEngine
 			{
 				case null: return true;
 				case WaitForSeconds w: return Time.time >= resumeAt;
-				case WaitForSecondsRealtime w: return Time.realtimeSinceStartup >= resumeAt;
 				case CustomYieldInstruction c: return !c.keepWaiting;
 				case Coroutine c: return c.done;
 				case AsyncOperation op: return op.isDone;
@@ -81,7 +80,6 @@ namespace UnityEngine
 				if (y is IEnumerator nested) { stack.Push(nested); continue; }
 				waiting = y;
 				if (y is WaitForSeconds ws) resumeAt = Time.time + ws.seconds;
-				else if (y is WaitForSecondsRealtime wr) resumeAt = Time.realtimeSinceStartup + wr.waitTime;
 				else if (y is WaitForEndOfFrame) atEndOfFrame = true;
 				return;
 			}
@@ -94,25 +92,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		public float waitTime { get; set; }
-		private float until = -1f;
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (until < 0f) until = Time.realtimeSinceStartup + waitTime;
-				if (Time.realtimeSinceStartup < until) return true;
-				until = -1f;
-				return false;
-			}
-		}
-	}
-
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -141,7 +121,6 @@ namespace UnityEngine
 		internal Func<bool> doneWhen = () => true;
 		internal Action onActivate;
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 		public float progress { get; internal set; }
 		public bool isDone { get { return doneWhen(); } }
 		public event Action<AsyncOperation> completed;

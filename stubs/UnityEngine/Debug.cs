@@ -20,7 +20,6 @@ namespace UnityEngine
 	{
 		private static readonly ConsoleLogger console = new ConsoleLogger();
 		public static ILogger logger { get { return console; } }
-		public static ILogger unityLogger { get { return console; } }
 		public static bool isDebugBuild { get { return true; } }
 
 		internal static void Write(LogType type, object message, string stack)
@@ -32,14 +31,8 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { if (console.logEnabled) Write(LogType.Log, message, null); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { if (console.logEnabled) Write(LogType.Warning, message, null); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { if (console.logEnabled) Write(LogType.Error, message, null); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void LogException(Exception exception)
 		{
 			string at = string.Join(" < ", (exception.StackTrace ?? "").Split('\n').Take(3).Select(l => l.Trim()));
@@ -47,19 +40,12 @@ namespace UnityEngine
 		}
 		public static void LogException(Exception exception, Object context) { LogException(exception); }
 		public static void Break() { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
 	}
 
 	public class UnityException : Exception
 	{
-		public UnityException() { }
 		public UnityException(string message) : base(message) { }
 	}
 }

@@ -32,18 +32,13 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 		public int tapCount { get; set; }
 	}
 
-	public struct AccelerationEvent
-	{
-		public Vector3 acceleration { get; set; }
-		public float deltaTime { get; set; }
-	}
+	public struct AccelerationEvent { }
 
 	/// <summary>Nothing is touched or pressed but the host's clicks (EngineHost.Click), keys (EngineHost.Key) and swipes
 	/// (EngineHost.Swipe: one finger down in a frame, up in the next); the host's typed lines call
@@ -65,8 +60,6 @@ namespace UnityEngine
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && clickFrame == Time.frameCount; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return key == keyDown && keyFrame == Time.frameCount; }
 		public static bool anyKey { get { return false; } }
 		public static bool anyKeyDown { get { return false; } }
@@ -130,11 +123,10 @@ namespace UnityEngine
 	/// <summary>Immediate-mode drawing: nothing is drawn.</summary>
 	public static class GL
 	{
-		public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1;
+		public const int TRIANGLES = 4, QUADS = 7, LINES = 1;
 		public static void Begin(int mode) { }
 		public static void End() { }
 		public static void Vertex(Vector3 v) { }
-		public static void Vertex3(float x, float y, float z) { }
 		public static void Color(Color c) { }
 		public static void LoadOrtho() { }
 		public static void LoadPixelMatrix() { }
@@ -165,9 +157,6 @@ namespace UnityEngine
 	public class GUISkin : Object
 	{
 		public GUIStyle label { get; set; } = new GUIStyle();
-		public GUIStyle button { get; set; } = new GUIStyle();
-		public GUIStyle box { get; set; } = new GUIStyle();
-		public GUIStyle textField { get; set; } = new GUIStyle();
 	}
 
 	/// <summary>The debug overlay's immediate-mode GUI: nothing is drawn and no button is pressed.</summary>
@@ -175,10 +164,7 @@ namespace UnityEngine
 	{
 		public static GUISkin skin { get; set; } = new GUISkin();
 		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static void Box(Rect position, string text) { }
 		public static void Box(Rect position, GUIContent content) { }
 		public static string TextField(Rect position, string text) { return text; }
 		public static string TextField(Rect position, string text, int maxLength) { return text; }
@@ -191,7 +177,7 @@ namespace UnityEngine
 		public static string GetNameOfFocusedControl() { return ""; }
 	}
 
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+	public enum EventType { KeyDown = 4, Layout = 8 }
 
 	public class Event
 	{

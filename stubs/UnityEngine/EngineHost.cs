@@ -19,7 +19,6 @@ namespace UnityEngine
 		private static readonly List<MonoBehaviour> toStart = new List<MonoBehaviour>();
 		private static readonly List<Coroutine> routines = new List<Coroutine>();
 		private static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
-		private static readonly object gate = new object();
 		private static readonly Queue<Action> mainThreadQueue = new Queue<Action>();
 		private static int ids = 1 << 20;
 
@@ -141,18 +140,6 @@ namespace UnityEngine
 
 		internal static void RemoveRoutine(Coroutine c) { routines.Remove(c); c.owner?.coroutines.Remove(c); }
 
-		internal class Invocation
-		{
-			public string method;
-			public float at;
-			public float repeat;
-		}
-
-		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
-		{
-			mb.invokes.Add(new Invocation { method = method, at = Time.time + time, repeat = repeat });
-		}
-
 		/// <summary>Runs one frame.</summary>
 		public static void Frame()
 		{
@@ -178,17 +165,6 @@ namespace UnityEngine
 				if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Messages.Call(mb, "FixedUpdate");
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Messages.Call(mb, "Update");
-
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-			{
-				if (mb.destroyed || mb.invokes.Count == 0 || !mb.isActiveAndEnabled) continue;
-				foreach (Invocation inv in mb.invokes.ToArray())
-				{
-					if (inv.at > Time.time) continue;
-					if (inv.repeat >= 0f) inv.at += Math.Max(inv.repeat, FrameStep); else mb.invokes.Remove(inv);
-					Messages.Call(mb, inv.method);
-				}
-			}
 
 			foreach (Coroutine c in routines.ToArray()) if (!c.done && !c.atEndOfFrame && c.startFrame != Time.frameCount) c.Resume();
 

@@ -33,7 +33,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Return = 13,
 		Escape = 27,
 		Z = 122
@@ -50,43 +49,33 @@ namespace UnityEngine
 
 	public enum DeviceOrientation
 	{
-		Unknown = 0,
 		Portrait = 1
 	}
 
 	public enum RuntimePlatform
 	{
 		OSXEditor = 0,
-		Android = 11,
-		LinuxPlayer = 13
+		Android = 11
 	}
 
 	public enum SystemLanguage
 	{
-		English = 10,
-		Japanese = 22,
-		Unknown = 42
+		Japanese = 22
 	}
 
 	public enum ThreadPriority
 	{
-		Low = 0,
-		BelowNormal = 1,
-		Normal = 2,
-		High = 4
+		Normal = 2
 	}
 
 	public enum NetworkReachability
 	{
-		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2
 	}
 
 	public enum LogType
 	{
 		Error = 0,
-		Assert = 1,
 		Warning = 2,
 		Log = 3,
 		Exception = 4

@@ -2,15 +2,11 @@
 // pointer exists: the handlers below are called by their callers (the host's taps, tests).
 namespace UnityEngine.EventSystems
 {
-	/// <summary>Base of the UI components: the engine messages as protected virtual methods, so that
-	/// src can override them and call base.</summary>
+	/// <summary>Base of the UI components: the engine message Start as a protected virtual method, so
+	/// that src can call base.</summary>
 	public class UIBehaviour : MonoBehaviour
 	{
-		protected virtual void Awake() { }
-		protected virtual void OnEnable() { }
 		protected virtual void Start() { }
-		protected virtual void OnDisable() { }
-		protected virtual void OnDestroy() { }
 
 		public virtual bool IsActive() { return isActiveAndEnabled; }
 	}

@@ -8,14 +8,12 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
 	[Serializable]
 	public abstract class UnityEventBase
 	{
 		protected readonly List<Delegate> listeners = new List<Delegate>();
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
 	}
 
 	[Serializable]
@@ -30,15 +28,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void Invoke(T0 arg0) { foreach (Delegate d in listeners.ToArray()) ((UnityAction<T0>)d)(arg0); }
-	}
-
-	[Serializable]
-	public abstract class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { listeners.Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1) { foreach (Delegate d in listeners.ToArray()) ((UnityAction<T0, T1>)d)(arg0, arg1); }
 	}
 }

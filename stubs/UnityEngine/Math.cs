@@ -91,15 +91,6 @@ namespace UnityEngine
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
-		public Vector3 normalized
-		{
-			get
-			{
-				float m = magnitude;
-				return m > 1e-5f ? this / m : zero;
-			}
-		}
-
 		public void Set(float newX, float newY, float newZ)
 		{
 			x = newX;
@@ -180,11 +171,6 @@ namespace UnityEngine
 				sy * cx * cz - cy * sx * sz,
 				cy * cx * sz - sy * sx * cz,
 				cy * cx * cz + sy * sx * sz);
-		}
-
-		public static Quaternion Euler(Vector3 euler)
-		{
-			return Euler(euler.x, euler.y, euler.z);
 		}
 
 		public static Quaternion Inverse(Quaternion rotation)

@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 namespace UnityEngine
 {
 	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	public enum HideFlags { None = 0, HideInHierarchy = 1 }
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		public string name { get { return objectName ?? ""; } set { objectName = value; } }
 		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() { return instanceId; }
 
 		private static bool IsNull(Object o) { return o is null || o.destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -53,8 +52,6 @@ namespace UnityEngine
 		}
 		public static Object Instantiate(Object original) { return Clone(original, null); }
 		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
-		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) { return Clone(original, parent); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate<Object>(original, position, rotation, null); }
 
 		private static Object Clone(Object original, Transform parent)
 		{
@@ -169,7 +166,7 @@ namespace UnityEngine
 			if (typeof(Transform).IsAssignableFrom(type)) return transform;
 			// As Unity does, the components that the class requires are added first.
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type required in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+				foreach (Type required in new[] { r.m_Type0, r.m_Type1 })
 					if (required != null && GetComponent(required) == null) AddComponent(required);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.Attach(this);
@@ -185,12 +182,10 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
 		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
@@ -214,16 +209,8 @@ namespace UnityEngine
 			}
 			return default(T);
 		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			for (Transform t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
-			return list.ToArray();
-		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -240,24 +227,6 @@ namespace UnityEngine
 			foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(methodName, parameter, options);
 		}
 
-		public static GameObject Find(string name)
-		{
-			if (name.Contains("/"))
-			{
-				string[] parts = name.TrimStart('/').Split('/');
-				foreach (GameObject root in EngineHost.LiveObjects().Where(g => g.transform.parent == null && g.activeSelf && g.name == parts[0]))
-				{
-					Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
-					if (parts.Length == 1) return root;
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
-			return EngineHost.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return EngineHost.LiveObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		internal override void DestroyNow()
 		{
@@ -330,7 +299,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum PrimitiveType { Cube }
 
 	public class Component : Object
 	{
@@ -338,27 +307,16 @@ namespace UnityEngine
 		internal void Attach(GameObject go) { owner = go; }
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner?.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public bool CompareTag(string t) { return owner.CompareTag(t); }
 		public new string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
-		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return owner.GetComponentsInParent<T>(includeInactive); }
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, parameter, options); }
 
 		internal virtual Component CopyInto(GameObject dst)
 		{
@@ -402,14 +360,12 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, enabledCalled;
 		internal List<Coroutine> coroutines = new List<Coroutine>();
-		internal List<EngineHost.Invocation> invokes = new List<EngineHost.Invocation>();
 
 		internal override void ResetEngineState()
 		{
 			base.ResetEngineState();
 			awoken = started = enabledCalled = false;
 			coroutines = new List<Coroutine>();
-			invokes = new List<EngineHost.Invocation>();
 		}
 
 		public bool useGUILayout { get; set; }
@@ -435,26 +391,15 @@ namespace UnityEngine
 			if (c != null) c.methodName = methodName;
 			return c;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(IEnumerator routine) { if (routine != null) foreach (Coroutine c in coroutines.ToArray()) if (c.root == routine) c.Stop(); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
-		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
-
 		internal override void DestroyComponent(bool live)
 		{
 			if (live && enabled && enabledCalled) { enabledCalled = false; Messages.Call(this, "OnDisable"); }
 			StopAllCoroutines();
-			invokes.Clear();
 			if (awoken) Messages.Call(this, "OnDestroy");
 			destroyed = true;
 		}
@@ -482,8 +427,6 @@ namespace UnityEngine
 				return m;
 			}
 		}
-
-		public static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name, 0) != null; }
 
 		/// <summary>Calls the method; an IEnumerator it returns runs as a coroutine. An exception is
 		/// logged and the engine goes on, as Unity does.</summary>

@@ -28,10 +28,6 @@ namespace UnityEngine
 			if (asset != null) loaded[key] = asset;
 			return asset;
 		}
-		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
-		public static Object[] LoadAll(string path) { return new Object[0]; }
-		public static Object[] LoadAll(string path, Type systemTypeInstance) { return new Object[0]; }
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 		public static ResourceRequest LoadAsync(string path, Type type)
 		{
@@ -39,7 +35,6 @@ namespace UnityEngine
 			r.Complete();
 			return r;
 		}
-		public static void UnloadAsset(Object assetToUnload) { }
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			var op = new AsyncOperation();

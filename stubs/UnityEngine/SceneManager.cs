@@ -26,9 +26,7 @@ namespace UnityEngine.SceneManagement
 
 		public string name { get { return info.TryGetValue(handle, out var i) ? i.name : null; } }
 		public int buildIndex { get { return info.TryGetValue(handle, out var i) ? i.index : -1; } }
-		public bool isLoaded { get { return handle == -1 || SceneManager.loaded.Contains(this); } }
 		public bool IsValid() { return handle != 0; }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
 		public GameObject[] GetRootGameObjects()
 		{
 			int h = handle;
@@ -51,19 +49,9 @@ namespace UnityEngine.SceneManagement
 		public static event UnityAction<Scene> sceneUnloaded;
 		public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-		public static int sceneCount { get { return loaded.Count; } }
 		public static int sceneCountInBuildSettings { get { return EngineHost.SceneTable.Count; } }
 		public static Scene GetActiveScene() { return active; }
-		public static bool SetActiveScene(Scene scene)
-		{
-			if (!loaded.Contains(scene)) return false;
-			Scene old = active;
-			active = scene;
-			activeSceneChanged?.Invoke(old, scene);
-			return true;
-		}
 		public static Scene GetSceneByName(string name) { return loaded.FirstOrDefault(s => s.name == name); }
-		public static Scene GetSceneAt(int index) { return loaded[index]; }
 
 		private static string NameOf(int index)
 		{
@@ -94,7 +82,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
-		public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return UnloadSceneAsync(loaded.FirstOrDefault(s => s.buildIndex == sceneBuildIndex)); }
 		public static AsyncOperation UnloadSceneAsync(Scene scene)
 		{
 			if (!scene.IsValid() || !loaded.Contains(scene)) return null;

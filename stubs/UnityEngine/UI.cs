@@ -359,7 +359,7 @@ namespace UnityEngine.UI
 
 	public class GridLayoutGroup : LayoutGroup
 	{
-		public enum Constraint { Flexible = 0, FixedColumnCount = 1, FixedRowCount = 2 }
+		public enum Constraint { FixedRowCount = 2 }
 
 		private int m_ConstraintCount = 2;
 

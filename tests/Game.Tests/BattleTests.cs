@@ -27,12 +27,6 @@ namespace Game.Tests
 
 		private static object Mode(BattleManager manager) { return GameRun.Field<object>(manager, "m_BattleMode"); }
 
-		/// <summary>The texts a menu or popup shows.</summary>
-		private static string Texts(MonoBehaviour shown)
-		{
-			return string.Join(" | ", shown.GetComponentsInChildren<Text>().Select(t => t.text).Where(t => !string.IsNullOrEmpty(t)));
-		}
-
 		/// <summary>From the home screen: a mode of the battle select (0 main battles, 2 PvP, 3 events).</summary>
 		private static void OpenBattleSelect(GameRun run, int mode)
 		{
@@ -109,7 +103,7 @@ namespace Game.Tests
 				using (GameRun run = AtHomeWithDeck(400))
 				{
 					OpenBattleSelect(run, 0);
-					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null && Texts(GameRun.Live<MenuStageBattleSelect>()).Contains("尾張平定"), "the main quests");
+					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null && GameRun.TextLine(GameRun.Live<MenuStageBattleSelect>(), false).Contains("尾張平定"), "the main quests");
 					GameRun.Call(GameRun.Live<MenuStageBattleSelect>(), "OnBack");
 					run.Expect(() => GameRun.Live<MenuBattleSelect>() != null, "battle select again");
 					GameRun.Call(GameRun.Live<MenuBattleSelect>(), "OnTouchMainBattle", 2);
@@ -232,7 +226,7 @@ namespace Game.Tests
 					for (int stones = 1; stones >= 0; stones--)
 					{
 						run.Expect(() => { if (GameRun.Live<BattleCutInHeal>() != null) AnswerHeal(run, false); return GameRun.Live<PopupBattleContinue>() != null; }, "the continue question", 600);
-						run.Expect(() => Texts(GameRun.Live<PopupBattleContinue>()).Contains("所持戦刻石：" + stones + "個"), "the stones shown");
+						run.Expect(() => GameRun.TextLine(GameRun.Live<PopupBattleContinue>(), false).Contains("所持戦刻石：" + stones + "個"), "the stones shown");
 						GameRun.Call(GameRun.Live<PopupBattleContinue>(), "OnYes");
 						run.Expect(() => GameRun.Live<PopupBattleContinue>() == null, "the question closed");
 					}
@@ -280,7 +274,7 @@ namespace Game.Tests
 					run.Server.State.Save();
 					StartStage(run, 2);
 					PlayOut(run, i => true);
-					run.Expect(() => GameRun.Live<MenuCoopRaid>() != null && Texts(GameRun.Live<MenuCoopRaid>()).Contains("大百足"), "the raid boss");
+					run.Expect(() => GameRun.Live<MenuCoopRaid>() != null && GameRun.TextLine(GameRun.Live<MenuCoopRaid>(), false).Contains("大百足"), "the raid boss");
 					user.RaidBoss.Hp = 1500;
 					run.Server.State.Save();
 					int sp = user.Sp;
@@ -344,7 +338,7 @@ namespace Game.Tests
 					Host.Launch.Start();
 					run.StartTitle();
 					GameRun.Call(GameRun.Live<TitleMenu>(), "OnClickGameStart");
-					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null && Texts(GameRun.Live<PopupMultiSelect>()).Contains("バトル再開"), "the resume notice");
+					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null && GameRun.TextLine(GameRun.Live<PopupMultiSelect>(), false).Contains("バトル再開"), "the resume notice");
 					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 0);
 					run.Expect(() => GameRun.Live<BattleManager>() != null, "the battle again");
 					PlayOut(run, i => true);
@@ -367,7 +361,7 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<MenuUnionSelect>(), "ArrowChangePage", 1);
 					run.Run(1);
 					GameRun.Call(GameRun.Live<MenuUnionSelect>(), "OnClickSelectButton");
-					run.Expect(() => GameRun.Live<PopupUnionSelect>() != null && Texts(GameRun.Live<PopupUnionSelect>()).Contains("武田軍"), "the army confirmation");
+					run.Expect(() => GameRun.Live<PopupUnionSelect>() != null && GameRun.TextLine(GameRun.Live<PopupUnionSelect>(), false).Contains("武田軍"), "the army confirmation");
 					GameRun.Call(GameRun.Live<PopupUnionSelect>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<GachaResultAnimation>() != null, "the tutorial draw");
 					Assert.NotEmpty(Player(run).TutorialGachaSlots);

@@ -14,7 +14,7 @@ namespace Game.Tests
 		/// <summary>Four owned cards (elements 1, 1, 2, 3; 101001 and 201001 evolve) and 101001 in the first deck, before the login.</summary>
 		private static void Seed(User user)
 		{
-			var files = new DataFiles(DataFiles.DefaultRoot());
+			var files = new DataFiles(Application.dataPath);
 			foreach (uint id in new uint[] { 101001, 102001, 201001, 301001 })
 			{
 				Card card = PresentBox.NewCard(files, id);

@@ -25,15 +25,10 @@ namespace Game.Tests
 			return run;
 		}
 
-		private static string Texts(Component c)
-		{
-			return string.Join(" | ", c.GetComponentsInChildren<Text>(true).Select(t => t.text).Where(t => t != ""));
-		}
-
 		/// <summary>The live T (when text is given, the one that shows it), once there is one.</summary>
 		private static T Shown<T>(GameRun run, string what, string text = null) where T : Component
 		{
-			Func<T> find = () => Object.FindObjectsOfType<T>().LastOrDefault(p => text == null || Texts(p).Contains(text));
+			Func<T> find = () => Object.FindObjectsOfType<T>().LastOrDefault(p => text == null || GameRun.TextLine(p).Contains(text));
 			run.Expect(() => find() != null, what);
 			return find();
 		}
@@ -41,8 +36,8 @@ namespace Game.Tests
 		/// <summary>Presses a button (0: the first) of the message popup that shows the text.</summary>
 		private static void Ok(GameRun run, string text, int button = 0)
 		{
-			run.Expect(() => Object.FindObjectsOfType<PopupMultiSelect>().Any(p => Texts(p).Contains(text)), text);
-			GameRun.Call(Object.FindObjectsOfType<PopupMultiSelect>().First(p => Texts(p).Contains(text)), "OnButtonClicked", button);
+			run.Expect(() => Object.FindObjectsOfType<PopupMultiSelect>().Any(p => GameRun.TextLine(p).Contains(text)), text);
+			GameRun.Call(Object.FindObjectsOfType<PopupMultiSelect>().First(p => GameRun.TextLine(p).Contains(text)), "OnButtonClicked", button);
 		}
 
 		/// <summary>Runs frames until the popup's open animation is through (its buttons take taps then).</summary>
@@ -141,7 +136,7 @@ namespace Game.Tests
 					run.Expect(() => pages.CurrentPage == 3, "next page");
 
 					GameRun.Call(page, "GachaDetailOnClick");
-					Assert.Contains("戦刻ガチャ", Texts(Shown<UtilWebViewPopup>(run, "detail page")));
+					Assert.Contains("戦刻ガチャ", GameRun.TextLine(Shown<UtilWebViewPopup>(run, "detail page")));
 				}
 			});
 		}
@@ -157,13 +152,13 @@ namespace Game.Tests
 					PopupGachaDisChargeList rates = Shown<PopupGachaDisChargeList>(run, "drop rates");
 					// The guaranteed slot's 8 cards (★3 and up), then all 9 cards.
 					run.Expect(() => GameRun.Field<List<GachaDisChargeItem>>(rates, "allItems").Count == 17, "rate rows");
-					Assert.Contains("[猿]豊臣秀吉 | 70.000%", Texts(rates));
-					Assert.Contains("3.00", Texts(rates));
+					Assert.Contains("[猿]豊臣秀吉 | 70.000%", GameRun.TextLine(rates));
+					Assert.Contains("3.00", GameRun.TextLine(rates));
 
 					GachaDisChargeItem row = GameRun.Field<List<GachaDisChargeItem>>(rates, "allItems").Last();
 					GameRun.Call(row, "OnItemClick");
 					PopupGachaDisChargeDetail detail = Shown<PopupGachaDisChargeDetail>(run, "card detail");
-					run.Expect(() => Texts(detail) == "[猿] | 豊臣秀吉 | 疾風 | 速度を上げる", "the card's skill");
+					run.Expect(() => GameRun.TextLine(detail) == "[猿] | 豊臣秀吉 | 疾風 | 速度を上げる", "the card's skill");
 				}
 			});
 		}
@@ -210,7 +205,7 @@ namespace Game.Tests
 					CardInfo shown = GameRun.Field<CardInfo>(GameRun.Field<GachaResultStatus>(result, "m_GachaResultStatus"), "m_CardInfo");
 					Assert.Equal(user.Cards.Last().MstCardId, shown.cardId);
 					PopupADVReward reward = Settled(run, Shown<PopupADVReward>(run, "reward popup"));
-					Assert.Contains("×1", Texts(reward));
+					Assert.Contains("×1", GameRun.TextLine(reward));
 					GameRun.Call(reward, "OnEnter");
 					run.Expect(() => GameRun.Live<PopupADVReward>() == null, "reward closed");
 
@@ -332,13 +327,13 @@ namespace Game.Tests
 				{
 					PopupShopList list = OpenShop(run);
 					Assert.Equal(5, Products(list).Count);
-					Assert.Contains("戦刻石55個 | 人気 | 1,200<size=24>円</size>", Texts(list));
+					Assert.Contains("戦刻石55個 | 人気 | 1,200<size=24>円</size>", GameRun.TextLine(list));
 					Assert.Equal("25", GameRun.Field<Text>(list, "m_StoneCountLbl").text);
 					Assert.Equal(3, run.Server.State.Users.Single().ShopAgeType);
 
 					GameRun.Call(list, "OnStoneBreakDownPopup");
 					PopupShopStoneBreakDown breakdown = Shown<PopupShopStoneBreakDown>(run, "stone breakdown");
-					Assert.StartsWith("25 | 5 | 20", Texts(breakdown));
+					Assert.StartsWith("25 | 5 | 20", GameRun.TextLine(breakdown));
 					GameRun.Call(breakdown, "ClosePopup");
 					GameRun.Call(ShopList(run), "OnSettlementPopup");
 					GameRun.Call(Shown<UtilWebViewPopup>(run, "settlement notice"), "OnClose");
@@ -429,7 +424,7 @@ namespace Game.Tests
 					Prime31.GoogleIAB.TestMarkNextPurchasePaid("com.example.game.stone_5");
 					GameRun.Call(Products(OpenShop(run))[0], "OnBuyItem");
 					PopupAlert error = Shown<PopupAlert>(run, "receipt error");
-					Assert.Contains("レシートエラー", Texts(error));
+					Assert.Contains("レシートエラー", GameRun.TextLine(error));
 					GameRun.Call(error, "OnButtonClicked", 0);
 					Ok(run, "決済処理が完了できませんでした");
 					GameRun.Call(Shown<PopupCommonConfirmMessage>(run, "purchase failed", "購入に失敗しました"), "OnClickOk");
@@ -542,7 +537,7 @@ namespace Game.Tests
 
 					GameRun.Call(menu, "OnClickFilter");
 					PopupSelectPeriod popup = Settled(run, Shown<PopupSelectPeriod>(run, "period filter"));
-					Assert.Equal("2017年 | すべて | 決定 | やめる | 絞り込み", Texts(popup));
+					Assert.Equal("2017年 | すべて | 決定 | やめる | 絞り込み", GameRun.TextLine(popup));
 					GameRun.Call(popup, "OnClickItem", 1);
 					GameRun.Call(popup, "OnButtonClicked", 1);
 					// The only period chosen: "all" turns on with it.

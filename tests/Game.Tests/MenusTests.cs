@@ -46,22 +46,16 @@ namespace Game.Tests
 			user.Follows.Add(new FollowEntry { UserId = other.UserId, Since = DateTime.Now });
 		}
 
-		/// <summary>The texts a row or screen shows, in order.</summary>
-		private static string[] Texts(Component c)
-		{
-			return c.GetComponentsInChildren<Text>(true).Select(t => t.text).Where(t => t != "").ToArray();
-		}
-
 		/// <summary>The first text of each row (the name).</summary>
 		private static string Names<T>(Component list) where T : Component
 		{
-			return string.Join(",", list.GetComponentsInChildren<T>().Select(r => Texts(r)[0]));
+			return string.Join(",", list.GetComponentsInChildren<T>().Select(r => GameRun.Texts(r)[0]));
 		}
 
 		private static string Popup<T>(GameRun run) where T : PopupBase
 		{
 			run.Expect(() => GameRun.Live<T>() != null, typeof(T).Name);
-			return string.Join(" | ", Texts(GameRun.Live<T>()));
+			return GameRun.TextLine(GameRun.Live<T>());
 		}
 
 		/// <summary>The message popup's OK, until it has gone.</summary>
@@ -172,7 +166,7 @@ namespace Game.Tests
 					GameRun.Call(friends.GetComponentsInChildren<FriendListItem>().First(), "OnClickItem");
 					run.Expect(() => GameRun.Live<ProfilePageMenu>() != null && !ScreenManager.IsFadeout(), "Ben's profile");
 					run.Run(1);
-					Assert.Equal("Ben", Texts(GameRun.Live<ProfilePageMenu>())[0]);
+					Assert.Equal("Ben", GameRun.Texts(GameRun.Live<ProfilePageMenu>())[0]);
 				}
 			});
 		}

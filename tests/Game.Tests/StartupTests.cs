@@ -42,15 +42,6 @@ namespace Game.Tests
 			throw new MissingFieldException(target.GetType().Name, name);
 		}
 
-		private static void Past(User user)
-		{
-			user.TutorialProgress = 999999;
-			user.DialogProgress = Enumerable.Repeat(true, 20).ToList();
-			user.UnionId = 1;
-			user.BeginnerMissionFlag = true;
-			user.LoginBonusDate = DateTime.Now.ToString("yyyy-MM-dd");
-		}
-
 		[Fact]
 		public void ReviewBuildAsksTheServerThenOpensTheTitle()
 		{
@@ -130,7 +121,7 @@ namespace Game.Tests
 				string route = (string)AppContext.GetData("startup-route");
 				using (GameRun run = TitleOf(user =>
 				{
-					if (route != "tutorial") Past(user);
+					if (route != "tutorial") GameRun.Past(user);
 					if (route == "beginner") user.BeginnerMissionFlag = false;
 					if (route == "bonus") user.LoginBonusDate = null;
 				}))
@@ -203,7 +194,7 @@ namespace Game.Tests
 		{
 			Fresh.Run(static () =>
 			{
-				using (GameRun run = TitleOf(Past))
+				using (GameRun run = TitleOf(GameRun.Past))
 				{
 					string list = AssetDownloader.DllListPath;
 					Assert.True(File.Exists(list));
@@ -228,7 +219,7 @@ namespace Game.Tests
 		{
 			Fresh.Run(static () =>
 			{
-				using (GameRun run = TitleOf(user => { Past(user); user.DownloadVersion = 1; }, cache =>
+				using (GameRun run = TitleOf(user => { GameRun.Past(user); user.DownloadVersion = 1; }, cache =>
 				{
 					string list = cache + "dllist/dllist.txt";
 					File.WriteAllLines(list, File.ReadAllLines(list).Select(l => l.Contains("\"master/item/mst_item.json\"") ? System.Text.RegularExpressions.Regex.Replace(l, "\"file_version\":\\d+", "\"file_version\":1") : l));
@@ -334,7 +325,7 @@ namespace Game.Tests
 		{
 			Fresh.Run(static () =>
 			{
-				using (GameRun run = TitleOf(Past))
+				using (GameRun run = TitleOf(GameRun.Past))
 				{
 					string printed = Printed(() => Call(Live<TitleMenu>(), "OnClickContact"));
 					Assert.Contains("open url " + AppStrings.TestFaqUrl, printed);

@@ -363,9 +363,7 @@ namespace Game.Tests
 			{
 				using (GameRun run = GameRun.AtHome())
 				{
-					PopupManager.ShowPopupOptionMain(null);
-					run.Expect(() => GameRun.Live<PopupOptionMain>() != null, "the options");
-					GameRun.Call(GameRun.Live<PopupOptionMain>(), "OnButtonClicked", 16);
+					run.OpenOption(16);
 					run.Expect(() => GameRun.Live<MenuMovie>() != null, "the movie");
 					CriManaMovieMaterial movie = GameRun.Live<MenuMovie>().GetComponentInChildren<CriManaMovieMaterial>();
 					run.Expect(() => movie.player.status == CriMana.Player.Status.Playing, "the movie playing");

@@ -63,9 +63,7 @@ namespace Game.Tests
 			{
 				using (GameRun run = GameRun.AtHome())
 				{
-					PopupManager.ShowPopupOptionMain(null);
-					run.Expect(() => GameRun.Live<PopupOptionMain>() != null, "the options");
-					GameRun.Call(GameRun.Live<PopupOptionMain>(), "OnButtonClicked", 10);
+					run.OpenOption(10);
 					run.Expect(() => GameRun.Live<UtilWebViewBuiltIn>() != null, "the help page");
 					Assert.NotNull(GameRun.Live<PopupOptionHelp>());
 

@@ -79,10 +79,7 @@ public class CriAtomSource : MonoBehaviour
 
 public class CriAtomExPlayer
 {
-    private int voicePriority;
-
     public void SetVoicePriority(int priority)
     {
-        voicePriority = priority;
     }
 }

@@ -60,10 +60,7 @@ namespace CriMana
         public enum Status
         {
             Stop,
-            Dechead,
-            WaitPrep,
             Prep,
-            Ready,
             Playing,
             PlayEnd,
             Error
@@ -71,9 +68,7 @@ namespace CriMana
 
         public enum SetMode
         {
-            New,
-            Append,
-            AppendRepeatedly
+            New
         }
 
         /// <summary>How long every movie "plays", in seconds of game time.</summary>

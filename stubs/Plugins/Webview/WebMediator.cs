@@ -12,9 +12,6 @@ public class WebMediator : MonoBehaviour
     private static WebMediator instance;
     private static readonly Queue<string> messages = new Queue<string>();
     private static string url;
-    private static bool visible;
-    private static bool transparent;
-    private static int leftMargin, topMargin, rightMargin, bottomMargin;
 
     public static WebMediator Instance
     {
@@ -37,10 +34,6 @@ public class WebMediator : MonoBehaviour
 
     public static void SetMargin(int left, int top, int right, int bottom)
     {
-        leftMargin = left;
-        topMargin = top;
-        rightMargin = right;
-        bottomMargin = bottom;
     }
 
     public static void LoadUrl(string url)
@@ -51,18 +44,14 @@ public class WebMediator : MonoBehaviour
 
     public static void MakeTransparentWebViewBackground()
     {
-        transparent = true;
     }
 
     public static void Show()
     {
-        visible = true;
     }
 
-    /// <summary>Hide(true) hides the view, Hide(false) shows it again.</summary>
     public static void Hide(bool hide)
     {
-        visible = !hide;
     }
 
     /// <summary>The next message a page sent, or null when there is none.</summary>
