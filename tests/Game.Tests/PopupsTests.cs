@@ -197,7 +197,7 @@ namespace Game.Tests
 					Tap<MainMenu>(run, "OnClickInfoButton", 5);
 					run.Expect(() => GameRun.Live<MenuStoryCorrelation>() != null, "correlation chart");
 					Tap<PopupDescription>(run, "OnClickOK");
-					run.Expect(() => run.Server.State.Users.Single().DialogProgress[correlation], "flag saved");
+					run.Expect(() => run.Server.State.Users.Single().DialogProgress[correlation] && TutorialManager.IsSeccondProgress(TutorialManager.EventCondition.StoryCorrelation), "flag saved and answered");
 					Assert.True(TutorialManager.IsSeccondProgress(TutorialManager.EventCondition.StoryCorrelation));
 					Assert.False(TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.StoryCorrelation));
 				}
