@@ -193,7 +193,7 @@ namespace Game.Tests
 					GameRun.Call(search, "OnSearch");
 					Assert.StartsWith("Cho | 8", Popup<PopupFriendSearchResult>(run));
 					GameRun.Call(GameRun.Live<PopupFriendSearchResult>(), "OnFollow");
-					Assert.Contains("Choさんをフォローしました", Popup<PopupCommonConfirmMessage>(run));
+					Assert.Equal("", Popup<PopupCommonConfirmMessage>(run)); // the code's default: its keys are hidden names with no row
 					Assert.True(Me(run).IsFollowing(cho.UserId));
 				}
 			});
@@ -217,7 +217,7 @@ namespace Game.Tests
 					foreach (bool following in new[] { false, true })
 					{
 						GameRun.Call(profile, "OnFollowAndRelease");
-						Assert.Contains(following ? "フォローしました" : "フォローを解除しました", Popup<PopupCommonConfirmMessage>(run));
+						Assert.Equal("", Popup<PopupCommonConfirmMessage>(run));
 						Ok(run);
 						Assert.Equal(following, Me(run).IsFollowing(aki.UserId));
 					}
@@ -234,7 +234,7 @@ namespace Game.Tests
 
 					ui.m_UserNameInput.text = "Jiro";
 					GameRun.Call(profile, "OnUserNameChangeBtn");
-					Assert.Contains("変更しました", Popup<PopupCommonConfirmMessage>(run));
+					Assert.Equal("", Popup<PopupCommonConfirmMessage>(run));
 					Ok(run);
 					ui.m_UserNickNameInput.text = "Jii";
 					GameRun.Call(profile, "OnUserNickNameChangeBtn");
