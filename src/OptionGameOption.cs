@@ -394,7 +394,7 @@ public class OptionGameOption : BaseMenu
 		bool bRefreshed = false;
 		// Waits for the status refresh to finish whatever its result. bResult is ignored, so the
 		// save goes on even if the refresh failed.
-		GameDataHub.RequestRefresh(delegate(bool bResult) {
+		GameDataHub.ReloadData(delegate(bool bResult) {
 			bRefreshed = true;
 		});
 		yield return new WaitUntil(() => bRefreshed);

@@ -151,7 +151,7 @@ public class PopupGameOption : PopupBase
 		bool isRequest = true;
 		// The refresh runs after the restore so the restored values are what gets sent; closing
 		// waits until its callback clears the flag.
-		GameDataHub.RequestRefresh(delegate { isRequest = false; });
+		GameDataHub.ReloadData(delegate { isRequest = false; });
 		yield return new WaitWhile(() => { return isRequest; });
 		SoundManager.SetVolume();
 		Close();
@@ -167,7 +167,7 @@ public class PopupGameOption : PopupBase
 			bool isRequest = true;
 			// The current values are sent before being copied into m_SavedSettings, so the restore
 			// in OnClose keeps them instead of undoing them.
-			GameDataHub.RequestRefresh(delegate { isRequest = false; });
+			GameDataHub.ReloadData(delegate { isRequest = false; });
 			yield return new WaitWhile(() => { return isRequest; });
 			ActivationHost saved = GameDataHub.GetUserSession();
 			m_SavedSettings.Bitrate = saved.Bitrate;

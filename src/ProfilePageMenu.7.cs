@@ -492,7 +492,7 @@ public partial class ProfilePageMenu : BaseMenu
                         GameDataHub.CurrentLanguage = simpleData.GetValue<string>("limit_add_max_level");
                         GameDataHub.GetUserSession().SetRegion(simpleData.GetValue<string>("targetUserId"));
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                        GameDataHub.ReloadData(new Action<bool>(callbacks.MarkConfirmOnApply));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmOpen));
                         if (!disposed)
                         {
@@ -559,7 +559,7 @@ public partial class ProfilePageMenu : BaseMenu
                         // This flag starts true, unlike the other branches. The wait predicate is
                         // read against that starting value, so change the two together.
                         callbacks.ChoiceSelected = true;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.ClearChoiceOnNo));
+                        GameDataHub.ReloadData(new Action<bool>(callbacks.ClearChoiceOnNo));
                         current = new WaitUntil(new Func<bool>(callbacks.IsChoiceUnanswered));
                         if (!disposed)
                         {
@@ -572,7 +572,7 @@ public partial class ProfilePageMenu : BaseMenu
                         GameDataHub.CurrentLanguage = simpleData.GetValue<string>("Title");
                         GameDataHub.GetUserSession().SetRegion(simpleData.GetValue<string>("num"));
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                        GameDataHub.ReloadData(new Action<bool>(callbacks.MarkConfirmOnApply));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {
@@ -632,7 +632,7 @@ public partial class ProfilePageMenu : BaseMenu
                         // Reset before the refresh request for the same reason as in
                         // AdvanceUserCard.
                         callbacks.ChoiceSelected = false;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.SetChoiceOnConfirm));
+                        GameDataHub.ReloadData(new Action<bool>(callbacks.SetChoiceOnConfirm));
                         current = new WaitUntil(new Func<bool>(callbacks.IsChoiceAnswered));
                         if (!disposed)
                         {
@@ -645,7 +645,7 @@ public partial class ProfilePageMenu : BaseMenu
                         GameDataHub.CurrentLanguage = simpleData.GetValue<string>("Boot");
                         GameDataHub.GetUserSession().SetRegion(simpleData.GetValue<string>("PopupSkinShipBreakAwayList"));
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                        GameDataHub.ReloadData(new Action<bool>(callbacks.MarkConfirmOnApply));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {
@@ -704,7 +704,7 @@ public partial class ProfilePageMenu : BaseMenu
                         // Reset before the refresh request so that an immediate callback is not
                         // lost.
                         callbacks.ChoiceSelected = false;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.ClearChoiceOnNo));
+                        GameDataHub.ReloadData(new Action<bool>(callbacks.ClearChoiceOnNo));
                         current = new WaitUntil(new Func<bool>(callbacks.IsChoiceUnanswered));
                         if (!disposed)
                         {
@@ -717,7 +717,7 @@ public partial class ProfilePageMenu : BaseMenu
                         GameDataHub.SetCurrentLanguage(simpleData.GetValue<string>("common/getUserGameData"));
                         GameDataHub.GetUserSession().Region = simpleData.GetValue<string>("charaMessage");
                         callbacks.ConfirmDone = false;
-                        GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                        GameDataHub.ReloadData(new Action<bool>(callbacks.MarkConfirmOnApply));
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {

@@ -49,7 +49,7 @@ public partial class ProfilePageMenu : BaseMenu
                             // The flag is cleared before the refresh request so the WaitUntil
                             // below only releases once the callback for this request sets it.
                             callbacks.ChoiceSelected = false;
-                            GameDataHub.RequestRefresh(new Action<bool>(callbacks.SetChoiceOnConfirm));
+                            GameDataHub.ReloadData(new Action<bool>(callbacks.SetChoiceOnConfirm));
                             current = new WaitUntil(new Func<bool>(callbacks.IsChoiceAnswered));
                             // After disposal the state stays -1, so the next MoveNext returns
                             // false without touching the input field.
@@ -62,7 +62,7 @@ public partial class ProfilePageMenu : BaseMenu
                             GameDataHub.CurrentLanguage = simpleData.GetValue<string>("user_nickname");
                             GameDataHub.GetUserSession().Region = simpleData.GetValue<string>("user_nickname");
                             callbacks.ConfirmDone = false;
-                            GameDataHub.RequestRefresh(new Action<bool>(callbacks.MarkConfirmOnApply));
+                            GameDataHub.ReloadData(new Action<bool>(callbacks.MarkConfirmOnApply));
                             current = new WaitUntil(new Func<bool>(callbacks.IsConfirmOpen));
                             if (!disposed)
                             {

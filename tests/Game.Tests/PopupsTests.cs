@@ -157,6 +157,17 @@ namespace Game.Tests
 					Tap<PopupGameOption>(run, "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<PopupGameOption>() == null, "settings saved");
 					Assert.Equal(0u, GameDataHub.GetUserSession().Bitrate);
+					AppContext.SetData("saved-settings", run.Keep());
+				}
+			});
+			// The next launch, from the saved data folder, reads the confirmed volume back.
+			Fresh.Run(static () =>
+			{
+				using (var run = new GameRun(false, (string)AppContext.GetData("saved-settings")))
+				{
+					Host.Launch.Start();
+					run.StartTitle();
+					Assert.Equal(0u, GameDataHub.GetUserSession().Bitrate);
 				}
 			});
 		}
