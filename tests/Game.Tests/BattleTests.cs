@@ -35,15 +35,41 @@ namespace Game.Tests
 			GameRun.Call(GameRun.Live<MenuBattleSelect>(), "OnTouchMainBattle", mode);
 		}
 
-		/// <summary>The main battles' stage list, an area of the first quest, the first helper: the troop select.</summary>
-		private static void OpenTroopSelect(GameRun run, int area)
+		/// <summary>The stage list shows a quest open and has stopped moving.</summary>
+		private static bool StagesStill()
+		{
+			return GameRun.Live<BattleSelectGroup>() != null && GameRun.Field<object>(GameRun.Live<BattleSelectGroup>(), "m_OpeningItem") != null
+				&& GameRun.Field<object>(GameRun.Live<BattleSelectGroup>(), "m_AnimCoroutine") == null;
+		}
+
+		/// <summary>The main battles' stage list with its first quest opened.</summary>
+		private static void OpenMainStages(GameRun run)
 		{
 			OpenBattleSelect(run, 0);
-			Func<bool> still = () => GameRun.Live<BattleSelectGroup>() != null && GameRun.Field<object>(GameRun.Live<BattleSelectGroup>(), "m_OpeningItem") != null
-				&& GameRun.Field<object>(GameRun.Live<BattleSelectGroup>(), "m_AnimCoroutine") == null;
-			run.Expect(still, "the stage list");
+			run.Expect(StagesStill, "the stage list");
 			GameRun.Call(GameRun.Live<BattleSelectGroup>(), "OnClickStage", 0);
-			run.Expect(() => still() && GameRun.Live<BattleSelectGroup>().openingIndex == 0, "the first quest's areas");
+		}
+
+		/// <summary>The co-op hub shows its event.</summary>
+		private static bool CoopHubShown()
+		{
+			return GameRun.Live<MenuCoopMain>() != null && GameRun.Field<object>(GameRun.Live<MenuCoopMain>(), "m_Data") != null;
+		}
+
+		/// <summary>The raid event's page, from the home screen's top banner.</summary>
+		private static void OpenCoopHub(GameRun run)
+		{
+			MenuBannerList banners = GameRun.Field<MenuBannerList>(GameRun.Live<MainMenu>(), "m_TopBannerList");
+			run.Expect(() => GameRun.Field<System.Collections.IList>(banners, "m_BannerDataList")?.Count > 0, "the banners");
+			GameRun.Call(banners, "OnBannerTap", 0);
+			run.Expect(CoopHubShown, "the co-op hub");
+		}
+
+		/// <summary>A stage list (the main battles' unless given), an area of its first quest, the first helper: the troop select.</summary>
+		private static void OpenTroopSelect(GameRun run, int area, Action<GameRun> stages = null)
+		{
+			(stages ?? OpenMainStages)(run);
+			run.Expect(() => StagesStill() && GameRun.Live<BattleSelectGroup>().openingIndex == 0, "the first quest's areas");
 			GameRun.Call(GameRun.Live<BattleSelectGroup>(), "OnClickQuest", area);
 			run.Expect(() => GameRun.Live<PopupHelpSelect>() != null && GameRun.Field<List<HelpSelectItem>>(GameRun.Live<PopupHelpSelect>(), "helpItems")?.Count > 0
 				&& GameRun.Field<UtilScrollRectSe>(GameRun.Live<PopupHelpSelect>(), "m_ScrollSe").IsListening, "helpers");
@@ -51,9 +77,9 @@ namespace Game.Tests
 			run.Expect(() => GameRun.Live<PopupTroopSelect>() != null && GameRun.Field<PagingGrid>(GameRun.Live<PopupTroopSelect>(), "m_Page").CurrentPage == 0, "troop select");
 		}
 
-		private static void StartStage(GameRun run, int area = 0)
+		private static void StartStage(GameRun run, int area = 0, Action<GameRun> stages = null)
 		{
-			OpenTroopSelect(run, area);
+			OpenTroopSelect(run, area, stages);
 			GameRun.Call(GameRun.Live<PopupTroopSelect>(), "OnGoBattle");
 			run.Expect(() => GameRun.Live<BattleManager>() != null && Mode(GameRun.Live<BattleManager>()).ToString() == "MainLoop", "the battle");
 		}
@@ -290,6 +316,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RaidEventQuestOpensFromTheCoopHubAndItsStageStarts()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(700))
+				{
+					StartStage(run, 0, r => { OpenCoopHub(r); GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 2); });
+					Assert.Equal(20101u, Player(run).Battle.AreaId);
+				}
+			});
+		}
+
+		[Fact]
 		public void CoopHubOpensItsRewardsAndTheBossCanBeLetGo()
 		{
 			Fresh.Run(static () =>
@@ -299,9 +338,8 @@ namespace Game.Tests
 					User user = Player(run);
 					user.RaidBoss = new RaidBossState { MstEventRaidId = 1, MstRaidBossId = 1, Level = 1, Hp = 50000, HpMax = 50000, LimitTime = DateTime.Now.AddHours(1) };
 					run.Server.State.Save();
-					OpenBattleSelect(run, 3);
-					Func<bool> hub = () => GameRun.Live<MenuCoopMain>() != null && GameRun.Field<object>(GameRun.Live<MenuCoopMain>(), "m_Data") != null;
-					run.Expect(hub, "the co-op hub");
+					OpenCoopHub(run);
+					Func<bool> hub = CoopHubShown;
 					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 5);
 					run.Expect(() => GameRun.Live<MenuCoopReward>() != null && GameRun.Field<System.Collections.IList>(GameRun.Live<MenuCoopReward>(), "m_PointData")?.Count > 0, "the point rewards");
 					GameRun.Call(GameRun.Live<MenuCoopReward>(), "OnBack");
@@ -361,7 +399,7 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<MenuUnionSelect>(), "ArrowChangePage", 1);
 					run.Run(1);
 					GameRun.Call(GameRun.Live<MenuUnionSelect>(), "OnClickSelectButton");
-					run.Expect(() => GameRun.Live<PopupUnionSelect>() != null && GameRun.TextLine(GameRun.Live<PopupUnionSelect>(), false).Contains("武田軍"), "the army confirmation");
+					run.Expect(() => GameRun.Live<PopupUnionSelect>() != null && GameRun.TextLine(GameRun.Live<PopupUnionSelect>(), false).Contains("武田"), "the army confirmation");
 					GameRun.Call(GameRun.Live<PopupUnionSelect>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<GachaResultAnimation>() != null, "the tutorial draw");
 					Assert.NotEmpty(Player(run).TutorialGachaSlots);

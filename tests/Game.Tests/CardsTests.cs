@@ -198,7 +198,9 @@ namespace Game.Tests
 					foreach (uint id in new uint[] { 101001, 102001, 201001 }) GameRun.Call(select, "OnSelectCard", Tile(grid, id));
 					Assert.Equal(new uint[] { 102001, 201001 }, GameRun.Field<List<UnitCard>>(select, "m_SelectCardParams").Select(c => c.MstCardId));
 					GameRun.Call(select, "OnClickRun");
-					GameRun.Call(Opened<PopupNameList>(run, "leave confirm"), "OnButtonClicked", 1);
+					PopupNameList leave = Opened<PopupNameList>(run, "leave confirm");
+					Assert.Contains("売却額500でカードを退団させますか？", GameRun.Texts(leave));
+					GameRun.Call(leave, "OnButtonClicked", 1);
 					GameRun.Call(Opened<PopupCheckList>(run, "rare card check"), "OnButtonClicked", 1);
 					run.Expect(() => Shown(grid).Count == 2, "cards gone from the grid");
 					Assert.Equal(new uint[] { 101001, 301001 }, user.Cards.Select(c => c.MstCardId));

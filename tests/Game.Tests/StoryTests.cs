@@ -99,6 +99,8 @@ namespace Game.Tests
 					StorySelectItem item = StoryItem(1102);
 					GameRun.Call(item, "OnClick");
 					run.Expect(() => GameRun.Live<PopupUnlockStory>() != null, "the unlock popup");
+					Assert.Equal("ストーリー解放（所持7個）", GameRun.Field<Text>(GameRun.Live<PopupUnlockStory>(), "m_HaveStoneText").text);
+					Assert.Equal("5個使ってストーリーを解放しますか？", GameRun.Field<Text>(GameRun.Live<PopupUnlockStory>(), "m_UseStoneText").text);
 					GameRun.Call(GameRun.Live<PopupUnlockStory>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the notice that keys are lacking");
 					User user = run.Server.State.Users.Single();
@@ -312,6 +314,7 @@ namespace Game.Tests
 
 					GameRun.Call(menu, "OnClickArmy", 0);
 					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the question");
+					Assert.Contains("織田軍のボイスを削除しますか？", GameRun.Texts(GameRun.Live<PopupMultiSelect>()));
 					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<PopupCommonConfirmMessage>() != null, "the deletion done");
 					Assert.False(System.IO.Directory.Exists(voice + "1"));

@@ -1,7 +1,8 @@
 // Stand-in for CRI Sofdec (CRIWARE movie): CriManaMovieMaterial and CriMana.Player. Nothing is
-// shown or heard: a movie's file is not read; Play reports Prep during that frame, Playing from the
-// next, and PlayEnd after CriMana.Player.MovieLengthSeconds of game time unless it loops, so
-// "wait for the movie to end" loops finish.
+// shown or heard: a movie's file is not read, only looked for; a missing file makes Play report
+// Error; else Play reports Prep during that frame, Playing from the next, and PlayEnd after
+// CriMana.Player.MovieLengthSeconds of game time unless it loops, so "wait for the movie to end"
+// loops finish.
 using CriStandIn;
 using UnityEngine;
 
@@ -76,6 +77,7 @@ namespace CriMana
 
         private readonly PlaybackClock clock = new PlaybackClock { LengthSeconds = MovieLengthSeconds };
         private string moviePath;
+        private bool missing;
 
         internal bool IsLooping { get { return clock.Loop; } }
 
@@ -83,6 +85,7 @@ namespace CriMana
         {
             get
             {
+                if (missing) return Status.Error;
                 switch (clock.State)
                 {
                     case ClockState.Prep: return Status.Prep;
@@ -115,12 +118,19 @@ namespace CriMana
 
         public void Start()
         {
+            missing = !System.IO.File.Exists(moviePath);
+            if (missing)
+            {
+                Debug.LogError("[CriMana stand-in] movie " + moviePath + " cannot be opened: no such file");
+                return;
+            }
             Debug.Log("[CriMana stand-in] movie " + moviePath + " plays (nothing is shown)");
             clock.Start();
         }
 
         public void Stop()
         {
+            missing = false;
             clock.Stop();
         }
 
