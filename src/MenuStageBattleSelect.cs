@@ -142,7 +142,7 @@ public class MenuStageBattleSelect : BaseMenu
 		}
 		CommonUI.SetButtonLayout(CommonUI.ButtonLayout.LayoutA);
 		m_BackMenu = ParamReader.ReadOrDefault(hash, "back_menu", ScreenId.MenuBattleSelect);
-		m_BackData = ParamReader.ReadOrDefault<Dictionary<string, object>>(hash, "back_date", null);
+		m_BackData = ParamReader.ReadOrDefault<Dictionary<string, object>>(hash, "back_data", null);
 	}
 
 	private IEnumerator ApiSucsess(object result)

@@ -32,7 +32,7 @@ public class PopupUnlockStory : PopupBase
 	{
 		get
 		{
-			return TextCatalog.GetText(TextCategory.Menu, "mainstory_unlock_title", string.Empty);
+			return TextCatalog.GetText(TextCategory.Menu, TextKeys.Item_have_num_format, string.Empty);
 		}
 	}
 

@@ -99,7 +99,7 @@ namespace Game.Tests
 					StorySelectItem item = StoryItem(1102);
 					GameRun.Call(item, "OnClick");
 					run.Expect(() => GameRun.Live<PopupUnlockStory>() != null, "the unlock popup");
-					Assert.Equal("ストーリー解放（所持7個）", GameRun.Field<Text>(GameRun.Live<PopupUnlockStory>(), "m_HaveStoneText").text);
+					Assert.Equal("所持数：7", GameRun.Field<Text>(GameRun.Live<PopupUnlockStory>(), "m_HaveStoneText").text);
 					Assert.Equal("5個使ってストーリーを解放しますか？", GameRun.Field<Text>(GameRun.Live<PopupUnlockStory>(), "m_UseStoneText").text);
 					GameRun.Call(GameRun.Live<PopupUnlockStory>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the notice that keys are lacking");
