@@ -1,7 +1,7 @@
 // Stand-in for the Unity webview plugin (WebMediator, the bridge to a native web view, and
 // WebMediatorMessage). Nothing is shown and no page is fetched: a page "opens" and "loads" at once
 // (the URL goes to Debug.Log). Messages from a page, which src polls with WebMediator.PollMessage,
-// come only from a test's call to WebMediator.TestEnqueueMessage.
+// come only from a test's call to WebMediator.TestEnqueueMessage or the host's `page` line.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -68,8 +68,8 @@ public class WebMediator : MonoBehaviour
     }
 
     /// <summary>
-    /// For tests only: queues a message as a page would send it ("path?key=value&amp;..."), for
-    /// the next PollMessage. Nothing in the game calls this.
+    /// For tests and the host only: queues a message as a page would send it ("path?key=value&amp;..."),
+    /// for the next PollMessage. Nothing in the game calls this.
     /// </summary>
     public static void TestEnqueueMessage(string rawMessage)
     {
