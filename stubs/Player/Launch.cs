@@ -77,20 +77,15 @@ namespace Host
 		public static readonly (string field, string cls)[] FieldClasses =
 		{
 			("ItemListCreator.m_ScrollRect", "UtilScrollRectEx"),
-			("BattleResultManager.m_RewardPref", "BattleResultReward"),
-			("BattleResultManager.m_MilitaryCommanderPref", "BattleResultMilitarycommander"),
-			("BattleResultManager.m_MissonPref", "BattleResultMission"),
-			("BattleResultManager.m_FriendPref", "BattleResultFriend"),
-			("BattleResultManager.m_EventPref", "BattleResultEvent"),
 		};
 
-		/// <summary>Children that a serialized field's object holds: "Class.field", child class, count.</summary>
+		/// <summary>Children that a serialized field's object holds: "Class.field", child class (or "class/name": each holds a child of that name), count.</summary>
 		public static readonly (string field, string cls, int count)[] ChildObjects =
 		{
 			("PopupStillFilter.m_TextsPopupButton", "Text", 2),
 			("PopupStillFilter.m_TextsKind", "Text", 6),
 			("PopupStillFilter.m_TextsArmy", "Text", 16),
-			("PopupStillFilter.m_TypeButtonGroup", "SwitchObject", 3),
+			("PopupStillFilter.m_TypeButtonGroup", "SwitchObject", 4),
 			("PopupStillFilter.m_ArmyButtonGroup", "SwitchObject", 8),
 			("ChapterSelectGroup.m_StoryGroup", "StorySelectItem", 5),
 			("SwitchMultiObject.m_SwitchObjects", "GameObject", 3),
@@ -111,7 +106,7 @@ namespace Host
 			("OptionGameOption.m_TrnsPrmParts", "RectTransform", 3),
 			("MissionMenuBeginner.m_ItemRoot", "MissionItemBeginner", 5),
 			("MenuEventSelect.m_Texts", "Text", 3),
-			("EventStoryBannerList.m_Grids", "RectTransform", 2),
+			("EventStoryBannerList.m_PagingGrid", "RectTransform", 2),
 			("MenuCoopMain.m_QuestButtonSprites", "Sprite", 2),
 			("MenuCoopMain.m_StoryButtonSprites", "Sprite", 2),
 			("MenuRankingSortItem.m_ButtonImages", "Sprite", 2),
@@ -120,7 +115,7 @@ namespace Host
 			("MenuRewardRankingListItem.m_ButtonSprites", "Sprite", 3),
 			("OptionGameOption.m_TrnsOnOffParts", "RectTransform", 3),
 			("OptionGameOption.m_ToggleGroupContents", "ToggleContents", 4),
-			("UnitEdit.m_UnitPage", "RectTransform", 3),
+			("UnitEdit.m_UnitPage", "RectTransform/GroupRoot", 3),
 			("PopupCardFilter.m_ArmyButtonGroup", "SwitchObject", 8),
 			("PopupCardFilter.m_ElementButtonGroup", "SwitchObject", 4),
 			("PopupAutoUnitEdit.m_ArmyButtonGroup", "SwitchObject", 8),
@@ -135,7 +130,6 @@ namespace Host
 			("PersonalMapMenu.m_CategoryBtnImgs", "Image", 5),
 			("PersonalMapMenu.m_CategoryButtons", "Button", 5),
 			("SkinShipTransferPerfumeMenu.m_TransferPefumeItems", "SkinShipTransferPerfumeItem", 4),
-			("CharaCardList.m_Grids", "RectTransform", 2),
 			("CharaCardList.m_PagingGrid", "RectTransform", 2),
 			("UIPositionRoll.m_PositionObjects", "RectTransform", 5),
 			("UIPositionRoll.m_MoveObjects", "RectTransform", 5),
@@ -159,6 +153,9 @@ namespace Host
 			("PopupSelectPeriod.m_BtnAllTexts", "Text", 1),
 			("PopupSelectPeriod.m_BtnTexts", "Text", 2),
 			("DebugBoot.m_UserText", "DebugCheckFPS", 1),
+			("PopupBattleMissionDic.m_MissionText", "Text", 3),
+			("PopupBattleMissionDic.m_MissionImage", "Image", 3),
+			("CardGridItem.m_DispObjList", "GameObject", 4),
 		};
 
 		/// <summary>Other components that a serialized field's object (or a prefab of that name) holds: "Class.field" or prefab, classes (engine classes by full name).</summary>
@@ -215,7 +212,6 @@ namespace Host
 			("TestBattle.m_SkillEffPref", new[] { "CutInSkillSetting" }),
 			("ef_battle_cardskill_op_005", new[] { "CutInSkillSetting" }),
 			("ef_battle_cardskill_op_006", new[] { "CutInSkillSetting" }),
-			("CardList.m_CardGridItemRect", new[] { "CardGridItem" }),
 			("StoryChara.m_FormList", new[] { "UnityEngine.UI.Image", "AlphaSplitImage" }),
 			("PopupNews.m_NewsItem", new[] { "PopupNewsItem" }),
 			("FriendListMenu.m_FriendListRectItem", new[] { "FriendListItem" }),
@@ -240,8 +236,8 @@ namespace Host
 		};
 
 		/// <summary>Serialized fields whose object is another field's object of the same component: "Class.field", other field
-		/// (or "field.field", a field of that field's component); "Class.field.field" sets a field of the component
-		/// that the class's field holds.</summary>
+		/// (or "field.field", a field of that field's component; an array field holds that object's children); "Class.field.field"
+		/// sets a field of the component that the class's field holds.</summary>
 		public static readonly (string field, string other)[] SameObjects =
 		{
 			("MenuStoryCorrelation.m_ItemPare", "m_ArmyPage"),
@@ -251,6 +247,8 @@ namespace Host
 			("MenuBannerList.m_ButtonGroup", "m_PageGridLayout"),
 			("BattleDeck.m_DeckParent", "m_Page"),
 			("PopupTroopSelect.m_Page", "m_Deck.m_Page"),
+			("EventStoryBannerList.m_Grids", "m_PagingGrid"),
+			("CharaCardList.m_Grids", "m_PagingGrid"),
 		};
 
 		/// <summary>Serialized fields that refer to another prefab: "Class.field", prefab name.</summary>
@@ -264,9 +262,18 @@ namespace Host
 			("PopupHelpSelect.m_HelperPref", "HelpSelectItem"),
 			("BattleResultEvent.m_EventRewardPref", "BattleResultEventReward"),
 			("PopupEventRewardOpen.m_IconPrefab", "RewardItem"),
+			("CardList.m_CardGridItemRect", "CardGridItem"),
+			("MissionMenuDaily.m_ItemPrefab", "MissionItemDaily"),
+			("GachaMenu.m_GachaPageItem", "GachaPageItem"),
+			("BattleResultManager.m_RewardPref", "BattleResultReward"),
+			("BattleResultManager.m_MilitaryCommanderPref", "BattleResultMilitarycommander"),
+			("BattleResultManager.m_MissonPref", "BattleResultMission"),
+			("BattleResultManager.m_FriendPref", "BattleResultFriend"),
+			("BattleResultManager.m_EventPref", "BattleResultEvent"),
 		};
 
-		/// <summary>Plain serialized values that a class's objects hold in the scenes and prefabs: "Class.field", value (an array's elements separated by commas).</summary>
+		/// <summary>Plain serialized values that a class's objects hold in the scenes and prefabs: "Class.field", value (an array's elements separated by commas);
+		/// "Class.field.member": a member of the engine component that the field's object holds.</summary>
 		public static readonly (string field, string value)[] FieldValues =
 		{
 			("CharaFace.m_LipSyncFaceID", "1,2"),
@@ -276,6 +283,7 @@ namespace Host
 			("PagingGrid.m_CenteringTime", "0.2"),
 			("EventStoryBannerList.m_PageItemNum", "4"),
 			("CharaCardList.m_PageItemNum", "8"),
+			("GameOptionParameterSlider.m_Slider.maxValue", "100"),
 		};
 
 		/// <summary>The calls that a serialized UnityEvent holds in the scene: "Class.field", "TargetClass.Method".</summary>
@@ -306,6 +314,15 @@ namespace Host
 			("SkinShipCardStatusMenu.m_PersonalMapAwakeAnim", "PersonalMAP"),
 		};
 
+		/// <summary>The state that an Animator's trigger or bool leads to (its controller's transitions): "Class.field", parameter, state.</summary>
+		public static readonly (string field, string parameter, string state)[] AnimatorMoves =
+		{
+			("GachaResultAnimation.m_GachaResultAnimator", "start", "Result"),
+			("GachaResultAnimation.m_GachaResultAnimator", "multi", "10Ren_Trantision"),
+			("GachaResultAnimation.m_GachaResultAnimator", "multi_next", "10Ren_Trantision"),
+			("GachaResultAnimation.m_GachaResultAnimator", "multi_start", "10Ren_Result"),
+		};
+
 		private static readonly Assembly game = Assembly.Load("Game");
 
 		/// <summary>Sets up the engine's tables and opens firstScene, or the build's first scene (as a device's
@@ -317,6 +334,7 @@ namespace Host
 			EngineHost.FieldClasses = FieldClasses.ToDictionary(f => f.field, f => f.cls);
 			EngineHost.ChildObjects = ChildObjects.ToDictionary(c => c.field, c => (c.cls, c.count));
 			EngineHost.AnimatorStates = AnimatorStates.ToDictionary(a => a.field, a => a.state);
+			EngineHost.AnimatorMoves = AnimatorMoves.GroupBy(m => m.field).ToDictionary(g => g.Key, g => (System.Collections.Generic.IDictionary<string, string>)g.ToDictionary(m => m.parameter, m => m.state));
 			EngineHost.AlsoHolds = AlsoHolds.ToDictionary(a => a.field, a => a.classes);
 			EngineHost.SameObjects = SameObjects.ToDictionary(o => o.field, o => o.other);
 			EngineHost.Calls = Calls.ToDictionary(c => c.field, c => c.call);

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Animator. Nothing is animated: Play/SetTrigger/SetBool start a
 // state whose normalizedTime rises from 0 to past 1 over about a second of game time (a default
-// state the host's table gives may last longer), so "wait for the animation to end" loops end. As
+// state the host's table gives may last longer), so "wait for the animation to end" loops end; a
+// trigger or bool enters the state that the host's table says it leads to, else one of its name. As
 // in Unity, an Animator starts its default state again when its object becomes active.
 using System.Collections.Generic;
 
@@ -24,6 +25,9 @@ namespace UnityEngine
 		private float defaultLength = StateLength;
 		private float stateLength = StateLength;
 		private float stateStart;
+		/// <summary>The states that triggers and bools lead to (the controller's transitions), from the host's
+		/// table; any other one enters a state of its own name.</summary>
+		internal IDictionary<string, string> moves = new Dictionary<string, string>();
 
 		public float speed { get; set; } = 1f;
 
@@ -65,8 +69,8 @@ namespace UnityEngine
 		public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime); }
 		public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
 		public void Play(int stateNameHash, int layer, float normalizedTime) { Enter("#" + stateNameHash, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime); }
-		public void SetTrigger(string name) { Enter(name, 0f); }
-		public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; Enter(name, 0f); }
+		public void SetTrigger(string name) { Enter(moves.TryGetValue(name, out string to) ? to : name, 0f); }
+		public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; SetTrigger(name); }
 		public bool GetBool(string name) { return bools.TryGetValue(StringToHash(name), out bool v) && v; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -82,6 +82,15 @@ namespace UnityEngine
 					}
 		}
 
+		/// <summary>"Class.field.member" values: a property of an engine component that the field's object holds (e.g. a slider's range).</summary>
+		private static void SetHeldValues(GameObject held, string field)
+		{
+			foreach (KeyValuePair<string, string> v in EngineHost.FieldValues)
+				if (v.Key.StartsWith(field))
+					foreach (Component c in held.components)
+						if (c.GetType().GetProperty(v.Key.Substring(field.Length)) is PropertyInfo p && p.CanWrite) p.SetValue(c, Value(p.PropertyType, v.Value));
+		}
+
 		private static object Value(Type type, string text)
 		{
 			return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
@@ -119,7 +128,8 @@ namespace UnityEngine
 				// A reference to another prefab holds that prefab's asset, whole however deep this one is.
 				if (EngineHost.PrefabFields.TryGetValue(type.Name + "." + f.Name, out string prefab))
 				{
-					f.SetValue(target, Resources.Load(prefab, fieldType));
+					var asset = (GameObject)Resources.Load(prefab, typeof(GameObject));
+					f.SetValue(target, fieldType == typeof(GameObject) ? asset : asset.GetComponent(fieldType) ?? asset.AddComponent(fieldType));
 					continue;
 				}
 				object value = Blank(fieldType, f.Name, owner, depth);
@@ -141,16 +151,18 @@ namespace UnityEngine
 				if (value is Component holder && EngineHost.ChildObjects.TryGetValue(type.Name + "." + f.Name, out var children))
 					for (int i = 0; i < children.count; i++)
 					{
-						var child = new GameObject(children.cls + i, true, owner.isAsset);
-						child.transform.SetParentRaw(holder.transform);
-						if (!owner.isAsset) child.SetSceneRecursive(owner.scene);
-						Type childType = Resources.BehaviourNamed(children.cls);
+						// "Class/Name": each child holds a child of that name.
+						string[] path = children.cls.Split('/');
+						GameObject child = Child(path[0] + i, holder.transform, owner);
+						if (path.Length > 1) Child(path[1], child.transform, owner);
+						Type childType = Resources.BehaviourNamed(path[0]);
 						if (childType != null) child.AddComponent(childType);
 					}
 				GameObject ownedObject = value is Component owned ? owned.gameObject : value as GameObject;
-				if (ownedObject != null) AlsoHold(ownedObject, type.Name + "." + f.Name);
+				if (ownedObject != null) { AlsoHold(ownedObject, type.Name + "." + f.Name); SetHeldValues(ownedObject, type.Name + "." + f.Name + "."); }
 				if (ownedObject != null && EngineHost.StartsInactive.Contains(type.Name + "." + f.Name)) ownedObject.SetActive(false);
 				if (value is Animator animator && EngineHost.AnimatorStates.TryGetValue(type.Name + "." + f.Name, out string state)) animator.StartIn(state);
+				if (value is Animator moving && EngineHost.AnimatorMoves.TryGetValue(type.Name + "." + f.Name, out var moves)) moving.moves = moves;
 				if (value != null) f.SetValue(target, value);
 			}
 			foreach (FieldInfo f in SerializedFields(type))
@@ -161,7 +173,14 @@ namespace UnityEngine
 					other = other == null ? null : SerializedFields(other.GetType()).FirstOrDefault(o => o.Name == part)?.GetValue(other);
 				GameObject shared = other is Component oc ? oc.gameObject : other as GameObject;
 				if (shared == null) continue;
-				if (f.FieldType == typeof(GameObject)) f.SetValue(target, shared);
+				// An array's elements are the other object's children.
+				if (f.FieldType.IsArray)
+				{
+					Array array = Array.CreateInstance(f.FieldType.GetElementType(), shared.transform.childCount);
+					for (int i = 0; i < array.Length; i++) array.SetValue(shared.transform.GetChild(i).gameObject.GetComponent(f.FieldType.GetElementType()), i);
+					f.SetValue(target, array);
+				}
+				else if (f.FieldType == typeof(GameObject)) f.SetValue(target, shared);
 				else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(target, shared.GetComponent(f.FieldType) ?? shared.AddComponent(f.FieldType));
 			}
 			// "Class.field.field": a field of the component that one of this component's fields holds
@@ -208,6 +227,15 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>A blank child object under parent, in the owner's scene (or an asset with it).</summary>
+		private static GameObject Child(string name, Transform parent, GameObject owner)
+		{
+			var child = new GameObject(name, true, owner.isAsset);
+			child.transform.SetParentRaw(parent);
+			if (!owner.isAsset) child.SetSceneRecursive(owner.scene);
+			return child;
+		}
+
 		private static object Blank(Type type, string name, GameObject owner, int depth)
 		{
 			if (type == typeof(string)) return "";
@@ -217,10 +245,8 @@ namespace UnityEngine
 			if (type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Component) && !type.ContainsGenericParameters))
 			{
 				if (depth >= MaxDepth) return null;
-				var child = new GameObject(name, true, owner.isAsset);
+				GameObject child = Child(name, owner.transform, owner);
 				depthOf[child.transform] = depth + 1;
-				child.transform.SetParentRaw(owner.transform);
-				if (!owner.isAsset) child.SetSceneRecursive(owner.scene);
 				if (type == typeof(GameObject)) return child;
 				if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
 				return child.AddComponent(type);

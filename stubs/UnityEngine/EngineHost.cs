@@ -34,12 +34,17 @@ namespace UnityEngine
 		/// serialized field that holds it, as the animator controllers would have said.</summary>
 		public static IDictionary<string, string> AnimatorStates { get; set; } = new Dictionary<string, string>();
 
+		/// <summary>The host's table of the states that an Animator's triggers and bools lead to, keyed "Class.field"
+		/// as above: parameter → state, as the animator controllers' transitions would have said.</summary>
+		public static IDictionary<string, IDictionary<string, string>> AnimatorMoves { get; set; } = new Dictionary<string, IDictionary<string, string>>();
+
 		/// <summary>The host's table of serialized fields whose object, in the scene or prefab, is of a
 		/// subclass of the field's type: "Class.field" → class name.</summary>
 		public static IDictionary<string, string> FieldClasses { get; set; } = new Dictionary<string, string>();
 
 		/// <summary>The host's table of the children that a serialized field's object holds in the scene
-		/// or prefab (e.g. the buttons of a button group): "Class.field" → (child class, count).</summary>
+		/// or prefab (e.g. the buttons of a button group): "Class.field" → (child class, or "class/name" for
+		/// children that each hold a child of that name, count).</summary>
 		public static IDictionary<string, (string cls, int count)> ChildObjects { get; set; } = new Dictionary<string, (string, int)>();
 
 		/// <summary>The host's table of other components that a serialized field's object holds beside the
@@ -47,7 +52,7 @@ namespace UnityEngine
 		public static IDictionary<string, string[]> AlsoHolds { get; set; } = new Dictionary<string, string[]>();
 
 		/// <summary>The host's table of serialized fields whose object, in the scene or prefab, is another
-		/// field's object of the same component: "Class.field" → other field's name.</summary>
+		/// field's object of the same component (an array field: that object's children): "Class.field" → other field's name.</summary>
 		public static IDictionary<string, string> SameObjects { get; set; } = new Dictionary<string, string>();
 
 		/// <summary>The host's table of the calls that a serialized UnityEvent holds in the scene (its persistent
@@ -55,7 +60,8 @@ namespace UnityEngine
 		public static IDictionary<string, string> Calls { get; set; } = new Dictionary<string, string>();
 
 		/// <summary>The host's table of plain serialized values (numbers, flags, enums) that a class's
-		/// objects hold in the scenes and prefabs: "Class.field" → value.</summary>
+		/// objects hold in the scenes and prefabs: "Class.field" → value ("Class.field.member": a member of the
+		/// engine component that the field's object holds).</summary>
 		public static IDictionary<string, string> FieldValues { get; set; } = new Dictionary<string, string>();
 
 		/// <summary>The host's table of serialized fields that refer to another prefab (an asset of its

@@ -143,6 +143,14 @@ namespace UnityEngine.UI
 		public Graphic targetGraphic { get { return m_TargetGraphic != null ? m_TargetGraphic : GetComponent<Graphic>(); } set { m_TargetGraphic = value; } }
 		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 
+		/// <summary>A part that a control placed in a scene or prefab holds: a child object with that component.</summary>
+		protected T Part<T>(string name) where T : Component
+		{
+			var child = new GameObject(name);
+			child.transform.SetParent(transform, false);
+			return child.AddComponent<T>();
+		}
+
 		/// <summary>Interactable, and no CanvasGroup above (or on) it forbids interaction.</summary>
 		public virtual bool IsInteractable()
 		{
@@ -205,13 +213,7 @@ namespace UnityEngine.UI
 		{
 			get
 			{
-				if (handle == null)
-				{
-					var child = new GameObject("Handle");
-					child.transform.SetParent(transform, false);
-					child.AddComponent<Image>();
-					handle = child.AddComponent<RectTransform>();
-				}
+				if (handle == null) handle = Part<Image>("Handle").rectTransform;
 				return handle;
 			}
 			set { handle = value; }
@@ -325,9 +327,20 @@ namespace UnityEngine.UI
 		}
 
 		private int m_Value;
+		private Text caption;
 
 		public List<OptionData> options { get; set; } = new List<OptionData>();
-		public Text captionText { get; set; }
+
+		/// <summary>The caption: a dropdown placed in a scene or prefab has one (a child text).</summary>
+		public Text captionText
+		{
+			get
+			{
+				if (caption == null) caption = Part<Text>("Label");
+				return caption;
+			}
+			set { caption = value; }
+		}
 
 		public void ClearOptions()
 		{
@@ -339,7 +352,6 @@ namespace UnityEngine.UI
 		/// <summary>Shows the chosen option's text in captionText.</summary>
 		public void RefreshShownValue()
 		{
-			if (captionText == null) return;
 			captionText.text = m_Value < options.Count ? options[m_Value].text : "";
 		}
 	}

@@ -127,6 +127,7 @@ namespace Game.Tests
 					helper.Decks[0].MstCardIds = new List<uint> { 102001, 0, 0, 0, 0 };
 					run.Server.State.Save();
 					StartStage(run);
+					Assert.Null(GameRun.Live<BattleResultFriend>());
 					Assert.Equal(2, user.Bp);
 					List<uint> actions = GameRun.Field<QuestData>(GameRun.Live<BattleManager>(), "m_battleData").Waves.SelectMany(w => w.BattleLogs).Select(l => l.ActionType).ToList();
 					Assert.Contains((uint)BattleConfig.CommandType.DoubleAttack, actions);
@@ -140,6 +141,22 @@ namespace Game.Tests
 					Assert.Equal(points + 20, user.ItemCount(4));
 					Assert.Equal(2, user.Level);
 					Assert.True(user.IsFollowing(helper.UserId));
+				}
+			});
+		}
+
+		[Fact]
+		public void StageMissionPopupListsTheAreasMissions()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(400))
+				{
+					OpenTroopSelect(run, 0);
+					GameRun.Call(GameRun.Live<PopupTroopSelect>(), "OnClickMission");
+					run.Expect(() => GameRun.Live<PopupBattleMissionDic>() != null, "the stage's missions");
+					Assert.Equal(new[] { "バトルに勝利する", "3枚以上のカードが生き残って勝利する", "織田軍のカードを2枚以上編成して勝利する" },
+						GameRun.Field<Text[]>(GameRun.Live<PopupBattleMissionDic>(), "m_MissionText").Select(t => t.text));
 				}
 			});
 		}

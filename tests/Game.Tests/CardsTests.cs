@@ -85,6 +85,7 @@ namespace Game.Tests
 				{
 					CardSelectBase select = OpenSkinShipSelect(run);
 					CardList grid = Grid(select);
+					Assert.All(UnityEngine.Object.FindObjectsOfType<CardGridItem>(), tile => Assert.Contains(tile, grid.GetItemList()));
 					GameRun.Call(select, "OnClickSort");
 					GameRun.Call(Opened<PopupCardSort>(run, "sort popup"), "OnButtonClicked", 4);
 					run.Run(1f);
@@ -103,6 +104,7 @@ namespace Game.Tests
 
 					GameRun.Call(select, "OnClickSwitchDisp");
 					Assert.Equal(1, GameRun.Field<int>(grid, "m_DispType"));
+					Assert.Equal(new[] { false, true, false, false }, GameRun.Field<GameObject[]>(Tile(grid, 101001), "m_DispObjList").Select(o => o.activeSelf));
 				}
 			});
 		}
@@ -179,6 +181,7 @@ namespace Game.Tests
 					Assert.Equal("保存する", GameRun.Field<RectTransform>(ask, "m_YesButton").GetComponent<MenuButtonContents>().buttonText);
 					GameRun.Call(ask, "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<UnitEdit>() == null && GameRun.Live<MainMenu>() != null, "home");
+					Assert.Null(GameRun.Live<UnitEditGroup>());
 					Assert.Equal(new uint[] { 301001, 201001, 101001, 102001, 0 }, user.Decks[0].MstCardIds);
 				}
 			});

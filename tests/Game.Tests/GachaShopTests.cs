@@ -123,6 +123,7 @@ namespace Game.Tests
 					Assert.Equal(new[] { "戦刻ガチャ", "ポイントガチャ", "同盟ガチャ", "有償限定ガチャ" },
 						Enumerable.Range(0, 4).Select(i => GameRun.Field<Text>(tabs.GetContent(i).GetComponent<GachaGroupBtn>(), "m_GachaNameLbl").text));
 					GachaPageItem page = Page(menu, 0);
+					Assert.Same(page, Object.FindObjectsOfType<GachaPageItem>()[0]);
 					Assert.Equal("300", GameRun.Field<Text>(page, "m_NotBillingItemCountLbl").text);
 					Assert.Equal("25", GameRun.Field<Text>(GameRun.Field<GachaBtnItem>(page, "m_SingleGachaBtnItem"), "m_GachaUseItemCountLbl").text);
 					Assert.Equal("250", GameRun.Field<Text>(GameRun.Field<GachaBtnItem>(page, "m_MultiGachaBtnItem"), "m_GachaUseItemCountLbl").text);
@@ -211,7 +212,15 @@ namespace Game.Tests
 
 					GameRun.Call(result, "OnAgainMultiGachaClick");
 					GameRun.Call(Shown<PopupGachaConsumeConfirm>(run, "10-draw confirm"), "OnClickYes");
-					result = SkipToResult(run);
+					// Tapped through card by card this time, a tap a second.
+					Shown<GachaResultAnimation>(run, "result animation");
+					for (int i = 0; i < 60 && GameRun.Live<GachaResultAnimation>() != null; i++)
+					{
+						run.Run(1f);
+						GachaResultAnimation reveal = GameRun.Live<GachaResultAnimation>();
+						if (reveal != null && GameRun.Field<bool>(reveal, "canSkip")) GameRun.Call(reveal, "OnAnimationSkip");
+					}
+					result = Shown<GachaResult>(run, "result screen");
 					run.Expect(() => GameRun.Field<List<UnitCard>>(GameRun.Field<CardList>(result, "m_CardList"), "m_CardParamList").Count == 10, "grid of 10");
 					Assert.Equal(25, user.FreeStone);
 					Assert.Equal(11, user.ItemCount(4));

@@ -295,6 +295,7 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickInfoButton", 3);
 					run.Expect(() => GameRun.Live<MissionMenuDaily>() != null && !ScreenManager.IsFadeout(), "daily missions");
 					MissionMenuDaily daily = GameRun.Live<MissionMenuDaily>();
+					Assert.Equal(GameRun.Field<MissionItemDaily[]>(daily, "m_MissionItems"), Object.FindObjectsOfType<MissionItemDaily>());
 					Assert.Equal(2, GameRun.Field<MissionItemDaily[]>(daily, "m_MissionItems").Count(m => m.canGetReward));
 					GameRun.Call(daily, "OnClickGetCollectively");
 					Assert.Contains("ガチャポイント×10", Popup<PopupMultiSelect>(run));

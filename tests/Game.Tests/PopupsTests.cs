@@ -146,6 +146,8 @@ namespace Game.Tests
 					run.Expect(() => Ready<PopupGameOption>(), "settings");
 					GameRun.Call(GameRun.Field<GameOptionParameterSlider[]>(GameRun.Live<PopupGameOption>(), "m_SoundSliders")[0], "OnMove");
 					Assert.Equal(0u, GameDataHub.GetUserSession().Bitrate);
+					Tap<PopupGameOption>(run, "OnButtonClicked", 0);
+					Assert.Equal(ActivationHost.DefaultBitrate, GameDataHub.GetUserSession().Bitrate);
 					Tap<PopupGameOption>(run, "OnClose");
 					run.Expect(() => closed, "settings closed");
 					Assert.Equal(bgm, GameDataHub.GetUserSession().Bitrate);

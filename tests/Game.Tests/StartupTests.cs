@@ -277,6 +277,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void DebugStoryCheckPlaysTheScenarioItShows()
+		{
+			Fresh.Run(static () =>
+			{
+				using (var run = new GameRun(true, Registered()))
+				{
+					run.Expect(() => Live<Boot>() != null, "boot screen");
+					Call(Live<DebugMenu>(), "OnClickDebug");
+					Call(Live<DebugMenu>(), "OnClickMenuItem", (int)DebugMenu.DebugMenuItem.AdvCheck);
+					run.Expect(() => Live<Debug_AdvCheck>() != null, "the story check");
+					run.Run(1);
+					string shown = Field<Dropdown>(Live<Debug_AdvCheck>(), "m_DropDown").captionText.text;
+					Field<Button>(Live<Debug_AdvCheck>(), "m_Button").onClick.Invoke();
+					run.Expect(() => Live<StoryScenario>() != null, "the story");
+					Assert.NotEmpty(shown);
+					Assert.Equal(shown, StoryScene.Hash["story_name"]);
+				}
+			});
+		}
+
+		[Fact]
 		public void DebugHubClearsSettlementsOpensTheDebugPageAndDeletesTheSavedData()
 		{
 			Fresh.Run(static () =>

@@ -229,9 +229,12 @@ namespace Game.Tests
 			{
 				using (GameRun run = GameRun.AtHome(u => { u.ReadMainStoryIds.Add(1101); u.ReadCardStoryIds.Add(1010011); }))
 				{
-					UnitySceneManager.LoadMenu(ScreenId.MenuStillStory);
+					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickMainMenu", 0);
+					run.Expect(() => GameRun.Live<StoryMenuSelect>() != null && !ScreenManager.IsFadeout(), "story menu");
+					GameRun.Call(GameRun.Live<StoryMenuSelect>(), "OnClickStill");
 					run.Expect(() => GameRun.Live<MenuStillStory>() != null && GameRun.Field<List<StillData>>(GameRun.Live<MenuStillStory>(), "m_StillList").Count == 2, "the stills");
 					MenuStillStory menu = GameRun.Live<MenuStillStory>();
+					System.Func<bool> idle = () => GameRun.Live<PopupStillFilter>() == null && !ScreenManager.TouchGuardEnabled;
 					run.Run(1);
 					List<MenuStillStoryItem> items = GameRun.Field<List<MenuStillStoryItem>>(menu, "m_StillItemList");
 					Assert.Equal(2, items.Count(i => i.gameObject.activeSelf));
@@ -247,13 +250,13 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnArmyButton", 0);
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnKindButton", 0);
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnButtonClicked", 1);
-					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 1, "the stills of the kinds chosen");
-					Assert.Equal(StillData.StillKind.Story, GameRun.Field<List<StillData>>(menu, "m_ShowStillList")[0].StillType);
+					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 2 && idle(), "the stills of the kinds chosen");
+					Assert.Equal(new[] { StillData.StillKind.Story, StillData.StillKind.Etc }, GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Select(s => s.StillType));
 					GameRun.Call(menu, "OnClickFilter");
 					run.Expect(() => GameRun.Live<PopupStillFilter>() != null, "the filter");
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnArmyButton", 1);
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnButtonClicked", 1);
-					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 0, "no still of the other unions");
+					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 0 && idle(), "no still of the other unions");
 					Assert.True(GameRun.Field<GameObject>(menu, "m_NoneShowObj").activeSelf);
 					GameRun.Call(menu, "OnClickFilter");
 					run.Expect(() => GameRun.Live<PopupStillFilter>() != null, "the filter");
