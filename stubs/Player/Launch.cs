@@ -155,6 +155,7 @@ namespace Host
 			("DebugBoot.m_UserText", "DebugCheckFPS", 1),
 			("PopupBattleMissionDic.m_MissionText", "Text", 3),
 			("PopupBattleMissionDic.m_MissionImage", "Image", 3),
+			("PopupTroopSelect.m_MissionImage", "Image", 3),
 			("CardGridItem.m_DispObjList", "GameObject", 4),
 		};
 
@@ -270,6 +271,8 @@ namespace Host
 			("BattleResultManager.m_MissonPref", "BattleResultMission"),
 			("BattleResultManager.m_FriendPref", "BattleResultFriend"),
 			("BattleResultManager.m_EventPref", "BattleResultEvent"),
+			("OptionGameOption.m_SldrPrmOrgn", "GameOptionParameterSlider"),
+			("OptionGameOption.m_SldrFlgOrgn", "GameOptionOnOffSlider"),
 		};
 
 		/// <summary>Plain serialized values that a class's objects hold in the scenes and prefabs: "Class.field", value (an array's elements separated by commas);
