@@ -17,10 +17,10 @@ namespace Game.Tests
 				.FirstOrDefault(i => i.gameObject.activeInHierarchy && i.chapterItem != null && i.storyData.PrimaryId == mstMainStoryId);
 		}
 
-		private static void OpenStorySelect(GameRun run)
+		private static void OpenStorySelect(GameRun run, uint shown = 1101)
 		{
 			UnitySceneManager.LoadMenu(ScreenId.MainStorySelect, new Dictionary<string, object> { { "select_army_id", 1 } }, false);
-			run.Expect(() => GameRun.Live<MainStorySelect>() != null && StoryItem(1101) != null, "the story select");
+			run.Expect(() => GameRun.Live<MainStorySelect>() != null && StoryItem(shown) != null, "the story select");
 		}
 
 		/// <summary>Starts the download of a story's voices that the Download scene offers.</summary>
@@ -114,6 +114,30 @@ namespace Game.Tests
 					run.Expect(() => item.isUnlocked, "the story unlocked for stones");
 					Assert.Contains(1102u, user.OpenedMainStoryIds);
 					Assert.Equal(2, user.FreeStone);
+				}
+			});
+		}
+
+		[Fact]
+		public void ChapterSelectShowsTheTappedChaptersSummaryAndClosesTheOpenOne()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = GameRun.AtHome(u => { u.ReadMainStoryIds.Add(1101); u.ReadMainStoryIds.Add(1102); }))
+				{
+					OpenStorySelect(run, 1201);
+					ArmyPageItem page = GameRun.Live<ArmyPageItem>();
+					Text summary = GameRun.Field<Text>(page, "m_ChapterSummary");
+					Assert.Equal("織田軍の物語、第2章。", summary.text);
+
+					GameRun.Call(page.chapterGroup, "OnClickCapter", 0);
+					run.Expect(() => StoryItem(1101) != null && GameRun.Field<Coroutine>(page.chapterGroup, "m_AnimCoroutine") == null, "the first chapter open");
+					Assert.Equal("織田軍の物語、第1章。", summary.text);
+
+					// the open chapter tapped again closes, to the default background
+					GameRun.Call(page.chapterGroup, "OnClickCapter", 0);
+					run.Expect(() => GameRun.Field<CanvasGroup>(page.chapterGroup.storyGroup, "m_CanvasGroup").alpha == 0f, "the chapter's stories faded out");
+					Assert.Null(page.chapterGroup.GetOpeningItem());
 				}
 			});
 		}
