@@ -416,7 +416,7 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<MenuUnionSelect>(), "ArrowChangePage", 1);
 					run.Run(1);
 					GameRun.Call(GameRun.Live<MenuUnionSelect>(), "OnClickSelectButton");
-					run.Expect(() => GameRun.Live<PopupUnionSelect>() != null && GameRun.TextLine(GameRun.Live<PopupUnionSelect>(), false).Contains("武田"), "the army confirmation");
+					run.Expect(() => GameRun.Live<PopupUnionSelect>() != null && GameRun.TextLine(GameRun.Live<PopupUnionSelect>(), false).Contains("武田軍"), "the army confirmation");
 					GameRun.Call(GameRun.Live<PopupUnionSelect>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<GachaResultAnimation>() != null, "the tutorial draw");
 					Assert.NotEmpty(Player(run).TutorialGachaSlots);

@@ -172,13 +172,13 @@ namespace Game.Tests
 				using (GameRun run = Home(u => u.FreeStone = 100))
 				{
 					GachaPageItem union = Page(OpenGacha(run), 2);
-					Assert.Equal("織田", GameRun.Field<Text>(union, "m_UnionNameLbl").text);
+					Assert.Equal("織田軍", GameRun.Field<Text>(union, "m_UnionNameLbl").text);
 					GameRun.Call(union, "OnUnionChangePopup");
 					PopupGachaUnionChange popup = Shown<PopupGachaUnionChange>(run, "union popup");
 					run.Run(1);
 					GameRun.Call(popup.GetComponentsInChildren<GachaUnionChangeBtnItem>(true).Single(b => GameRun.Field<int>(b, "_unionId") == 1 && GameRun.Field<Action<int>>(b, "onChangeClick_") != null), "OnClick");
 					GameRun.Call(popup, "ClosePopup");
-					Assert.Equal("武田", GameRun.Field<Text>(union, "m_UnionNameLbl").text);
+					Assert.Equal("武田軍", GameRun.Field<Text>(union, "m_UnionNameLbl").text);
 
 					Draw(run, GameRun.Field<GachaBtnItem>(union, "m_SingleGachaBtnItem"));
 					SkipToResult(run);

@@ -308,6 +308,7 @@ namespace Game.Tests
 					MenuStoryCorrelationItem item = null;
 					run.Expect(() => (item = Object.FindObjectsOfType<MenuStoryCorrelationItem>().FirstOrDefault(i => GameRun.Field<Text>(i, "m_CharaName").text != "")) != null, "the correlations");
 					Assert.Equal("織田信長", GameRun.Field<Text>(item, "m_CharaName").text);
+					Assert.Equal("織田軍", GameRun.Field<Text>(item, "m_ArmyName").text);
 
 					GameRun.Call(item, "OnClickFavo");
 					run.Expect(() => GameRun.Field<Image>(item, "m_FavoImage").enabled, "the favourite mark");
@@ -341,7 +342,7 @@ namespace Game.Tests
 
 					GameRun.Call(menu, "OnClickArmy", 0);
 					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the question");
-					Assert.Contains("織田軍のボイスを削除しますか？", GameRun.Texts(GameRun.Live<PopupMultiSelect>()));
+					Assert.Contains("織田軍のストーリーのボイスを削除しますか？", GameRun.Texts(GameRun.Live<PopupMultiSelect>()));
 					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Live<PopupCommonConfirmMessage>() != null, "the deletion done");
 					Assert.False(System.IO.Directory.Exists(voice + "1"));
