@@ -348,9 +348,10 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 	void SkinshipADVEnd()
 	{
-		// The next run waits for the saved progress, so it dispatches to SkinshipResult instead of
-		// back to this method.
-		SetFirstProgress(TutorialManager.TutorialProgress.SkinshipResult, () => TutorialProcessRun(), true);
+		// The status screen the story went back to shows the result, so the step moves on to
+		// SkinshipResultMapDesc and runs it, not SkinshipResult, which requests and shows the result
+		// again (it resumes a saved 305001).
+		SetFirstProgress(TutorialManager.TutorialProgress.SkinshipResult, () => SetFirstProgress(TutorialManager.TutorialProgress.SkinshipResultMapDesc, () => TutorialProcessRun(), true), true);
 	}
 
 	/// <summary>

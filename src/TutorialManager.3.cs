@@ -500,7 +500,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         // A new array resets both battle descriptions to unshown each time a tutorial battle
         // starts.
         BattleDescShown=new bool[2];
-        SetFirstProgress(TutorialManager.TutorialProgress.BattleStart,RunTutorialProcess2,true);
+        // The menu's own request starts the battle, so the step moves on to BattleRun without
+        // running BattleStart, which requests and starts it again (it resumes a saved 404001).
+        SetFirstProgress(TutorialManager.TutorialProgress.BattleStart,()=>SetFirstProgress(TutorialManager.TutorialProgress.BattleRun,null,true),true);
     }
 
     void RequestBattleResult() {

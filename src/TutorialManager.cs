@@ -721,7 +721,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         // 強調エフェクトを削除
         Destroy(ButtonEffectInstance);
-        SetFirstProgress(TutorialProgress.SkinshipADVStart, RunTutorialProcess2, true);
+        // The menu's own request plays the story, so the step moves on to SkinshipADVRun without
+        // running SkinshipADVStart, which requests and plays it again (it resumes a saved 303001).
+        SetFirstProgress(TutorialProgress.SkinshipADVStart, () => SetFirstProgress(TutorialProgress.SkinshipADVRun, null, true), true);
 
         // These run after the step is set, so the stage reset sees SkinshipADVStart.
         GameDataHub.ResetStage();

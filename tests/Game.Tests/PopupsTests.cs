@@ -297,8 +297,8 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The server's log of the tutorial's requests: each tutorial/* endpoint once, in order,
-		/// and the step the server holds after each tutorial/progress.</summary>
+		/// <summary>The server's log of the tutorial's requests: each tutorial/* request, in order, and the
+		/// step the server holds after each tutorial/progress.</summary>
 		private sealed class TutorialRequests : System.IO.TextWriter
 		{
 			public readonly System.Collections.Generic.List<string> Endpoints = new System.Collections.Generic.List<string>();
@@ -310,7 +310,7 @@ namespace Game.Tests
 			{
 				string endpoint = line.Split(' ').FirstOrDefault(w => w.StartsWith("tutorial/"));
 				if (endpoint == null) return;
-				if (!Endpoints.Contains(endpoint)) Endpoints.Add(endpoint);
+				Endpoints.Add(endpoint);
 				if (endpoint == "tutorial/progress") Saved.Add(server.State.Users.Single().TutorialProgress);
 			}
 		}
@@ -333,7 +333,9 @@ namespace Game.Tests
 						402001, 403001, 404001, 405001, 502001, 503001, 601001, 701001, 999999 }, requests.Saved);
 					Assert.Equal(new[] { "tutorial/progress", "tutorial/gachaExec", "tutorial/selectMainStory", "tutorial/main", "tutorial/cardList",
 						"tutorial/skinshipProcess", "tutorial/questList", "tutorial/helpList", "tutorial/battleGenerator", "tutorial/battleResult",
-						"tutorial/userHeader", "tutorial/mainStoryList" }, requests.Endpoints);
+						"tutorial/userHeader", "tutorial/mainStoryList" }, requests.Endpoints.Distinct());
+					Assert.Single(requests.Endpoints, "tutorial/skinshipProcess");
+					Assert.Single(requests.Endpoints, "tutorial/battleGenerator");
 					GameServer.User user = run.Server.State.Users.Single();
 					Assert.Equal(999999, user.TutorialProgress);
 					Assert.NotEqual(0u, user.Decks[0].MstCardIds[0]);

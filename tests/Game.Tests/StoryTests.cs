@@ -195,6 +195,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TapsWhileAnItemShowsEndItsShowAndTheStoryGoesOn()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = GameRun.AtHome())
+				{
+					StoryScenario story = PlayStory(run, "main_1_1_1");
+					StoryComItem item = GameRun.Field<StoryComItem>(story, "m_ComItem");
+					// Read at a tap a little over a second, until the key shows (its show lasts 2.3 s).
+					for (int i = 0; i < 20 && GameRun.Field<object>(item, "m_State").ToString() != "Show"; i++)
+					{
+						GameRun.Call(story, "OnTouchTextEria");
+						run.Run(1.1f);
+					}
+					GameRun.Call(story, "OnTouchTextEria");
+					run.Run(1.1f);
+					GameRun.Call(story, "OnTouchTextEria");
+					run.Expect(() => Balloon(story) == ":城の鍵を受け取った。", "the line after the key", 5);
+				}
+			});
+		}
+
+		[Fact]
 		public void CardStoryPlaysFromItsListAndRewardsTheFirstRead()
 		{
 			Fresh.Run(static () =>
