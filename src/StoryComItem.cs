@@ -178,8 +178,7 @@ public class StoryComItem : StoryComBase
 	{
 		switch (m_State)
 		{
-			// A tap during a fade jumps straight to the finished cross-fade and ends the show, as a
-			// tap ends a text line; the pending ShowEnd then finds no callback to run again.
+			// A tap during a fade jumps straight to the finished cross-fade.
 			case DisplayState.Show:
 				m_ActiveMove.StopMove();
 				m_ActiveMove.SetAlpha(1f);
@@ -191,9 +190,6 @@ public class StoryComItem : StoryComBase
 				m_Move.SetAlpha(1f);
 
 				m_State = DisplayState.None;
-				Action showCall = m_ShowCall;
-				m_ShowCall = null;
-				if (showCall != null) showCall();
 				break;
 			case DisplayState.None:
 				if (!m_isEnable)

@@ -276,9 +276,11 @@ namespace Host
 		};
 
 		/// <summary>Plain serialized values that a class's objects hold in the scenes and prefabs: "Class.field", value (an array's elements separated by commas);
-		/// "Class.field.member": a member of the engine component that the field's object holds.</summary>
+		/// "Class.field.member": a member of the engine component that the field's object holds; "Class.#", field: the children of that class
+		/// that a field's object holds are numbered in that field.</summary>
 		public static readonly (string field, string value)[] FieldValues =
 		{
+			("MenuButtonContents.#", "m_ButtonNum"),
 			("CharaFace.m_LipSyncFaceID", "1,2"),
 			("CharaFace.m_Max", "5"),
 			("CharaFace.m_eType", "First"),

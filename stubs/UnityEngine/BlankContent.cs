@@ -157,6 +157,8 @@ namespace UnityEngine
 						if (path.Length > 1) Child(path[1], child.transform, owner);
 						Type childType = Resources.BehaviourNamed(path[0]);
 						if (childType != null) child.AddComponent(childType);
+						// "Class.#", field: each child holds its number in that field.
+						if (childType != null && EngineHost.FieldValues.TryGetValue(path[0] + ".#", out string numbered)) childType.GetField(numbered, Fields).SetValue(child.GetComponent(childType), i);
 					}
 				GameObject ownedObject = value is Component owned ? owned.gameObject : value as GameObject;
 				if (ownedObject != null) { AlsoHold(ownedObject, type.Name + "." + f.Name); SetHeldValues(ownedObject, type.Name + "." + f.Name + "."); }

@@ -229,12 +229,9 @@ namespace Game.Tests
 				{
 					StoryScenario story = PlayStory(run, "main_1_1_1");
 					StoryComItem item = GameRun.Field<StoryComItem>(story, "m_ComItem");
-					// Read at a tap a little over a second, until the key shows (its show lasts 2.3 s).
-					for (int i = 0; i < 20 && GameRun.Field<object>(item, "m_State").ToString() != "Show"; i++)
-					{
+					// Read at a tap a little over a second until the key shows; a tap during its show and one a second later.
+					for (int i = 0; i < 20 && !run.RunUntil(() => GameRun.Field<object>(item, "m_State").ToString() == "Show", 1.1f); i++)
 						GameRun.Call(story, "OnTouchTextEria");
-						run.Run(1.1f);
-					}
 					GameRun.Call(story, "OnTouchTextEria");
 					run.Run(1.1f);
 					GameRun.Call(story, "OnTouchTextEria");
