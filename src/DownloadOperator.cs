@@ -171,7 +171,11 @@ public class DownloadOperator : MonoBehaviour
 
 	private void OnItemLoaded(DownloadItem item)
 	{
-		loadedItems.Add(item);
+		// The save reports on its writer thread, while Update reads this list on the main thread.
+		lock (loadedItems)
+		{
+			loadedItems.Add(item);
+		}
 	}
 
 	private void Finish(bool success)
@@ -287,9 +291,12 @@ public class DownloadOperator : MonoBehaviour
 		}
 		if (isProcessing && loadedItems != null && loadedItems.Count > 0)
 		{
-			ProcessLoadedItem(loadedItems[0]);
-			loadedItems[0] = null;
-			loadedItems.RemoveAt(0);
+			lock (loadedItems)
+			{
+				ProcessLoadedItem(loadedItems[0]);
+				loadedItems[0] = null;
+				loadedItems.RemoveAt(0);
+			}
 		}
 	}
 
