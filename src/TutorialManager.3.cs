@@ -418,9 +418,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
         context.UserId=progress;
         context.EventType=screen;
         context.Payload=sceneParams;
-        // Same rule as OnReceiveTypeSelect: fade when options is empty, otherwise options[1] must
-        // be present and hold a bool.
-        bool fade=ArrayUtility.IsNullOrEmpty<object>(options)||bool.Parse(options[1].ToString());
+        // Fade when options is empty, otherwise options[0] (the flag a resume passes) must hold
+        // a bool.
+        bool fade=ArrayUtility.IsNullOrEmpty<object>(options)||bool.Parse(options[0].ToString());
         // A null sceneParams becomes an empty dictionary, so the scene loader always gets a
         // non-null map.
         if (null==context.Payload) {

@@ -110,6 +110,7 @@ namespace Game.Tests
 
 		[Theory]
 		[InlineData("tutorial")]
+		[InlineData("download")]
 		[InlineData("beginner")]
 		[InlineData("bonus")]
 		[InlineData("battle")]
@@ -121,7 +122,8 @@ namespace Game.Tests
 				string route = (string)AppContext.GetData("startup-route");
 				using (GameRun run = TitleOf(user =>
 				{
-					if (route != "tutorial") GameRun.Past(user);
+					if (route == "download") user.TutorialProgress = 205001;
+					else if (route != "tutorial") GameRun.Past(user);
 					if (route == "beginner") user.BeginnerMissionFlag = false;
 					if (route == "bonus") user.LoginBonusDate = null;
 				}))
@@ -137,6 +139,7 @@ namespace Game.Tests
 					switch (route)
 					{
 					case "tutorial": run.Expect(() => Live<MenuUnionSelect>() != null, "the tutorial resumed"); break;
+					case "download": run.Expect(() => Live<DownloadScene>() != null && Live<PopupMultiSelect>() != null, "the second download resumed"); break;
 					case "beginner": run.Expect(() => Live<MissionMenuBeginner>() != null, "beginner missions"); break;
 					case "bonus":
 						run.Expect(() => Live<PopupRewardItem>() != null && Live<PopupRewardItem>().IsVisible, "the day's reward");
