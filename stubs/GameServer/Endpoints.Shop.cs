@@ -131,8 +131,8 @@ namespace GameServer
 			return rates.Select(r => (object)new Dictionary<string, object>
 			{
 				{ "rare", r.Rare },
-				// Shown through "{0}%".
-				{ "rare_rate", r.Rate.ToString("F2", CultureInfo.InvariantCulture) },
+				// Shown as it is, in place of the "0%" that the rate headers start with.
+				{ "rare_rate", r.Rate.ToString("F2", CultureInfo.InvariantCulture) + "%" },
 				{ "emissions_list", r.Cards.Select(c => (object)new Dictionary<string, object>
 					{
 						{ "reward_type", PresentBox.CardReward },

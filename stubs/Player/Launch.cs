@@ -273,6 +273,9 @@ namespace Host
 			("BattleResultManager.m_EventPref", "BattleResultEvent"),
 			("OptionGameOption.m_SldrPrmOrgn", "GameOptionParameterSlider"),
 			("OptionGameOption.m_SldrFlgOrgn", "GameOptionOnOffSlider"),
+			("PopupShopList.m_ShopItem", "ShopItem"),
+			("PopupGachaUnionChange.m_GachaUnionChangeBtnItem", "GachaUnionChangeBtnItem"),
+			("PopupGachaDisChargeList.m_GachaDisChargeItem", "GachaDisChargeItem"),
 		};
 
 		/// <summary>Plain serialized values that a class's objects hold in the scenes and prefabs: "Class.field", value (an array's elements separated by commas);

@@ -153,8 +153,9 @@ namespace Game.Tests
 					PopupGachaDisChargeList rates = Shown<PopupGachaDisChargeList>(run, "drop rates");
 					// The guaranteed slot's 8 cards (★3 and up), then all 9 cards.
 					run.Expect(() => GameRun.Field<List<GachaDisChargeItem>>(rates, "allItems").Count == 17, "rate rows");
+					Assert.Same(GameRun.Field<List<GachaDisChargeItem>>(rates, "allItems")[0], Object.FindObjectsOfType<GachaDisChargeItem>()[0]);
 					Assert.Contains("[猿]豊臣秀吉 | 70.000%", GameRun.TextLine(rates));
-					Assert.Contains("3.00", GameRun.TextLine(rates));
+					Assert.Contains("3.00%", GameRun.TextLine(rates));
 
 					GachaDisChargeItem row = GameRun.Field<List<GachaDisChargeItem>>(rates, "allItems").Last();
 					GameRun.Call(row, "OnItemClick");
@@ -176,7 +177,7 @@ namespace Game.Tests
 					GameRun.Call(union, "OnUnionChangePopup");
 					PopupGachaUnionChange popup = Shown<PopupGachaUnionChange>(run, "union popup");
 					run.Run(1);
-					GameRun.Call(popup.GetComponentsInChildren<GachaUnionChangeBtnItem>(true).Single(b => GameRun.Field<int>(b, "_unionId") == 1 && GameRun.Field<Action<int>>(b, "onChangeClick_") != null), "OnClick");
+					GameRun.Call(Object.FindObjectsOfType<GachaUnionChangeBtnItem>()[1], "OnClick");
 					GameRun.Call(popup, "ClosePopup");
 					Assert.Equal("武田軍", GameRun.Field<Text>(union, "m_UnionNameLbl").text);
 
@@ -282,7 +283,10 @@ namespace Game.Tests
 					run.Run(1);
 					Assert.Null(GameRun.Live<PopupShopAgeCheck>());
 
-					Draw(run, GameRun.Field<GachaBtnItem>(Page(menu, 0), "m_SingleGachaBtnItem"));
+					GameRun.Call(GameRun.Field<GachaBtnItem>(Page(menu, 0), "m_SingleGachaBtnItem"), "OnGachaClick");
+					confirm = Shown<PopupGachaConsumeConfirm>(run, "not enough stones");
+					run.Expect(() => GameRun.Field<Text>(confirm, "m_BillingNotEnoughCountLbl").text == "不足数：15", "the shortfall");
+					GameRun.Call(confirm, "OnClickYes");
 					Shown<PopupShopAgeCheck>(run, "the shop");
 					Assert.DoesNotContain(sent, s => s.StartsWith("gacha/gachaExec") || s.StartsWith("shop/"));
 					Assert.Equal(10, run.Server.State.Users.Single().FreeStone);
@@ -313,7 +317,8 @@ namespace Game.Tests
 			{
 				using (GameRun run = Home(u => u.PaymentStone = 10))
 				{
-					Draw(run, GameRun.Field<GachaBtnItem>(Page(OpenGacha(run), 3), "m_SingleGachaBtnItem"));
+					GameRun.Call(GameRun.Field<GachaBtnItem>(Page(OpenGacha(run), 3), "m_SingleGachaBtnItem"), "OnGachaClick");
+					GameRun.Call(Shown<PopupGachaConsumeConfirm>(run, "draw confirm", "有償戦刻石を5使用して"), "OnClickYes");
 					GameRun.Call(SkipToResult(run), "OnGachaTop");
 					run.Expect(() => GameRun.Live<GachaResult>() == null && GameRun.Live<GachaMenu>() != null && GameRun.Field<object>(GameRun.Live<GachaMenu>(), "pageItems") != null && !ScreenManager.TouchGuardEnabled, "list");
 					Assert.Equal(5, run.Server.State.Users.Single().PaymentStone);
@@ -336,6 +341,7 @@ namespace Game.Tests
 				{
 					PopupShopList list = OpenShop(run);
 					Assert.Equal(5, Products(list).Count);
+					Assert.Same(Products(list)[0], Object.FindObjectsOfType<ShopItem>()[0]);
 					Assert.Contains("戦刻石55個 | 人気 | 1,200<size=24>円</size>", GameRun.TextLine(list));
 					Assert.Equal("25", GameRun.Field<Text>(list, "m_StoneCountLbl").text);
 					Assert.Equal(3, run.Server.State.Users.Single().ShopAgeType);
