@@ -237,7 +237,7 @@ namespace Host
 		};
 
 		/// <summary>Serialized fields whose object is another field's object of the same component: "Class.field", other field
-		/// (or "field.field", a field of that field's component; an array field holds that object's children); "Class.field.field"
+		/// (or "field.field", a field of that field's component, "field.N" the N-th element of an array field; an array field holds that object's children); "Class.field.field"
 		/// sets a field of the component that the class's field holds.</summary>
 		public static readonly (string field, string other)[] SameObjects =
 		{
@@ -250,6 +250,8 @@ namespace Host
 			("PopupTroopSelect.m_Page", "m_Deck.m_Page"),
 			("EventStoryBannerList.m_Grids", "m_PagingGrid"),
 			("CharaCardList.m_Grids", "m_PagingGrid"),
+			("MenuStillStory.m_TxtNon", "m_NoneShowObj"),
+			("MenuEventSelect.m_NoneText", "m_Texts.2"),
 		};
 
 		/// <summary>Serialized fields that refer to another prefab: "Class.field", prefab name.</summary>

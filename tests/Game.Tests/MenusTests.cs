@@ -367,7 +367,7 @@ namespace Game.Tests
 						run.Expect(() => GameRun.Live<PopupSelectPeriod>() == null, "filter closed");
 						run.Run(1);
 						Assert.Equal(any, banners() > 0);
-						Assert.Equal(!any, GameRun.Field<GameObject>(events, "m_NoneText").activeSelf);
+						Assert.Equal(!any, GameRun.TextLine(events, false).Contains("開催中のイベントはありません。"));
 					}
 					GameRun.Call(events, "OnClickFilter");
 					run.Expect(() => GameRun.Live<PopupSelectPeriod>() != null, "period filter");

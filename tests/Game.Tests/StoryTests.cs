@@ -187,6 +187,7 @@ namespace Game.Tests
 					GameRun.Call(menu, "OnTouch");
 					GameRun.Call(menu, "OnTouchSkip");
 					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the skip question");
+					Assert.Equal("ストーリーを終了しますか？ | キャンセル | スキップ | スキップ確認", GameRun.TextLine(GameRun.Live<PopupMultiSelect>()));
 					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 0);
 					run.Run(2);
 					Assert.NotNull(GameRun.Live<StoryScenario>());
@@ -285,6 +286,7 @@ namespace Game.Tests
 					List<MenuStillStoryItem> items = GameRun.Field<List<MenuStillStoryItem>>(menu, "m_StillItemList");
 					Assert.Equal(2, items.Count(i => i.gameObject.activeSelf));
 					Assert.Equal("織田軍 第1章 第1話", GameRun.Field<Text>(items[0], "m_Title").text);
+					Assert.DoesNotContain("スチルはありません。", GameRun.TextLine(menu, false));
 
 					GameRun.Call(items[0], "OnClickGlass");
 					run.Expect(() => GameRun.Field<bool>(items[0], "m_IsBig"), "the still zoomed");
