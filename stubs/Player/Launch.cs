@@ -258,6 +258,7 @@ namespace Host
 		public static readonly (string field, string prefab)[] PrefabFields =
 		{
 			("RewardItem.m_CardPrefab", "CardThumnail"),
+			("PresentBoxListItem.m_RewardItem", "RewardItem"),
 			("BattleResultAreaRewardPopup.m_Item", "RewardItem"),
 			("BattleResultWaveEnd.m_Item", "RewardItem"),
 			("PopupBattleRetireConf.m_Item", "RewardItem"),
@@ -314,6 +315,13 @@ namespace Host
 			"SkinShipEvolutionResult.m_TouchGuard",
 		};
 
+		/// <summary>Serialized fields whose object sits in a frame object of its own, which the code shows and hides: "Class.field".</summary>
+		public static readonly string[] InFrame =
+		{
+			"RewardItem.m_Num",
+			"RewardItem.m_Image",
+		};
+
 		/// <summary>The state an Animator starts in (its controller's default state): "Class.field", state (or "state:seconds" for one longer than a second).</summary>
 		public static readonly (string field, string state)[] AnimatorStates =
 		{
@@ -351,6 +359,7 @@ namespace Host
 			EngineHost.FieldValues = FieldValues.ToDictionary(v => v.field, v => v.value);
 			EngineHost.PrefabFields = PrefabFields.ToDictionary(p => p.field, p => p.prefab);
 			EngineHost.StartsInactive = new System.Collections.Generic.HashSet<string>(StartsInactive);
+			EngineHost.InFrame = new System.Collections.Generic.HashSet<string>(InFrame);
 			EngineHost.Awoken -= Report;
 			EngineHost.Awoken += Report;
 			UnityEngine.Networking.WebTraffic.Sent -= ReportRequest;

@@ -71,6 +71,8 @@ namespace UnityEngine
 		/// <summary>The host's table of serialized fields whose object starts inactive in the scene or prefab
 		/// (e.g. a mask that the code shows when needed): "Class.field".</summary>
 		public static ISet<string> StartsInactive { get; set; } = new HashSet<string>();
+		/// <summary>The host's table of serialized fields whose object sits in a frame of its own: "Class.field".</summary>
+		public static ISet<string> InFrame { get; set; } = new HashSet<string>();
 
 		/// <summary>A tap on the screen: Input reports the mouse button down during the next frame.</summary>
 		public static void Click() { Input.clickFrame = Time.frameCount; }

@@ -256,6 +256,8 @@ namespace Game.Tests
 					PresentBoxList box = GameRun.Live<PresentBoxList>();
 					run.Run(1);
 					Assert.Equal("豊臣秀吉×1,BP回復薬×3,戦刻石×50", Names<PresentBoxListItem>(box));
+					// Each present shows its icon, the card's too (the card hides only the item image's frame).
+					Assert.Equal(3, box.GetComponentsInChildren<RewardItem>().Length);
 					GameRun.Call(box, "OnSortListNewOld");
 					run.Run(1);
 					Assert.Equal("戦刻石×50,BP回復薬×3,豊臣秀吉×1", Names<PresentBoxListItem>(box));
