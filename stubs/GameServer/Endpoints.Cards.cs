@@ -297,8 +297,9 @@ namespace GameServer
 
 		/// <summary>
 		/// SkinShipCardStatusMenu.OnEvolution: an evolvable card (evolution_state 1) becomes its
-		/// master's evolution_card_id (evolution_state 2, the new master's stats, the decks
-		/// following it); evolutionDetail (CardDataRecord) names the awakening script.
+		/// master's evolution_card_id (evolution_state 2, the new master's stats, its top level plus
+		/// the levels the card's limit breaks added, the decks following it); evolutionDetail
+		/// (CardDataRecord) names the awakening script.
 		/// </summary>
 		[Endpoint("skinship/evolution")]
 		private static Dictionary<string, object> CardsSkinshipEvolution(Call call)
@@ -318,7 +319,7 @@ namespace GameServer
 			card.Atk = evolved.Atk + card.PersonalAtk;
 			card.Def = evolved.Def + card.PersonalDef;
 			card.Spd = evolved.Spd + card.PersonalSpd;
-			card.MaxLevel = evolved.MaxLevel;
+			card.MaxLevel += evolved.MaxLevel - PresentBox.NewCard(call.Files, baseId).MaxLevel;
 			card.EvolutionState = 2;
 			foreach (Deck deck in user.Decks)
 			{
