@@ -276,7 +276,7 @@ namespace Host
 		};
 
 		/// <summary>Plain serialized values that a class's objects hold in the scenes and prefabs: "Class.field", value (an array's elements separated by commas);
-		/// "Class.field.member": a member of the engine component that the field's object holds; "Class.#", field: the children of that class
+		/// "Class.field.member": a member of a component that the field's object or its children hold; "Class.#", field: the children of that class
 		/// that a field's object holds are numbered in that field.</summary>
 		public static readonly (string field, string value)[] FieldValues =
 		{
@@ -289,6 +289,8 @@ namespace Host
 			("EventStoryBannerList.m_PageItemNum", "4"),
 			("CharaCardList.m_PageItemNum", "8"),
 			("GameOptionParameterSlider.m_Slider.maxValue", "100"),
+			("PopupCardFilter.m_ArmyButtonGroup.IsOn", "true"),
+			("PopupCardFilter.m_ElementButtonGroup.IsOn", "true"),
 		};
 
 		/// <summary>The calls that a serialized UnityEvent holds in the scene: "Class.field", "TargetClass.Method".</summary>

@@ -82,12 +82,13 @@ namespace UnityEngine
 					}
 		}
 
-		/// <summary>"Class.field.member" values: a property of an engine component that the field's object holds (e.g. a slider's range).</summary>
+		/// <summary>"Class.field.member" values: a property of a component that the field's object or its children hold (e.g. a slider's range,
+		/// the switches of a group).</summary>
 		private static void SetHeldValues(GameObject held, string field)
 		{
 			foreach (KeyValuePair<string, string> v in EngineHost.FieldValues)
 				if (v.Key.StartsWith(field))
-					foreach (Component c in held.components)
+					foreach (Component c in held.GetComponentsInChildren<Component>(true))
 						if (c.GetType().GetProperty(v.Key.Substring(field.Length)) is PropertyInfo p && p.CanWrite) p.SetValue(c, Value(p.PropertyType, v.Value));
 		}
 

@@ -96,7 +96,13 @@ namespace Game.Tests
 
 					GameRun.Call(select, "OnClickFilter");
 					PopupCardFilter filter = Opened<PopupCardFilter>(run, "filter popup");
-					GameRun.Call(filter, "Button0", 0);
+					GameRun.Call(filter, "OnButtonClicked", 1);
+					run.Run(1f);
+					Assert.Equal(4, Shown(grid).Count);
+
+					GameRun.Call(select, "OnClickFilter");
+					filter = Opened<PopupCardFilter>(run, "filter popup");
+					GameRun.Call(filter, "ElementButton0", 0);
 					GameRun.Call(filter, "ElementButton0", 1);
 					GameRun.Call(filter, "OnButtonClicked", 1);
 					run.Run(1f);
@@ -169,6 +175,7 @@ namespace Game.Tests
 					UnitEditGroup group = OpenDeckEdit(run);
 					GameRun.Call(group, "OnAutoUnitEdit");
 					PopupAutoUnitEdit auto = Opened<PopupAutoUnitEdit>(run, "auto build popup");
+					Assert.Contains("おまかせ編成", GameRun.Texts(auto));
 					GameRun.Call(auto, "OnElementButtonClicked", 3);
 					GameRun.Call(auto, "OnButtonClicked", 1);
 					run.Run(1f);
@@ -213,7 +220,9 @@ namespace Game.Tests
 					GameRun.Call(select, "OnClickAlbum");
 					GameRun.Call(select, "OnSelectCard", Tile(grid, 301001));
 					GameRun.Call(select, "OnClickRun");
-					GameRun.Call(Opened<PopupNameList>(run, "album confirm"), "OnButtonClicked", 1);
+					PopupNameList album = Opened<PopupNameList>(run, "album confirm");
+					Assert.Contains("選択したカードをアルバムに追加しますか？", GameRun.Texts(album));
+					GameRun.Call(album, "OnButtonClicked", 1);
 					run.Expect(() => Shown(grid).Count == 1, "card gone from the grid");
 					Assert.Equal(301001u, user.AlbumCards.Single().MstCardId);
 					Assert.Equal(101001u, user.Cards.Single().MstCardId);
@@ -366,6 +375,7 @@ namespace Game.Tests
 				{
 					Seed(u);
 					u.Cards[0].EvolutionState = 1;
+					u.Cards[0].MaxLevel = 15;
 					u.Cards[0].PersonalValues = new List<int> { 100, 100, 100, 100, 100 };
 				}))
 				{
@@ -384,6 +394,7 @@ namespace Game.Tests
 					Assert.Equal(10101001u, GameRun.Field<Transform>(result, "m_AfterCardInfoRoot").GetComponentInChildren<CardInfo>().cardId);
 					Assert.Equal(10101001u, user.Cards[0].MstCardId);
 					Assert.Equal(2, user.Cards[0].EvolutionState);
+					Assert.Equal(15, user.Cards[0].MaxLevel);
 					Assert.Equal(10101001u, user.Decks[0].MstCardIds[0]);
 					GameRun.Call(result, "OnTouch");
 					run.Expect(() => GameRun.Live<SkinShipEvolutionResult>() == null && GameRun.Live<SkinShipCardStatusMenu>() != null, "back to skinship status");
