@@ -274,7 +274,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 				}
 
 
-				if (SingletonMonoBehaviour<TutorialManager>.HasInstance)
+				if (TutorialManager.IsTutorialIncomplete)
 				{
 					SingletonMonoBehaviour<TutorialManager>.Instance.TutorialBattleDesc(TutorialManager.BattleDescType.AreaReward);
 				}

@@ -150,7 +150,13 @@ namespace GameServer
 			{
 				battle.Decisions.Add(new BattleDecision { Kind = BattleDecision.Heal, Wave = wave, Turn = turn });
 			}
-			return BattleBook.BattleData(call, battle, wave, turn);
+			Dictionary<string, object> data = BattleBook.BattleData(call, battle, wave, turn);
+			if (battle.Mode == BattleRecord.ModePvp)
+			{
+				// APIHeal reads every heal answer as QuestData: the PvP battle's one wave goes under "wave" too.
+				data = new Dictionary<string, object>(data) { { "wave", new List<object> { data } } };
+			}
+			return data;
 		}
 
 		/// <summary>

@@ -157,6 +157,9 @@ namespace Host
 			("PopupBattleMissionDic.m_MissionImage", "Image", 3),
 			("PopupTroopSelect.m_MissionImage", "Image", 3),
 			("CardGridItem.m_DispObjList", "GameObject", 4),
+			("PopupAreaDetail.m_MissionText", "Text", 3),
+			("PopupAreaDetail.m_MissionImage", "Image", 3),
+			("PopupAreaDetail.m_SubTitleText", "Text", 3),
 		};
 
 		/// <summary>Other components that a serialized field's object (or a prefab of that name) holds: "Class.field" or prefab, classes (engine classes by full name).</summary>
@@ -260,6 +263,7 @@ namespace Host
 			("BattleResultWaveEnd.m_Item", "RewardItem"),
 			("PopupBattleRetireConf.m_Item", "RewardItem"),
 			("PopupTroopSelect.m_RewardItem", "RewardItem"),
+			("PopupAreaDetail.m_Item", "RewardItem"),
 			("PopupHelpSelect.m_HelperPref", "HelpSelectItem"),
 			("BattleResultEvent.m_EventRewardPref", "BattleResultEventReward"),
 			("PopupEventRewardOpen.m_IconPrefab", "RewardItem"),

@@ -12,9 +12,9 @@ namespace Game.Tests
 	public class BattleTests
 	{
 		/// <summary>Home with three cards of the given strength in the first deck (the one with a damage skill first).</summary>
-		private static GameRun AtHomeWithDeck(int atk, int hp = 2000, int def = 200)
+		private static GameRun AtHomeWithDeck(int atk, int hp = 2000, int def = 200, Action<User> seed = null)
 		{
-			GameRun run = GameRun.AtHome();
+			GameRun run = GameRun.AtHome(seed);
 			User user = Player(run);
 			foreach (uint id in new uint[] { 401001, 101001, 201001 })
 				run.Server.State.AddCard(user, new Card { MstCardId = id, Hp = hp, Atk = atk, Def = def, Spd = 90, MaxLevel = 50 }, DateTime.Now);
@@ -75,6 +75,19 @@ namespace Game.Tests
 				&& GameRun.Field<UtilScrollRectSe>(GameRun.Live<PopupHelpSelect>(), "m_ScrollSe").IsListening, "helpers");
 			GameRun.Call(GameRun.Live<PopupHelpSelect>(), "OnButtonClicked", 0);
 			run.Expect(() => GameRun.Live<PopupTroopSelect>() != null && GameRun.Field<PagingGrid>(GameRun.Live<PopupTroopSelect>(), "m_Page").CurrentPage == 0, "troop select");
+		}
+
+		/// <summary>From the home screen: the first PvP opponent, confirmed, to the battle.</summary>
+		private static void StartPvP(GameRun run)
+		{
+			OpenBattleSelect(run, 2);
+			run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null, "the PvP opponents");
+			run.Run(1);
+			GameRun.Call(GameRun.Live<MenuPvPBattleSelect>(), "OnEnemyButton", 0);
+			run.Expect(() => GameRun.Live<MenuPvPBattleConfirm>() != null, "the VS confirmation");
+			run.Run(1);
+			GameRun.Call(GameRun.Live<MenuPvPBattleConfirm>(), "OnClick", 0);
+			run.Expect(() => GameRun.Live<BattleManager>() != null, "the battle");
 		}
 
 		private static void StartStage(GameRun run, int area = 0, Action<GameRun> stages = null)
@@ -178,11 +191,20 @@ namespace Game.Tests
 			{
 				using (GameRun run = AtHomeWithDeck(400))
 				{
-					OpenTroopSelect(run, 0);
+					string[] missions = { "バトルに勝利する", "3枚以上のカードが生き残って勝利する", "織田軍のカードを2枚以上編成して勝利する" };
+					OpenTroopSelect(run, 0, r =>
+					{
+						OpenMainStages(r);
+						r.Expect(StagesStill, "the stage list");
+						GameRun.Call(GameRun.Live<BattleSelectGroup>(), "OnClickDetile", 0);
+						r.Expect(() => GameRun.Live<PopupAreaDetail>()?.GetComponentInChildren<RewardItem>() != null, "the area's details and reward");
+						Assert.Equal(missions, GameRun.Field<Text[]>(GameRun.Live<PopupAreaDetail>(), "m_MissionText").Select(t => t.text));
+						GameRun.Call(GameRun.Live<PopupAreaDetail>(), "OnEnter");
+						r.Expect(() => GameRun.Live<PopupAreaDetail>() == null, "the details closed");
+					});
 					GameRun.Call(GameRun.Live<PopupTroopSelect>(), "OnClickMission");
 					run.Expect(() => GameRun.Live<PopupBattleMissionDic>() != null, "the stage's missions");
-					Assert.Equal(new[] { "バトルに勝利する", "3枚以上のカードが生き残って勝利する", "織田軍のカードを2枚以上編成して勝利する" },
-						GameRun.Field<Text[]>(GameRun.Live<PopupBattleMissionDic>(), "m_MissionText").Select(t => t.text));
+					Assert.Equal(missions, GameRun.Field<Text[]>(GameRun.Live<PopupBattleMissionDic>(), "m_MissionText").Select(t => t.text));
 				}
 			});
 		}
@@ -211,12 +233,14 @@ namespace Game.Tests
 		{
 			Fresh.Run(static () =>
 			{
-				using (GameRun run = AtHomeWithDeck(100, 300, 0))
+				// A dialog not yet seen keeps the tutorial manager alive, as for most players past the tutorial.
+				using (GameRun run = AtHomeWithDeck(100, 300, 0, u => u.DialogProgress[(int)TutorialManager.EventCondition.Friend] = false))
 				{
 					StartStage(run);
 					BattleManager manager = GameRun.Live<BattleManager>();
 					run.Expect(() => GameRun.Live<BattleCutInHeal>() != null, "a heal request", 300);
 					AnswerHeal(run, true);
+					Assert.Null(GameRun.Live<PopupDescription>());
 					Assert.Single(Player(run).Battle.Decisions, d => d.Kind == BattleDecision.Heal);
 					Assert.Equal(2u, manager.RecoveryPoint);
 					run.Expect(() => GameRun.Live<BattleCutInHeal>() != null, "another heal request", 300);
@@ -289,18 +313,27 @@ namespace Game.Tests
 			{
 				using (GameRun run = AtHomeWithDeck(450))
 				{
-					OpenBattleSelect(run, 2);
-					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null, "the PvP opponents");
-					run.Run(1);
-					GameRun.Call(GameRun.Live<MenuPvPBattleSelect>(), "OnEnemyButton", 0);
-					run.Expect(() => GameRun.Live<MenuPvPBattleConfirm>() != null, "the VS confirmation");
-					run.Run(1);
-					GameRun.Call(GameRun.Live<MenuPvPBattleConfirm>(), "OnClick", 0);
-					run.Expect(() => GameRun.Live<BattleManager>() != null, "the battle");
+					StartPvP(run);
 					PlayOut(run, i => true);
 					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null, "the PvP opponents again");
 					Assert.Equal(1, Player(run).PvpWins);
 					Assert.Null(Player(run).Battle);
+				}
+			});
+		}
+
+		[Fact]
+		public void PvPHealRequestIsAcceptedAndTheBattleGoesOn()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(100, 1000, 0))
+				{
+					StartPvP(run);
+					run.Expect(() => GameRun.Live<BattleCutInHeal>() != null, "a heal request", 300);
+					AnswerHeal(run, true);
+					Assert.Single(Player(run).Battle.Decisions, d => d.Kind == BattleDecision.Heal);
+					Assert.Equal(2u, GameRun.Live<BattleManager>().RecoveryPoint);
 				}
 			});
 		}
