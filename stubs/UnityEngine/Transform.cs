@@ -126,10 +126,10 @@ namespace UnityEngine
 		internal void HierarchyActiveChanged(bool live)
 		{
 			GameObject go = gameObject;
-			if (!go.activeSelf) return;
 			if (live) foreach (Component c in go.components.ToArray()) { if (!c.destroyed) EngineHost.Activate(c); }
 			else foreach (Component c in go.components.ToArray()) { if (c is MonoBehaviour mb) EngineHost.Deactivate(mb); }
-			foreach (Transform child in children.ToArray()) child.HierarchyActiveChanged(live);
+			// A child that is itself inactive stays out of the live scene either way.
+			foreach (Transform child in children.ToArray()) if (child.gameObject.activeSelf) child.HierarchyActiveChanged(live);
 		}
 	}
 

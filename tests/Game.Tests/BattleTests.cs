@@ -210,6 +210,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BackFromTheTroopSelectLetsAnotherHelperBeChosen()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(400))
+				{
+					OpenTroopSelect(run, 0);
+					GameRun.Call(GameRun.Live<MenuStageBattleSelect>(), "OnBack");
+					run.Expect(() => GameRun.Live<PopupHelpSelect>() != null && GameRun.Live<PopupTroopSelect>() == null, "the helpers again");
+					PopupHelpSelect helpers = GameRun.Live<PopupHelpSelect>();
+					GameRun.Call(helpers, "OnButtonClicked", 1);
+					run.Expect(() => GameRun.Live<PopupTroopSelect>() != null, "troop select again");
+					Assert.Same(GameRun.Field<List<MasterDataEntry>>(helpers, "helpUsers")[1], GameRun.Field<MasterDataEntry>(GameRun.Live<MenuStageBattleSelect>(), "m_SelectSupport"));
+				}
+			});
+		}
+
+		[Fact]
 		public void TooLittleBPOpensTheRecoveryPopupInsteadOfTheBattle()
 		{
 			Fresh.Run(static () =>
