@@ -143,6 +143,7 @@ namespace Game.Tests
 				{
 					OpenBattleSelect(run, 0);
 					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null && GameRun.TextLine(GameRun.Live<MenuStageBattleSelect>(), false).Contains("尾張平定"), "the main quests");
+					Assert.Equal("バトル", GameRun.Field<Text>(GameRun.Live<CommonUI>(), "m_MenuTitle").text);
 					GameRun.Call(GameRun.Live<MenuStageBattleSelect>(), "OnBack");
 					run.Expect(() => GameRun.Live<MenuBattleSelect>() != null, "battle select again");
 					GameRun.Call(GameRun.Live<MenuBattleSelect>(), "OnTouchMainBattle", 2);
