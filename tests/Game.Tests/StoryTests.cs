@@ -430,7 +430,8 @@ namespace Game.Tests
 		{
 			Fresh.Run(static () =>
 			{
-				using (GameRun run = GameRun.AtHome())
+				// Out of the commander's bath hour (22 o'clock), when home shows no commander.
+				using (GameRun run = GameRun.AtHome(clock: () => System.DateTime.Now.Hour == 22 ? System.DateTime.Now.AddHours(1) : System.DateTime.Now))
 				{
 					MainMenuCommanderSet commander = GameRun.Live<MainMenuCommanderSet>();
 					run.Expect(() => GameRun.Field<StoryChara>(commander, "m_StoryChara") != null, "the commander");
