@@ -573,7 +573,7 @@ namespace GameServer
 				double rate = Rate(personals, card.PersonalValues);
 				List<JsonObject> stories = StoryBook.CardStories(call, card.MstCardId);
 				card.Extra["card_no"] = MenuData.UInt(master, "card_no");
-				card.Extra["skill_info"] = MenuData.Str(master, "card_skill_name");
+				card.Extra["skill_info"] = Endpoints.GachaSkillInfo(call.Files, master);
 				card.Extra["personal_value_list"] = values;
 				card.Extra["personal_value_total"] = rate;
 				card.Extra["personal_bonus_ids"] = new List<uint>(card.PersonalBonusIds);

@@ -162,7 +162,7 @@ namespace GameServer
 			};
 		}
 
-		private static string GachaSkillInfo(DataFiles files, JsonObject card)
+		internal static string GachaSkillInfo(DataFiles files, JsonObject card)
 		{
 			JsonObject skill = MenuData.Find(files, "card/mst_skill", "mst_skill_id", MenuData.UInt(card, "mst_card_skill_id"));
 			return skill == null ? "" : MenuData.Str(skill, "skill_info");

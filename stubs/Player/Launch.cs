@@ -283,6 +283,7 @@ namespace Host
 			("PopupShopList.m_ShopItem", "ShopItem"),
 			("PopupGachaUnionChange.m_GachaUnionChangeBtnItem", "GachaUnionChangeBtnItem"),
 			("PopupGachaDisChargeList.m_GachaDisChargeItem", "GachaDisChargeItem"),
+			("PersonalCategoryWindow.m_ParamItem", "PersonalMapCategoryItem"),
 		};
 
 		/// <summary>Plain serialized values that a class's objects hold in the scenes and prefabs: "Class.field", value (an array's elements separated by commas);

@@ -257,6 +257,7 @@ namespace Game.Tests
 					run.Run(1f);
 					CardStatus status = GameRun.Live<CardStatus>();
 					Assert.Equal("320", GameRun.Field<Text>(status, "m_AtkLbl").text);
+					Assert.Equal("攻撃力を少し上げる", GameRun.Field<Text>(status, "m_SkillContentLbl").text);
 					Assert.Equal(new[] { "武勇", "知略", "人望", "風流", "魅力" }, GameRun.Field<Text[]>(status, "m_PersonalmapNameLbls").Select(t => t.text));
 					GameRun.Call(status, "OnCardLock");
 					run.Expect(() => user.Cards[0].Locked && GameRun.Field<GameObject>(status, "m_CardLockIcon").activeSelf, "card locked");
@@ -332,8 +333,10 @@ namespace Game.Tests
 					SkinShipPersonalMapInfo map = GameRun.Field<SkinShipPersonalMapInfo>(status, "m_PersonalMapInfo");
 					Assert.True(map.gameObject.activeSelf);
 					PersonalMapMenu radar = GameRun.Field<PersonalMapMenu>(map, "m_PersonalMapMenu");
-					GameRun.Call(radar, "OnCategoryDown", 4);
-					Assert.Equal("魅力", GameRun.Field<Text>(GameRun.Field<PersonalCategoryWindow>(radar, "m_PersonalCategoryWindow"), "m_ParamTitleLbl").text);
+					GameRun.Call(radar, "OnCategoryDown", 0);
+					PersonalCategoryWindow window = GameRun.Field<PersonalCategoryWindow>(radar, "m_PersonalCategoryWindow");
+					Assert.Equal("武勇", GameRun.Field<Text>(window, "m_ParamTitleLbl").text);
+					Assert.Equal(new[] { "HPアップ", "スキルレベルアップ" }, window.GetComponentsInChildren<PersonalMapCategoryItem>().Select(i => GameRun.Field<Text>(i, "m_ParamNameLbl").text));
 					GameRun.Call(status, "OnSkinShip");
 
 					SkinShipTransferPerfumeMenu mix = Opened<SkinShipTransferPerfumeMenu>(run, "perfume screen");
