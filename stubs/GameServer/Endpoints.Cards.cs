@@ -37,13 +37,20 @@ namespace GameServer
 	{
 		// ---- card status ---------------------------------------------------------------------
 
-		/// <summary>CardStatus.Init (no cardParam): the card of a user (targetUserID, the player's own when 0) as cardData.</summary>
+		/// <summary>CardStatus.Init (no cardParam): the card of a user (targetUserID, the player's own when 0, or an NPC) as cardData.</summary>
 		[Endpoint("card/cardDetail")]
 		private static Dictionary<string, object> CardsCardDetail(Call call)
 		{
 			User user = call.RequireUser();
 			uint targetId = call.UInt("targetUserID");
 			User target = targetId == 0 || targetId == user.UserId ? user : call.State.Find(targetId);
+			// A player the server plays itself (a helper, a PvP opponent) holds its deck's cards.
+			BattleBook.Npc npc = target == null ? BattleBook.NpcById(call.Files, targetId) : null;
+			if (npc != null)
+			{
+				target = new User { UserId = npc.UserId };
+				target.Cards.AddRange(npc.CardIds.Select(id => PresentBox.NewCard(call.Files, id)));
+			}
 			if (target == null)
 			{
 				throw ApiError.Invalid("ユーザーが見つかりません。");

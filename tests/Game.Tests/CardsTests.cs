@@ -270,6 +270,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnOpponentsCardOpensItsStatus()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = GameRun.AtHome())
+				{
+					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickBattle");
+					GameRun.Call(Opened<MenuBattleSelect>(run, "battle select"), "OnTouchMainBattle", 2);
+					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null, "the PvP opponents");
+					run.Run(1f);
+					GameRun.Call(GameRun.Live<MenuPvPBattleSelect>(), "OnEnemyButton", 0);
+					run.Expect(() => GameRun.Live<MenuPvPBattleConfirm>() != null && GameRun.Field<PvPConfirmContent>(GameRun.Live<MenuPvPBattleConfirm>(), "m_ContentE") != null, "the VS confirmation");
+					GameRun.Call(GameRun.Field<PvPConfirmContent>(GameRun.Live<MenuPvPBattleConfirm>(), "m_ContentE"), "OnLongClickCardGroup", 0);
+					run.Expect(() => GameRun.Live<CardStatus>() != null && GameRun.Field<CardInfo>(GameRun.Live<CardStatus>(), "m_CardInfo") != null, "the opponent's card");
+					run.Run(1f);
+					Assert.Equal("320", GameRun.Field<Text>(GameRun.Live<CardStatus>(), "m_AtkLbl").text);
+				}
+			});
+		}
+
+		[Fact]
 		public void AlbumFiltersCharactersAndShowsACardThatLeavesTheAlbum()
 		{
 			Fresh.Run(static () =>
