@@ -228,6 +228,7 @@ namespace GameServer
 				throw ApiError.BadRequest("no progress");
 			}
 			user.TutorialProgress = call.Int("progress");
+			StoryBook.TutorialProgressed(call, user);
 			return new Dictionary<string, object>
 			{
 				{ "tutorialProgress", user.TutorialProgress },

@@ -123,14 +123,15 @@ namespace GameServer
 
 		/// <summary>
 		/// TutorialManager.RequestMainStory: the first story of the user's union, played in the
-		/// tutorial (read, not opened: the tutorial opens it later on the story screen).
+		/// tutorial (read, not opened: the tutorial opens it later on the story screen, see
+		/// StoryBook.TutorialProgressed).
 		/// </summary>
 		[Endpoint("tutorial/selectMainStory")]
 		private static Dictionary<string, object> TutorialSelectMainStory(Call call)
 		{
 			User user = call.RequireUser();
 			uint unionId = StoryBook.UserUnion(call, user);
-			JsonObject story = StoryBook.MainStories(call).FirstOrDefault(s => MenuData.UInt(s, "mst_union_id") == unionId);
+			JsonObject story = StoryBook.TutorialStory(call, user);
 			if (story == null)
 			{
 				throw ApiError.Invalid("ストーリーがありません。");
@@ -388,6 +389,7 @@ namespace GameServer
 
 		/// <summary>TutorialManager.TutorialProgress.End.</summary>
 		private const int TutorialEnd = 999999;
+		private const int TutorialCreditStart = 601001;
 
 		private static readonly Regex StillCommand = new Regex(@"\[\s*still_new\b([^\]]*)\]", RegexOptions.Compiled);
 
@@ -405,6 +407,27 @@ namespace GameServer
 			}
 			JsonObject first = MenuData.Table(call.Files, "card/mst_union").OrderBy(u => MenuData.UInt(u, "mst_union_id")).FirstOrDefault();
 			return first == null ? 1 : MenuData.UInt(first, "mst_union_id");
+		}
+
+		/// <summary>The story the tutorial plays and unlocks: its union's first.</summary>
+		public static JsonObject TutorialStory(Call call, User user)
+		{
+			uint unionId = UserUnion(call, user);
+			return MainStories(call).FirstOrDefault(s => MenuData.UInt(s, "mst_union_id") == unionId);
+		}
+
+		/// <summary>
+		/// TutorialManager's story screen (steps 503xxx) unlocks the tutorial's story, but
+		/// StoryUnlockFlow sends no story/openMain while the tutorial runs: a step past that
+		/// screen (CreditStart on) opens it.
+		/// </summary>
+		public static void TutorialProgressed(Call call, User user)
+		{
+			JsonObject story = user.TutorialProgress >= TutorialCreditStart ? TutorialStory(call, user) : null;
+			if (story != null && !user.OpenedMainStoryIds.Contains(MenuData.UInt(story, "mst_main_story_id")))
+			{
+				user.OpenedMainStoryIds.Add(MenuData.UInt(story, "mst_main_story_id"));
+			}
 		}
 
 		/// <summary>The script's name when data/scenario holds it; else the story is refused.</summary>

@@ -252,6 +252,7 @@ namespace Host
 			("BattleDeck.m_DeckParent", "m_Page"),
 			("PopupTroopSelect.m_Page", "m_Deck.m_Page"),
 			("EventStoryBannerList.m_Grids", "m_PagingGrid"),
+			("EventStoryBannerList.m_ButtonGroup", "m_PagingGrid"),
 			("CharaCardList.m_Grids", "m_PagingGrid"),
 			("MenuStillStory.m_TxtNon", "m_NoneShowObj"),
 			("MenuEventSelect.m_NoneText", "m_Texts.2"),
@@ -319,6 +320,9 @@ namespace Host
 		{
 			"CardGridItem.m_RemoveMaskObj",
 			"SkinShipEvolutionResult.m_TouchGuard",
+			"StoryComText.m_LogRoot",
+			"StoryMenu.m_MenuObj",
+			"StoryMenu.m_StopObj",
 		};
 
 		/// <summary>Serialized fields whose object sits in a frame object of its own, which the code shows and hides: "Class.field".</summary>

@@ -378,7 +378,8 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<PopupSelectPeriod>(), "OnButtonClicked", 1);
 					run.Expect(() => banners() > 0, "events shown again");
 
-					GameRun.Call(GameRun.Live<EventStoryBannerList>(), "UseEventStoryBannerSelect", 0);
+					run.Run(1);
+					GameRun.Field<MenuButtonContents>(GameRun.Live<EventStoryBannerList>().GetItemList()[0], "m_Button").button.onClick.Invoke();
 					run.Expect(() => GameRun.Live<MenuEventStoryItem>() != null && !ScreenManager.IsFadeout(), "event stories");
 					GameRun.Call(GameRun.Live<MenuEventStory>(), "OnClickStory", 0);
 					run.Expect(() => GameRun.Live<StoryScene>() != null, "story scene");

@@ -351,6 +351,7 @@ namespace Game.Tests
 					Assert.Single(requests.Endpoints, "tutorial/battleGenerator");
 					GameServer.User user = run.Server.State.Users.Single();
 					Assert.Equal(999999, user.TutorialProgress);
+					Assert.Equal(user.ReadMainStoryIds, user.OpenedMainStoryIds);
 					Assert.NotEqual(0u, user.Decks[0].MstCardIds[0]);
 					Assert.False(TutorialManager.IsTutorialIncomplete);
 				}

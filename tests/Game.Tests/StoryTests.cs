@@ -165,6 +165,7 @@ namespace Game.Tests
 					run.Expect(() => Balloon(story) == "信長:「よく来たな。ここが我らの城だ。」", "the first line");
 					StoryMenu menu = GameRun.Field<StoryMenu>(story, "m_Menu");
 					StoryComText text = GameRun.Field<StoryComText>(story, "m_ComText");
+					Assert.False(GameRun.Field<GameObject>(text, "m_LogRoot").activeSelf);
 
 					GameRun.Call(menu, "OnTouch");
 					GameRun.Call(menu, "OnTouchLog");
