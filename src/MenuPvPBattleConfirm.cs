@@ -144,6 +144,10 @@ public class MenuPvPBattleConfirm : BaseMenu
 		InitTransform( m_ContentE.transform, m_ConfirmRoot,m_TrnsConfirmEnemy );
 		//対戦相手の表示
 		yield return m_ContentE.Init( m_EnemyData, MenuPvPBattleConfirm.ConfirmKind.Enemy, m_EfectE );
+
+		ScreenManager.FadeIn( ()=>	{
+			ScreenManager.TouchGuardEnabled = false;
+		});
 	}
 
 	//--------------------------------------------------

@@ -95,6 +95,8 @@ namespace GameServer
 				players.Add(helper);
 			}
 			user.Bp -= useBp;
+			// The client takes the area's BP off its own status (BattleAPISucsess), so this answer carries no status.
+			call.SkipUserData = true;
 			user.Battle = BattleBook.Stage(call, area, players, call.Int("questListType", BattleBook.QuestNormal), false);
 			user.Battle.HelpUserId = helper == null ? 0 : call.UInt("helpUserID");
 			user.Battle.UseBp = useBp;
@@ -1420,7 +1422,7 @@ namespace GameServer
 				{ "background_image", ev == null ? "" : MenuData.Str(ev, "background_image") },
 				{ "event_time", start.ToString("M/d HH:mm", CultureInfo.InvariantCulture) + "～" + end.ToString("M/d HH:mm", CultureInfo.InvariantCulture) },
 				{ "eventPeriodType", period },
-				{ "open_event_story_flg", 1 },
+				{ "open_event_story_flg", ev != null && EventStoryBook.Stories(call, MenuData.UInt(ev, "mst_event_id")).Count > 0 ? 1 : 0 },
 			};
 		}
 

@@ -81,11 +81,9 @@ namespace Game.Tests
 		private static void StartPvP(GameRun run)
 		{
 			OpenBattleSelect(run, 2);
-			run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null, "the PvP opponents");
-			run.Run(1);
+			run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null && !ScreenManager.IsFadeout(), "the PvP opponents");
 			GameRun.Call(GameRun.Live<MenuPvPBattleSelect>(), "OnEnemyButton", 0);
-			run.Expect(() => GameRun.Live<MenuPvPBattleConfirm>() != null, "the VS confirmation");
-			run.Run(1);
+			run.Expect(() => GameRun.Live<MenuPvPBattleConfirm>() != null && !ScreenManager.IsFadeout(), "the VS confirmation");
 			GameRun.Call(GameRun.Live<MenuPvPBattleConfirm>(), "OnClick", 0);
 			run.Expect(() => GameRun.Live<BattleManager>() != null, "the battle");
 		}
@@ -146,6 +144,10 @@ namespace Game.Tests
 					Assert.Equal("バトル", GameRun.Field<Text>(GameRun.Live<CommonUI>(), "m_MenuTitle").text);
 					GameRun.Call(GameRun.Live<MenuStageBattleSelect>(), "OnBack");
 					run.Expect(() => GameRun.Live<MenuBattleSelect>() != null, "battle select again");
+					GameRun.Call(GameRun.Live<MenuBattleSelect>(), "OnTouchMainBattle", 1);
+					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null && GameRun.TextLine(GameRun.Live<MenuStageBattleSelect>(), false).Contains("曜の鍛錬"), "the quest of the day");
+					GameRun.Call(GameRun.Live<MenuStageBattleSelect>(), "OnBack");
+					run.Expect(() => GameRun.Live<MenuBattleSelect>() != null, "battle select once more");
 					GameRun.Call(GameRun.Live<MenuBattleSelect>(), "OnTouchMainBattle", 2);
 					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null, "the PvP opponents");
 				}
@@ -169,6 +171,7 @@ namespace Game.Tests
 					StartStage(run);
 					Assert.Null(GameRun.Live<BattleResultFriend>());
 					Assert.Equal(2, user.Bp);
+					Assert.Equal("2/5", GameRun.Field<Text>(GameRun.Field<GageController>(GameRun.Live<CommonUI>(), "m_BpGage"), "m_SliderValuelbl").text);
 					List<uint> actions = GameRun.Field<QuestData>(GameRun.Live<BattleManager>(), "m_battleData").Waves.SelectMany(w => w.BattleLogs).Select(l => l.ActionType).ToList();
 					Assert.Contains((uint)BattleConfig.CommandType.DoubleAttack, actions);
 					Assert.Contains((uint)BattleConfig.CommandType.Skill, actions);
@@ -408,6 +411,8 @@ namespace Game.Tests
 					user.RaidBoss = new RaidBossState { MstEventRaidId = 1, MstRaidBossId = 1, Level = 1, Hp = 50000, HpMax = 50000, LimitTime = DateTime.Now.AddHours(1) };
 					run.Server.State.Save();
 					OpenCoopHub(run);
+					run.Expect(() => !ScreenManager.IsFadeout(), "the co-op hub shown");
+					Assert.False(GameRun.Field<Button>(GameRun.Live<MenuCoopMain>(), "m_StoryButton").enabled);
 					Func<bool> hub = CoopHubShown;
 					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 5);
 					run.Expect(() => GameRun.Live<MenuCoopReward>() != null && GameRun.Field<System.Collections.IList>(GameRun.Live<MenuCoopReward>(), "m_PointData")?.Count > 0, "the point rewards");
