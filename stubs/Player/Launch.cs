@@ -333,6 +333,13 @@ namespace Host
 			"RewardItem.m_Image",
 		};
 
+		/// <summary>Serialized fields whose object sits under another field's object of the same component, which the code shows and hides: "Class.field", other field.</summary>
+		public static readonly (string field, string parent)[] Under =
+		{
+			("CommonUI.m_MenuTitle", "m_Root"),
+			("CommonUI.m_MenuTitleIcon", "m_Root"),
+		};
+
 		/// <summary>The state an Animator starts in (its controller's default state): "Class.field", state (or "state:seconds" for one longer than a second).</summary>
 		public static readonly (string field, string state)[] AnimatorStates =
 		{
@@ -371,6 +378,7 @@ namespace Host
 			EngineHost.PrefabFields = PrefabFields.ToDictionary(p => p.field, p => p.prefab);
 			EngineHost.StartsInactive = new System.Collections.Generic.HashSet<string>(StartsInactive);
 			EngineHost.InFrame = new System.Collections.Generic.HashSet<string>(InFrame);
+			EngineHost.Under = Under.ToDictionary(u => u.field, u => u.parent);
 			EngineHost.Awoken -= Report;
 			EngineHost.Awoken += Report;
 			UnityEngine.Networking.WebTraffic.Sent -= ReportRequest;

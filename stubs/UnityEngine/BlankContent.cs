@@ -165,6 +165,7 @@ namespace UnityEngine
 				if (ownedObject != null) { AlsoHold(ownedObject, type.Name + "." + f.Name); SetHeldValues(ownedObject, type.Name + "." + f.Name + "."); }
 				if (ownedObject != null && EngineHost.StartsInactive.Contains(type.Name + "." + f.Name)) ownedObject.SetActive(false);
 				if (ownedObject != null && EngineHost.InFrame.Contains(type.Name + "." + f.Name)) ownedObject.transform.SetParentRaw(Child(f.Name + "Frame", owner.transform, owner).transform);
+				if (ownedObject != null && EngineHost.Under.TryGetValue(type.Name + "." + f.Name, out string parentField) && SerializedFields(type).FirstOrDefault(o => o.Name == parentField)?.GetValue(target) is GameObject parent) ownedObject.transform.SetParentRaw(parent.transform);
 				if (value is Animator animator && EngineHost.AnimatorStates.TryGetValue(type.Name + "." + f.Name, out string state)) animator.StartIn(state);
 				if (value is Animator moving && EngineHost.AnimatorMoves.TryGetValue(type.Name + "." + f.Name, out var moves)) moving.moves = moves;
 				if (value != null) f.SetValue(target, value);

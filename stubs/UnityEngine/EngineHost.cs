@@ -73,6 +73,8 @@ namespace UnityEngine
 		public static ISet<string> StartsInactive { get; set; } = new HashSet<string>();
 		/// <summary>The host's table of serialized fields whose object sits in a frame of its own: "Class.field".</summary>
 		public static ISet<string> InFrame { get; set; } = new HashSet<string>();
+		/// <summary>The host's table of serialized fields whose object sits under another field's object of the same component: "Class.field", other field.</summary>
+		public static IDictionary<string, string> Under { get; set; } = new Dictionary<string, string>();
 
 		/// <summary>A tap on the screen: Input reports the mouse button down during the next frame.</summary>
 		public static void Click() { Input.clickFrame = Time.frameCount; }

@@ -106,6 +106,8 @@ namespace Game.Tests
 					string line = GameRun.Field<Text>(commander, "m_CommanderSeriflbl").text;
 					Assert.NotEqual("", line);
 					Assert.DoesNotContain(line, GameRun.Field<string[]>(commander, "m_DefaultSerif"));
+					// Home hides the common header, its last menu's title with it.
+					Assert.False(GameRun.Field<Text>(GameRun.Live<CommonUI>(), "m_MenuTitle").gameObject.activeInHierarchy);
 				}
 			});
 		}
