@@ -111,6 +111,9 @@ namespace GameServer
 		public int MaxBp { get; set; } = 5;
 		public int Sp { get; set; } = 100;
 		public int MaxSp { get; set; } = 100;
+		/// <summary>When the BP (SP) below its maximum began to count toward its next point; unset, it begins with the next request.</summary>
+		public DateTime BpAt { get; set; }
+		public DateTime SpAt { get; set; }
 		public int Follow { get; set; }
 		public int MaxFollow { get; set; } = 20;
 		public int Follower { get; set; }
@@ -157,6 +160,27 @@ namespace GameServer
 			item.Count += count;
 		}
 
+		/// <summary>The seconds one BP (SP) takes to come back.</summary>
+		public const int RecoverSeconds = 300;
+
+		/// <summary>Gives back the BP and SP that the time since they were last short has refilled, a point per RecoverSeconds.</summary>
+		public void Recover(DateTime now)
+		{
+			int bp = Bp, sp = Sp;
+			BpAt = Refill(ref bp, MaxBp, BpAt, now);
+			SpAt = Refill(ref sp, MaxSp, SpAt, now);
+			Bp = bp;
+			Sp = sp;
+		}
+
+		private static DateTime Refill(ref int points, int max, DateTime since, DateTime now)
+		{
+			if (points >= max || since == default(DateTime)) return now;
+			int gained = (int)Math.Min(max - points, Math.Max(0, (now - since).TotalSeconds) / RecoverSeconds);
+			points += gained;
+			return points >= max ? now : since.AddSeconds(gained * RecoverSeconds);
+		}
+
 		/// <summary>The userData record (UserProfile keys).</summary>
 		public Dictionary<string, object> UserData(DateTime now)
 		{
@@ -175,10 +199,10 @@ namespace GameServer
 				{ "user_max_bp", MaxBp },
 				{ "user_bp", Bp },
 				// The seconds one BP (SP) takes to come back; CommonUI divides by them.
-				{ "BpRecoverTime", 300 },
+				{ "BpRecoverTime", RecoverSeconds },
 				{ "user_max_sp", MaxSp },
 				{ "user_sp", Sp },
-				{ "SpRecoverTIme", 300 },
+				{ "SpRecoverTIme", RecoverSeconds },
 				{ "user_max_follower", MaxFollower },
 				{ "user_follower", Follower },
 				{ "user_max_follow", MaxFollow },

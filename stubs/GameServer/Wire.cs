@@ -194,6 +194,7 @@ namespace GameServer
 			if (uint.TryParse(Str("userID"), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
 			{
 				Claimed = host.State.Find(id);
+				if (Claimed != null) Claimed.Recover(Now);
 			}
 			foreach (string folder in NoDownloadCheckFolders)
 			{

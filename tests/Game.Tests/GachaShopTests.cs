@@ -507,6 +507,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TimeGivesBackAPointOfBpEveryFiveMinutes()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = Home(u => { u.Bp = 1; u.BpAt = DateTime.Now.AddMinutes(-11); }))
+				{
+					Assert.Equal(3, run.Server.State.Users.Single().Bp);
+					Assert.Equal(3, GameDataHub.Energy);
+				}
+			});
+		}
+
+		[Fact]
 		public void ARecoveryItemRefillsAndNoStonesOpenTheLackPopupThenTheShop()
 		{
 			Fresh.Run(static () =>
