@@ -293,6 +293,7 @@ namespace Host
 		public static readonly (string field, string value)[] FieldValues =
 		{
 			("MenuButtonContents.#", "m_ButtonNum"),
+			("ToggleContents.#", "m_Id"),
 			("CharaFace.m_LipSyncFaceID", "1,2"),
 			("CharaFace.m_Max", "5"),
 			("CharaFace.m_eType", "First"),

@@ -416,6 +416,9 @@ namespace Game.Tests
 					Func<bool> hub = CoopHubShown;
 					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 5);
 					run.Expect(() => GameRun.Live<MenuCoopReward>() != null && GameRun.Field<System.Collections.IList>(GameRun.Live<MenuCoopReward>(), "m_PointData")?.Count > 0, "the point rewards");
+					// The point rewards' tab is the one on screen; the rank rewards' list is set aside.
+					Assert.Equal(0f, GameRun.Field<ItemListCreator>(GameRun.Live<MenuCoopReward>(), "m_PointList").transform.localPosition.x);
+					Assert.Equal(1334f, GameRun.Field<ItemListCreator>(GameRun.Live<MenuCoopReward>(), "m_RankingList").transform.localPosition.x);
 					GameRun.Call(GameRun.Live<MenuCoopReward>(), "OnBack");
 					run.Expect(hub, "the co-op hub again");
 					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 9);
