@@ -184,6 +184,7 @@ namespace Host
 			("PopupAlert.m_YesButton", new[] { "MenuButtonContents", "UnityEngine.UI.Text" }),
 			("PopupAlert.m_NoButton", new[] { "MenuButtonContents", "UnityEngine.UI.Text" }),
 			("PopupAlert.m_BaseButtonContent", new[] { "UnityEngine.UI.Text" }),
+			("DebugMenu.m_ButtonOrigin", new[] { "UnityEngine.UI.Text" }),
 			("GameOptionParameterSlider.m_Slider", new[] { "UnityEngine.UI.Slider" }),
 			("PopupTransferPerfumeSlider.m_CancelButton", new[] { "UnityEngine.UI.Button" }),
 			("BattleDataFactory.m_MissonClearEffPref", new[] { "UnityEngine.Animator" }),

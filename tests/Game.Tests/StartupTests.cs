@@ -311,7 +311,9 @@ namespace Game.Tests
 					run.Server.State.Users.Single().Settlements.Add(new Settlement { SettlementId = 1, Status = Settlement.Start });
 					DebugMenu debug = Live<DebugMenu>();
 					Call(debug, "OnClickDebug");
-					Assert.True(Field<MenuButtonGroup>(debug, "m_Menu").gameObject.activeSelf);
+					MenuButtonGroup menu = Field<MenuButtonGroup>(debug, "m_Menu");
+					Assert.True(menu.gameObject.activeSelf);
+					Assert.Equal(new[] { "WebView", "AdvCheck", "TestFPS", "DeletePurchase" }, Enumerable.Range(0, menu.contentsCount).Select(i => menu.GetContent(i).buttonText));
 					StringWriter log = Requests(run);
 					Call(debug, "OnClickMenuItem", (int)DebugMenu.DebugMenuItem.DeletePurchase);
 					run.Expect(() => log.ToString().Contains("shop/deleteSettlement user=100001 code=0"), "settlements deleted");
