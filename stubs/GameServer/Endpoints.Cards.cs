@@ -597,7 +597,8 @@ namespace GameServer
 			Card card;
 			if (tutorial && userCardId == 0 && mstCardId == 0)
 			{
-				card = user.Cards.OrderBy(c => c.UserCardId).FirstOrDefault();
+				// The card the tutorial's skinship raised (its replay, as a resume at SkinshipADVStart or SkinshipResult sends), else the first.
+				card = user.Cards.OrderByDescending(c => c.PersonalValues.Sum()).ThenBy(c => c.UserCardId).FirstOrDefault();
 				if (card == null)
 				{
 					throw ApiError.Invalid("カードが見つかりません。");

@@ -125,7 +125,9 @@ namespace GameServer
 		/// <summary>The download version the client last reported through download/userUpdate.</summary>
 		public int DownloadVersion { get; set; }
 
-		public int TutorialProgress { get; set; }
+		/// <summary>The tutorial step reached; a new user stands at the first, TutorialManager.TutorialProgress.OPMovie, where
+		/// StartupFlow.RunTutorialStart starts one (the first step saved, DateDL, comes after the first download).</summary>
+		public int TutorialProgress { get; set; } = 102001;
 		public List<bool> DialogProgress { get; set; } = new List<bool>();
 		public bool BeginnerMissionFlag { get; set; }
 

@@ -357,5 +357,48 @@ namespace Game.Tests
 				}
 			});
 		}
+
+		/// <summary>A player who quit the tutorial launches again, and it goes on from the step the server holds:
+		/// a new player's (quit at the first download's prompt) to the army choice, the skinship story's (quit
+		/// while reading it, the skinship made on the second card) through the story to its result.</summary>
+		[Theory]
+		[InlineData(0, 201003)]
+		[InlineData(303002, 305002)]
+		public void QuitTutorialGoesOnFromTheSavedStep(int quitAt, int reaches)
+		{
+			AppContext.SetData("tutorial-quit", new[] { quitAt, reaches });
+			Fresh.Run(static () =>
+			{
+				int[] steps = (int[])AppContext.GetData("tutorial-quit");
+				using (var run = new GameRun(false, GameRun.Registered()))
+				{
+					if (steps[0] == 0) run.Server.State.Users.Single().TutorialProgress = new GameServer.User().TutorialProgress;
+					else
+					{
+						Host.Launch.Start();
+						run.StartTitle();
+						GameRun.Call(GameRun.Live<TitleMenu>(), "OnClickGameStart");
+						// The skinship's card: the second, as the typed play picks it (tap CardGridItem[1].OnItemTap).
+						PlayTutorial(run, () => Step() == 302003);
+						UnityEngine.Object.FindObjectsOfType<CardGridItem>()[1].OnItemTap();
+						PlayTutorial(run, () => Step() == steps[0]);
+					}
+					run.Server.State.Save();
+					AppContext.SetData("tutorial-quit-data", run.Keep());
+				}
+			});
+			Fresh.Run(static () =>
+			{
+				int[] steps = (int[])AppContext.GetData("tutorial-quit");
+				using (var run = new GameRun(false, (string)AppContext.GetData("tutorial-quit-data")))
+				{
+					Host.Launch.Start();
+					run.StartTitle();
+					GameRun.Call(GameRun.Live<TitleMenu>(), "OnClickGameStart");
+					PlayTutorial(run, () => Step() >= steps[1]);
+					Assert.True(Step() >= steps[1], "stopped at " + Step());
+				}
+			});
+		}
 	}
 }
