@@ -255,6 +255,12 @@ namespace GameServer
 					PresentBox.Grant(call, user, PresentBox.Billing, 1, BattleBook.FirstClearStones);
 					areaRewards.Add(PresentBox.RewardData(PresentBox.Billing, 1, BattleBook.FirstClearStones));
 				}
+				if (battle.HelpUserId != 0)
+				{
+					// The helper's help point that PopupHelpSelect offered (gacha points, more for one the player follows).
+					User helpUser = call.State.Find(battle.HelpUserId);
+					PresentBox.Grant(call, user, PresentBox.ItemReward, BattleBook.GachaPointItem, BattleBook.HelpPoint(helpUser == null ? 0 : FriendBook.Relation(user, helpUser)));
+				}
 				if (!battle.Tutorial)
 				{
 					result["raidBossData"] = BattleBook.CallRaidBoss(call, user, area);
@@ -671,7 +677,7 @@ namespace GameServer
 		private static readonly Tuple<uint, string, uint> Commander = Tuple.Create(1101u, "侍大将", 3u);
 
 		/// <summary>The items a stage wave drops: gacha points from common waves, a perfume from the boss.</summary>
-		private const uint GachaPointItem = 4;
+		public const uint GachaPointItem = 4;
 		private const uint FirstPerfumeItem = 10;
 
 		/// <summary>The quests of a type now open (period and day of the week), in order, and their areas.</summary>
@@ -1297,10 +1303,16 @@ namespace GameServer
 				{ "userLevel", level },
 				{ "deckData", deck },
 				{ "totalPower", deck["totalPower"] },
-				{ "helpPoint", (friendType & 1) != 0 ? 20 : 10 },
+				{ "helpPoint", HelpPoint(friendType) },
 				{ "mstItemID", GachaPointItem },
 				{ "friendType", friendType },
 			};
+		}
+
+		/// <summary>The gacha points a helper gives the player who takes it: 20 from one the player follows, else 10.</summary>
+		public static int HelpPoint(int friendType)
+		{
+			return (friendType & 1) != 0 ? 20 : 10;
 		}
 
 		public static Dictionary<string, object> PvpEnemyRow(uint userId, string name, int level, Dictionary<string, object> deck)

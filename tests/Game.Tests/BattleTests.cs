@@ -181,7 +181,7 @@ namespace Game.Tests
 					Assert.Contains(101u, user.ClearedAreaIds);
 					Assert.Null(user.Battle);
 					Assert.True(user.Exp > 0);
-					Assert.Equal(points + 20, user.ItemCount(4));
+					Assert.Equal(points + 20 + 10, user.ItemCount(4)); // two waves' drops, and the help point of a helper not followed
 					Assert.Equal(2, user.Level);
 					Assert.True(user.IsFollowing(helper.UserId));
 				}
