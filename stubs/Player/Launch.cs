@@ -160,6 +160,7 @@ namespace Host
 			("PopupAreaDetail.m_MissionText", "Text", 3),
 			("PopupAreaDetail.m_MissionImage", "Image", 3),
 			("PopupAreaDetail.m_SubTitleText", "Text", 3),
+			("QuestSelectGroup.m_ButtonGroup", "QuestSelectButton", 4),
 		};
 
 		/// <summary>Other components that a serialized field's object (or a prefab of that name) holds: "Class.field" or prefab, classes (engine classes by full name).</summary>
@@ -255,6 +256,9 @@ namespace Host
 			("PopupTroopSelect.m_Page", "m_Deck.m_Page"),
 			("EventStoryBannerList.m_Grids", "m_PagingGrid"),
 			("EventStoryBannerList.m_ButtonGroup", "m_PagingGrid"),
+			("QuestSelectGroup.m_Button", "m_ButtonGroup"),
+			("QuestSelectButton.m_Button", "m_ButtonContents"),
+			("BattleSelectGroup.m_QuestButtonGroup", "m_QuestGroup.m_ButtonGroup"),
 			("CharaCardList.m_Grids", "m_PagingGrid"),
 			("MenuStillStory.m_TxtNon", "m_NoneShowObj"),
 			("MenuEventSelect.m_NoneText", "m_Texts.2"),
