@@ -70,7 +70,8 @@ namespace Game.Tests
 		{
 			(stages ?? OpenMainStages)(run);
 			run.Expect(() => StagesStill() && GameRun.Live<BattleSelectGroup>().openingIndex == 0, "the first quest's areas");
-			GameRun.Call(GameRun.Live<BattleSelectGroup>(), "OnClickQuest", area);
+			// The area's button, pressed as a player does.
+			GameRun.Field<Button>(UnityEngine.Object.FindObjectsOfType<QuestSelectButton>()[area], "m_Button").onClick.Invoke();
 			run.Expect(() => GameRun.Live<PopupHelpSelect>() != null && GameRun.Field<List<HelpSelectItem>>(GameRun.Live<PopupHelpSelect>(), "helpItems")?.Count > 0
 				&& GameRun.Field<UtilScrollRectSe>(GameRun.Live<PopupHelpSelect>(), "m_ScrollSe").IsListening, "helpers");
 			GameRun.Call(GameRun.Live<PopupHelpSelect>(), "OnButtonClicked", 0);
