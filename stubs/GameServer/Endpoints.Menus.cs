@@ -397,11 +397,6 @@ namespace GameServer
 				user.BeginnerCompleteReceived.Add(setId);
 				string reward = MissionBoard.GiveReward(call, user, set, "complete_reward_", "ビギナーミッション達成の報酬です。");
 				message = MenuData.Str(set, "complete_message") + "\n" + reward + "\nをプレゼントボックスに送りました。";
-				// With every set complete the login no longer opens the beginner missions.
-				if (MenuData.ServerTable(call.Files, "mission/mst_beginner_mission").All(s => user.BeginnerCompleteReceived.Contains(MenuData.UInt(s, "mst_beginner_mission_id"))))
-				{
-					user.BeginnerMissionFlag = true;
-				}
 				break;
 			}
 			default:
@@ -1172,7 +1167,8 @@ namespace GameServer
 		/// <summary>The home screen's mission button: which missions, and how many rewards wait.</summary>
 		public static Dictionary<string, object> Panel(Call call, User user)
 		{
-			int type = user.BeginnerMissionFlag ? DailyType : BeginnerType;
+			// With every set's complete reward received the button opens the daily missions.
+			int type = MenuData.ServerTable(call.Files, "mission/mst_beginner_mission").All(s => user.BeginnerCompleteReceived.Contains(MenuData.UInt(s, "mst_beginner_mission_id"))) ? DailyType : BeginnerType;
 			int count;
 			if (type == BeginnerType)
 			{

@@ -250,6 +250,8 @@ namespace GameServer
 				user.DialogProgress.Add(false);
 			}
 			user.DialogProgress[number - 1] = true;
+			// 99 is no dialog: the beginner missions' explanation, after which the login no longer opens them.
+			user.BeginnerMissionFlag |= number == 99;
 			return new Dictionary<string, object>
 			{
 				{ "dialogTurtorialProgress", string.Join(",", user.DialogProgress.Select(done => done ? "1" : "0")) },

@@ -132,6 +132,7 @@ namespace GameServer
 		/// StartupFlow.RunTutorialStart starts one (the first step saved, DateDL, comes after the first download).</summary>
 		public int TutorialProgress { get; set; } = 102001;
 		public List<bool> DialogProgress { get; set; } = new List<bool>();
+		/// <summary>The beginner missions' explanation seen (TutorialManager.BeginnerMissionTutorial sends dialog 99).</summary>
 		public bool BeginnerMissionFlag { get; set; }
 
 		/// <summary>A battle left unfinished (common/userLogin battleComeBackID); 0 for none.</summary>

@@ -242,7 +242,7 @@ namespace Host
 		};
 
 		/// <summary>Serialized fields whose object is another field's object of the same component: "Class.field", other field
-		/// (or "field.field", a field of that field's component, "field.N" the N-th element of an array field; an array field holds that object's children); "Class.field.field"
+		/// (or "field.field", a field of that field's component, "field.N" the N-th element of an array or list field; an array field holds that object's children); "Class.field.field"
 		/// sets a field of the component that the class's field holds.</summary>
 		public static readonly (string field, string other)[] SameObjects =
 		{
@@ -258,6 +258,8 @@ namespace Host
 			("CharaCardList.m_Grids", "m_PagingGrid"),
 			("MenuStillStory.m_TxtNon", "m_NoneShowObj"),
 			("MenuEventSelect.m_NoneText", "m_Texts.2"),
+			// The claim button is the switch's second object (MissionItemDaily.UpdateShowState: Cleared - 1).
+			("MissionItemDaily.m_GetButton", "m_GetButtonSwitch.m_SwitchObjects.1"),
 		};
 
 		/// <summary>Serialized fields that refer to another prefab: "Class.field", prefab name.</summary>

@@ -175,7 +175,7 @@ namespace UnityEngine
 				if (f.GetValue(target) != null || !EngineHost.SameObjects.TryGetValue(type.Name + "." + f.Name, out string otherName)) continue;
 				object other = target;
 				foreach (string part in otherName.Split('.'))
-					other = other is Array elements && int.TryParse(part, out int at) ? elements.GetValue(at) : other == null ? null : SerializedFields(other.GetType()).FirstOrDefault(o => o.Name == part)?.GetValue(other);
+					other = other is IList elements && int.TryParse(part, out int at) ? elements[at] : other == null ? null : SerializedFields(other.GetType()).FirstOrDefault(o => o.Name == part)?.GetValue(other);
 				GameObject shared = other is Component oc ? oc.gameObject : other as GameObject;
 				if (shared == null) continue;
 				// An array's elements are the other object's children.

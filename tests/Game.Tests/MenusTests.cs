@@ -305,9 +305,11 @@ namespace Game.Tests
 					Assert.Contains("ガチャポイント×10", Popup<PopupMultiSelect>(run));
 					Assert.Equal(new uint[] { 1, 2 }, Me(run).DailyMissionReceived.OrderBy(x => x));
 					Assert.DoesNotContain(GameRun.Field<MissionItemDaily[]>(daily, "m_MissionItems"), m => m.canGetReward);
+					// A row received or not yet reached shows no claim button.
+					Assert.DoesNotContain(GameRun.Field<MissionItemDaily[]>(daily, "m_MissionItems"), m => GameRun.Field<Button>(m, "m_GetButton").IsActive());
 
 					// Before the beginner missions are done, the mission button opens them.
-					Me(run).BeginnerMissionFlag = false;
+					Me(run).BeginnerCompleteReceived.Clear();
 					Me(run).Presents[0].ReceivedAt = DateTime.Now;
 					Top(run);
 					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickInfoButton", 3);

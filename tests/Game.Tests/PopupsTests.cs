@@ -237,6 +237,8 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<MissionMenuBeginner>() != null, "beginner missions");
 					Tap<PopupDescription>(run, "OnClickOK");
 					run.Expect(() => user.DialogProgress.Count >= 99 && user.DialogProgress[98], "explained");
+					// Once explained, the next login no longer opens the missions (their back key leads to the download, then that login).
+					Assert.True(user.BeginnerMissionFlag);
 				}
 			});
 		}
