@@ -382,7 +382,7 @@ namespace Game.Tests
 					PlayOut(run, i => true);
 					run.Expect(() => GameRun.Live<MenuCoopMain>() != null, "the co-op hub");
 					Assert.Null(user.RaidBoss);
-					Assert.True(user.EventRaid(1).Point > 1500);
+					Assert.True(user.EventRaid(2).Point > 1500);
 					Assert.Equal(sp - 1, user.Sp);
 				}
 			});
@@ -409,11 +409,11 @@ namespace Game.Tests
 				using (GameRun run = AtHomeWithDeck(400))
 				{
 					User user = Player(run);
-					user.RaidBoss = new RaidBossState { MstEventRaidId = 1, MstRaidBossId = 1, Level = 1, Hp = 50000, HpMax = 50000, LimitTime = DateTime.Now.AddHours(1) };
+					user.RaidBoss = new RaidBossState { MstEventRaidId = 2, MstRaidBossId = 1, Level = 1, Hp = 50000, HpMax = 50000, LimitTime = DateTime.Now.AddHours(1) };
 					run.Server.State.Save();
 					OpenCoopHub(run);
 					run.Expect(() => !ScreenManager.IsFadeout(), "the co-op hub shown");
-					Assert.False(GameRun.Field<Button>(GameRun.Live<MenuCoopMain>(), "m_StoryButton").enabled);
+					Assert.True(GameRun.Field<Button>(GameRun.Live<MenuCoopMain>(), "m_StoryButton").enabled);
 					Func<bool> hub = CoopHubShown;
 					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 5);
 					run.Expect(() => GameRun.Live<MenuCoopReward>() != null && GameRun.Field<System.Collections.IList>(GameRun.Live<MenuCoopReward>(), "m_PointData")?.Count > 0, "the point rewards");
@@ -438,6 +438,16 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the retreat question");
 					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 1);
 					run.Expect(() => user.RaidBoss == null && GameRun.Live<MenuCoopRaid>() == null, "the boss let go");
+					// The story button opens the raid event's stories; one plays and is rewarded.
+					run.Expect(hub, "the co-op hub at last");
+					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 1);
+					run.Expect(() => GameRun.Live<MenuEventStoryItem>() != null && !ScreenManager.IsFadeout(), "the raid event's stories");
+					Assert.Equal(4u, GameRun.Field<List<EventStory2>>(GameRun.Live<MenuEventStory>(), "m_EventData").Single().MstEventStoryId);
+					int stones = user.FreeStone;
+					GameRun.Call(GameRun.Live<MenuEventStory>(), "OnClickStory", 0);
+					run.Expect(() => GameRun.Live<StoryScene>() != null, "the story");
+					Assert.Equal(4u, user.EventStoryReads.Single().MstEventStoryId);
+					Assert.Equal(stones + 5, user.FreeStone);
 				}
 			});
 		}

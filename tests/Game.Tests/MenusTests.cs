@@ -400,9 +400,9 @@ namespace Game.Tests
 				using (GameRun run = Home())
 				{
 					User aki = Other(run, "Aki", 5), ben = Other(run, "Ben", 12);
-					Me(run).EventRaid(1).Point = 6000;
-					aki.EventRaid(1).Point = 9000;
-					ben.EventRaid(1).Point = 100;
+					Me(run).EventRaid(2).Point = 6000;
+					aki.EventRaid(2).Point = 9000;
+					ben.EventRaid(2).Point = 100;
 					// The top (cheer) banner links to the raid event's page.
 					GameRun.Call(GameRun.Field<MenuBannerList>(GameRun.Live<MainMenu>(), "m_TopBannerList"), "OnBannerTap", 0);
 					run.Expect(() => GameRun.Live<MenuCoopMain>() != null && !ScreenManager.IsFadeout(), "raid event page");
@@ -426,7 +426,7 @@ namespace Game.Tests
 					Assert.Equal(new[] { true, true, false }, rows.Select(r => GameRun.Field<Button>(r, "m_Button").enabled));
 					GameRun.Call(rows[0], "OnButtonClocked");
 					Popup<PopupMultiSelect>(run);
-					Assert.Equal(new[] { "1:1" }, Me(run).EventRaid(1).ReceivedRewards);
+					Assert.Equal(new[] { "1:1" }, Me(run).EventRaid(2).ReceivedRewards);
 					Assert.False(GameRun.Field<Button>(rows[0], "m_Button").enabled);
 				}
 			});
@@ -441,8 +441,8 @@ namespace Game.Tests
 				{
 					// 100 ahead of the player and 199 behind: rank 101 opens the bracket 101-1000,
 					// whose first page (MenuRanking.APIRANKINGNUM) holds 150 rows.
-					for (int i = 0; i < 299; i++) Other(run, "P" + i, 1).EventRaid(1).Point = i < 100 ? 9000 - i : 5000 - i;
-					Me(run).EventRaid(1).Point = 6000;
+					for (int i = 0; i < 299; i++) Other(run, "P" + i, 1).EventRaid(2).Point = i < 100 ? 9000 - i : 5000 - i;
+					Me(run).EventRaid(2).Point = 6000;
 					GameRun.Call(GameRun.Field<MenuBannerList>(GameRun.Live<MainMenu>(), "m_TopBannerList"), "OnBannerTap", 0);
 					run.Expect(() => GameRun.Live<MenuCoopMain>() != null && !ScreenManager.IsFadeout(), "raid event page");
 					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 6);
