@@ -124,6 +124,7 @@ public class ApplicationLayerManager
 		ScreenManager.LoadingScreen.Reset();
 		LoadNext(delegate
 		{
+			PopupManager.OnPopupAllClose();
 			if (UnitySceneManager.CheckSceneNo(sceneKind))
 			{
 				UnitySceneManager.LoadMenu(menuTarget, parameters, useMenuLoad);

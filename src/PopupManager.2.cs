@@ -52,7 +52,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	#region FunctionList
 	/// <summary>
 	/// Null entries are skipped, so a destroyed popup left in the list does not stop the rest from
-	/// closing. OnForcedClose is called on each entry whether or not it is active.
+	/// closing. OnForcedClose is called on each entry whether or not it is active. It drops the
+	/// Closed hook that would remove the entry, so the list is emptied here.
 	/// </summary>
 	public static void OnPopupAllClose()
 	{
@@ -61,6 +62,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			if (null != openPopups[i])
 				openPopups[i].OnForcedClose();
 		}
+		openPopups.Clear();
 	}
 
 	#endregion

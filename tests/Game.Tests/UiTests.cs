@@ -69,9 +69,12 @@ namespace Game.Tests
 
 					WebMediator.TestEnqueueMessage("se_play/x/3");
 					run.Expect(() => Playing("se_0003") != null, "the page's sound");
+					Assert.NotNull(GameRun.Live<PopupOptionHelp>());
 					WebMediator.TestEnqueueMessage("story");
 					run.Expect(() => GameRun.Live<StoryMenuSelect>() != null, "the story menu");
 					Assert.Null(GameRun.Live<UtilWebViewBuiltIn>());
+					run.Expect(() => GameRun.Live<PopupOptionHelp>() == null, "the help closed");
+					Assert.Equal(0, PopupManager.OpenPopupCount);
 				}
 			});
 		}
