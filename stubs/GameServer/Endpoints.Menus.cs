@@ -590,6 +590,7 @@ namespace GameServer
 			{
 				throw ApiError.Invalid("このストーリーはまだ解放されていません。");
 			}
+			string script = StoryBook.Script(call, MenuData.Str(story, "story_script_name"));
 			var rewards = new List<object>();
 			if (!EventStoryBook.IsRead(user, story))
 			{
@@ -598,7 +599,7 @@ namespace GameServer
 			}
 			return new Dictionary<string, object>
 			{
-				{ "scriptName", MenuData.Str(story, "story_script_name") },
+				{ "scriptName", script },
 				{ "rewardDataList", rewards },
 				{ "voiceDownloadData", StoryBook.VoiceData(call, "voice/event/" + MenuData.UInt(story, "event_id") + "/") },
 			};

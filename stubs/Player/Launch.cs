@@ -312,6 +312,8 @@ namespace Host
 			("GameOptionParameterSlider.m_Slider.maxValue", "100"),
 			("PopupCardFilter.m_ArmyButtonGroup.IsOn", "true"),
 			("PopupCardFilter.m_ElementButtonGroup.IsOn", "true"),
+			("PopupStillFilter.m_ArmyButtonGroup.IsOn", "true"),
+			("PopupStillFilter.m_TypeButtonGroup.IsOn", "true"),
 		};
 
 		/// <summary>The calls that a serialized UnityEvent holds in the scene: "Class.field", "TargetClass.Method".</summary>

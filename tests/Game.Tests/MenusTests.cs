@@ -355,6 +355,8 @@ namespace Game.Tests
 			{
 				using (GameRun run = Home())
 				{
+					Me(run).UnlockedEventStoryIds.Add(2);
+					int stones = Me(run).FreeStone;
 					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickMainMenu", 0);
 					run.Expect(() => GameRun.Live<StoryMenuSelect>() != null && !ScreenManager.IsFadeout(), "story menu");
 					GameRun.Call(GameRun.Live<StoryMenuSelect>(), "OnClickEventStory");
@@ -385,6 +387,12 @@ namespace Game.Tests
 					run.Run(1);
 					GameRun.Field<MenuButtonContents>(GameRun.Live<EventStoryBannerList>().GetItemList()[0], "m_Button").button.onClick.Invoke();
 					run.Expect(() => GameRun.Live<MenuEventStoryItem>() != null && !ScreenManager.IsFadeout(), "event stories");
+					GameRun.Call(GameRun.Live<MenuEventStory>(), "OnClickStory", 1);
+					run.Expect(() => GameRun.Live<PopupAlert>() != null, "the second story, which has no script, refused");
+					Assert.Contains("このストーリーは準備中です。", GameRun.Texts(GameRun.Live<PopupAlert>()));
+					Assert.Empty(Me(run).EventStoryReads);
+					Assert.Equal(stones, Me(run).FreeStone);
+					GameRun.Call(GameRun.Live<PopupAlert>(), "OnButtonClicked", 0);
 					GameRun.Call(GameRun.Live<MenuEventStory>(), "OnClickStory", 0);
 					run.Expect(() => GameRun.Live<StoryScene>() != null, "story scene");
 					Assert.Single(Me(run).EventStoryReads);

@@ -296,10 +296,8 @@ namespace Game.Tests
 
 					GameRun.Call(menu, "OnClickFilter");
 					run.Expect(() => GameRun.Live<PopupStillFilter>() != null, "the filter");
-					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnArmyButton", 0);
-					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnKindButton", 0);
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnButtonClicked", 1);
-					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 2 && idle(), "the stills of the kinds chosen");
+					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 2 && idle(), "every still, the filter decided unchanged");
 					Assert.Equal(new[] { StillData.StillKind.Story, StillData.StillKind.Etc }, GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Select(s => s.StillType));
 					GameRun.Call(menu, "OnClickFilter");
 					run.Expect(() => GameRun.Live<PopupStillFilter>() != null, "the filter");
