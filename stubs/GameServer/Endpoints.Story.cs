@@ -383,7 +383,7 @@ namespace GameServer
 		public const int CorrelationNew = 2;
 		public const int CorrelationRead = 3;
 
-		/// <summary>StillData.StillKind.</summary>
+		/// <summary>StillData.StillKind: Story the card stories' (PopupStillFilter's カードストーリー), Etc the others'.</summary>
 		private const int StillStory = 1;
 		private const int StillEtc = 3;
 
@@ -648,7 +648,7 @@ namespace GameServer
 				{
 					stills.Add(new Still
 					{
-						Kind = StillStory,
+						Kind = StillEtc,
 						FileName = file,
 						Title = MenuData.Str(story, "chapter_title") + " " + MenuData.Str(story, "story_title"),
 						UnionId = MenuData.UInt(story, "mst_union_id"),
@@ -668,7 +668,7 @@ namespace GameServer
 				{
 					stills.Add(new Still
 					{
-						Kind = StillEtc,
+						Kind = StillStory,
 						FileName = file,
 						Title = (card == null ? "" : MenuData.Str(card, "card_name") + " ") + MenuData.Str(story, "card_story_name"),
 						UnionId = chara == null ? 0 : MenuData.UInt(chara, "mst_union_id"),

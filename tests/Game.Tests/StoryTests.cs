@@ -298,9 +298,17 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<PopupStillFilter>() != null, "the filter");
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 2 && idle(), "every still, the filter decided unchanged");
-					Assert.Equal(new[] { StillData.StillKind.Story, StillData.StillKind.Etc }, GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Select(s => s.StillType));
+					Assert.Equal(new[] { StillData.StillKind.Etc, StillData.StillKind.Story }, GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Select(s => s.StillType));
 					GameRun.Call(menu, "OnClickFilter");
 					run.Expect(() => GameRun.Live<PopupStillFilter>() != null, "the filter");
+					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnKindButton", 0);
+					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnKindButton", 1);
+					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnButtonClicked", 1);
+					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 1 && idle(), "カードストーリー's stills");
+					Assert.Equal("織田信長 魔王の素顔", GameRun.Field<Text>(items[0], "m_Title").text);
+					GameRun.Call(menu, "OnClickFilter");
+					run.Expect(() => GameRun.Live<PopupStillFilter>() != null, "the filter");
+					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnKindButton", 0);
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnArmyButton", 1);
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnButtonClicked", 1);
 					run.Expect(() => GameRun.Field<List<StillData>>(menu, "m_ShowStillList").Count == 0 && idle(), "no still of the other unions");
@@ -312,7 +320,6 @@ namespace Game.Tests
 					run.Expect(() => items[0].gameObject.activeSelf, "the main story's still again");
 
 					GameRun.Call(items[0], "OnClickbook");
-					AcceptVoiceDownload(run);
 					run.Expect(() => GameRun.Live<StoryScenario>() != null && Balloon(GameRun.Live<StoryScenario>()) == "信長:「よく来たな。ここが我らの城だ。」", "the story of the still");
 				}
 			});
