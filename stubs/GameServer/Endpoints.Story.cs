@@ -96,7 +96,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// MainStorySelect, MenuStillStory: starts an open (or read) main story. The first time,
+		/// MainStorySelect: starts an open (or read) main story. The first time,
 		/// its rewards are given and come back as rewardDataList; voiceDownloadData lists the
 		/// story's voice files (the download/fileList shape).
 		/// </summary>
@@ -104,6 +104,12 @@ namespace GameServer
 		private static Dictionary<string, object> StorySelectMain(Call call)
 		{
 			User user = call.RequireUser();
+			if (call.UInt("mstMainStoryID") == 0)
+			{
+				// MenuStillStory replays a card story's still (StillKind.Story) here: no main story
+				// to start and no voice to fetch; the scene plays the still's script.
+				return new Dictionary<string, object>();
+			}
 			JsonObject story = StoryBook.MainStory(call, call.UInt("mstMainStoryID"), call.UInt("mstUnionID"));
 			uint storyId = MenuData.UInt(story, "mst_main_story_id");
 			bool opened = user.OpenedMainStoryIds.Contains(storyId);

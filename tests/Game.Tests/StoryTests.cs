@@ -317,10 +317,10 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<PopupStillFilter>() != null, "the filter");
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnArmyButton", 1);
 					GameRun.Call(GameRun.Live<PopupStillFilter>(), "OnButtonClicked", 1);
-					run.Expect(() => items[0].gameObject.activeSelf, "the main story's still again");
+					run.Expect(() => items[1].gameObject.activeSelf, "the card story's still again");
 
-					GameRun.Call(items[0], "OnClickbook");
-					run.Expect(() => GameRun.Live<StoryScenario>() != null && Balloon(GameRun.Live<StoryScenario>()) == "信長:「よく来たな。ここが我らの城だ。」", "the story of the still");
+					GameRun.Call(items[1], "OnClickbook");
+					run.Expect(() => GameRun.Live<StoryScenario>() != null && Balloon(GameRun.Live<StoryScenario>()) == "信長:「少し、話をしようか。」", "the card story of the still");
 				}
 			});
 		}
