@@ -707,7 +707,9 @@ namespace GameServer
 
 		/// <summary>
 		/// The answer of battle/questList: each quest with its areas; a normal area opens when the
-		/// one before it is cleared (the first always), other types' areas are all open.
+		/// one before it is cleared (the first always), other types' areas are all open. A normal
+		/// quest is listed once reached (its first area open): the list opens on the last one listed
+		/// (MenuStageBattleSelect.GetOldBannerNum).
 		/// </summary>
 		public static Dictionary<string, object> QuestList(Call call, User user, int questListType, bool tutorial)
 		{
@@ -715,6 +717,10 @@ namespace GameServer
 			JsonObject before = null;
 			foreach (JsonObject quest in Quests(call, questListType))
 			{
+				if (questListType == QuestNormal && before != null && !user.ClearedAreaIds.Contains(MenuData.UInt(before, "mst_area_id")))
+				{
+					break;
+				}
 				var areas = new List<object>();
 				foreach (JsonObject area in AreasOf(call, MenuData.UInt(quest, "mst_quest_id")))
 				{

@@ -93,7 +93,7 @@ namespace GameServer
 				{ "isLoginBonusFlg", LoginBonusDue(call, user) ? 1 : 0 },
 				{ "battleComeBackID", user.BattleComeBackId },
 				{ "tutorialProgress", user.TutorialProgress },
-				{ "dialogTurtorialProgress", string.Join(",", user.DialogProgress.Select(done => done ? "1" : "0")) },
+				{ "dialogTurtorialProgress", user.DialogFlags() },
 				{ "beginnerMissionFlg", user.BeginnerMissionFlag ? 1 : 0 },
 				{ "fileList", user.DownloadVersion != call.Files.Version(0) ? 1 : 0 },
 			};
@@ -254,7 +254,7 @@ namespace GameServer
 			user.BeginnerMissionFlag |= number == 99;
 			return new Dictionary<string, object>
 			{
-				{ "dialogTurtorialProgress", string.Join(",", user.DialogProgress.Select(done => done ? "1" : "0")) },
+				{ "dialogTurtorialProgress", user.DialogFlags() },
 			};
 		}
 

@@ -131,7 +131,10 @@ namespace GameServer
 		/// <summary>The tutorial step reached; a new user stands at the first, TutorialManager.TutorialProgress.OPMovie, where
 		/// StartupFlow.RunTutorialStart starts one (the first step saved, DateDL, comes after the first download).</summary>
 		public int TutorialProgress { get; set; } = 102001;
-		public List<bool> DialogProgress { get; set; } = new List<bool>();
+		/// <summary>The dialog explanations seen (tutorial/dialogProgress), one flag per TutorialManager.EventCondition
+		/// up to Max, all unseen for a new user; TutorialManager.Init keeps its manager (and shows them) while one is unseen.</summary>
+		public List<bool> DialogProgress { get; set; } = new List<bool>(new bool[DialogCount]);
+		public const int DialogCount = 10;
 		/// <summary>The beginner missions' explanation seen (TutorialManager.BeginnerMissionTutorial sends dialog 99).</summary>
 		public bool BeginnerMissionFlag { get; set; }
 
@@ -218,6 +221,16 @@ namespace GameServer
 				{ "login_hash", LoginHash },
 				{ "last_login_time", (LastLoginTime == default(DateTime) ? now : LastLoginTime).ToString("yyyy-MM-dd HH:mm:ss") },
 			};
+		}
+
+		/// <summary>dialogTurtorialProgress: DialogProgress as 0/1, a user stored with fewer flags having the rest unseen.</summary>
+		public string DialogFlags()
+		{
+			while (DialogProgress.Count < DialogCount)
+			{
+				DialogProgress.Add(false);
+			}
+			return string.Join(",", DialogProgress.Select(done => done ? "1" : "0"));
 		}
 
 		/// <summary>The user's part of every answer, as Api.ApplyUserData reads it.</summary>

@@ -42,12 +42,11 @@ namespace Game.Tests
 				&& GameRun.Field<object>(GameRun.Live<BattleSelectGroup>(), "m_AnimCoroutine") == null;
 		}
 
-		/// <summary>The main battles' stage list with its first quest opened.</summary>
+		/// <summary>The main battles' stage list, opened on its last quest reached (the first, until its last area is cleared).</summary>
 		private static void OpenMainStages(GameRun run)
 		{
 			OpenBattleSelect(run, 0);
 			run.Expect(StagesStill, "the stage list");
-			GameRun.Call(GameRun.Live<BattleSelectGroup>(), "OnClickStage", 0);
 		}
 
 		/// <summary>The co-op hub shows its event.</summary>
@@ -142,6 +141,7 @@ namespace Game.Tests
 				{
 					OpenBattleSelect(run, 0);
 					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null && GameRun.TextLine(GameRun.Live<MenuStageBattleSelect>(), false).Contains("尾張平定"), "the main quests");
+					Assert.DoesNotContain("美濃攻略", GameRun.TextLine(GameRun.Live<MenuStageBattleSelect>(), false));
 					Assert.Equal("バトル", GameRun.Field<Text>(GameRun.Live<CommonUI>(), "m_MenuTitle").text);
 					GameRun.Call(GameRun.Live<MenuStageBattleSelect>(), "OnBack");
 					run.Expect(() => GameRun.Live<MenuBattleSelect>() != null, "battle select again");
@@ -384,6 +384,11 @@ namespace Game.Tests
 					Assert.Null(user.RaidBoss);
 					Assert.True(user.EventRaid(1).Point > 1500);
 					Assert.Equal(sp - 1, user.Sp);
+					// Chapter 1's last area cleared: the stage list opens on chapter 2.
+					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnBack");
+					run.Expect(() => GameRun.Live<MainMenu>() != null, "home");
+					OpenMainStages(run);
+					Assert.Equal(1, GameRun.Live<BattleSelectGroup>().openingIndex);
 				}
 			});
 		}

@@ -226,8 +226,8 @@ namespace Game.Tests
 				{
 					GameServer.User user = run.Server.State.Users.Single();
 					user.TutorialProgress = 999999;
-					user.DialogProgress = Enumerable.Repeat(true, 20).ToList();
-					user.DialogProgress[(int)TutorialManager.EventCondition.Friend] = false;
+					// Stored with no dialog flags: the login answers each unseen.
+					user.DialogProgress.Clear();
 					user.UnionId = 1;
 					user.LoginBonusDate = DateTime.Now.ToString("yyyy-MM-dd");
 					run.Server.State.Save();
@@ -340,6 +340,9 @@ namespace Game.Tests
 					var requests = new TutorialRequests(run.Server);
 					run.Server.Log = requests;
 					run.Register("Hana", "Han", "05", "20");
+					PlayTutorial(run, () => Step() == 403003 && GameRun.Live<BattleSelectGroup>()?.openingIndex >= 0);
+					// The stage list lists the chapter reached, the first, and opens on it.
+					Assert.Single(GameRun.Field<System.Collections.Generic.List<ResourceScreen>>(GameRun.Live<MenuStageBattleSelect>(), "m_questList"));
 					PlayTutorial(run, () => GameRun.Live<MissionMenuBeginner>() != null && GameRun.Live<PopupBase>() == null);
 					Tap<MissionMenuBeginner>(run, "OnMoveTop");
 					run.Expect(() => GameRun.Live<MainMenu>() != null, "home screen");
