@@ -25,8 +25,11 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 		{
 			if (m_UserCardParamData.EvolutionState == 1)
 			{
-				// The story list opens only after the tutorial step runs.
-				TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.SkinshipAwaking, ShowPopupCardStoryReleaseList);
+				// The story list opens after the tutorial step, or at once if that step was seen.
+				if (!TutorialManager.SeccondTutorialRun(TutorialManager.EventCondition.SkinshipAwaking, ShowPopupCardStoryReleaseList))
+				{
+					ShowPopupCardStoryReleaseList();
+				}
 			}
 			else
 			{

@@ -569,13 +569,16 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 					else if (m_UserCardParamData.EvolutionState == 1)
 					{
 						//進化可能、スキンシップ有効
-						TutorialManager.SeccondTutorialRun(
+						if (!TutorialManager.SeccondTutorialRun(
 							TutorialManager.EventCondition.SkinshipAwaking,
 							() =>
 							{
 								//スキンシップを有効
 								ShowPopupCardStoryReleaseList();
-							});
+							}))
+						{
+							ShowPopupCardStoryReleaseList();
+						}
 					}
 					else
 					{

@@ -1,5 +1,6 @@
 /// <summary>
-/// Keys of the text catalog (TextCatalog.GetText and friends). Each key is its own name.
+/// Keys of the text catalog (TextCatalog.GetText and friends). Each key is its own name; the few
+/// shown as text (PERSONAL_POINT_SIGN, PointSuffix, PrefixBar) hold that text.
 /// </summary>
 public static class TextKeys
 {
@@ -110,19 +111,19 @@ public static class TextKeys
 	public const string NotEnoughItemNote = "NotEnoughItemNote";
 	public const string NotEnoughItemSpecialNote = "NotEnoughItemSpecialNote";
 	public const string PAGBPMCAOCC = "PAGBPMCAOCC";
-	public const string PERSONAL_POINT_SIGN = "PERSONAL_POINT_SIGN";
+	public const string PERSONAL_POINT_SIGN = "pt";
 	public const string PGNEBJAJBBE = "PGNEBJAJBBE";
 	public const string PPPBDAAEKJP = "PPPBDAAEKJP";
 	public const string PaymentItemLabel = "PaymentItemLabel";
 	public const string PaymentPaidStoneLabel = "PaymentPaidStoneLabel";
 	public const string PaymentStoneLabel = "PaymentStoneLabel";
-	public const string PointSuffix = "PointSuffix";
+	public const string PointSuffix = "pt";
 	public const string PopupMessage = "PopupMessage";
 	public const string PopupTitle = "PopupTitle";
 	public const string Popup_000013 = "Popup_000013";
 	public const string Popup_000030 = "Popup_000030";
 	public const string Popup_000031 = "Popup_000031";
-	public const string PrefixBar = "PrefixBar";
+	public const string PrefixBar = "・";
 	public const string PurchaseCancelMessage = "PurchaseCancelMessage";
 	public const string PurchaseCancelTitle = "PurchaseCancelTitle";
 	public const string PurchaseFailedMessage = "PurchaseFailedMessage";

@@ -340,8 +340,8 @@ namespace Game.Tests
 				{
 					Seed(u);
 					for (uint perfume = 10; perfume <= 13; perfume++) u.AddItem(perfume, 20);
-					u.Cards[0].PersonalValues = new List<int> { 40, 40, 40, 40, 40 };
-					u.Cards[0].PersonalBonusIds = new List<uint> { 3, 5, 7 };
+					u.Cards[0].PersonalValues = new List<int> { 40, 100, 100, 0, 0 };
+					u.Cards[0].PersonalBonusIds = new List<uint> { 3, 4, 5, 6 };
 				}))
 				{
 					User user = Player(run);
@@ -358,6 +358,9 @@ namespace Game.Tests
 					PersonalCategoryWindow window = GameRun.Field<PersonalCategoryWindow>(radar, "m_PersonalCategoryWindow");
 					Assert.Equal("武勇", GameRun.Field<Text>(window, "m_ParamTitleLbl").text);
 					Assert.Equal(new[] { "HPアップ", "スキルレベルアップ" }, window.GetComponentsInChildren<PersonalMapCategoryItem>().Select(i => GameRun.Field<Text>(i, "m_ParamNameLbl").text));
+					Assert.Equal(new[] { "30pt", "100pt" }, window.GetComponentsInChildren<PersonalMapCategoryItem>().Select(i => GameRun.Field<Text>(i, "m_PointLbl").text));
+					Assert.Equal("40pt", GameRun.Field<Text>(window, "m_ParamPointLbl").text);
+					Assert.Equal("0pt", GameRun.Field<Text>(map, "m_PersonalTotalScorePointLbl").text);
 					GameRun.Call(status, "OnSkinShip");
 
 					SkinShipTransferPerfumeMenu mix = Opened<SkinShipTransferPerfumeMenu>(run, "perfume screen");
@@ -365,20 +368,27 @@ namespace Game.Tests
 					SkinShipTransferPerfumeItem red = GameRun.Field<SkinShipTransferPerfumeItem[]>(mix, "m_TransferPefumeItems")[0];
 					GameRun.Call(red, "OnTransfer");
 					PopupTransferPerfumeSlider slider = Opened<PopupTransferPerfumeSlider>(run, "perfume slider");
-					for (int i = 0; i < 3; i++) GameRun.Call(slider, "OnCountUp");
+					for (int i = 0; i < 6; i++) GameRun.Call(slider, "OnCountUp");
 					GameRun.Call(slider, "OnEnter");
-					run.Expect(() => red.Count == 3, "three red perfumes");
+					run.Expect(() => red.Count == 6, "six red perfumes");
+					SkinShipTransferPerfumeItem fourth = GameRun.Field<SkinShipTransferPerfumeItem[]>(mix, "m_TransferPefumeItems")[3];
+					GameRun.Call(fourth, "OnTransfer");
+					slider = Opened<PopupTransferPerfumeSlider>(run, "perfume slider");
+					for (int i = 0; i < 10; i++) GameRun.Call(slider, "OnCountUp");
+					GameRun.Call(slider, "OnEnter");
+					run.Expect(() => fourth.Count == 10, "ten perfumes of the fourth kind");
 					Assert.True(GameRun.Field<Button>(mix, "m_MixButton").enabled);
 					GameRun.Call(mix, "OnMix");
 					PlayStory(run);
 
 					PopupSkinShipParamUpResult result = Opened<PopupSkinShipParamUpResult>(run, "status up result");
-					Assert.Equal("HPアップ", GameRun.Field<Text>(result, "m_MessageLbl").text);
+					Assert.Equal("HPアップ・スキルレベルアップ・速度アップ・スキルレベルアップ", GameRun.Field<Text>(result, "m_MessageLbl").text);
 					status = GameRun.Live<SkinShipCardStatusMenu>();
-					Assert.Equal("52.", GameRun.Field<Text>(GameRun.Field<SkinShipPersonalMapInfo>(status, "m_PersonalMapInfo"), "m_PersonalTotalScoreLbl").text);
+					Assert.Equal("100.", GameRun.Field<Text>(GameRun.Field<SkinShipPersonalMapInfo>(status, "m_PersonalMapInfo"), "m_PersonalTotalScoreLbl").text);
 					Assert.Equal("1250", GameRun.Field<Text>(GameRun.Field<SkinShipCardStatusInfo>(status, "m_CardStatusInfo"), "m_HPLbl").text);
-					Assert.Equal(new[] { 70, 40, 40, 40, 70 }, user.Cards[0].PersonalValues);
-					Assert.Equal(17, user.ItemCount(10));
+					Assert.Equal(new[] { 100, 100, 100, 100, 100 }, user.Cards[0].PersonalValues);
+					Assert.Equal(1, user.Cards[0].EvolutionState);
+					Assert.Equal(14, user.ItemCount(10));
 
 					GameRun.Call(result, "ClosePopup");
 					PopupSkinShipReleaseStoryList opened = Opened<PopupSkinShipReleaseStoryList>(run, "opened stories");
