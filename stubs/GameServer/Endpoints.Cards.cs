@@ -327,6 +327,11 @@ namespace GameServer
 			card.Def = evolved.Def + card.PersonalDef;
 			card.Spd = evolved.Spd + card.PersonalSpd;
 			card.MaxLevel += evolved.MaxLevel - PresentBox.NewCard(call.Files, baseId).MaxLevel;
+			// The level stays, so the EXP is raised to at least the level's start in the new rarity's table.
+			int rare = MenuData.Int(CardBook.Master(call, evolvedId), "card_rare");
+			card.Exp = Math.Max(card.Exp, MenuData.Table(call.Files, "card/mst_card_level")
+				.Where(l => MenuData.Int(l, "card_lv") == card.Level && MenuData.Int(l, "card_rare") == rare)
+				.Select(l => (int)MenuData.Long(l, "total_exp")).FirstOrDefault());
 			card.EvolutionState = 2;
 			foreach (Deck deck in user.Decks)
 			{

@@ -73,7 +73,7 @@ namespace GameServer
 			return new Dictionary<string, object>
 			{
 				{ "gachaList", list },
-				{ "itemList", user.Items.Select(i => (object)i.Wire(user.UserId)).ToList() },
+				{ "itemList", user.ItemsWire() },
 			};
 		}
 

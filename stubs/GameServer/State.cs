@@ -163,6 +163,13 @@ namespace GameServer
 			item.Count += count;
 		}
 
+		/// <summary>The item lists' rows: the items held, then the stones as mst_item 1 (free) and 2 (paid), which GameDataHub.GetEntryValue counts.</summary>
+		public List<object> ItemsWire()
+		{
+			return Items.Concat(new[] { new Item { MstItemId = 1, Count = FreeStone }, new Item { MstItemId = 2, Count = PaymentStone } })
+				.Select(i => (object)i.Wire(UserId)).ToList();
+		}
+
 		/// <summary>The seconds one BP (SP) takes to come back.</summary>
 		public const int RecoverSeconds = 300;
 
@@ -227,7 +234,7 @@ namespace GameServer
 			{
 				{ "userData", UserData(now) },
 				{ "userCardDataList", Cards.Select(c => c.Wire(UserId)).ToList() },
-				{ "userItemDataList", Items.Select(i => i.Wire(UserId)).ToList() },
+				{ "userItemDataList", ItemsWire() },
 				{ "userDeckDataList", Decks.Select(d => d.Wire(this)).ToList() },
 				{ "paymentStoneCount", PaymentStone },
 				{ "freeStoneCount", FreeStone },

@@ -400,6 +400,8 @@ namespace Game.Tests
 					Seed(u);
 					u.Cards[0].EvolutionState = 1;
 					u.Cards[0].MaxLevel = 15;
+					u.Cards[0].Level = 5;
+					u.Cards[0].Exp = 2500;
 					u.Cards[0].PersonalValues = new List<int> { 100, 100, 100, 100, 100 };
 				}))
 				{
@@ -422,6 +424,8 @@ namespace Game.Tests
 					Assert.Equal(10101001u, user.Decks[0].MstCardIds[0]);
 					GameRun.Call(result, "OnTouch");
 					run.Expect(() => GameRun.Live<SkinShipEvolutionResult>() == null && GameRun.Live<SkinShipCardStatusMenu>() != null, "back to skinship status");
+					// Lv5 of ★4 starts at 3,200 EXP (★3's 2,500 is below it).
+					Assert.Equal("0 / 1,800", GameRun.Field<Text>(GameRun.Field<SkinShipCardStatusInfo>(GameRun.Live<SkinShipCardStatusMenu>(), "m_CardStatusInfo"), "m_ExpLbl").text);
 				}
 			});
 		}

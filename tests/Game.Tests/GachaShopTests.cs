@@ -177,6 +177,7 @@ namespace Game.Tests
 					GameRun.Call(union, "OnUnionChangePopup");
 					PopupGachaUnionChange popup = Shown<PopupGachaUnionChange>(run, "union popup");
 					run.Run(1);
+					Assert.Equal("所持数：100", GameRun.Field<Text>(Object.FindObjectsOfType<GachaUnionChangeBtnItem>()[1], "m_HaveItemCountLbl").text);
 					GameRun.Call(Object.FindObjectsOfType<GachaUnionChangeBtnItem>()[1], "OnClick");
 					GameRun.Call(popup, "ClosePopup");
 					Assert.Equal("武田軍", GameRun.Field<Text>(union, "m_UnionNameLbl").text);
