@@ -385,7 +385,8 @@ namespace Game.Tests
 					run.Expect(() => banners() > 0, "events shown again");
 
 					run.Run(1);
-					GameRun.Field<MenuButtonContents>(GameRun.Live<EventStoryBannerList>().GetItemList()[0], "m_Button").button.onClick.Invoke();
+					// Event 1's banner: the raid's event 2, which now has a story, is listed first.
+					GameRun.Field<MenuButtonContents>(GameRun.Live<EventStoryBannerList>().GetItemList()[1], "m_Button").button.onClick.Invoke();
 					run.Expect(() => GameRun.Live<MenuEventStoryItem>() != null && !ScreenManager.IsFadeout(), "event stories");
 					GameRun.Call(GameRun.Live<MenuEventStory>(), "OnClickStory", 1);
 					run.Expect(() => GameRun.Live<PopupAlert>() != null, "the second story, which has no script, refused");
