@@ -211,6 +211,8 @@ namespace GameServer
 				{ "user_level", Level },
 				{ "user_max_bp", MaxBp },
 				{ "user_bp", Bp },
+				// The seconds since the last BP came back, which CommonUI's countdown starts from.
+				{ "user_bp_time", Bp < MaxBp ? (int)(now - BpAt).TotalSeconds : 0 },
 				// The seconds one BP (SP) takes to come back; CommonUI divides by them.
 				{ "BpRecoverTime", RecoverSeconds },
 				{ "user_max_sp", MaxSp },

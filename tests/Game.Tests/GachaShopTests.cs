@@ -516,6 +516,7 @@ namespace Game.Tests
 				{
 					Assert.Equal(3, run.Server.State.Users.Single().Bp);
 					Assert.Equal(3, GameDataHub.Energy);
+					Assert.Matches(@"^0[0-3]:[0-5]\d$", GameRun.Field<Text>(GameRun.Live<CommonUI>(), "m_BPTimeText").text); // a minute of the next point is past
 				}
 			});
 		}
