@@ -211,12 +211,13 @@ namespace GameServer
 				{ "user_level", Level },
 				{ "user_max_bp", MaxBp },
 				{ "user_bp", Bp },
-				// The seconds since the last BP came back, which CommonUI's countdown starts from.
+				// The seconds since the last BP (SP) came back, which CommonUI's countdowns start from.
 				{ "user_bp_time", Bp < MaxBp ? (int)(now - BpAt).TotalSeconds : 0 },
 				// The seconds one BP (SP) takes to come back; CommonUI divides by them.
 				{ "BpRecoverTime", RecoverSeconds },
 				{ "user_max_sp", MaxSp },
 				{ "user_sp", Sp },
+				{ "user_sp_time", Sp < MaxSp ? (int)(now - SpAt).TotalSeconds : 0 },
 				{ "SpRecoverTIme", RecoverSeconds },
 				{ "user_max_follower", MaxFollower },
 				{ "user_follower", Follower },
