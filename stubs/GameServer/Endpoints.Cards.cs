@@ -534,12 +534,19 @@ namespace GameServer
 		{
 			List<JsonObject> rows = MenuData.Table(call.Files, "skinship/mst_personal");
 			List<JsonObject> own = rows.Where(p => MenuData.UInt(p, "mst_card_id") == mstCardId).OrderBy(p => MenuData.UInt(p, "mst_personal_id")).ToList();
-			JsonObject baseCard = MenuData.Table(call.Files, "card/mst_card").FirstOrDefault(c => MenuData.UInt(c, "evolution_card_id") == mstCardId);
-			if (own.Count > 0 || baseCard == null)
+			uint baseCardId = BaseCardId(call, mstCardId);
+			if (own.Count > 0 || baseCardId == mstCardId)
 			{
 				return own;
 			}
-			return Personals(call, MenuData.UInt(baseCard, "mst_card_id"));
+			return Personals(call, baseCardId);
+		}
+
+		/// <summary>The base card's id of an evolved card (the card whose evolution_card_id it is); else the id itself.</summary>
+		public static uint BaseCardId(Call call, uint mstCardId)
+		{
+			JsonObject baseCard = MenuData.Table(call.Files, "card/mst_card").FirstOrDefault(c => MenuData.UInt(c, "evolution_card_id") == mstCardId);
+			return mstCardId == 0 || baseCard == null ? mstCardId : MenuData.UInt(baseCard, "mst_card_id");
 		}
 
 		/// <summary>The personal rate 0-100 of values against the rows' maximums.</summary>

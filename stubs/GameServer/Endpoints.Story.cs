@@ -204,7 +204,9 @@ namespace GameServer
 			uint storyId = call.UInt("mstCardStoryID");
 			JsonObject story = StoryBook.CardStories(call, 0).FirstOrDefault(s => MenuData.UInt(s, "mst_card_story_id") == storyId);
 			JsonObject card = story == null ? null : MenuData.Find(call.Files, "card/mst_card", "mst_card_id", MenuData.UInt(story, "mst_card_id"));
-			if (card == null || (call.Has("cardNo") && call.UInt("cardNo") != MenuData.UInt(card, "card_no")))
+			// The card's number, or its evolved card's (whose stories are its base card's).
+			JsonObject evolved = card == null ? null : MenuData.Find(call.Files, "card/mst_card", "mst_card_id", MenuData.UInt(card, "evolution_card_id"));
+			if (card == null || (call.Has("cardNo") && call.UInt("cardNo") != MenuData.UInt(card, "card_no") && (evolved == null || call.UInt("cardNo") != MenuData.UInt(evolved, "card_no"))))
 			{
 				throw ApiError.BadRequest("no card story " + storyId);
 			}
@@ -573,11 +575,12 @@ namespace GameServer
 			};
 		}
 
-		/// <summary>The card stories of a card (0: of every card), in number order.</summary>
+		/// <summary>The card stories of a card (0: of every card), an evolved card's with its base card's, in number order.</summary>
 		public static List<JsonObject> CardStories(Call call, uint mstCardId)
 		{
+			uint baseCardId = CardBook.BaseCardId(call, mstCardId);
 			return MenuData.ServerTable(call.Files, "story/mst_card_story")
-				.Where(s => mstCardId == 0 || MenuData.UInt(s, "mst_card_id") == mstCardId)
+				.Where(s => mstCardId == 0 || MenuData.UInt(s, "mst_card_id") == mstCardId || MenuData.UInt(s, "mst_card_id") == baseCardId)
 				.OrderBy(s => MenuData.UInt(s, "mst_card_id"))
 				.ThenBy(s => MenuData.Int(s, "card_story_number")).ToList();
 		}
@@ -588,11 +591,11 @@ namespace GameServer
 			return Personal(call, user, MenuData.UInt(story, "mst_card_id")) >= MenuData.Int(story, "necessary_personal");
 		}
 
-		/// <summary>The personal rate (0-100) of the user's best copy of a card (CardBook.Rate); 0 without the card.</summary>
+		/// <summary>The personal rate (0-100) of the user's best copy of a card or of its evolved card (CardBook.Rate); 0 without either.</summary>
 		public static double Personal(Call call, User user, uint mstCardId)
 		{
-			List<JsonObject> personals = CardBook.Personals(call, mstCardId);
-			return user.Cards.Where(c => c.MstCardId == mstCardId).Select(c => CardBook.Rate(personals, c.PersonalValues)).DefaultIfEmpty(0).Max();
+			return user.Cards.Where(c => c.MstCardId == mstCardId || CardBook.BaseCardId(call, c.MstCardId) == mstCardId)
+				.Select(c => CardBook.Rate(CardBook.Personals(call, c.MstCardId), c.PersonalValues)).DefaultIfEmpty(0).Max();
 		}
 
 		/// <summary>1 while the user holds no card of the related character, else 2 unread or 3 read.</summary>

@@ -436,6 +436,13 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<SkinShipEvolutionResult>() == null && GameRun.Live<SkinShipCardStatusMenu>() != null, "back to skinship status");
 					// Lv5 of ★4 starts at 3,200 EXP (★3's 2,500 is below it).
 					Assert.Equal("0 / 1,800", GameRun.Field<Text>(GameRun.Field<SkinShipCardStatusInfo>(GameRun.Live<SkinShipCardStatusMenu>(), "m_CardStatusInfo"), "m_ExpLbl").text);
+					// The awakened card keeps its base card's stories.
+					SkinShipPersonalMapInfo map = GameRun.Field<SkinShipPersonalMapInfo>(GameRun.Live<SkinShipCardStatusMenu>(), "m_PersonalMapInfo");
+					run.Expect(() => GameRun.Field<UnitCard>(map, "m_CardParam") != null && GameRun.Field<GameObject>(map, "m_CardStoryBtn").activeSelf, "the story button");
+					GameRun.Call(map, "OnStory");
+					run.Expect(() => GameRun.Live<MenuCardStory>()?.GetComponentsInChildren<MenuCardStoryItem>().Length == 2, "the awakened card's stories");
+					GameRun.Call(GameRun.Live<MenuCardStory>(), "OnClickStory", 0);
+					run.Expect(() => GameRun.Live<StoryScene>() != null, "its first story");
 				}
 			});
 		}
