@@ -164,7 +164,7 @@ public class MenuStageBattleSelect : BaseMenu
 			switch (json.GetValue<int>("eventType"))
 			{
 			case 3:
-				UnitySceneManager.LoadMenu(ScreenId.MenuCoopMain, null, true);
+				UnitySceneManager.LoadMenu(ScreenId.MenuCoopMain, hash, true);
 				break;
 			}
 		}
