@@ -516,7 +516,7 @@ public class StartupFlow
 
     private static void LoadDownloadScene()
     {
-        UnitySceneManager.LoadScene(SceneName.Download, null, true);
+        UnitySceneManager.LoadScene(SceneName.Download, new Dictionary<string, object> { { "dlType", 4 } }, true);
     }
 
     private static void LoadMainMenuScene()

@@ -1,6 +1,7 @@
 /// <summary>
 /// Keys of the text catalog (TextCatalog.GetText and friends). Each key is its own name; the few
-/// shown as text (PERSONAL_POINT_SIGN, PointSuffix, PrefixBar) hold that text.
+/// shown as text (PERSONAL_POINT_SIGN, PointSuffix, PrefixBar, FriendConfirmPrefix and the four
+/// Transfer texts) hold that text.
 /// </summary>
 public static class TextKeys
 {
@@ -46,7 +47,7 @@ public static class TextKeys
 	public const string FKHNCJICPPO = "FKHNCJICPPO";
 	public const string FLHOMOAFCCG = "FLHOMOAFCCG";
 	public const string FriendConfirmMessage = "FriendConfirmMessage";
-	public const string FriendConfirmPrefix = "FriendConfirmPrefix";
+	public const string FriendConfirmPrefix = "";
 	public const string FriendConfirmTitle = "FriendConfirmTitle";
 	public const string FriendProfileTitle = "FriendProfileTitle";
 	public const string FriendSearchTitle = "FriendSearchTitle";
@@ -155,10 +156,10 @@ public static class TextKeys
 	public const string TXT_COMMON_EXECUTE = "TXT_COMMON_EXECUTE";
 	public const string TeamEmptyAlertText = "TeamEmptyAlertText";
 	public const string TeamEmptyAlertTitle = "TeamEmptyAlertTitle";
-	public const string TransferCompletedMessage = "TransferCompletedMessage";
-	public const string TransferCompletedTitle = "TransferCompletedTitle";
-	public const string TransferFailedMessage = "TransferFailedMessage";
-	public const string TransferFailedTitle = "TransferFailedTitle";
+	public const string TransferCompletedMessage = "データの引き継ぎが完了しました。";
+	public const string TransferCompletedTitle = "引き継ぎ完了";
+	public const string TransferFailedMessage = "データの引き継ぎに失敗しました。";
+	public const string TransferFailedTitle = "引き継ぎ失敗";
 	public const string UnionChangeTitle = "UnionChangeTitle";
 	public const string UserProfileTitle = "UserProfileTitle";
 	public const string WebviewTitle = "WebviewTitle";

@@ -114,6 +114,7 @@ namespace Game.Tests
 		[InlineData("beginner")]
 		[InlineData("bonus")]
 		[InlineData("battle")]
+		[InlineData("interrupted")]
 		public void ExistingPlayerIsRoutedByTheLoginAnswer(string route)
 		{
 			AppContext.SetData("startup-route", route);
@@ -125,7 +126,7 @@ namespace Game.Tests
 					if (route == "download") user.TutorialProgress = 205001;
 					else if (route != "tutorial") GameRun.Past(user);
 					if (route == "beginner") user.BeginnerMissionFlag = false;
-					if (route == "bonus") user.LoginBonusDate = null;
+					if (route == "bonus" || route == "interrupted") user.LoginBonusDate = null;
 				}))
 				{
 					StringWriter log = Requests(run);
@@ -135,6 +136,7 @@ namespace Game.Tests
 						Api.Request("tutorial/battleGenerator", null, r => made = true, null, false);
 						run.Expect(() => made, "a battle left unfinished");
 					}
+					if (route == "interrupted") PlayerPrefsStore.SaveInt(DeckDownloadState.ResourcesDownloading, 1);
 					Call(Live<TitleMenu>(), "OnClickGameStart");
 					switch (route)
 					{
@@ -149,6 +151,13 @@ namespace Game.Tests
 						run.Expect(() => { EngineHost.Click(); return Live<MainMenu>() != null; }, "home after a tap");
 						Assert.Equal(5, run.Server.State.Users.Single().FreeStone);
 						break;
+					case "interrupted":
+						run.Expect(() => Live<DownloadScene>() != null && Live<PopupMultiSelect>() != null, "the interrupted download resumed");
+						Call(Live<PopupMultiSelect>(), "OnButtonClicked", 0);
+						run.Expect(() => Live<PopupRewardItem>() != null && Live<PopupRewardItem>().IsVisible, "the day's reward after the download");
+						Assert.Equal(0, PlayerPrefsStore.LoadInt(DeckDownloadState.ResourcesDownloading, 1));
+						Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "download/fileList"));
+						goto case "bonus";
 					case "battle":
 						run.Expect(() => Live<PopupMultiSelect>() != null, "resume popup");
 						Call(Live<PopupMultiSelect>(), "OnButtonClicked", 0);
@@ -401,6 +410,7 @@ namespace Game.Tests
 					run.Expect(() => Live<MyUrlReceiver>() != null, "sign-in page");
 					Call(Live<MyUrlReceiver>(), "OnOpenUrl", "app://connect?access_token=AT2&id_token=ID1");
 					run.Expect(() => Live<PopupCommonConfirmMessage>() != null, "transfer completed");
+					Assert.Equal(new[] { "データの引き継ぎが完了しました。", "引き継ぎ完了" }, GameRun.Texts(Live<PopupCommonConfirmMessage>()).Where(t => t.Length > 0));
 					Call(Live<PopupCommonConfirmMessage>(), "OnClickOk");
 					run.Expect(() => Live<TitleMenu>() != null && Field<Text>(Live<TitleMenu>(), "m_UserIdLbl").gameObject.activeSelf, "title of the account");
 					Assert.Equal(100001u, GameDataHub.GetUserSession().Coins);
