@@ -346,6 +346,7 @@ namespace Game.Tests
 					GameRun.Call(item, "OnClickRelationChara", 0);
 					run.Expect(() => GameRun.Live<PopupCorrelationRead>() != null, "the relation");
 					Assert.Contains(1u, user.ReadCorrelationIds);
+					Assert.Equal("織田軍のストーリーへ", GameRun.Field<Text>(GameRun.Live<PopupCorrelationRead>(), "m_ButtonText").text);
 					GameRun.Call(GameRun.Live<PopupCorrelationRead>(), "OnButtonClicked", 0);
 					run.Expect(() => GameRun.Live<MainStorySelect>() != null && StoryItem(1101) != null, "the union's stories");
 				}
