@@ -65,9 +65,8 @@ namespace GameServer
 					}).ToList() },
 				{ "missionDataList", MissionBoard.Panel(call, user) },
 				{ "isLoginBonusFlg", !tutorial && LoginBonusDue(call, user) ? 1 : 0 },
-				// No news is kept by this server (common/infolist is another part's), so the
-				// news icon never shows unread news.
-				{ "isInfoFlg", 0 },
+				// The news icon: a notice open now that the user has not read (common/readInfo).
+				{ "isInfoFlg", InfoTable.Open(call.Files, call.Now).Any(i => !user.ReadInfoIds.Contains(i.MstInfoId)) ? 1 : 0 },
 				{ "favorite_chara_id", charaId },
 				{ "isPresentFlg", user.Presents.Any(p => PresentBox.InBox(p, call.Now)) ? 1 : 0 },
 				// The commander is in the bath from 22:00 to 23:00 (the bath letter shows instead).

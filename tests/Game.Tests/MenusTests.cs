@@ -101,6 +101,8 @@ namespace Game.Tests
 							Top(run);
 						}
 
+					// Back home, the news icon tells of the notices not read yet.
+					Assert.True(GameRun.Field<GameObject>(GameRun.Live<MainMenu>(), "m_NewsIcon").activeSelf);
 					// Back home, the commander says one of the server's lines, not a default one.
 					MainMenuCommanderSet commander = GameRun.Field<MainMenuCommanderSet>(GameRun.Live<MainMenu>(), "m_CommanderSet");
 					string line = GameRun.Field<Text>(commander, "m_CommanderSeriflbl").text;
