@@ -446,9 +446,10 @@ public partial class SkinShipCardStatusMenu : BaseMenu
 	/// </summary>
 	private void ShowPopupCardStoryReleaseList()
 	{
-		// With no newly unlocked stories, no popup is shown and the back key stays as it was.
+		// With no newly unlocked stories, no popup is shown and the back key is unlocked at once.
 		if (s_SkinShipResultData.StoryNames.Count == 0)
 		{
+			InputManager.BackKeyEventLock(false);
 			return;
 		}
 

@@ -401,6 +401,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SkinshipOpeningNothingLeavesTheBackKeyWorking()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = GameRun.AtHome(u => { Seed(u); u.AddItem(11, 5); }))
+				{
+					GameRun.Call(OpenSkinShipSelect(run), "OnSelectCard", Tile(Grid(GameRun.Live<CardSelectBase>()), 101001));
+					GameRun.Call(Opened<SkinShipCardStatusMenu>(run, "skinship status"), "OnSkinShip");
+					SkinShipTransferPerfumeMenu mix = Opened<SkinShipTransferPerfumeMenu>(run, "perfume screen");
+					GameRun.Call(GameRun.Field<SkinShipTransferPerfumeItem[]>(mix, "m_TransferPefumeItems")[1], "OnTransfer");
+					PopupTransferPerfumeSlider slider = Opened<PopupTransferPerfumeSlider>(run, "perfume slider");
+					GameRun.Call(slider, "OnCountUp");
+					GameRun.Call(slider, "OnEnter");
+					run.Run(0.5f);
+					GameRun.Call(mix, "OnMix");
+					PlayStory(run);
+					Opened<SkinShipCardStatusMenu>(run, "skinship status after the story");
+					run.Run(5f);
+					EngineHost.Key(KeyCode.Escape);
+					run.Expect(() => GameRun.Live<SkinShipCardStatusMenu>() == null && GameRun.Live<CardSelectBase>() != null, "back to the card list by the back key");
+				}
+			});
+		}
+
+		[Fact]
 		public void EvolutionAsksPlaysTheAwakeningAndShowsBaseAndEvolvedCards()
 		{
 			Fresh.Run(static () =>
