@@ -21,6 +21,9 @@ namespace GameServer
 		/// <summary>The free stone's mst_item_id: a stone reward's reward_type_value (the client looks its item up).</summary>
 		private const int FreeStoneItemId = 1;
 
+		/// <summary>The red perfumes a new player holds for the tutorial's skinship (4 of item_value 10 open the first bonus, at 30).</summary>
+		private const int TutorialPerfumes = 4;
+
 		/// <summary>Boot/Startup: in_review_status 1 for an app version under review.</summary>
 		[Endpoint("common/checkInReview")]
 		private static Dictionary<string, object> CheckInReview(Call call)
@@ -49,6 +52,8 @@ namespace GameServer
 			user.DeviceCode = call.Int("deviceCode");
 			user.DeviceName = call.Str("deviceName", "");
 			user.DeviceVersion = call.Str("deviceVersion", "");
+			// The tutorial's skinship uses every red perfume held (TutorialManager.OnSkinshipItemCheck), enough to open a personal bonus.
+			user.AddItem(CardBook.PerfumeItem, TutorialPerfumes);
 			call.User = user;
 			return Account(call, user);
 		}

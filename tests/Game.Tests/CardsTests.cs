@@ -214,7 +214,7 @@ namespace Game.Tests
 					GameRun.Call(Opened<PopupCheckList>(run, "rare card check"), "OnButtonClicked", 1);
 					run.Expect(() => Shown(grid).Count == 2, "cards gone from the grid");
 					Assert.Equal(new uint[] { 101001, 301001 }, user.Cards.Select(c => c.MstCardId));
-					Assert.Equal(2, user.ItemCount(10));
+					Assert.Equal(4 + 2, user.ItemCount(10));
 
 					GameRun.Call(select, "OnClickLeave");
 					GameRun.Call(select, "OnClickAlbum");
@@ -388,7 +388,7 @@ namespace Game.Tests
 					Assert.Equal("1250", GameRun.Field<Text>(GameRun.Field<SkinShipCardStatusInfo>(status, "m_CardStatusInfo"), "m_HPLbl").text);
 					Assert.Equal(new[] { 100, 100, 100, 100, 100 }, user.Cards[0].PersonalValues);
 					Assert.Equal(1, user.Cards[0].EvolutionState);
-					Assert.Equal(14, user.ItemCount(10));
+					Assert.Equal(4 + 14, user.ItemCount(10));
 
 					GameRun.Call(result, "ClosePopup");
 					PopupSkinShipReleaseStoryList opened = Opened<PopupSkinShipReleaseStoryList>(run, "opened stories");

@@ -339,7 +339,7 @@ namespace Game.Tests
 					Me(run).AddItem(20, 3);
 					OptionItemList items = FromOptions<OptionItemList>(run, 4);
 					run.Run(1);
-					Assert.Equal("BP回復薬×3", Names<OptionItemListItem>(items));
+					Assert.Equal("赤の香水×4,BP回復薬×3", Names<OptionItemListItem>(items));
 
 					Top(run);
 					OptionCredit credit = FromOptions<OptionCredit>(run, 8);

@@ -264,7 +264,8 @@ namespace Game.Tests
 			{ 302003, () => GameRun.Field<GameObject>(GameRun.Live<TutorialManager>(), "CardSelectTarget").GetComponentInParent<CardGridItem>().OnItemTap() },
 			{ 302005, On<SkinShipCardStatusMenu>("OnSkinShip") },
 			{ 302006, () => GameRun.Field<SkinShipTransferPerfumeItem[]>(GameRun.Live<SkinShipTransferPerfumeMenu>(), "m_TransferPefumeItems")[0].OnTransfer() },
-			{ 302013, () => { for (int i = 0; i < 5; i++) On<PopupTransferPerfumeSlider>("OnCountUp")(); On<PopupTransferPerfumeSlider>("OnEnter")(); } },
+			// As many perfumes as the up button takes (every one held), as on a device.
+			{ 302013, () => { while (GameRun.Field<UnityEngine.UI.Button>(GameRun.Live<PopupTransferPerfumeSlider>(), "m_CountUpButton").interactable) On<PopupTransferPerfumeSlider>("OnCountUp")(); On<PopupTransferPerfumeSlider>("OnEnter")(); } },
 			{ 302014, On<SkinShipTransferPerfumeMenu>("OnMix") },
 			{ 403003, On<BattleSelectGroup>("OnClickQuest", 0) },
 			{ 403005, On<PopupHelpSelect>("OnButtonClicked", 0) },
