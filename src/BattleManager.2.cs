@@ -593,16 +593,18 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     private IEnumerator NextMoveUIOutEnemy()
     {
         bool uiMoveFlag = false;
-
-        m_BattleUIMgr.MoveOutEnemyUI(() =>
+        System.Action onMoved = () =>
         {
             uiMoveFlag = true;
-        }, m_IsSkip);
+        };
 
-        // Waits one frame at a time until the UI tween reports it has finished.
+        m_BattleUIMgr.MoveOutEnemyUI(onMoved, m_IsSkip);
+
+        // Each call moves the UI by one frame's time, so it is called once a frame until it reports the end.
         while (uiMoveFlag == false)
         {
             yield return null;
+            m_BattleUIMgr.MoveOutEnemyUI(onMoved, m_IsSkip);
         }
     }
 

@@ -303,6 +303,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ContinuedBattleWonShowsItsResult()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(300, 900, 50, u => u.FreeStone = 1))
+				{
+					StartStage(run);
+					// Skipped (its heal requests unanswered), the battle is lost in its last wave.
+					GameRun.Call(GameRun.Live<BattleMenu>(), "OnMenu");
+					run.Expect(() => GameRun.Live<PopupBattleMenu>() != null, "the battle menu");
+					GameRun.Call(GameRun.Live<PopupBattleMenu>(), "OnSkip");
+					run.Expect(() => GameRun.Live<PopupBattleContinue>() != null, "the continue question");
+					Assert.Equal(2, GameRun.Field<int>(GameRun.Live<BattleManager>(), "m_NowWaveNum"));
+					GameRun.Call(GameRun.Live<PopupBattleContinue>(), "OnYes");
+					PlayOut(run, i => true);
+					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null, "the stage list");
+					Assert.Contains(101u, Player(run).ClearedAreaIds);
+				}
+			});
+		}
+
+		[Fact]
 		public void LossOffersAContinueForAStoneAndTheShopWhenNoneIsLeft()
 		{
 			Fresh.Run(static () =>
