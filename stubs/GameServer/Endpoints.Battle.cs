@@ -308,7 +308,7 @@ namespace GameServer
 		private static Dictionary<string, object> PvpBattlePlayerList(Call call)
 		{
 			User user = call.RequireUser();
-			var enemies = new List<object>();
+			var enemies = new List<Dictionary<string, object>>();
 			foreach (User other in call.State.Users.Where(u => u != user && BattleBook.DeckCards(u, 0).Count > 0).OrderBy(u => u.UserId).Take(BattleBook.PvpEnemyCount))
 			{
 				enemies.Add(BattleBook.PvpEnemyRow(other.UserId, other.UserName, other.Level, other.Decks[0].Wire(other)));
@@ -317,6 +317,16 @@ namespace GameServer
 			{
 				BattleBook.Npc npc = BattleBook.NpcOf(call.Files, i);
 				enemies.Add(BattleBook.PvpEnemyRow(npc.UserId, npc.Name, npc.Level, npc.DeckWire(call.Files)));
+			}
+			// An opponent fought shows its result (PvPListItem: 1 won, 2 lost) and is not offered
+			// again; once every one listed has been fought, the list starts anew.
+			if (enemies.All(e => user.PvpBattleStates.ContainsKey((uint)e["enemyUserID"])))
+			{
+				user.PvpBattleStates.Clear();
+			}
+			foreach (Dictionary<string, object> enemy in enemies)
+			{
+				enemy["battleState"] = user.PvpBattleStates.GetValueOrDefault((uint)enemy["enemyUserID"]);
 			}
 			return new Dictionary<string, object>
 			{
@@ -389,7 +399,7 @@ namespace GameServer
 			return BattleBook.BattleData(call, user.Battle, 0, 0);
 		}
 
-		/// <summary>BattleManager.APIResult for PvP: EXP for the user and the deck's cards; a win is counted.</summary>
+		/// <summary>BattleManager.APIResult for PvP: EXP for the user and the deck's cards; a win is counted; the opponent's result is kept for the list.</summary>
 		[Endpoint("pvp/result")]
 		private static Dictionary<string, object> PvpResult(Call call)
 		{
@@ -406,6 +416,7 @@ namespace GameServer
 			{
 				user.PvpWins++;
 			}
+			user.PvpBattleStates[battle.EnemyUserId] = won ? 1 : 2;
 			int exp = won ? BattleBook.PvpExp : BattleBook.PvpExp / 4;
 			return new Dictionary<string, object>
 			{
@@ -1814,6 +1825,9 @@ namespace GameServer
 		public uint LastAreaId { get; set; }
 
 		public int PvpWins { get; set; }
+
+		/// <summary>The PvP opponents fought since the list last started anew: 1 won, 2 lost.</summary>
+		public Dictionary<uint, int> PvpBattleStates { get; set; } = new Dictionary<uint, int>();
 
 		/// <summary>The user's raid boss and how many the user has met.</summary>
 		public RaidBossState RaidBoss { get; set; }

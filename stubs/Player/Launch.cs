@@ -206,6 +206,7 @@ namespace Host
 			("BattleUI.m_PlayerUI", new[] { "UnityEngine.CanvasGroup" }),
 			("BattleUI.m_EnemyUI", new[] { "UnityEngine.CanvasGroup" }),
 			("PvPConfirmContent.m_CardOrigin", new[] { "UnityEngine.UI.Button", "UtilLongPress" }),
+			("MenuPvPBattleSelect.m_EnemyItem", new[] { "UnityEngine.UI.Button" }),
 			("ef_battle_cardskill_001", new[] { "CutInSkillSetting" }),
 			("ef_battle_cardskill_002", new[] { "CutInSkillSetting" }),
 			("ef_battle_cardskill_003", new[] { "CutInSkillSetting" }),

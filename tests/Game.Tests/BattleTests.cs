@@ -360,9 +360,13 @@ namespace Game.Tests
 				{
 					StartPvP(run);
 					PlayOut(run, i => true);
-					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null, "the PvP opponents again");
+					run.Expect(() => GameRun.Live<MenuPvPBattleSelect>() != null && GameRun.Field<object>(GameRun.Live<MenuPvPBattleSelect>(), "m_CardList") != null && !ScreenManager.IsFadeout(), "the PvP opponents again");
 					Assert.Equal(1, Player(run).PvpWins);
 					Assert.Null(Player(run).Battle);
+					// The opponent beaten shows its win and takes no more taps.
+					PvPListItem beaten = UnityEngine.Object.FindObjectsOfType<PvPListItem>().Single(i => GameRun.Field<MenuButtonContents>(i, "m_Button").buttonNum == 0 && !string.IsNullOrEmpty(GameRun.Field<Text>(i, "m_TxtUserName").text));
+					Assert.True(GameRun.Field<Image>(beaten, "m_ImgResult").gameObject.activeSelf);
+					Assert.False(beaten.GetComponent<Button>().enabled);
 				}
 			});
 		}
