@@ -13,12 +13,13 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             internal System.Collections.Hashtable ParameterTable;
 
             /// <summary>
-            /// Records the key and adds the evolved boss sprite for the EvoRaidAppear cut-in.
+            /// Records the key and adds the evolved boss sprite and the boss type for the EvoRaidAppear cut-in.
             /// </summary>
             internal void OnResourceLoaded13(ulong resourceKey, AssetHandle handle, Sprite sprite)
             {
                 Routine.Owner.m_EnemyResKeyList.Add(resourceKey);
                 ParameterTable.Add("evo_raid_spr", sprite);
+                ParameterTable.Add("raid_boss_type", Routine.Owner.m_ResultData.RaidBossData.BossType);
             }
 
             /// <summary>

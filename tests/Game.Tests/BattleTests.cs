@@ -383,19 +383,26 @@ namespace Game.Tests
 			});
 		}
 
-		[Fact]
-		public void RaidBossAppearsAfterAQuestsLastAreaAndIsFoughtForPoints()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void RaidBossAppearsAfterAQuestsLastAreaAndIsFoughtForPoints(bool special)
 		{
+			AppContext.SetData("raid-special", special);
 			Fresh.Run(static () =>
 			{
+				bool special = (bool)AppContext.GetData("raid-special");
 				using (GameRun run = AtHomeWithDeck(700))
 				{
 					User user = Player(run);
 					user.ClearedAreaIds.AddRange(new uint[] { 101, 102 });
+					// Every fifth boss met is the special one, brought in by its own cut-in.
+					user.RaidBossCount = special ? 4 : 0;
 					run.Server.State.Save();
 					StartStage(run, 2);
 					PlayOut(run, i => true);
 					run.Expect(() => GameRun.Live<MenuCoopRaid>() != null && GameRun.TextLine(GameRun.Live<MenuCoopRaid>(), false).Contains("大百足"), "the raid boss");
+					Assert.Equal(special, GameRun.Field<GameObject>(GameRun.Live<MenuCoopRaid>(), "m_SpecialBossDispRoot").activeSelf);
 					user.RaidBoss.Hp = 1500;
 					run.Server.State.Save();
 					int sp = user.Sp;
