@@ -590,6 +590,7 @@ namespace GameServer
 				throw ApiError.Invalid("このストーリーはまだ解放されていません。");
 			}
 			string script = StoryBook.Script(call, MenuData.Str(story, "story_script_name"));
+			user.CountAction("event_story_read", call.Now);
 			var rewards = new List<object>();
 			if (!EventStoryBook.IsRead(user, story))
 			{
@@ -1317,7 +1318,6 @@ namespace GameServer
 			case "login": return user.LastLoginTime != default(DateTime) && User.Day(user.LastLoginTime) == today ? 1 : 0;
 			case "login_bonus": return user.LoginBonusDate == today ? 1 : 0;
 			case "present_receive": return user.Presents.Count(p => p.ReceivedAt != null && User.Day(p.ReceivedAt.Value) == today);
-			case "event_story_read": return user.EventStoryReads.Count(r => User.Day(r.ReadAt) == today);
 			default: return user.ActionsToday(requirement, call.Now);
 			}
 		}

@@ -399,6 +399,8 @@ namespace Game.Tests
 					GameRun.Call(GameRun.Live<MenuEventStory>(), "OnClickStory", 0);
 					run.Expect(() => GameRun.Live<StoryScene>() != null, "story scene");
 					Assert.Single(Me(run).EventStoryReads);
+					// Every reading counts for the day's daily mission, not the first only.
+					Assert.Equal(1, Me(run).ActionsToday("event_story_read", DateTime.Now));
 				}
 			});
 		}
