@@ -22,6 +22,12 @@ namespace GameServer
 		[Endpoint("main/alwaysProcess")]
 		private static Dictionary<string, object> MainAlwaysProcess(Call call)
 		{
+			// Back home on a later day than the last login (the app left open), this visit is the day's login, as it gives the day's login bonus.
+			User user = call.RequireUser();
+			if (User.Day(user.LastLoginTime) != User.Day(call.Now))
+			{
+				user.LastLoginTime = call.Now;
+			}
 			return MenuHome(call, false);
 		}
 

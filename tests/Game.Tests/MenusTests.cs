@@ -310,6 +310,13 @@ namespace Game.Tests
 					// A row received or not yet reached shows no claim button.
 					Assert.DoesNotContain(GameRun.Field<MissionItemDaily[]>(daily, "m_MissionItems"), m => GameRun.Field<Button>(m, "m_GetButton").IsActive());
 
+					// Left open since a login yesterday: back home, the day's login counts.
+					Me(run).LastLoginTime = DateTime.Now.AddDays(-1);
+					Top(run);
+					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickInfoButton", 3);
+					run.Expect(() => GameRun.Live<MissionMenuDaily>() != null && !ScreenManager.IsFadeout(), "daily missions");
+					Assert.Equal(1, GameRun.Field<MissionItemDaily[]>(GameRun.Live<MissionMenuDaily>(), "m_MissionItems")[0].missionData.Count);
+
 					// Before the beginner missions are done, the mission button opens them.
 					Me(run).BeginnerCompleteReceived.Clear();
 					Me(run).Presents[0].ReceivedAt = DateTime.Now;
