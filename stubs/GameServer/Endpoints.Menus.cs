@@ -1082,6 +1082,8 @@ namespace GameServer
 						user.Level = MenuData.Int(level, "user_level");
 					}
 				}
+				// At the top level the EXP stops at its total (the home's EXP bar full), as a card's does.
+				user.Exp = (int)Math.Min(user.Exp, MenuData.Table(call.Files, "mst_user_level").Select(l => MenuData.Long(l, "total_exp")).DefaultIfEmpty(long.MaxValue).Max());
 				break;
 			case EventStory:
 				if (!user.UnlockedEventStoryIds.Contains(value))

@@ -198,7 +198,7 @@ namespace GameServer
 					if (call.User != null && !call.SkipUserData)
 					{
 						CardBook.Refresh(call, call.User);
-						foreach (KeyValuePair<string, object> pair in call.User.Wire(call.Now))
+						foreach (KeyValuePair<string, object> pair in call.User.Wire(call.Now, Files))
 						{
 							if (!result.ContainsKey(pair.Key)) result[pair.Key] = pair.Value;
 						}

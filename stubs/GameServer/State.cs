@@ -195,7 +195,7 @@ namespace GameServer
 		}
 
 		/// <summary>The userData record (UserProfile keys).</summary>
-		public Dictionary<string, object> UserData(DateTime now)
+		public Dictionary<string, object> UserData(DateTime now, DataFiles files)
 		{
 			return new Dictionary<string, object>
 			{
@@ -209,6 +209,8 @@ namespace GameServer
 				{ "favorite_chara_id", FavoriteCharaId },
 				{ "user_exp", Exp },
 				{ "user_level", Level },
+				// The top user level (mst_user_level), where MainMenuHeader's EXP bar ends.
+				{ "maxLevel", MenuData.Table(files, "mst_user_level").Select(l => MenuData.Int(l, "user_level")).DefaultIfEmpty(Level).Max() },
 				{ "user_max_bp", MaxBp },
 				{ "user_bp", Bp },
 				// The seconds since the last BP (SP) came back, which CommonUI's countdowns start from.
@@ -244,11 +246,11 @@ namespace GameServer
 		}
 
 		/// <summary>The user's part of every answer, as Api.ApplyUserData reads it.</summary>
-		public Dictionary<string, object> Wire(DateTime now)
+		public Dictionary<string, object> Wire(DateTime now, DataFiles files)
 		{
 			return new Dictionary<string, object>
 			{
-				{ "userData", UserData(now) },
+				{ "userData", UserData(now, files) },
 				{ "userCardDataList", Cards.Select(c => c.Wire(UserId)).ToList() },
 				{ "userItemDataList", ItemsWire() },
 				{ "userDeckDataList", Decks.Select(d => d.Wire(this)).ToList() },

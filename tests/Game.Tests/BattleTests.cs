@@ -190,6 +190,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AtTheTopLevelTheHomeExpBarStaysFull()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(380, seed: u => { u.Level = 20; u.Exp = 36100; }))
+				{
+					StartStage(run);
+					PlayOut(run, i => true);
+					run.Expect(() => GameRun.Live<MenuStageBattleSelect>() != null && !ScreenManager.IsFadeout(), "the stage list");
+					Assert.Equal(36100, Player(run).Exp);
+					GameRun.Call(GameRun.Live<MenuStageBattleSelect>(), "OnMoveTop");
+					run.Expect(() => GameRun.Live<MainMenu>() != null && !ScreenManager.IsFadeout(), "home");
+					Assert.Equal("100%", GameRun.Field<Text>(GameRun.Field<MainMenuHeader>(GameRun.Live<MainMenu>(), "m_MainMenuHeader"), "m_ExpLbl").text);
+				}
+			});
+		}
+
+		[Fact]
 		public void StageMissionPopupListsTheAreasMissions()
 		{
 			Fresh.Run(static () =>
