@@ -22,6 +22,12 @@ namespace GameServer
 		[Endpoint("main/alwaysProcess")]
 		private static Dictionary<string, object> MainAlwaysProcess(Call call)
 		{
+			// Back home on a later day than the last login (the app left open), this visit is the day's login, as it gives the day's login bonus.
+			User user = call.RequireUser();
+			if (User.Day(user.LastLoginTime) != User.Day(call.Now))
+			{
+				user.LastLoginTime = call.Now;
+			}
 			return MenuHome(call, false);
 		}
 
@@ -590,6 +596,7 @@ namespace GameServer
 				throw ApiError.Invalid("このストーリーはまだ解放されていません。");
 			}
 			string script = StoryBook.Script(call, MenuData.Str(story, "story_script_name"));
+			user.CountAction("event_story_read", call.Now);
 			var rewards = new List<object>();
 			if (!EventStoryBook.IsRead(user, story))
 			{
@@ -1075,6 +1082,8 @@ namespace GameServer
 						user.Level = MenuData.Int(level, "user_level");
 					}
 				}
+				// At the top level the EXP stops at its total (the home's EXP bar full), as a card's does.
+				user.Exp = (int)Math.Min(user.Exp, MenuData.Table(call.Files, "mst_user_level").Select(l => MenuData.Long(l, "total_exp")).DefaultIfEmpty(long.MaxValue).Max());
 				break;
 			case EventStory:
 				if (!user.UnlockedEventStoryIds.Contains(value))
@@ -1317,7 +1326,6 @@ namespace GameServer
 			case "login": return user.LastLoginTime != default(DateTime) && User.Day(user.LastLoginTime) == today ? 1 : 0;
 			case "login_bonus": return user.LoginBonusDate == today ? 1 : 0;
 			case "present_receive": return user.Presents.Count(p => p.ReceivedAt != null && User.Day(p.ReceivedAt.Value) == today);
-			case "event_story_read": return user.EventStoryReads.Count(r => User.Day(r.ReadAt) == today);
 			default: return user.ActionsToday(requirement, call.Now);
 			}
 		}
