@@ -107,8 +107,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		//エネミーカットインウェイト
 		do
 		{
-			if(!WaitSkipCheck())
-				yield return null;
+			yield return null;
 		} while(step > 0);
 	}
 	#endregion

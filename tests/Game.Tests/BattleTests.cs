@@ -343,6 +343,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BattleSkippedDuringTheBossAppearanceShowsItsResult()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = AtHomeWithDeck(700))
+				{
+					StartStage(run);
+					run.Expect(() => GameRun.Live<BattleCutInBossStart>() != null && GameRun.Field<object>(GameRun.Live<BattleCutInBossStart>(), "coroutine") != null && GameRun.Live<BattleMenu>() != null, "the boss appearing", 600);
+					GameRun.Call(GameRun.Live<BattleMenu>(), "OnMenu");
+					run.Expect(() => GameRun.Live<PopupBattleMenu>() != null, "the battle menu");
+					GameRun.Call(GameRun.Live<PopupBattleMenu>(), "OnSkip");
+					PlayOut(run, i => true);
+					Assert.Contains(101u, Player(run).ClearedAreaIds);
+				}
+			});
+		}
+
+		[Fact]
 		public void LossOffersAContinueForAStoneAndTheShopWhenNoneIsLeft()
 		{
 			Fresh.Run(static () =>
