@@ -3,8 +3,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Holds the owner's count up while layer 0's current state is short of its end, flipping its share
-/// each time normalizedTime reaches 1.
+/// Holds the owner's count up while layer 0's current state is short of its end, releasing its share
+/// once normalizedTime reaches 1.
 /// </summary>
 public class ADC_Animator : AutoDestructChecker {
 
@@ -31,9 +31,9 @@ public class ADC_Animator : AutoDestructChecker {
 	if ( checkTarget == null )
 	return;
 	    
-		// normalizedTime reaches 1.0 at the end of one pass and keeps growing on a looping state,
-		// so this branch can run on many frames.
-		if ( checkTarget.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f ){
+		// normalizedTime reaches 1.0 at the end of one pass and keeps growing on a looping state;
+		// the flag lets this branch run only once.
+		if ( _UpdateCheck && checkTarget.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f ){
 		
 		_UpdateCheck =  !_UpdateCheck;		
 		// Adds one when the flag turns true and removes one when it turns false, so a single
