@@ -574,12 +574,12 @@ public partial class ActivationHost {
     }
     private sealed partial class ProfileUploadContext {
         /// <summary>
-        /// The error is reported as true, the same value as HandleDone, so StateChanged cannot tell
+        /// The error is reported as false, unlike HandleDone, so StateChanged can tell
         /// a failed write from a finished one.
         /// </summary>
         internal void HandleError (FileHelper.FileError error) {
             if (StateChanged != null) {
-                StateChanged(true);
+                StateChanged(false);
             }
         }
         /// <summary>
