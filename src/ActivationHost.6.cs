@@ -64,15 +64,15 @@ public partial class ActivationHost
 		}
 
 		/// <summary>
-		/// Passes false, the same value the failure reports pass. By the flag alone, a listener
-		/// cannot tell a finished load from a failed one.
+		/// Passes true, the same value ReportSaveDone passes. By the flag alone, a listener
+		/// can tell a finished load from a failed one.
 		/// </summary>
 		internal void ReportLoadDone()
 		{
 			if (Callback != null)
 			{
 				Callback(
-					false
+					true
 				);
 			}
 		}
