@@ -300,13 +300,13 @@ public partial class Api : SingletonMonoBehaviour<Api>
         }
 
         /// <summary>
-        /// The re-send passes RetryCount unchanged, so this path does not count down toward the
+        /// The re-send passes RetryCount lowered by one, so this path counts down toward the
         /// popup branch.
         /// </summary>
         internal void RetryIfQuestPending() {
             var reader = new ObjectReader(Api.PendingPayload);
             if (reader.GetValue<int>("quest/") == 0) {
-                Owner.ExecuteRequest(Endpoint, Parameters, OnSuccess, ContinueRoutine, ShowLoading, IsRetry, UseCache, RetryCount);
+                Owner.ExecuteRequest(Endpoint, Parameters, OnSuccess, ContinueRoutine, ShowLoading, IsRetry, UseCache, RetryCount - 1);
             }
         }
 
