@@ -208,7 +208,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 			{
 				// 完了処理後のメソッドがあれば実行する
 				OnSuccess(Api.PendingPayload);
-				Api.SetIsBusy(true);
+				Api.SetIsBusy(false);
 			}
 		}
 
