@@ -262,9 +262,9 @@ public partial class Api : SingletonMonoBehaviour<Api>
                 Api.HandleSystemResponse(Api.PendingPayload);
             }
 
-            // In this handler the wait branch runs when the flag equals 0, the reverse of the data
-            // and battle handlers.
-            bool wait = pass.GetValue<uint>("last_login_str") == 0;
+            // In this handler the wait branch runs when the flag equals 1, as in the data and
+            // battle handlers.
+            bool wait = pass.GetValue<uint>("last_login_str") == 1;
             if (Api.MasterVersion != 0 && !IsRetry)
             {
                 Owner.StartCoroutine(Owner.CreateObjectRoutine(Api.PendingPayload));
