@@ -113,12 +113,14 @@ public static class AssetLoader
     private static void DeleteVoiceFiles(string voiceId, string voiceLabel, System.Action<bool> onComplete, params string[] fileNames)
     {
         // An empty fileNames array leaves flag false, so the not-found path runs.
-        int num = fileNames.Length;
+        // One count for the loop itself, released after it, so a clear that reports back before
+        // the next file is counted cannot complete early.
+        int num = 1;
         System.Action btnSelectYesCallback = delegate
         {
             // Counts down once per completed cache clear; onComplete(true) fires only after every
-            // file that started a clear has reported back. Example: three file names give num = 3,
-            // so the third callback brings num to 0 and completes.
+            // file that started a clear has reported back. Example: three matching file names give
+            // num = 4, so the three callbacks and the release after the loop bring num to 0.
             num--;
             if (num <= 0)
             {
@@ -133,12 +135,14 @@ public static class AssetLoader
             string path = GetVoicePath(text);
             if (TransferHelper.DirectoryExists(path) && HasVoiceFiles(path))
             {
+                num++;
                 ClearServerCache(text, btnSelectYesCallback);
                 TransferHelper.FileExists(path);
                 flag = true;
             }
             else if (TransferHelper.PathExists(path))
             {
+                num++;
                 ClearServerCache(text, btnSelectYesCallback);
                 TransferHelper.IsReadOnly(path);
                 flag = true;
@@ -151,6 +155,10 @@ public static class AssetLoader
             PopupManager.ShowPopupCommonConfirmMessage(DeletePopupTitle, voiceLabel + NotFoundText, null, true);
             downloader = null;
             onComplete(false);
+        }
+        else
+        {
+            btnSelectYesCallback();
         }
     }
 
