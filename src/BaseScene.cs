@@ -8,6 +8,7 @@ using UnityEngine.SceneManagement;
 public abstract class BaseScene : MonoBehaviour
 {
 	static BaseScene m_UnityTransitionScene;
+	static bool m_IsLoading;
 
 	public SceneName CurrentSceneType
 	{
@@ -17,7 +18,10 @@ public abstract class BaseScene : MonoBehaviour
 
 	protected virtual void Awake()
 	{
-		m_UnityTransitionScene = this;
+		// Only a scene that a load waits for is recorded; the scene the game starts in is not.
+		if (m_IsLoading) {
+			m_UnityTransitionScene = this;
+		}
 	}
 
 	public virtual void Init (Dictionary<string,object> param)
@@ -41,6 +45,7 @@ public abstract class BaseScene : MonoBehaviour
 			UnityEngine.Debug.LogError ("overlapping load coroutine");
 			yield break;
 		}
+		m_IsLoading = true;
 
 		ResourceManager.AllReleaseForce ();
 
@@ -65,5 +70,6 @@ public abstract class BaseScene : MonoBehaviour
 		}
 		// Clearing this after the callback lets the next load pass the overlap check.
 		m_UnityTransitionScene = null;
+		m_IsLoading = false;
 	}
 }
