@@ -62,7 +62,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 		}
 
 		m_TapButton.interactable = true;
-		m_TapEnd = true;
+		m_TapEnd = false;
 
 		// タップ待ち（フリックで回復拒否）
 		do
@@ -111,7 +111,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 		this.SetActiveHealHelp( false );
 		m_CharaLongButton.interactabale = false;
 		SoundManager.PlaySE( 95, false );
-		m_HealEndEff.SetActive( false );
+		m_HealEndEff.SetActive( true );
 
 		yield return UtilBattle.CreateWaitForSeconds( BattleConfig.ACTION_TIMINGS.LIFE_START );
 
@@ -141,9 +141,9 @@ public partial class BattleCutInHeal : BattleCutInBase
 			yield return null;
 		} while( !isHealEnd );
 
-		m_TapButton.interactable = false;
-		// The flag is cleared with the button disabled, so the final tap wait ends only when other
-		// code sets it again.
+		m_TapButton.interactable = true;
+		// The flag is cleared with the button enabled, so the final tap wait ends when the player
+		// taps.
 		m_TapEnd = false;
 
 		do
