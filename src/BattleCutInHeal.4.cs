@@ -76,7 +76,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 			}
 		}
 		yield return StartCoroutine(CloseTextArea());
-		m_CharaLongButton.interactabale = false;
+		m_CharaLongButton.interactabale = true;
 		SetActiveHealHelp(active: true);
 		while (true)
 		{
@@ -131,10 +131,9 @@ public partial class BattleCutInHeal : BattleCutInBase
 			yield return null;
 		}
 		while (!healDone);
-		// m_TapEnd is set to true here, so the loop below closes on its first pass without waiting
-		// for another tap.
+		// m_TapEnd is reset here, so the loop below waits for another tap before closing.
 		m_TapButton.interactable = true;
-		m_TapEnd = true;
+		m_TapEnd = false;
 		while (true)
 		{
 			yield return null;
