@@ -279,9 +279,9 @@ public partial class BattleCutInHeal : BattleCutInBase
 					SingletonMonoBehaviour<TutorialManager>.Instance.TutorialBattleDesc(TutorialManager.BattleDescType.AreaReward);
 				}
 
-				// The tap button is kept non-interactable here; m_TapEnd becomes true only through
+				// The tap button is made interactable here; m_TapEnd becomes true only through
 				// OnTap.
-				m_TapButton.interactable = false;
+				m_TapButton.interactable = true;
 				m_TapEnd = false;
 				// A left or right flick in either waiting loop refuses the heal and hands the rest
 				// of this cut-in to RejectHealAction, which hides the chara and calls End(); the
@@ -311,7 +311,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 			}
 			while (true)
 			{
-				m_CharaLongButton.interactabale = false;
+				m_CharaLongButton.interactabale = true;
 				SetActiveHealHelp(true);
 				// m_LongPressEnd is set by LongPress when the long press completes; Show resets it
 				// for each run.
@@ -379,7 +379,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 					yield return null;
 				}
 
-				m_TapButton.interactable = false;
+				m_TapButton.interactable = true;
 				m_TapEnd = false;
 				while (m_TapEnd == false)
 				{
