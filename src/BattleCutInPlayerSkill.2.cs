@@ -391,9 +391,9 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 				elapsedTime = 1166f;
 				damageHitState = 1;
 				screenShakeState = 0;
-				// The icon-shake counter starts at 1 here, so the first icon-shake entry is never
+				// The icon-shake counter starts at 0 here, so the first icon-shake entry is
 				// checked.
-				iconShakeState = 1;
+				iconShakeState = 0;
 				seIndex = 0;
 				break;
 			case 9:
