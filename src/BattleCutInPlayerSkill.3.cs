@@ -14,7 +14,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
         // These counters are passed by ref, so each Check call resumes from where the previous
         // frame stopped instead of rescanning every timed event.
         int indexDamageHit = 0;
-        int indexScrShake = 1;
+        int indexScrShake = 0;
         int indexIconShake = 0;
         int indexPlayseSE = 0;
 
@@ -141,12 +141,12 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
         m_PlayStandEff.hide();
         End();
 
-        for(int i = 1; i < SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get().Count; ++i)
+        for(int i = 0; i < SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get().Count; ++i)
         {
             SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get()[i].SetInitPos();
         }
         
-        for(int i = 1; i < SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get().Count; ++i)
+        for(int i = 0; i < SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get().Count; ++i)
         {
             SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get()[i].SetInitPos();
         } 
