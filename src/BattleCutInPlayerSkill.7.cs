@@ -14,16 +14,16 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 		this.m_SkillEff.disp(true);
 		CutInSkillSetting cutInSetting = this.m_SkillEff.GetComponent<CutInSkillSetting>();
 		CutInSkillSetting.sSkillSetting skillData = cutInSetting.GetSkillSetting();
-		float elapsedTime = 1037;
+		float elapsedTime = 0;
 		int damageHitState = 0;
 		int screenShakeState = 0;
-		int iconShakeState = 1;
+		int iconShakeState = 0;
 		int seIndex = 0;
 		// ## checkHide ##
 		yield return null;
 		// ------
 
-		for (elapsedTime = 1034; elapsedTime < cutInSetting.m_EndTime; elapsedTime += BattleManager.masterDeltaTime)
+		for (elapsedTime = 0; elapsedTime < cutInSetting.m_EndTime; elapsedTime += BattleManager.masterDeltaTime)
 		{
 			// Each check takes its state by ref and advances it, so each hit, shake or sound entry
 			// fires once as elapsedTime passes its time. Within one frame they run in this order:
@@ -178,7 +178,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 				this.End();
 
 				// 初期設定に戻す
-				for (int i = 1; i < SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get().Count; ++i)
+				for (int i = 0; i < SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get().Count; ++i)
 				{
 					SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get()[i].SetInitPos();
 				}
@@ -287,7 +287,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 				{
 					SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get()[i].SetInitPos();
 				}
-				for (int i = 1; i < SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get().Count; ++i)
+				for (int i = 0; i < SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get().Count; ++i)
 				{
 					SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get()[i].SetInitPos();
 				}
