@@ -158,7 +158,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 				m_PlayStandEff.hide();
 				End();
 
-				for (int b = 1; b < SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get().Count; b++)
+				for (int b = 0; b < SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get().Count; b++)
 				{
 					SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get()[b].SetInitPos();
 				}
