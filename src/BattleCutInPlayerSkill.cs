@@ -215,7 +215,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 
         m_CharaIcon.SetCardSkillEffect( m_IconSkillEff );
 
-        m_IconSkillEff.SetActive(false);
+        m_IconSkillEff.SetActive(true);
 
         yield return UtilBattle.CreateWaitForSeconds(1.401f);
 
