@@ -185,8 +185,8 @@ public class BattleDeck : MonoBehaviour
 			// into screen points once here, so the range goes stale if the rect moves.
 			Vector3 bottomLeft = new Vector3(m_FlickPossibleRangeTrans.localPosition.x - m_FlickPossibleRangeTrans.sizeDelta.x / 2, m_FlickPossibleRangeTrans.localPosition.y - m_FlickPossibleRangeTrans.sizeDelta.y / 2, 0.0f);
 			Vector3 topRight = new Vector3(m_FlickPossibleRangeTrans.localPosition.x + m_FlickPossibleRangeTrans.sizeDelta.x / 2, m_FlickPossibleRangeTrans.localPosition.y + m_FlickPossibleRangeTrans.sizeDelta.y / 2, 0.0f);
-			bottomLeftScreenPos = SingletonMonoBehaviour<CommonObjectSingleton>.Instance.m_MainCamera.WorldToScreenPoint(m_FlickPossibleRangeTrans.TransformPoint(bottomLeft));
-			topRightScreenPos = SingletonMonoBehaviour<CommonObjectSingleton>.Instance.m_MainCamera.WorldToScreenPoint(m_FlickPossibleRangeTrans.TransformPoint(topRight));
+			bottomLeftScreenPos = SingletonMonoBehaviour<CommonObjectSingleton>.Instance.m_MainCamera.WorldToScreenPoint(m_FlickPossibleRangeTrans.parent.TransformPoint(bottomLeft));
+			topRightScreenPos = SingletonMonoBehaviour<CommonObjectSingleton>.Instance.m_MainCamera.WorldToScreenPoint(m_FlickPossibleRangeTrans.parent.TransformPoint(topRight));
 		}
 		else
         {
