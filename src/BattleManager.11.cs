@@ -336,9 +336,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		yield return(this.StartCoroutine(this.NextMoveUIInEnemy()));
 
 		BattlePlayer player = this.m_NowActChara as BattlePlayer;
-		// Starts as false here, so the wait loop below never runs and OnComplete is called in the
-		// same frame as StartCutIn.
-		bool noEffect = false;
+		// Stays true until the cut-in's completion callback clears it, so OnComplete waits for the
+		// cut-in to finish.
+		bool noEffect = true;
 
 		Hashtable CutInParams = new Hashtable();
 		if (IsStoryCutIn)
@@ -376,9 +376,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		yield return(this.StartCoroutine(this.NextMoveUIInEnemy()));
 
 		BattlePlayer player = this.m_NowActChara as BattlePlayer;
-		// Starts as false, as in the power boost sequence, so OnComplete does not wait for the
+		// Starts as true, as in the power boost sequence, so OnComplete waits for the
 		// cut-in callback.
-		bool noEffect = false;
+		bool noEffect = true;
 
 		Hashtable CutInParams = new Hashtable();
 		if (IsStoryCutIn)
