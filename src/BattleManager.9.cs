@@ -126,13 +126,13 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 
         //UIを配置する
         this.m_BattleUIMgr.InitMove();
-        // This callback is never balanced by an increment, so wait_count is at most 1 here and
-        // drops further with each completion.
+        // Two pending slide-ins are counted, one per side; each completion callback takes one
+        // away.
+        wait_count += 2;
         Action callback = () => { wait_count--; };
         this.m_BattleUIMgr.InitMove();
         this.m_BattleUIMgr.FadeInEnemy(() => { }, this.m_IsSkip, 984f);
-        // Because wait_count is already at most 1, the exit test (> 1) fails after the first pass,
-        // so the slide-ins are started once and not waited on.
+        // The slide-in calls are repeated every pass until both callbacks have fired.
         do
         {
             this.m_BattleUIMgr.SlideInPlayer(callback, this.m_IsSkip);
@@ -143,7 +143,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 yield return null;
             }
-        } while (wait_count > 1);
+        } while (wait_count > 0);
 
         //UIとキャラが配置されるまでのウェイト
         if (this.WaitSkipCheck() == false) 
@@ -190,8 +190,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     /// </summary>
     public IEnumerator BattleLose()
     {
-        // wait_count is never incremented in this method, so the slide-in loop below runs its body
-        // once.
+        // wait_count counts the pending slide-ins; the slide-in loop below waits until both finish.
         int wait_count = 0;
 
         //スキップ確認
@@ -212,6 +211,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 
         //UIを配置する
         this.m_BattleUIMgr.InitMove();
+        wait_count += 2;
         Action callback = () => { wait_count--; };
         this.m_BattleUIMgr.InitMove();
         this.m_BattleUIMgr.FadeInEnemy(() => { }, this.m_IsSkip, 398f);
