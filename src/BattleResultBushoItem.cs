@@ -345,6 +345,11 @@ public class BattleResultBushoItem : MonoBehaviour {
 			//次レベル更新
 			UpdateNextLevel();
 		}
+		//上限レベルの場合はゲージ最大値に留める
+		if (m_NowLv == m_MaxLv)
+		{
+			m_NowExp = m_MaxExp;
+		}
 		//経験値ゲージ更新
 		UpdateExpGuage();
 
