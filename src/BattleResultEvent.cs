@@ -137,6 +137,8 @@ public class BattleResultEvent : BattleResultBase
 	{
 		// This variant finishes the point step in the same frame it starts: with PointInfo present
 		// it goes from GetEventPointStart to GetEventPoint and then into EventPointEndStart.
+		EventPhase startPhase = m_Phase;
+
 		base.UpdateResult();
 
 		if (m_Phase == EventPhase.GetEventPointStart)
@@ -160,7 +162,7 @@ public class BattleResultEvent : BattleResultBase
 			}
 		}
 
-		if (m_Phase == EventPhase.GetEventPoint)
+		if (startPhase == EventPhase.GetEventPointStart && m_Phase == EventPhase.GetEventPoint)
 		{
 			EventPointEndStart();
 		}
@@ -168,6 +170,8 @@ public class BattleResultEvent : BattleResultBase
 
 	private void EventEndStart()
 	{
+		m_Phase = EventPhase.End;
+
 		if (m_ResultManager != null)
 		{
 			m_ResultManager.SetTapButtonTextActive(true);
@@ -328,15 +332,22 @@ public class BattleResultEvent : BattleResultBase
     /// </summary>
     protected override void OnTapAction()
 	{
-		// A tap during the point popup leads on to rewards, and a tap during rewards leads on to
-		// the end. Any other phase is forced to EndStart.
+		// A tap during the point popup leads on to rewards (or to the end when there are none), and
+		// a tap during rewards leads on to the end. Any other phase is forced to EndStart.
 		switch (m_Phase)
 		{
 			case EventPhase.GetEventPoint:
 				{
 					m_PointPopup.gameObject.SetActive(false);
 
-					DispReward();
+					if (m_EventReward != null)
+					{
+						DispReward();
+					}
+					else
+					{
+						EventEndStart();
+					}
 				}
 				break;
 			case EventPhase.GetEventReward:
