@@ -41,7 +41,7 @@ public class BattleResultLevelUp : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Tracks visibility through disp and hide; Start resets it to false.
+	/// Tracks visibility through disp and hide; Awake resets it to false.
 	/// </summary>
 	public bool isDisp
 	{
@@ -50,7 +50,7 @@ public class BattleResultLevelUp : MonoBehaviour {
 	}
 	
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		isDisp = false;
 	}
 	
