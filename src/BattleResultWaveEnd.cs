@@ -44,7 +44,10 @@ public class BattleResultWaveEnd : MonoBehaviour
 
 	public void Disp(List<RewardPresentData> reward_data_list, Action endCallback = null)
 	{
-		this.m_EndCallBack = endCallback;
+		if (endCallback != null)
+		{
+			this.m_EndCallBack = endCallback;
+		}
 		// Both groups start transparent; TimeLine fades the background in first, then the content.
 		this.m_CnvsGrp.alpha = 0f;
 		this.m_BackgroundGrp.alpha = 0f;
