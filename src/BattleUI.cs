@@ -135,8 +135,8 @@ public class BattleUI : MonoBehaviour {
     public void FadeInPlayer(System.Action endCallback, bool skipFlag)
     {
         // Returns early once the panel is fully opaque, so the elapsed time stops growing and
-        // later calls do no work.
-        if (m_PlayerCanvasGroup.alpha == 1.0f) return;
+        // later calls only run endCallback.
+        if (m_PlayerCanvasGroup.alpha == 1.0f) { if (endCallback != null) endCallback(); return; }
 
         m_PlayerfadeTime += BattleManager.masterDeltaTime;
         Alpha(m_PlayerCanvasGroup, m_PlayerfadeTime, 0.4f, 0.0f, 1.0f, endCallback, skipFlag);
