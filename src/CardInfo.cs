@@ -187,6 +187,7 @@ public class CardInfo : MonoBehaviour
 	    // The card ID is stored before any loading so OnLongClick reports the new ID even while
 	    // loading is still in progress.
 	    m_CardId = mstID;
+	    isInitialized = false;
         // Clicks stay disabled during loading; only SetClickCallback enables the button again.
         ButtonComponentSet(false);
         CardData _mstCard = MasterDataTable<CardData>.GetRecord(mstID.ToString());
