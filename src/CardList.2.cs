@@ -28,11 +28,12 @@ public partial class CardList : MonoBehaviour {
 			}
 		}
 		yield return InitThumnailLoad(initThumnailLoadCount);
-		// Stopping before starting keeps the same enumerator from running twice if it was already
-		// active.
-		m_ThumnailLoadUpdateCor = UpdateThumnailLoad(initThumnailLoadCount);
+		// Stopping the earlier enumerator before starting keeps two loaders from running at once.
 		if (m_ThumnailLoadUpdateCor != null) {
 			StopCoroutine(m_ThumnailLoadUpdateCor);
+		}
+		m_ThumnailLoadUpdateCor = UpdateThumnailLoad(initThumnailLoadCount);
+		if (m_ThumnailLoadUpdateCor != null) {
 			StartCoroutine(m_ThumnailLoadUpdateCor);
 		}
 		m_ItemListCreator.Init(cardParamList.Count, m_CardGridItemRect, (index, itemObject) => {
