@@ -19,12 +19,15 @@ public partial class CardList : MonoBehaviour
         // null.
         yield return InitThumnailLoad(loadIndex);
 
+        // Stops any earlier run of the loader before starting the new one, so only one
+        // background loader advances.
+        if (m_ThumnailLoadUpdateCor != null)
+        {
+            StopCoroutine(m_ThumnailLoadUpdateCor);
+        }
         m_ThumnailLoadUpdateCor = UpdateThumnailLoad(loadIndex);
         if (m_ThumnailLoadUpdateCor != null)
         {
-            // Stops any earlier run of the same coroutine before restarting it, so only one
-            // background loader advances.
-            StopCoroutine(m_ThumnailLoadUpdateCor);
             StartCoroutine(m_ThumnailLoadUpdateCor);
         }
 
