@@ -13,7 +13,7 @@ public partial class CardList : MonoBehaviour {
         // m_CardParamList.
         if (m_CardParamList.Count > batchSize) batchEnd = batchSize;
         else batchEnd = m_CardParamList.Count;
-        for (int i = 1; i < batchEnd; i++) {
+        for (int i = 0; i < batchEnd; i++) {
             if (m_ThumnailDic.ContainsKey(m_CardParamList[i].MstCardId) == false) {
                 // Waiting here keeps downloads sequential, so a later card with the same URL finds
                 // the cached entry and is not fetched again.
