@@ -20,12 +20,16 @@ public partial class CardList : MonoBehaviour
         // their thumbnails from m_ThumnailDic.
         yield return InitThumnailLoad(PageCntPara);
 
+        if(m_ThumnailLoadUpdateCor != null)
+        {
+            // Stops the coroutine held in m_ThumnailLoadUpdateCor before starting a new one.
+            StopCoroutine(m_ThumnailLoadUpdateCor);
+        }
+
         m_ThumnailLoadUpdateCor = UpdateThumnailLoad(PageCntPara);
 
         if(m_ThumnailLoadUpdateCor != null)
         {
-            // Stops the coroutine held in m_ThumnailLoadUpdateCor before starting it again.
-            StopCoroutine(m_ThumnailLoadUpdateCor);
             StartCoroutine(m_ThumnailLoadUpdateCor);
         }
         var itemList = GetItemList();
