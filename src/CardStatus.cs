@@ -357,9 +357,9 @@ public class CardStatus : BaseMenu {
             m_LimitBreakMaxLbl.text = cardParam.MaxLimitBreakNum.ToString();
 
             //イラストレーター
-            m_IllustratorText.text = cardData.Illustrator;
+            m_IllustratorText.text = cardData != null ? cardData.Illustrator : string.Empty;
             // The illustrator row is hidden when the master record has no illustrator.
-            m_IllustratorObj.SetActive( string.IsNullOrEmpty( cardData.Illustrator ) == false );
+            m_IllustratorObj.SetActive( cardData != null && string.IsNullOrEmpty( cardData.Illustrator ) == false );
 
             //ステータス
             m_HpLbl.text = cardParam.Hp.ToString();
@@ -644,7 +644,7 @@ public class CardStatus : BaseMenu {
         ht["userID"] = GameDataHub.UserId;
         ht["mstCardID"] = m_MstCardId;
 
-        // Touches stay blocked until the request succeeds.
+        // Touches stay blocked until the request finishes.
         ScreenManager.TouchGuardEnabled = true;
         Api.Request("album/releaseAlbum", ht, (R) =>
         {
@@ -652,7 +652,13 @@ public class CardStatus : BaseMenu {
             // Clears the album cache after the removal and turns the switch off.
             AlbumRequester.DeleteCache();
             m_LockOrRemoveSwitch.IsOn = false;
-        }, null);
+        }, ReqRemoveAlbumFaild);
+    }
+
+    private IEnumerator ReqRemoveAlbumFaild()
+    {
+        ScreenManager.TouchGuardEnabled = false;
+        yield return null;
     }
 
     /// <summary>
