@@ -23,7 +23,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
                 SpRecoveryTime = DateTime.Now - BpStartTime;
                 // Adds the leftover seconds stored at the last award, so partial progress toward
                 // the next point survives the reset of the start time.
-                SpRecoveryTime = SpRecoveryTime + TimeSpan.FromSeconds(GameDataHub.GetPlayerExp());
+                SpRecoveryTime = SpRecoveryTime + TimeSpan.FromSeconds(GameDataHub.PlayerGold);
 
                 if (SpRecoveryTime.TotalSeconds >= GameDataHub.Capacity)
                 {
