@@ -21,6 +21,11 @@ public class CutInUnitSkillCharaCard : CutInChild
 		m_CardColor = CardColor.White;
 	}
 
+	void OnDisable()
+	{
+		corou = null;
+	}
+
 	public void MoveIn(int cnt, float delay, Action endCallback)
 	{
 		disp(false);
@@ -59,6 +64,7 @@ public class CutInUnitSkillCharaCard : CutInChild
 
 	IEnumerator _Move2(Action endCallback)
 	{
+		yield return null;
 		while(CheckEndName("In")==false)
 		{
 			yield return null;
