@@ -180,6 +180,8 @@ public class DebugManager : SingletonMonoBehaviour<DebugManager>
 		}
 		GUI.EndGroup();
 
+		// ログの描画
+		this.OutputLog();
 
 		// Every command is reset at the end of each OnGUI pass, after any input has been handled.
 		for ( int i = 0 ; i < this.debugCommandList.Count ; ++i )
@@ -320,6 +322,10 @@ public class DebugManager : SingletonMonoBehaviour<DebugManager>
 		if ( lineNum == -1 )
 		{
 			// When no label matches, entry 0 handles the input as the default command.
+			if ( this.debugCommandList.Count == 0 )
+			{
+				return;
+			}
 			lineNum = 0;
 		}
 
