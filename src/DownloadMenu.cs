@@ -350,10 +350,9 @@ public partial class DownloadMenu : MonoBehaviour {
         yield return StartCoroutine(RefreshRoutine());
 
 		BuildPagePoolWide();
-		// The lower bound of Random.Range is 1, so when there are two or more entries the first
-		// entry is never chosen as the starting tip. With one entry the call returns 1, which is
-		// past the end of the list.
-		SelectTip(Random.Range(1, currentEntries.Count));
+		// The lower bound of Random.Range is 0 and the upper bound is excluded, so any entry,
+		// including the first, can be chosen as the starting tip.
+		SelectTip(Random.Range(0, currentEntries.Count));
 		// The handler is added on every run and never removed here. Running the sequence twice
 		// would play the page-change sound twice per drag.
 		m_TipsPage.OnPageChanged += OnTipsPageChanged;
