@@ -13,7 +13,7 @@ public partial class EventAnnounce : BaseMenu
 		// overwritten mid-capture.
 		for(int i=0; i<m_DataAnnounce.MainCards.Count;++i)
 		{
-			int l_Index = i;
+			int l_Index = m_CardList.Count;
 			CardData3 l_Data = m_DataAnnounce.MainCards[i];
 
 			yield return StartCoroutine(SpriteLoader.LoadCardImage(l_Data.CardId,
@@ -41,8 +41,12 @@ public partial class EventAnnounce : BaseMenu
 					}));
 			}
 
-			// Indexes the list by loop position, which assumes every earlier card image loaded.
-			SpriteExtensions.SetSprite(m_BushoStandBlurBaseImg, m_CardList[i], false);
+			// Indexes the list by the slot this card was added at; a card whose image did not load is skipped.
+			if(l_Index >= m_CardList.Count)
+			{
+				continue;
+			}
+			SpriteExtensions.SetSprite(m_BushoStandBlurBaseImg, m_CardList[l_Index], false);
 
 			//レンダーテクスチャを作成する
 			yield return RenderTextureCreate.CreateRenderTextureCoroutine
