@@ -5,6 +5,6 @@ using UnityEngine.UI;
 using UnityEditor;
 #endif
 
-public class EventAnnounce : BaseMenu
+public partial class EventAnnounce : BaseMenu
 {
 }
