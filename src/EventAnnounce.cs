@@ -26,7 +26,7 @@ public partial class EventAnnounce : BaseMenu
 	private Sprite[] m_CardNameList;
 	private RenderTexture[] m_BushoBlurRenderTextures;
 	private Sprite m_AnnounceText;
-	private List<ulong> m_uKetList;
+	private List<ulong> m_uKetList = new List<ulong>();
 	private IEnumerator m_AnimCoroutine;
 	private bool m_AnimEndFlg = false;
 	private int m_AnimHash =0;
@@ -310,6 +310,16 @@ public partial class EventAnnounce : BaseMenu
 			return;
 		}
 		m_EndTouch = true;
+
+		if (m_DataAnnounce == null)
+		{
+			// 表示情報なし：暗転→メインへ
+			ScreenManager.FadeOut(() =>
+			{
+				UnitySceneManager.LoadMenu(ScreenId.MainMenu, null, true);
+			});
+			return;
+		}
 
 		var requestParameters = new Hashtable();
 		// APIに送信するパラメータを追加
