@@ -40,6 +40,8 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem> {
 			// id is loaded again and overwrites the earlier sprite and key.
 			yield return StartCoroutine(SpriteLoader.BJMEPCBGKEA(imgid, (key, type, sprite) => {
 				m_SpriteDic[imgid] = sprite;
+				ulong oldKey;
+				if (parameterDic.TryGetValue(imgid, out oldKey)) SpriteLoader.ReleaseResource2(oldKey);
 				parameterDic[imgid] = key;
 			}));
 		}
