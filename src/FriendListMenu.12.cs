@@ -174,7 +174,7 @@ public partial class FriendListMenu : BaseMenu
 				{
 					UnitySceneManager.KPGHPNKCIJH(ScreenId.DictionaryPageMenu, delegate
 					{
-						UnitySceneManager.LHMNAEBGLCM(ScreenId.CardList, dicParam, false);
+						UnitySceneManager.LHMNAEBGLCM(ScreenId.DictionaryPageMenu, dicParam, false);
 					});
 				}
 				break;
