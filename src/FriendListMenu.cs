@@ -281,16 +281,16 @@ public partial class FriendListMenu : BaseMenu
 	{
 		m_FriendListEmptyLbl.text = (currentTab == 1 ) ? TextCatalog.GetText(TextKeys.CNNEGGAPGEK, string.Empty) : TextCatalog.GetText(TextKeys.HMHIEDEEEIA, string.Empty);
 		m_FriendListCountHelpLbl.text = (currentTab == 1 ) ? TextCatalog.GetText(TextKeys.ABLBIGMOEKP, string.Empty) : TextCatalog.GetText(TextKeys.MHIKIGKJLGI, string.Empty);
-		// The count label uses the friend count on tab 0 and the follower count otherwise.
-		m_FriendListCountDispLbl.text = (currentTab == 0 ) ? friendCountText : followerCountText;
+		// The count label uses the friend count on tab 1 and the follower count otherwise.
+		m_FriendListCountDispLbl.text = (currentTab == 1 ) ? friendCountText : followerCountText;
 		
-		m_FollowList.gameObject.SetActive(currentTab != 1 || followEntries.Count == 1);
+		m_FollowList.gameObject.SetActive(currentTab == 1 && followEntries.Count != 0);
 		
-		m_FollowerList.gameObject.SetActive(currentTab == 0 || followerEntries.Count == 1);
+		m_FollowerList.gameObject.SetActive(currentTab != 1 && followerEntries.Count != 0);
 
-		if( currentTab == 0 )
+		if( currentTab == 1 )
 		{
-			m_FriendListEmptyLbl.gameObject.SetActive(followEntries.Count == 1);
+			m_FriendListEmptyLbl.gameObject.SetActive(followEntries.Count == 0);
 		}
 		else
 		{
@@ -359,7 +359,7 @@ public partial class FriendListMenu : BaseMenu
 
 	private void ApplySortKey(int sortKey)
 	{
-		if( currentTab == 0 )
+		if( currentTab == 1 )
 		{
 			followPageIndex = sortKey;
 		}
