@@ -22,9 +22,9 @@ public partial class FriendListMenu : BaseMenu
 			this.followEntries = this.BuildDisplayList(this.friendData.GetFollowEntries());
 			this.m_FollowList.Initialize(this.followEntries.Count, this.m_FriendListRectItem, delegate(int index, GameObject item)
 			{
-				// Follow rows accept indices from 1 up to Count - 1, so index 0 is hidden.
-				// Follower rows start at 0, and this lower bound differs between the two lists.
-				if (index < 1 || index >= this.followEntries.Count)
+				// Follow rows accept indices from 0 up to Count - 1.
+				// Follower rows also start at 0.
+				if (index < 0 || index >= this.followEntries.Count)
 				{
 					item.SetActive(false);
 					return;
@@ -132,22 +132,22 @@ public partial class FriendListMenu : BaseMenu
 			{
 				if (index < 0 || index >= this.followerEntries.Count)
 				{
-					item.SetActive(true);
+					item.SetActive(false);
 					return;
 				}
-				// Follower rows inside the range are hidden here, and rows outside it are shown.
-				item.SetActive(false);
+				// Follower rows inside the range are shown here, and rows outside it are hidden.
+				item.SetActive(true);
 				FriendListItem listItem = item.GetComponent<FriendListItem>();
-				// Follower rows here read followIcons and queue their rebinds on
-				// onFollowIconsLoaded rather than the follower icon slots.
-				listItem.Init(this.followerEntries[index], this.followIcons[index], index, new Action<uint>(this.OnFollowerItemSelected));
-				if (this.followIcons[index] == null)
+				// Follower rows here read followerIcons and queue their rebinds on
+				// onFollowerIconsLoaded.
+				listItem.Init(this.followerEntries[index], this.followerIcons[index], index, new Action<uint>(this.OnFollowerItemSelected));
+				if (this.followerIcons[index] == null)
 				{
-					this.onFollowIconsLoaded = (Action)Delegate.Combine(this.onFollowIconsLoaded, delegate()
+					this.onFollowerIconsLoaded = (Action)Delegate.Combine(this.onFollowerIconsLoaded, delegate()
 					{
-						if (this.followIcons[index] != null && listItem != null)
+						if (this.followerIcons[index] != null && listItem != null)
 						{
-							listItem.Init(this.followerEntries[index], this.followIcons[index], index, new Action<uint>(this.OnFollowerItemSelected));
+							listItem.Init(this.followerEntries[index], this.followerIcons[index], index, new Action<uint>(this.OnFollowerItemSelected));
 						}
 					});
 				}
@@ -203,10 +203,10 @@ public partial class FriendListMenu : BaseMenu
 			{
 				if (index < 0 || index >= this.followerEntries.Count)
 				{
-					item.SetActive(true);
+					item.SetActive(false);
 					return;
 				}
-				item.SetActive(false);
+				item.SetActive(true);
 				FriendListItem listItem = item.GetComponent<FriendListItem>();
 				listItem.BindOfflineFriend06(this.followerEntries[index], this.followerIcons[index], index, new Action<uint>(this.OnFollowerItemTapped));
 				if (this.followerIcons[index] == null)
