@@ -499,9 +499,11 @@ public class GachaPageItem : MonoBehaviour
 
 			SetUnionFlameSprite(m_GachaInfo.UnionGachas[index].MstUnionLabelId);
 
+			var multiData = m_GachaInfo.UnionGachas[index].MultiAsset.RawData as Dictionary<string,object>;
+
 			SetGachaButtons(
 				m_GachaInfo.UnionGachas[index].SingleAsset, 
-				m_GachaInfo.UnionGachas[index].MultiAsset, 
+				(multiData != null) ? m_GachaInfo.UnionGachas[index].MultiAsset : null, 
 				m_GachaInfo.GachaType);
 
 			m_CurGachaSetID = m_GachaInfo.UnionGachas[index].SingleAsset.GachaSetId;
@@ -534,9 +536,16 @@ public class GachaPageItem : MonoBehaviour
 
 		if(multiItem != null)
 		{
+			if(!m_MultiGachaBtnItem.gameObject.activeSelf)
+			{
+				var restore = m_SingleGachaBtnItem.transform.localPosition;
+				restore.x -= 135f;
+				m_SingleGachaBtnItem.transform.localPosition = restore;
+				m_MultiGachaBtnItem.gameObject.SetActive(true);
+			}
 			m_MultiGachaBtnItem.Init(multiItem, gachaType, () => GachaManager.GachaCheck(m_GachaInfo, multiItem, m_CurUnionIndex, UpdateStoneLabel));
 		}
-		else
+		else if(m_MultiGachaBtnItem.gameObject.activeSelf)
 		{
 			var offset = m_SingleGachaBtnItem.transform.localPosition;
 
