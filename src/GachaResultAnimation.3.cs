@@ -23,7 +23,7 @@ public partial class GachaResultAnimation : BaseMenu
 				// icons change.
 				yield return null;
 				string str = GetRarityKey(gachaResultGrpModelModel.CardRare);
-				m_GachaResultAnimator.SetBool(str, false);
+				m_GachaResultAnimator.SetBool(str, true);
 				// Shows one star per rarity level, e.g. CardRare 3 lights icons 0 to 2 and hides
 				// the rest.
 				for (int m = 0; m < m_RareIcons.Length; m++)
@@ -52,7 +52,7 @@ public partial class GachaResultAnimation : BaseMenu
 					}
 					yield return null;
 				}
-				playbackState = AnimationPhase.PLAYING;
+				playbackState = AnimationPhase.END;
 			}
 		}
 	}
