@@ -80,6 +80,10 @@ public class GageController : MonoBehaviour {
         m_Value += value;
         // m_Value is set to the target at once, while the closure tweens from StartValue; e.g. 500
         // plus -200 shows 500, then 400, then 300.
+        if (m_AddGaugeCoroutine != null)
+        {
+            StopCoroutine(m_AddGaugeCoroutine);
+        }
         m_AddGaugeCoroutine = StartCoroutine(TweenHelper.Animate(time, delegate (float t)
         {
             // Clamped at 0 so damage beyond the remaining health never shows a negative bar or
