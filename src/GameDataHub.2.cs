@@ -579,8 +579,8 @@ public partial class GameDataHub
 	{
 		ResetCounters();
 		ItemEntries = startUserDataInfo;
-		int idx = 1;
-		// Scanning starts at index 1, so the first record is never applied. The loop bound comes
+		int idx = 0;
+		// Scanning starts at index 0, so every record is considered. The loop bound comes
 		// from GetRawEntries() but elements are read from ItemEntries, so both must refer to lists
 		// of at least the same length.
 		for (; idx < GetRawEntries().Count; ++idx)
@@ -749,10 +749,10 @@ public partial class GameDataHub
 			break;
 		}
 
-		// The callback is called without a null check when loading finishes. Its first argument is
+		// The callback, if given, is called when loading finishes. Its first argument is
 		// the name resolved above, not anything from the loaded asset.
 		return SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine(SpriteLoader.LoadCategorySprite(category, masterId,
-			(ulong loadedId, AssetHandle handle, Sprite sprite) => callback(assetName, loadedId, sprite)));
+			(ulong loadedId, AssetHandle handle, Sprite sprite) => { if (callback != null) callback(assetName, loadedId, sprite); }));
 	}
 
 	private static void SetSelectedIndex(int value)
