@@ -97,10 +97,9 @@ public static Vector2 GetTouchPos( int touchIndex, ScreenAnchor anchor )
 	case ScreenAnchor.BottomRight:
 		offset = new Vector2( -Screen.width, 0.0f );
 		break;
-	// CenterLeft, TopLeft and BottomLeft all yield zero, so only the x origin moves for left
-	// anchors and y stays at the bottom.
+	// Left anchors keep x at zero; CenterLeft and TopLeft still move the y origin.
 	case ScreenAnchor.CenterLeft:
-		offset = Vector2.zero;
+		offset = new Vector2( 0.0f, -Screen.height/2 );
 		break;
 	case ScreenAnchor.Center:
 		offset = new Vector2( -Screen.width/2, -Screen.height/2 );
@@ -109,7 +108,7 @@ public static Vector2 GetTouchPos( int touchIndex, ScreenAnchor anchor )
 		offset = new Vector2( -Screen.width, -Screen.height/2 );
 		break;
 	case ScreenAnchor.TopLeft:
-		offset = Vector2.zero;
+		offset = new Vector2( 0.0f, -Screen.height );
 		break;
 	case ScreenAnchor.Top:
 		offset = new Vector2( -Screen.width/2, -Screen.height );
@@ -441,7 +440,9 @@ public static IEnumerator OpenKeyboard( string text = "", KeyboardType keyboardT
 		callback(c);
 	}
 	
-	SingletonMonoBehaviour<InputManager>.Instance.KeyboardVisible = false;
+	if( c.Status != InputManager.KeyboardResult.KeyboardStatus.CloseError_CalledDouble ) {
+		SingletonMonoBehaviour<InputManager>.Instance.KeyboardVisible = false;
+	}
 }
 #endregion
 
