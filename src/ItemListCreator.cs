@@ -109,15 +109,16 @@ public class ItemListCreator : MonoBehaviour
 
     public virtual void AddList(int addCount, bool moveContent = false)
     {
-        // += adds the full vector, so the axis not being extended also grows by its current size.
+        // += adds the full vector, so only the axis being extended gets a non-zero component.
         this.m_ContentRect.sizeDelta += (m_Direction == ScrollDirection.Horizontal)
-            ? new Vector2(((ItemSize + m_Padding) * addCount), this.m_ContentRect.sizeDelta.y)
-            : new Vector2(this.m_ContentRect.sizeDelta.x, ((ItemSize + m_Padding) * addCount));
+            ? new Vector2(((ItemSize + m_Padding) * addCount), 0f)
+            : new Vector2(0f, ((ItemSize + m_Padding) * addCount));
+        this.DataCount += addCount;
         if (moveContent)
         {
             float num = (m_Direction == ScrollDirection.Horizontal)
-                ? this.m_ContentRect.anchoredPosition.y + ((ItemSize + m_Padding) * addCount)
-                : this.m_ContentRect.anchoredPosition.x + ((ItemSize + m_Padding) * addCount);
+                ? this.m_ContentRect.anchoredPosition.x + ((ItemSize + m_Padding) * addCount)
+                : this.m_ContentRect.anchoredPosition.y + ((ItemSize + m_Padding) * addCount);
             this.m_ContentRect.anchoredPosition = (m_Direction == ScrollDirection.Horizontal)
                 ? new Vector2(num, this.m_ContentRect.anchoredPosition.y)
                 : new Vector2(this.m_ContentRect.anchoredPosition.x, num);
@@ -210,17 +211,20 @@ public class ItemListCreator : MonoBehaviour
     public virtual void MoveItem(int index)
     {
         float position = (this.m_Direction == ScrollDirection.Horizontal)
-            ? this.m_ContentRect.anchoredPosition.y + (ItemSize + m_Padding) * index
+            ? (ItemSize + m_Padding) * index
             : this.m_ContentRect.anchoredPosition.x + (ItemSize + m_Padding) * index;
-        // The clamp uses heights only, so it bounds vertical scrolling to content height minus
-        // viewport height.
-        float maxPosition = this.m_ContentRect.rect.height - this.m_ScrollRect.GetComponent<RectTransform>().rect.height;
+        // The clamp uses the size along the scroll axis, so it bounds scrolling to content size
+        // minus viewport size.
+        Rect viewRect = this.m_ScrollRect.GetComponent<RectTransform>().rect;
+        float maxPosition = (this.m_Direction == ScrollDirection.Horizontal)
+            ? this.m_ContentRect.rect.width - viewRect.width
+            : this.m_ContentRect.rect.height - viewRect.height;
         if (maxPosition < position)
         {
             position = maxPosition;
         }
         this.m_ContentRect.anchoredPosition = (this.m_Direction == ScrollDirection.Horizontal)
-            ? new Vector2(position, this.m_ContentRect.anchoredPosition.y)
+            ? new Vector2(-position, this.m_ContentRect.anchoredPosition.y)
             : new Vector2(this.m_ContentRect.anchoredPosition.x, position);
     }
 
