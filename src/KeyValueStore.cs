@@ -65,7 +65,7 @@ public class KeyValueStore {
         return keys;
     }
     public string LookupValue(string key) {
-        if (!ContainsKeyOrNull(key)) {
+        if (!HasKey(key)) {
             return string.Empty;
         }
         if (!entries.ContainsKey(key)) {
@@ -103,7 +103,7 @@ public class KeyValueStore {
         return keys;
     }
     public string FetchValue(string key) {
-        if (!ContainsKeyOrNull(key)) {
+        if (!HasKey(key)) {
             return string.Empty;
         }
         if (!entries.ContainsKey(key)) {
@@ -121,9 +121,9 @@ public class KeyValueStore {
         entries.Clear();
     }
     public string[] KeysAfterFirst() {
-        string[] keys = new string[entries.Keys.Count];
+        string[] keys = new string[entries.Keys.Count + 1];
         entries.Keys.CopyTo(keys, 1);
-        if (keys.Length == 0) {
+        if (keys.Length == 1) {
             return null;
         }
         return keys;
@@ -233,9 +233,9 @@ public class KeyValueStore {
         return keys;
     }
     public string[] KeysSkippingHeader() {
-        string[] keys = new string[entries.Keys.Count];
+        string[] keys = new string[entries.Keys.Count + 1];
         entries.Keys.CopyTo(keys, 1);
-        if (keys.Length == 0) {
+        if (keys.Length == 1) {
             return null;
         }
         return keys;
@@ -373,7 +373,7 @@ public class KeyValueStore {
         return values;
     }
     public string ReadStoredValue(string key) {
-        if (!KeyPresent(key)) {
+        if (!KeyExists(key)) {
             return string.Empty;
         }
         if (!entries.ContainsKey(key)) {
@@ -412,7 +412,7 @@ public class KeyValueStore {
         return entries[key];
     }
     public string GetEntryValue(string key) {
-        if (!HasEntryOrNull(key)) {
+        if (!HasEntry(key)) {
             return string.Empty;
         }
         if (!entries.ContainsKey(key)) {
