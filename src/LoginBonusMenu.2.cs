@@ -188,7 +188,7 @@ public partial class LoginBonusMenu : BaseMenu {
 
     private void HandleMenuResponse(object response)
     {
-        ScreenManager.TouchGuardEnabled = true;
+        ScreenManager.TouchGuardEnabled = false;
         LoginBonusGroups list = new LoginBonusGroups(response);
         if (list == null || ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.RookieLoginBonuses)
             && ArrayUtility.IsNullOrEmpty<LoginBonusData>(list.NormalLoginBonuses) 
@@ -234,7 +234,7 @@ public partial class LoginBonusMenu : BaseMenu {
 
     private void HandleDownloadResponse(object response)
     {
-        ScreenManager.TouchGuardEnabled = true;
+        ScreenManager.TouchGuardEnabled = false;
         LoginBonusGroups list = new LoginBonusGroups(response);
         // Same all-empty rule as the other handlers. Here, no pending bonuses leads to the
         // download scene.
