@@ -268,7 +268,7 @@ public partial class LoginBonusMenu : BaseMenu
     {
         ScreenManager.TouchGuardEnabled = false;
         Hashtable param = new Hashtable();
-        param["/"] = GameDataHub.UserId;
+        param["userID"] = GameDataHub.UserId;
         // This request shares the login bonus success handler, so its response is parsed as login
         // bonus groups. Only the failure handler differs.
         Api.Request("listImage", param, new Action<object>(HandleMainMenuResponse), new Func<IEnumerator>(OnLoginBonusFailed));
