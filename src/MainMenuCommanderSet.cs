@@ -168,7 +168,8 @@ public class MainMenuCommanderSet : MonoBehaviour
             index = UnityEngine.Random.Range(0, m_DefaultSerif.Length);
             m_CommanderSeriflbl.text = m_DefaultSerif[index];
         }
-        if (m_StoryChara != null)
+        bool hasMessage = index < charaMessages.Count;
+        if (m_StoryChara != null && hasMessage)
         {
             m_StoryChara.SetForm(charaMessages[index].Form, true);
             m_StoryChara.SetFace(charaMessages[index].Face);
@@ -183,7 +184,7 @@ public class MainMenuCommanderSet : MonoBehaviour
         }
 
         // 音声が登録されているとき
-        if (!string.IsNullOrEmpty(charaMessages[index].VoiceFileName))
+        if (hasMessage && !string.IsNullOrEmpty(charaMessages[index].VoiceFileName))
         {
             SoundManager.StopAllVoice();
             isPlayVoice = true;
