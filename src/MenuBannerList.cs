@@ -71,6 +71,7 @@ public class MenuBannerList : MonoBehaviour
 		// A fresh cache per Init means sprites from an earlier list are never reused.
 		m_SpriteDic = new Dictionary<string, Sprite>();
 
+		StopAllCoroutines();
 		StartCoroutine( CreateInitSet() );
 	}
 
@@ -95,6 +96,7 @@ public class MenuBannerList : MonoBehaviour
 
 		m_SpriteDic = new Dictionary<string, Sprite>();
 
+		StopAllCoroutines();
 		StartCoroutine( Create() );
 	}
 
