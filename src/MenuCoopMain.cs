@@ -104,6 +104,7 @@ public partial class MenuCoopMain : BaseMenu
 			ScreenManager.FadeIn(delegate
 			{
 				ScreenManager.TouchGuardEnabled = false;
+				InputManager.BackKeyEventLock(false);
 			});
 		}
 		else
@@ -402,7 +403,7 @@ public partial class MenuCoopMain : BaseMenu
 		{
 			if (needsDownload)
 			{
-				AssetLoader.OpenDownloadScene(VoiceData, SceneName.Title, SceneParams);
+				AssetLoader.OpenDownloadScene(VoiceData, SceneName.Story, SceneParams);
 			}
 			else
 			{
