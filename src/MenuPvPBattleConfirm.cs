@@ -218,9 +218,9 @@ public class MenuPvPBattleConfirm : BaseMenu
 		hashTable.Add( HASH_MSTPVPID, m_MstPvPID);	//先攻後攻
 		for (int i = 0; i < AppStrings.MaxRetryCount; i++)													//プレイヤーのカード情報
 		{
-			// Keys run mstCardID1, mstCardID2 and so on, one per card index, and the loop bound
-			// assumes the deck array holds at least that many entries or indexing throws.
-			hashTable.Add( HASH_MSTCARDID + (i + 1), m_UserData.Deck.CardIds[ i ]);
+			// Keys run mstCardID1, mstCardID2 and so on, one per card slot; a slot beyond the
+			// deck's ids is sent as 0, as PvPConfirmContent reads it.
+			hashTable.Add( HASH_MSTCARDID + (i + 1), (m_UserData.Deck.CardIds.Count <= i) ? 0u : m_UserData.Deck.CardIds[ i ]);
 		}
 
 		Api.Request( API_REQ_GENERATOR, hashTable, ( obj ) =>
