@@ -19,7 +19,7 @@ public partial class MenuRanking : BaseMenu
 				// scroll rect and scrollbar.
 				this.Owner.Owner.m_ScrollShowCoro = this.Owner.Owner.StartCoroutine(this.Owner.Owner.Initend());
 				this.Owner.Owner.AddApiSuccess(ret, this.ItemIndex <= 0);
-				ScreenManager.TouchGuardEnabled = true;
+				ScreenManager.TouchGuardEnabled = false;
 				// Rows are revealed only for index 1 and up, and only when the list now holds that
 				// index; index 0 or a short reply leaves the row hidden.
 				if (this.ItemIndex >= 1 && this.Owner.Owner.m_UserDataList.Count > this.ItemIndex)
