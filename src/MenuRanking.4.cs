@@ -93,11 +93,11 @@ public partial class MenuRanking : BaseMenu
 						break;
 					}
 				}
-				// When no match is found the selection is set to index 0, which keeps the
-				// follow-up request below active.
+				// When no match is found there is nothing to centre on, so the selection moves
+				// to the next tab.
 				if (context.Card == null)
 				{
-					this.owner.m_NowSelectIndex = 0;
+					this.owner.m_NowSelectIndex = 1;
 				}
 			}
 			List<RaidRankingEntry> range = this.owner.RemoveOutOgRange(this.owner.m_Data.FCOHGCIGBDB());
