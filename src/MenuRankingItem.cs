@@ -59,6 +59,7 @@ public class MenuRankingItem : MonoBehaviour
 	/// </summary>
 	public void Init(RaidRankingEntry data,bool isUser)
 	{
+		StopAllCoroutines();
 		// 結果がnullだったら
 		if (data == null) 
 		{
