@@ -50,6 +50,12 @@ public class MissionMenuBeginner : MissionMenuBase
 	{
 		yield return ReqMissionList();
 
+		if (missionList == null)
+		{
+			ScreenManager.FadeIn(null);
+			yield break;
+		}
+
 		// Downloads the background only while no sprite is set, so re-running init reuses the
 		// loaded image; the pivot is the centre.
 		if (m_BGImage.sprite == null) yield return Api.DLWebTexture(missionList.Detail.PrimaryText, _ => m_BGImage.sprite = Sprite.Create(_, new Rect(0, 0, _.width, _.height), new Vector2(0.5f, 0.5f)), true);
