@@ -72,7 +72,10 @@ public class MissionMenuDaily : MissionMenuBase
         // Rows are built only after the response arrives, because CreateItemList reads
         // missionList.
         yield return ReqMissionList();
-        CreateItemList();
+        if (missionList != null)
+        {
+            CreateItemList();
+        }
         ScreenManager.FadeIn(null);
     }
 
