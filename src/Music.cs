@@ -239,13 +239,13 @@ public class Music : MonoBehaviour
 
             // The elapsed time is checked inside the loop. Once it runs out, ValueInitForStopAllSE
             // stops and destroys every listed player and clears the flag on the first pass. The
-            // remaining passes then only call SetVolume on players whose objects have been
-            // destroyed.
+            // loop then ends.
             for (int i = 0; i < fadeOutSePlayers.Count; i++)
             {
                 if (FadeOutAllSEStartTime >= FadeOutAllSETime)
                 {
                     ValueInitForStopAllSE();
+                    break;
                 }
                 else
                 {
@@ -332,12 +332,12 @@ public class Music : MonoBehaviour
 
             //全SE取得
             fadeOutSePlayers = new List<MusicPlayer>(PlayerDictionary_SE.Values);
+            PlayerDictionary_SE = new Dictionary<uint, MusicPlayer>();
 
             //全SEを「止まらない状態」に設定
             for (int i = 0; i < fadeOutSePlayers.Count; ++i)
             {
-                // Clearing Looping lets LateUpdate treat these players as finished once they reach
-                // PlayEnd.
+                // Looping is cleared on these players before they fade out.
                 fadeOutSePlayers[i].Looping = false;
             }
 
@@ -409,8 +409,8 @@ public class Music : MonoBehaviour
         //ファイル名設定
         CueSheetFileName = cueSheetName;
 
-        // A non-empty cpk name switches to archive loading. In that case the loose acb, awb and
-        // acf paths are not set here, and the files are looked up through the binder.
+        // A non-empty cpk name switches to archive loading. In that case the acb, awb and acf
+        // names are used as given, and the files are looked up through the binder.
         if(string.IsNullOrEmpty(cpkFileName))
         {
             if (!string.IsNullOrEmpty(acbFileName))
@@ -432,6 +432,9 @@ public class Music : MonoBehaviour
         else
         {
             CpkFilePath = Path.Combine(directoryPath, cpkFileName);
+            AcbFilePath = acbFileName;
+            AwbFilePath = awbFileName;
+            AcfFileName = acfFileName;
             CPKType = BankLoadState.Set;
         }
 
@@ -587,6 +590,10 @@ public class Music : MonoBehaviour
                 SoundPlayerDestroy(_PlayBgm);
 
                 _PlayBgm = null;
+
+                SoundPlayerDestroy(_SubBgm);
+                _SubBgm = null;
+                isCross = false;
             }
         }
     }
