@@ -191,6 +191,7 @@ public class MusicPlayer : MonoBehaviour
             if (p_mode && m_bFocus)
             {
                 m_kSource.Pause(!p_mode);
+                m_bFocus = false;
             }
         }
     }
@@ -215,7 +216,7 @@ public class MusicPlayer : MonoBehaviour
     /// </summary>
     public void StopAndRunCallback()
     {
-        if((CriAtomSource.Status)5 == m_kSource.status)
+        if(CriAtomSource.Status.Playing == m_kSource.status)
         {
             m_kSource.Stop();
             EndPlaybackAfterStop();
@@ -398,7 +399,7 @@ public class MusicPlayer : MonoBehaviour
     /// </summary>
     public void ResumeIfPaused()
     {
-        if (CriAtomSource.Status.Error == m_kSource.status)
+        if (m_kSource.IsPaused())
         {
             m_kSource.Pause(false);
         }
@@ -449,7 +450,7 @@ public class MusicPlayer : MonoBehaviour
     /// </summary>
     public void HandleErrorStatus()
     {
-        if ((CriAtomSource.Status)7 == m_kSource.status)
+        if (CriAtomSource.Status.Error == m_kSource.status)
         {
             m_kSource.Stop();
             EndPlayback();
@@ -672,7 +673,7 @@ public class MusicPlayer : MonoBehaviour
             // Returns the cue length from the cue info. The result is 0 both when there is no
             // source and when the cue is not found, so 0 cannot tell a missing cue from one of
             // zero length.
-            if (acb.GetCueInfo(p_strEvent, out cueInfo))
+            if ((null != acb) && acb.GetCueInfo(p_strEvent, out cueInfo))
             {
                 return cueInfo.length;
             }
@@ -697,7 +698,7 @@ public class MusicPlayer : MonoBehaviour
             CriAtomEx.CueInfo cueInfo;
 
             // Same lookup as Time: the cue length, or 0 when there is no source or no such cue.
-            if (acb.GetCueInfo(p_strEvent, out cueInfo))
+            if ((null != acb) && acb.GetCueInfo(p_strEvent, out cueInfo))
             {
                 return cueInfo.length;
             }
@@ -721,7 +722,7 @@ public class MusicPlayer : MonoBehaviour
             CriAtomEx.CueInfo cueInfo;
 
             // Same lookup as Time.
-            if (acb.GetCueInfo(p_strEvent, out cueInfo))
+            if ((null != acb) && acb.GetCueInfo(p_strEvent, out cueInfo))
             {
                 return cueInfo.length;
             }
@@ -745,7 +746,7 @@ public class MusicPlayer : MonoBehaviour
             CriAtomEx.CueInfo cueInfo;
 
             // Same lookup as Time.
-            if (acb.GetCueInfo(p_strEvent, out cueInfo))
+            if ((null != acb) && acb.GetCueInfo(p_strEvent, out cueInfo))
             {
                 return cueInfo.length;
             }
