@@ -216,16 +216,16 @@ public class NewsItemListCreator : ItemListCreator
     /// <param name="_count"></param>
     public override void AddList(int _count, bool _keepPosition = false)
     {
-        // The extra length counts only ItemSize per item, without m_Padding.
+        // The extra length counts ItemSize plus m_Padding per item.
         m_ContentRect.sizeDelta += m_Direction == ScrollDirection.Horizontal
-            ? new Vector2(ItemSize * _count, 0f)
-            : new Vector2(0f, ItemSize * _count);
+            ? new Vector2((ItemSize + m_Padding) * _count, 0f)
+            : new Vector2(0f, (ItemSize + m_Padding) * _count);
 
         if (_keepPosition)
         {
-            // The y of the content position is read in both directions, shifted by the added
+            // The content position along the scroll axis is read, shifted by the added
             // length.
-            var first = m_ContentRect.anchoredPosition.y + ItemSize * _count;
+            var first = (m_Direction == ScrollDirection.Horizontal ? m_ContentRect.anchoredPosition.x : m_ContentRect.anchoredPosition.y) + (ItemSize + m_Padding) * _count;
 
             m_ContentRect.anchoredPosition = m_Direction == ScrollDirection.Horizontal
                 ? new Vector2(first, m_ContentRect.anchoredPosition.y)
