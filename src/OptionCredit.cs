@@ -79,8 +79,8 @@ public class OptionCredit : BaseMenu
 		}
 		// Height is the stacked extent: the last step subtracted a trailing ItemSpacing with no
 		// item after it, so it is added back. Two items of 100 and 60 under a 40 header end at
-		// posY -262, giving height 240. The x component comes from localPosition.x, not a width.
-		this.m_Content.sizeDelta = new Vector2(this.m_Content.localPosition.x, -(posY + ItemSpacing));
+		// posY -262, giving height 240. The x component keeps the existing width.
+		this.m_Content.sizeDelta = new Vector2(this.m_Content.sizeDelta.x, -(posY + ItemSpacing));
 		ScreenManager.FadeIn(new Action(this.OnFadeInComplete));
 	}
 
