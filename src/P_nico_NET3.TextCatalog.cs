@@ -60,9 +60,8 @@ public static class TextCatalog
 		KeyValueStore store = new KeyValueStore();
 		// The 1 is passed through to LoadCsv unchanged.
 		store.LoadCsv(text, 1);
-		// Add throws on a duplicate key, so a category must not be added twice without UnloadAll
-		// in between.
-		LoadedTexts.Add(category.ToString(), store);
+		// A later load of the same category replaces the stored one.
+		LoadedTexts[category.ToString()] = store;
 		return true;
 	}
 
