@@ -154,10 +154,10 @@ public class PopupCharaFilter : FilterPopupBase
 		bool isACtive = true;
 
 		List<uint> selectedIds = GetSelectedArmyIds();
-		// With nothing selected every record is filtered out, not kept, so SetDefaultStatus and
-		// ClearFilterSelection both give empty results.
+		// With no union selected the "all" slot decides: SetDefaultStatus keeps every record,
+		// ClearFilterSelection keeps none.
 		if (selectedIds.Count == 0)
-			return false;
+			return s_ArmySelected[0];
 
 		// A selected id of 100 also matches any union id of 100 or above.
 		return selectedIds.Any(id => id == armyIndex || (id == 100u && armyIndex >= 100u)) == isACtive;
