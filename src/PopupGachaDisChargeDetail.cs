@@ -22,6 +22,8 @@ public class PopupGachaDisChargeDetail : PopupBase {
 
 	private const string SubNameFormat = "[{0}]";
 
+	private CardInfo m_CurrentCardView;
+
 	public void OnCancelPressed()
 	{
 		global::ScreenManager.TouchGuardEnabled = false;
@@ -137,6 +139,11 @@ public class PopupGachaDisChargeDetail : PopupBase {
 		CardInfo cardView = UnityEngine.Object.Instantiate<CardInfo>(m_CardInfoPrefabObj);
 		yield return cardView.InitSetCoroutine(cardId, 0);
 		cardView.transform.localPosition = Vector3.zero;
+		if (m_CurrentCardView != null)
+		{
+			UnityEngine.Object.Destroy(m_CurrentCardView.gameObject);
+		}
+		m_CurrentCardView = cardView;
 		// Passing false keeps the zeroed local position instead of preserving the world position
 		// from instantiation.
 		cardView.transform.SetParent(m_CardInfoRoot, false);
