@@ -148,6 +148,16 @@ public class PopupHelpSelect : PopupBase
 			this.onSelected = onSelected;
 			// A fresh list is built on every open, so rows from an earlier open are not reused
 			// through helpItems.
+			if (this.helpItems != null)
+			{
+				foreach (HelpSelectItem oldItem in this.helpItems)
+				{
+					if (oldItem != null)
+					{
+						UnityEngine.Object.Destroy(oldItem.gameObject);
+					}
+				}
+			}
 			this.helpItems = new List<HelpSelectItem>();
 			base.gameObject.SetActive(true);
 			this.ButtonGroup.ResetChildReference();
