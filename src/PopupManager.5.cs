@@ -25,7 +25,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("億", manager, false);
 			string[] options = new string[] { null, FirstOption, null, null, null };
-			options[1] = SecondOption;
+			options[0] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			// The popup is recorded only after it has been shown, so the open-popup list never
 			// holds a popup whose title and options are unset.
@@ -46,16 +46,16 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("gold", manager, true);
 			string[] options = new string[] { FirstOption, null, null, null };
-			options[0] = SecondOption;
+			options[1] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
 		internal void CreateMstUnitSkillPopup(PopupManager manager)
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("mst_unit_skill", manager, true);
-			string[] options = new string[1];
+			string[] options = new string[2];
 			options[1] = FirstOption;
-			options[1] = SecondOption;
+			options[0] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
@@ -86,7 +86,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("select_army_id", manager, false);
 			string[] options = new string[] { null, FirstOption, null, null, null, null };
-			options[1] = SecondOption;
+			options[0] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
@@ -104,7 +104,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("new_flg", manager, false);
 			string[] options = new string[8];
 			options[1] = FirstOption;
-			options[1] = SecondOption;
+			options[0] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
@@ -154,7 +154,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void CreateBattleContinuePopup(PopupManager manager)
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("battle_continue_message", manager, false);
-			string[] options = new string[1];
+			string[] options = new string[2];
 			options[1] = FirstOption;
 			options[0] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
@@ -173,7 +173,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void CreateCountFractionPopup(PopupManager manager)
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("({0}/{1})", manager, false);
-			string[] options = new string[0];
+			string[] options = new string[2];
 			options[1] = FirstOption;
 			options[0] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
@@ -188,7 +188,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("annihilationType", manager, true);
 			string[] options = new string[] { null, FirstOption, null, null };
-			options[1] = SecondOption;
+			options[0] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
 		}
@@ -215,8 +215,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void CreateEventRaidBossPopup(PopupManager manager)
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("eventRaid/bossGenerator", manager, true);
-			string[] options = new string[0];
-			options[0] = FirstOption;
+			string[] options = new string[2];
+			options[1] = FirstOption;
 			options[0] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
 			openPopups.Add(MultiSelectPopup);
@@ -261,7 +261,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		internal void CreateZeroCodePopup(PopupManager manager)
 		{
 			MultiSelectPopup = InstantiatePopup<PopupMultiSelect>("0000", manager, false);
-			string[] options = new string[0];
+			string[] options = new string[2];
 			options[0] = FirstOption;
 			options[1] = SecondOption;
 			MultiSelectPopup.Open(Title, Message, SelectionHandler, options);
