@@ -36,6 +36,7 @@ public class PopupNews : PopupBase
     }
     NewsTab currentTab;
     bool isWebviewShown;									//  Webviewで表示しているか.
+    int readRequestId;
 
 
     /// <summary>
@@ -124,14 +125,20 @@ public class PopupNews : PopupBase
         httpData.Add("userID", GameDataHub.UserId);
         // ItemNumber indexes the currently filtered newsList, so it must match the list the scroll
         // view was last built from.
-        httpData.Add("mstInfoID", newsList[ItemNumber].BannerId);
+        var entry = newsList[ItemNumber];
+        int requestId = ++readRequestId;
+        httpData.Add("mstInfoID", entry.BannerId);
         Api.Request("common/readInfo", httpData, (jsonObj) =>
         {
+            if (!isWebviewShown || requestId != readRequestId)
+            {
+                return;
+            }
             var webview = SingletonMonoBehaviour<WebviewManager>.Instance;
             webview.CreateBuiltIn(m_TopLeftTrans.localPosition, m_BottomRightTrans.localPosition, TextCatalog.GetText(Category_All_StrId, string.Empty), null, OnWebviewClosed);
-            // newsList is read again when the response arrives; if the tab changed meanwhile,
-            // ItemNumber may point into a different, shorter list.
-            webview.DirectLoadUrl(newsList[ItemNumber].LinkUrl, null);
+            // The entry was taken when the item was tapped, so a later tab change does not
+            // affect which article is loaded.
+            webview.DirectLoadUrl(entry.LinkUrl, null);
         }, null);
     }
 
