@@ -26,7 +26,7 @@ public class PopupRankingSort : PopupBase
     public void Open(RankingData data, int selectIndex, Action<int> onClick)
     {
         m_OnClick = onClick;
-        float num = data.SortEntries.Count % 2 * (m_Grid.cellSize.y + m_Grid.spacing.y);
+        float num = (data.SortEntries.Count + 1) / 2 * (m_Grid.cellSize.y + m_Grid.spacing.y);
         m_RectTra.sizeDelta = new Vector2(m_RectTra.sizeDelta.x, num);
         for (int i = 0; i < data.SortEntries.Count; i++)
         {
