@@ -283,7 +283,7 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			if (text.Length >= AppStrings.DefaultLevelTwo && text.Length <= AppStrings.SixCount)
 			{
-				RequestNameChange(NameChangeMode.USERNAME, text);
+				RequestNameChange(NameChangeMode.USERNICKNAME, text);
 			}
 			else
 			{
@@ -595,7 +595,7 @@ public partial class ProfilePageMenu : BaseMenu
 		text = text.Trim();
 		if (string.Compare(text, GameDataHub.Nickname) != 0 && text.Length >= AppStrings.DefaultLevelOne && text.Length <= AppStrings.TenCount)
 		{
-			flag = false;
+			flag = true;
 		}
 		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format("unitedit_addalbum_popup_text", flag ? "areaID" : "appAccessToken")), true);
 		((UnityEngine.UI.Graphic)m_UserProfileUI.m_UserNameChangeBtnlbl).color = (flag ? DisabledTextColor : EnabledTextColor);
@@ -636,13 +636,13 @@ public partial class ProfilePageMenu : BaseMenu
 	/// </summary>
 	public void RefreshUnitEditButton()
 	{
-		bool flag = true;
+		bool flag = false;
 		string text = GameDataHub.ReplaceNewlines(m_UserProfileUI.m_UserNickNameInput.text, "UnitEdit");
 		m_UserProfileUI.m_UserNickNameInput.text = text;
 		text = text.Trim();
 		if (string.Compare(text, GameDataHub.CurrentLanguage) != 0 && text.Length >= AppStrings.DefaultLevelTwo && text.Trim().Length <= AppStrings.SixCount)
 		{
-			flag = false;
+			flag = true;
 		}
 		SpriteExtensions.SetSprite(m_UserProfileUI.m_UserNickNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format("friend_follow_count", flag ? "gch_frame_{0}" : "cad_flame_strip_{0}")), false);
 		((UnityEngine.UI.Graphic)m_UserProfileUI.m_UserNickNameChangeBtnlbl).color = (flag ? DisabledTextColor : EnabledTextColor);
