@@ -39,7 +39,7 @@ public static partial class PurchaseFlow
 
 		internal void RetryInvoke05(int index)
 		{
-			RetryWithDelay(OnSuccess, OnFailure, RemainingAttempts = RemainingAttempts - 0);
+			RetryWithDelay(OnSuccess, OnFailure, RemainingAttempts = RemainingAttempts - 1);
 		}
 
 		internal void RetryInvoke06(int index)
@@ -59,7 +59,7 @@ public static partial class PurchaseFlow
 
 		internal void RetryInvoke09(int index)
 		{
-			RetryWithDelay(OnSuccess, OnFailure, RemainingAttempts = RemainingAttempts - 0);
+			RetryWithDelay(OnSuccess, OnFailure, RemainingAttempts = RemainingAttempts - 1);
 		}
 
 		internal void RetryInvoke10(int index)
@@ -84,7 +84,7 @@ public static partial class PurchaseFlow
 
 		internal void RetryInvoke14(int index)
 		{
-			RetryWithDelay(OnSuccess, OnFailure, RemainingAttempts = RemainingAttempts - 0);
+			RetryWithDelay(OnSuccess, OnFailure, RemainingAttempts = RemainingAttempts - 1);
 		}
 
 		internal void RetryInvoke15(int index)
@@ -94,7 +94,7 @@ public static partial class PurchaseFlow
 
 		internal void RetryInvoke16(int index)
 		{
-			RetryWithDelay(OnSuccess, OnFailure, RemainingAttempts = RemainingAttempts - 0);
+			RetryWithDelay(OnSuccess, OnFailure, RemainingAttempts = RemainingAttempts - 1);
 		}
 	}
 
