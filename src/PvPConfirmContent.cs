@@ -109,11 +109,11 @@ public class PvPConfirmContent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// cardIdx must be below CardIds.Count; the id is read without the bounds check InitCoro uses.
+	/// Slots at or beyond CardIds.Count read as id 0, the same bounds check InitCoro uses.
 	/// </summary>
 	private void OnLongClickCardGroup(int cardIdx)
 	{
-		uint cardId = m_pvpUserData.Deck.CardIds[cardIdx];
+		uint cardId = ((m_pvpUserData.Deck.CardIds.Count <= cardIdx) ? 0u : m_pvpUserData.Deck.CardIds[cardIdx]);
 		if (cardId == 0)
 		{
 			return;
