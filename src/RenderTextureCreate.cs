@@ -36,6 +36,10 @@ public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>
 	/// メモリ開放するためにためておく
 	/// </summary>
 	private List<RenderTexture> m_RenderList = new List<RenderTexture>(){};
+	/// <summary>
+	/// カメラを使用中か
+	/// </summary>
+	private bool m_IsRendering = false;
 
 	/// <summary>
 	/// テクスチャベースの深さ
@@ -105,6 +109,8 @@ public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>
 	/// <param name="_isBlur">ぼかしシェーダーの適用</param>
 	IEnumerator Create(GameObject _renderObj,RenderTexture _renderTex, Action<RenderTexture,GameObject,Vector2> _callback, bool _isuGUI, Action<GameObject> _instaceObjCall,bool _isBlur)
 	{
+		while (m_IsRendering) yield return null;
+		m_IsRendering = true;
 		if (m_Tex == null)
 		{
 			// This is allocated once at screen size and reused while the camera is idle. It is not
@@ -113,7 +119,7 @@ public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>
 		}
 
 		m_DummyCam.targetTexture = _renderTex != null ? _renderTex : m_Tex;
-		if (_isBlur) m_Blur.enabled = true;
+		m_Blur.enabled = _isBlur;
 		if (_isBlur) m_Blur.iterations = m_BlurEffectValue;
 
 		//必ずきれいにレンダリングさせるためにフレームをずらす
@@ -186,6 +192,7 @@ public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>
 		yield return null;
 
 		m_DummyCam.enabled = false;
+		m_IsRendering = false;
 
 		yield break;
 	}
