@@ -233,7 +233,7 @@ public class ResourceManager : SingletonMonoBehaviour<ResourceManager> {
             // 未読込
             if( isResourcesFolder ) {
                 string strPath = Regex.Replace( path, "^" + AssetHandle.BaseDirectory + "/", "");
-                var bundle = Resources.Load<AssetBundle>(strPath + AssetHandle.BaseDirectory + strExtension);
+                var bundle = Resources.Load<AssetBundle>((AssetHandle.BaseDirectory + "/" + strPath).TrimStart('/') + strExtension);
 
                 if( bundle == null ) {
                     if( fIsDifferetDirPath ) {
