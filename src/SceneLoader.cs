@@ -17,6 +17,13 @@ public class SceneLoader
     private static MonoBehaviour runner;
 
     /// <summary>
+    /// Concrete component type used to host the shared runner's coroutines.
+    /// </summary>
+    private class CoroutineRunner : MonoBehaviour
+    {
+    }
+
+    /// <summary>
     /// Arguments for the menu that an instance opens from a fade callback.
     /// </summary>
     public System.Collections.Generic.Dictionary<string, object> SceneParameters;
@@ -198,7 +205,7 @@ public class SceneLoader
                 holder.hideFlags = HideFlags.None;
                 // The same field is assigned by every runner property. Whichever property runs
                 // first decides the hide flags.
-                runner = holder.AddComponent<MonoBehaviour>();
+                runner = holder.AddComponent<CoroutineRunner>();
             }
 
             return runner;
@@ -237,7 +244,7 @@ public class SceneLoader
                 GameObject holder = new GameObject();
                 UnityEngine.Object.DontDestroyOnLoad(holder);
                 holder.hideFlags = HideFlags.HideInHierarchy;
-                runner = holder.AddComponent<MonoBehaviour>();
+                runner = holder.AddComponent<CoroutineRunner>();
             }
 
             return runner;
@@ -277,7 +284,7 @@ public class SceneLoader
                 GameObject holder = new GameObject();
                 UnityEngine.Object.DontDestroyOnLoad(holder);
                 holder.hideFlags = HideFlags.HideInHierarchy;
-                runner = holder.AddComponent<MonoBehaviour>();
+                runner = holder.AddComponent<CoroutineRunner>();
             }
 
             return runner;
@@ -325,7 +332,7 @@ public class SceneLoader
                 GameObject holder = new GameObject();
                 UnityEngine.Object.DontDestroyOnLoad(holder);
                 holder.hideFlags = HideFlags.None;
-                runner = holder.AddComponent<MonoBehaviour>();
+                runner = holder.AddComponent<CoroutineRunner>();
             }
 
             return runner;
@@ -391,7 +398,7 @@ public class SceneLoader
                 GameObject holder = new GameObject();
                 UnityEngine.Object.DontDestroyOnLoad(holder);
                 holder.hideFlags = HideFlags.HideInHierarchy;
-                runner = holder.AddComponent<MonoBehaviour>();
+                runner = holder.AddComponent<CoroutineRunner>();
             }
 
             return runner;
