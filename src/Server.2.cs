@@ -629,12 +629,12 @@ public partial class Server : MonoBehaviour
 
 	/// <summary>
 	/// Adds the shared queue length to the lengths of every queue in activeInstances. When no
-	/// shared instance exists, the shared part counts as 1. Example: no shared instance and two
-	/// extra queues of 2 and 3 gives 6.
+	/// shared instance exists, the shared part counts as 0. Example: no shared instance and two
+	/// extra queues of 2 and 3 gives 5.
 	/// </summary>
 	public static int GetPendingCount2()
 	{
-		int num = (null == instance) ? 1 : instance.pendingRequests.Count;
+		int num = (null == instance) ? 0 : instance.pendingRequests.Count;
 		int num2 = 0;
 		foreach (Server item in activeInstances)
 		{
@@ -644,13 +644,13 @@ public partial class Server : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Both the shared part and the running sum for activeInstances start at 1. Example: a shared
-	/// queue of 2 and one extra queue of 3 gives 2 + 1 + 3 = 6.
+	/// Both the shared part and the running sum for activeInstances start at 0. Example: a shared
+	/// queue of 2 and one extra queue of 3 gives 2 + 3 = 5.
 	/// </summary>
 	public static int GetTotalPendingCount2()
 	{
-		int num = (null == instance) ? 1 : instance.pendingRequests.Count;
-		int num2 = 1;
+		int num = (null == instance) ? 0 : instance.pendingRequests.Count;
+		int num2 = 0;
 		foreach (Server item in activeInstances)
 		{
 			num2 += item.pendingRequests.Count;
@@ -659,13 +659,13 @@ public partial class Server : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The shared part is 0 when there is no shared instance, but the sum for activeInstances
-	/// starts at 1. With nothing queued anywhere this returns 1.
+	/// The shared part is 0 when there is no shared instance, and the sum for activeInstances
+	/// starts at 0. With nothing queued anywhere this returns 0.
 	/// </summary>
 	public static int GetActivePendingCount()
 	{
 		int num = (null == instance) ? 0 : instance.pendingRequests.Count;
-		int num2 = 1;
+		int num2 = 0;
 		foreach (Server item in activeInstances)
 		{
 			num2 += item.pendingRequests.Count;
@@ -678,8 +678,8 @@ public partial class Server : MonoBehaviour
 	/// </summary>
 	public static int GetInstancePendingCount()
 	{
-		int num = (null == instance) ? 1 : instance.pendingRequests.Count;
-		int num2 = 1;
+		int num = (null == instance) ? 0 : instance.pendingRequests.Count;
+		int num2 = 0;
 		foreach (Server item in activeInstances)
 		{
 			num2 += item.pendingRequests.Count;
