@@ -26,10 +26,9 @@ public partial class Server : MonoBehaviour
                 if (!entry.UseWebRequest)
                 {
                     WWW www = null;
-                    // A form post is built only when the entry has more than one field. An entry
-                    // with exactly one field is fetched with a plain request and its field is
-                    // never sent.
-                    if (entry.FormData.Count > 1)
+                    // A form post is built whenever the entry has at least one field. An entry
+                    // with no fields is fetched with a plain request.
+                    if (entry.FormData.Count > 0)
                     {
                         WWWForm form = new WWWForm();
                         // The signed payload is computed from the whole FormData and sent as a
