@@ -51,8 +51,8 @@ public partial class Server : MonoBehaviour
             flag = false;
         }
         // The "h" hash covers the values plus the signing key. With an empty table the result is
-        // just "h=…" with no leading "?", because the flag is still true.
-        param = param + (!flag ? "&" : string.Empty) + "h=" + GameHelper.HashString(plainParam + signingKey);
+        // just "?h=…", because the flag is still true.
+        param = param + (!flag ? "&" : "?") + "h=" + GameHelper.HashString(plainParam + signingKey);
         return requestUrl + param;
     }
 
@@ -390,7 +390,7 @@ public partial class Server : MonoBehaviour
 
     public static int GetPendingCount()
     {
-        int count = (null == instance) ? 1 : instance.pendingRequests.Count;
+        int count = (null == instance) ? 0 : instance.pendingRequests.Count;
         int num2 = 0;
         foreach (Server server2 in activeInstances)
         {
