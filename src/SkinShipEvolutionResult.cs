@@ -122,6 +122,7 @@ public class SkinShipEvolutionResult : BaseMenu
 			yield return null;
 		}
 
+		ScreenManager.TouchGuardEnabled = false;
 		m_TouchGuard.SetActive(true);
 	}
 
