@@ -147,6 +147,7 @@ public class SoundBase : MonoBehaviour
 		if (audioSource != null) {
 			// 補間の割合
 			float rate = elapsed / duration;
+			audioSource.volume = GameHelper.HasFlag(state, (uint)PlaybackFlags.CALL_STOP) ? 1f - rate : rate;
 
 			// ボリュームが０になったら停止
 			if (rate >= 1f && GameHelper.HasFlag(state, (uint)PlaybackFlags.CALL_STOP)) {

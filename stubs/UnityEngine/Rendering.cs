@@ -123,6 +123,7 @@ namespace UnityEngine
 
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
+		public float volume { get; set; }
 		public bool isPlaying { get { return playing && clip != null && (loop || Time.time - startedAt < clip.length); } }
 
 		public void Play() { playing = true; startedAt = Time.time; }
