@@ -23,8 +23,8 @@ public static partial class SpriteLoader
 		}));
 		if (loadedSprite == null)
 		{
-			// Fallback reuses the same parsed id for its key.
-			key = AssetHandle.PackKey(19u, 16u, parsedId, 6u, 3u);
+			// Fallback keys with the default background's own id.
+			key = AssetHandle.PackKey(19u, 16u, 1u, 6u, 3u);
 			yield return CoroutineRunner.StartCoroutine(LoadSprite("event/raid/background_01", key, onLoaded));
 		}
 	}
