@@ -48,12 +48,12 @@ public static partial class SpriteLoader {
                     return true;
                 }
                 State = -1;
-                return true;
+                return false;
             case 2u:
                 State = -1;
-                return true;
+                return false;
             default:
-                return true;
+                return false;
             }
         }
         public bool TryLoadFallback() {
@@ -82,7 +82,7 @@ public static partial class SpriteLoader {
                     AssetHash = AssetHandle.PackHeader(6u, 4294967234u, 4u, 1u, 7u);
                     CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetHash, Holder.OnLoaded));
                     if (!IsDisposed) {
-                        State = 0;
+                        State = 2;
                     }
                     return false;
                 }
@@ -458,10 +458,10 @@ public static partial class SpriteLoader {
                 // OnLoaded captured at this point.
                 callbackRelay = new SpriteLoader.EventRuleEnumerator.EventTypeCallbackRelay();
                 callbackRelay.Callback = OnLoaded;
-                // The tail starts one character past the last match of the marker text. With no
+                // The tail starts just after the last match of the marker text. With no
                 // match, LastIndexOf gives -1 and the whole name is parsed. Parse failures throw
                 // just as in MoveNext.
-                LoadKey = ulong.Parse(AssetPath.Substring(AssetPath.LastIndexOf("menu_com_title_battle") + 1));
+                LoadKey = ulong.Parse(AssetPath.Substring(AssetPath.LastIndexOf("menu_com_title_battle") < 0 ? 0 : AssetPath.LastIndexOf("menu_com_title_battle") + "menu_com_title_battle".Length));
                 // As in MoveNext, only the low 32 bits of the parsed number go into the key.
                 LoadKey = AssetHandle.PackKey(4294967281u, 22u, (uint)LoadKey, 5u, 6u);
                 // The prefix is applied after the key is built, so "X" is requested as
@@ -469,7 +469,7 @@ public static partial class SpriteLoader {
                 AssetPath = "eventType" + AssetPath;
                 CurrentValue = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, LoadKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(callbackRelay.RelaySprite01)));
                 if (IsDisposed != true) {
-                    State = 0;
+                    State = 1;
                 }
                 return false;
             case 1u:
