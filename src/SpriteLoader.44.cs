@@ -589,9 +589,8 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// When the load starts, State is set back to 0, not 1. A further call therefore repeats
-		/// the path resolution and starts another load instead of releasing. This method returns
-		/// true on every path.
+		/// When the load starts, State is set to 1, so a further call runs the release. This
+		/// method returns true on every path except an unknown state.
 		/// </summary>
 		public bool AdvanceLoadStep03()
 		{
@@ -612,7 +611,7 @@ public static partial class SpriteLoader
 					this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(ResourceManager.LoadFormWWW(this.ResolvedPath, this.AssetHash, this.Checksum, new Action<AssetHandle>(this.callbackScope.RaiseCompletedStep24)));
 					if (!this.SkipWait)
 					{
-						this.State = 0;
+						this.State = 1;
 					}
 					return true;
 				}
@@ -624,7 +623,7 @@ public static partial class SpriteLoader
 			case 1u:
 				break;
 			default:
-				return true;
+				return false;
 			}
 			SpriteLoader.ReleaseResource2(this.AssetHash);
 			this.State = -1;
@@ -632,8 +631,8 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Returns false right after starting the load, but true after the release and for any
-		/// unknown state.
+		/// Returns false right after starting the load and for any unknown state, but true after
+		/// the release.
 		/// </summary>
 		public bool AdvanceLoadStep04()
 		{
@@ -666,7 +665,7 @@ public static partial class SpriteLoader
 			case 1u:
 				break;
 			default:
-				return true;
+				return false;
 			}
 			SpriteLoader.ReleaseResource2(this.AssetHash);
 			this.State = -1;
@@ -756,7 +755,7 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Sets State back to 0 after starting the load and returns false on every path.
+		/// Sets State to 1 after starting the load and returns true there, false on every other path.
 		/// </summary>
 		public bool AdvanceLoadStep05()
 		{
@@ -777,9 +776,9 @@ public static partial class SpriteLoader
 					this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(ResourceManager.LoadFormWWW(this.ResolvedPath, this.AssetHash, this.Checksum, new Action<AssetHandle>(this.callbackScope.RaiseCompletedStep26)));
 					if (!this.SkipWait)
 					{
-						this.State = 0;
+						this.State = 1;
 					}
-					return false;
+					return true;
 				}
 				if (this.callbackScope.Callback != null)
 				{
