@@ -810,9 +810,9 @@ public static partial class SpriteLoader
 				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(ResourceManager.LoadFormWWW(this.ResolvedPath, this.CallbackState.RequestId, this.ResolvedSuffix, new Action<global::AssetHandle>(this.CallbackState.RelaySpriteC1Step12)));
 				if (!this.SkipWait)
 				{
-					// Sets State back to 0, so a later call repeats the whole setup and starts
-					// another load unless SkipWait was set.
-					this.State = 0;
+					// Sets State to 1, so a later call neither repeats the setup nor starts
+					// another load.
+					this.State = 1;
 				}
 				return false;
 			}
