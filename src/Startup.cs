@@ -18,7 +18,7 @@ public class Startup : MonoBehaviour
 	private void RequestReviewStatus()
 	{
 		// Release is set before the request so a failed or unanswered review check leaves release
-		// settings in place; the failure handler does nothing and never opens the boot screen.
+		// settings in place; the failure handler then opens the boot screen.
 		GameDataHub.CurrentBuildType = BuildEnvironment.Release;
 		Hashtable param = new Hashtable();
 		param["userID"] = GameDataHub.UserId;
@@ -28,6 +28,7 @@ public class Startup : MonoBehaviour
 	}
 	private IEnumerator OnReviewStatusFailed()
 	{
+		OnBoot();
 		yield break;
 	}
 	private void OnReviewStatusLoaded(object response)
