@@ -191,6 +191,10 @@ public class StoryComEffect : StoryComBase
                 m_EffectDic[ name ].Show( GetPos( x, y ), _callback );
             }
         }
+        else if( null != _callback )
+        {
+            _callback( );
+        }
     }
 
     public void HideEffect( Dictionary<string, object> _param, System.Action _callback )
@@ -209,6 +213,11 @@ public class StoryComEffect : StoryComBase
         if( m_EffectDic.ContainsKey( name ) )
         {
             m_EffectDic[ name ].Hide( );
+        }
+
+        if( null != _callback )
+        {
+            _callback( );
         }
     }
     
