@@ -69,8 +69,8 @@ public class StoryComItem : StoryComBase
 			// The storage value must parse as an unsigned integer or uint.Parse throws.
 			yield return StartCoroutine(SpriteLoader.LoadItemSprite(uint.Parse(itemKey), (_key, _handle, _sprite) =>
 			{
-				// A duplicate storage key throws here, because Add rejects an existing key.
-				m_ImageDic.Add(itemKey, _sprite);
+				// A duplicate storage key keeps the latest sprite; every loaded key is still recorded.
+				m_ImageDic[itemKey] = _sprite;
 				m_uKeyList.Add(_key);
 				loadedCount++;
 			}));
