@@ -233,10 +233,8 @@ public class StoryComText : StoryComBase
 				{
 					m_Offset++;
 				}
-				// The extra step here plus the ++m_Offset below moves the label one character past
-				// ']'. A tag at the end of the text can leave m_Offset beyond m_Text.Length, and
-				// Substring then throws.
-				m_Offset++;
+				// The ++m_Offset below moves the label just past ']', so the whole tag is shown
+				// at once.
 			}
 			// 句読点の場合間隔を広げて文字送りをいったん停止
 			else if (c == '。' || c == '、' || c == '?' || c == '！' || c == '…' || c == '♪' || c == '・')
