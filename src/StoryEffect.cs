@@ -223,7 +223,11 @@ public class StoryEffect : MonoBehaviour
         // Auto-advance uses only the callback and leaves the effect showing; an explicit Hide is
         // still needed to remove it.
         if (null != m_EndCallback && StoryScenario.IsAut)
-            m_EndCallback();
+        {
+            Action callback = m_EndCallback;
+            m_EndCallback = null;
+            callback();
+        }
     }
 
     private float GetWaitTime()
