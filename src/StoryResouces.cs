@@ -7,6 +7,10 @@ public partial class StoryResouces : MonoBehaviour
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private static MonoBehaviour coroutineRunner;
 
+	private sealed class RunnerBehaviour : MonoBehaviour
+	{
+	}
+
 	/// <summary>
 	/// T is inferred as Sprite from the delegate's parameter type. The key is captured by the
 	/// closure and returned unchanged, which lets a caller with many loads in flight match each
@@ -204,6 +208,6 @@ public partial class StoryResouces : MonoBehaviour
 		UnityEngine.Object.DontDestroyOnLoad(val);
 		// Hidden from the Hierarchy only; the object still exists and runs coroutines.
 		val.hideFlags = HideFlags.HideInHierarchy;
-		CoroutineRunner = val.AddComponent<MonoBehaviour>();
+		CoroutineRunner = val.AddComponent<RunnerBehaviour>();
 	}
 }
