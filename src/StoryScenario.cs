@@ -220,8 +220,9 @@ public partial class StoryScenario : MonoBehaviour
 
     IEnumerator WaitNextRun(float _waitTime)
     {
+        int cmdCnt = m_nowCommand_cnt;
         yield return new WaitForSeconds(_waitTime);
-        CommandEnd(m_nowCommand_cnt);
+        CommandEnd(cmdCnt);
     }
 
     void CommandEnd(int cmdCnt)
@@ -272,7 +273,7 @@ public partial class StoryScenario : MonoBehaviour
 
 
         // The ticket is taken before any callback is registered; lambdas that read
-        // m_nowCommand_cnt later, as in effect_show or title_show, compare the counter with itself
+        // m_nowCommand_cnt later, as in title_show, compare the counter with itself
         // and always pass.
         int cmdCnt = m_nowCommand_cnt;
 
@@ -542,9 +543,9 @@ public partial class StoryScenario : MonoBehaviour
             if (time > objTime)
                 time = objTime;
 
-            // The first phase fades from the flash colour to clear over inTime. Clamping time to
+            // The first phase fades from clear to the flash colour over inTime. Clamping time to
             // objTime makes the last frame land exactly on the end colour.
-            m_FlashImage.color = Color.Lerp(_col, Color.clear, time / objTime);
+            m_FlashImage.color = Color.Lerp(Color.clear, _col, time / objTime);
 
             yield return null;
         }
@@ -560,8 +561,8 @@ public partial class StoryScenario : MonoBehaviour
             if (time > objTime)
                 time = objTime;
 
-            // The second phase goes from clear back to the flash colour over outTime.
-            m_FlashImage.color = Color.Lerp(Color.clear, _col, time / objTime);
+            // The second phase goes from the flash colour back to clear over outTime.
+            m_FlashImage.color = Color.Lerp(_col, Color.clear, time / objTime);
 
             yield return null;
         }
@@ -665,9 +666,10 @@ public partial class StoryScenario : MonoBehaviour
     //==== エフェクト操作系 ====
     void effect_show(object obj)
     {
-        // This callback reads the counter when it fires, so it always advances once the effect
-        // ends, even if the counter moved in the meantime.
-        m_ComEffect.ShowEffect(obj as Dictionary<string, object>, () => { CommandEnd(m_nowCommand_cnt); });
+        // The ticket is taken when the effect starts, so a callback that fires after the counter
+        // has moved is dropped.
+        int cmdCnt = m_nowCommand_cnt;
+        m_ComEffect.ShowEffect(obj as Dictionary<string, object>, () => { CommandEnd(cmdCnt); });
     }
     void effect_hide(object obj)
     {
