@@ -25,6 +25,10 @@ public class StorySound : StoryComBase
 		{
 			StartCoroutine(PlaySE(num, loop, start, loopTime, wait, _endCall));
 		}
+		else if (_endCall != null)
+		{
+			_endCall();
+		}
 	}
 
 	private System.Collections.IEnumerator PlaySE(uint _id, bool _loop, float _startTime, float _loopTime, bool wait, System.Action _endCall)
