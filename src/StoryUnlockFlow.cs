@@ -98,6 +98,7 @@ public static class StoryUnlockFlow
             || (choiceKind == UnlockCost.Key && GameDataHub.Tier < storyData.OpenKeyCount))
         {
             shouldWait = false;
+            ScreenManager.TouchGuardEnabled = false;
         }
 
         if (shouldWait)
