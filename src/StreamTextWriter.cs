@@ -17,7 +17,8 @@ public class StreamTextWriter : FileHelper.IFileWriter {
     }
 
     public void Write25(byte[] buffer) {
-        this.writer.Write(buffer);
+        this.writer.Flush();
+        this.writer.BaseStream.Write(buffer, 0, buffer.Length);
     }
 
     /// <summary>
