@@ -163,8 +163,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		internal TutorialManager Owner;
 		/// <summary>
 		/// One static delegate shared by every handler in this class and by every instance.
-		/// Whichever handler runs first stores its target here, and every later handler reuses that
-		/// same delegate, whatever target its own null check names.
+		/// Whichever handler runs first stores its target here, and every later handler that passes
+		/// the cache on reuses that same delegate, whatever target its own null check names.
 		/// </summary>
 		private static Action cachedContinue;
 		/// <summary>
@@ -221,7 +221,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			if(ProgressSoundHandlers.cachedContinue == null){
 				ProgressSoundHandlers.cachedContinue = new Action(TutorialManager.ProgressSoundHandlers.AdvanceTutorialStepK);
 			}
-			owner.SetFirstProgress((TutorialManager.TutorialProgress)progress, ProgressSoundHandlers.cachedContinue, false);
+			owner.SetFirstProgress((TutorialManager.TutorialProgress)progress, new Action(TutorialManager.ProgressSoundHandlers.AdvanceTutorialStepK), false);
 		}
 		internal void PlaySeThreeLoopProgress(){
 			// The second argument true asks for a looping sound. Nothing in this class stops it,
