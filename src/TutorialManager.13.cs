@@ -555,10 +555,11 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal bool DisposeRequested;
         internal int State;
         /// <summary>
-        /// Static, so it is shared by every instance of this class. Whichever setter runs first
-        /// caches its delegate, and all later setters reuse that same delegate.
+        /// Static, so it is shared by every instance of this class. Setters that run the flow
+        /// reuse one cached delegate, and setters that resume it reuse another.
         /// </summary>
         private static System.Action sharedCallback;
+        private static System.Action sharedResumeCallback;
         private static void ContinueTutorialFlow()
         {
             TutorialManager.TutorialProcessRun();
@@ -664,15 +665,15 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     CurrentValue = new WaitForSeconds(789f);
                     if (!DisposeRequested)
                     {
-                        State = 0;
+                        State = 1;
                     }
-                    return false;
+                    return true;
                 case 1:
                     Owner.ShowProgressDescription(new System.Action(SetStageProgressNeg184));
                     State = -1;
                     break;
             }
-            return true;
+            return false;
         }
 
 
@@ -709,26 +710,26 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             TutorialManager manager = Owner;
             int progress = -184;
-            if (sharedCallback == null)
+            if (sharedResumeCallback == null)
             {
-                sharedCallback = new System.Action(AdvanceTutorialFlow);
+                sharedResumeCallback = new System.Action(AdvanceTutorialFlow);
             }
-            manager.SetFirstProgress((TutorialManager.TutorialProgress)progress, sharedCallback, true);
+            manager.SetFirstProgress((TutorialManager.TutorialProgress)progress, sharedResumeCallback, true);
         }
 
         /// <summary>
-        /// Uses SetFirstProgress2 instead of SetFirstProgress. The cached delegate is still shared
-        /// with the other setters.
+        /// Uses SetFirstProgress2 instead of SetFirstProgress. The cached delegate is shared with
+        /// the other resume setter.
         /// </summary>
         internal void SetStageProgressNeg44()
         {
             TutorialManager manager = Owner;
             int progress = -44;
-            if (sharedCallback == null)
+            if (sharedResumeCallback == null)
             {
-                sharedCallback = new System.Action(AdvanceTutorialFlow);
+                sharedResumeCallback = new System.Action(AdvanceTutorialFlow);
             }
-            manager.SetFirstProgress2((TutorialManager.TutorialProgress)progress, sharedCallback, true);
+            manager.SetFirstProgress2((TutorialManager.TutorialProgress)progress, sharedResumeCallback, true);
         }
 
         private static void ReturnTutorialFlow()
@@ -761,7 +762,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     CurrentValue = new WaitForSeconds(944f);
                     if (!DisposeRequested)
                     {
-                        State = 0;
+                        State = 1;
                     }
                     return true;
                 case 1:
@@ -769,7 +770,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     State = -1;
                     break;
             }
-            return true;
+            return false;
         }
         
         /// <summary>
@@ -837,13 +838,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     {
                         State = 1;
                     }
-                    return false;
+                    return true;
                 case 1:
                     Owner.ShowProgressDescription(new System.Action(SetStageProgress151));
                     State = -1;
                     break;
             }
-            return true;
+            return false;
         }
 
 
@@ -921,7 +922,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
                     State = -1;
                     break;
             }
-            return true;
+            return false;
         }
         object IEnumerator<object>.Current
         {
