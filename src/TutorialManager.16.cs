@@ -141,7 +141,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
     internal void DeactivateEntry(object arg)
     {
-      if (this.Index + 1 != TutorialManager.DefaultProgressId)
+      if (this.Index != TutorialManager.DefaultProgressId)
       {
         this.Manager.ProgressFlags[this.Index] = false;
         this.ChangedCallback.Invoke();
