@@ -108,7 +108,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		// The raycaster lets the highlighted object take touches while the rest of the screen is
 		// blocked.
 		addGameObject.AddComponent<GraphicRaycaster>();
-		_canvas.overrideSorting = false;
+		_canvas.overrideSorting = true;
 		// Sorting order 190 is the value shared by the highlight canvases.
 		_canvas.sortingOrder = CanvasSortingOrder;
 	}
