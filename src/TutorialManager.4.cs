@@ -110,7 +110,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			BeginnerMissionEndAction = LoadEmptyMainMenu;
 		}
 		ScreenManager.FadeOut (BeginnerMissionEndAction);
-		SingletonMonoBehaviour<TutorialManager>.Instance.BeginnerMissionEndRequested = false;
+		SingletonMonoBehaviour<TutorialManager>.Instance.BeginnerMissionEndRequested = true;
 		return true;
 	}
 
