@@ -7,8 +7,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 	private sealed partial class ButtonSetupRoutine {
 		/// <summary>
 		/// Steps the button setup as a state machine. State 0 swaps out the old components, and
-		/// state 1 attaches a new Button. Returning false from state 0 ends the run, so state 1 is
-		/// reached only if something sets state to 1 from outside this method.
+		/// state 1 attaches a new Button. State 0 yields once, so state 1 runs on the next step,
+		/// after the deferred destroy has taken effect.
 		/// </summary>
 		public bool MoveNext87() {
 			// The state is read into an unsigned value, so any negative state, such as -1 after
@@ -41,12 +41,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 					UnityEngine.Object.Destroy( buttonObject.GetComponent<Button>() );
 				}
 				current = null;
-				// The routine re-arms to state 0 only while it has not been disposed. After
+				// The routine moves on to state 1 only while it has not been disposed. After
 				// Dispose76 the state stays at -1.
 				if( !disposed ) {
-					state = 0;
+					state = 1;
 				}
-				return false;
+				return true;
 			case 1:
 				button = buttonObject.AddComponent<Button>();
 				// Listeners are cleared before the new one is added, so a single click runs the
