@@ -13,6 +13,9 @@ public class UICrossFade : MonoBehaviour
     Coroutine alphaCrossFadeCoroutine;
     Coroutine colorCrossFadeCoroutine;
 
+    // target alpha of the running main image fade
+    float? mainTargetAlpha;
+
     //===============================================================================
 
     // cache
@@ -52,9 +55,12 @@ public class UICrossFade : MonoBehaviour
 
     public void CrossFade(Sprite sprite, float duration, Action callback = null)
     {
-        // The target is the main image's current color; if a fade is still running, its partial
-        // alpha becomes the target.
-        this.CrossFade(sprite, duration, this.MainImage.color, callback);
+        // The target is the main image's current color; if a fade is still running, its target
+        // alpha is kept.
+        var color = this.MainImage.color;
+        if (this.mainTargetAlpha.HasValue)
+            color.a = this.mainTargetAlpha.Value;
+        this.CrossFade(sprite, duration, color, callback);
     }
 
     /// <summary>
@@ -100,12 +106,18 @@ public class UICrossFade : MonoBehaviour
                 StopCoroutine(colorCrossFadeCoroutine);
 
             float targetAlpha = color.a;
+            this.mainTargetAlpha = targetAlpha;
 
             // MainImageを徐々に指定色のアルファ値まで表示します
             this.colorCrossFadeCoroutine = StartCoroutine(TweenHelper.Loop(duration, (milisec) =>
             {
                 ArrayUtility.SetAlpha(this.MainImage, Mathf.Lerp(0f, targetAlpha, milisec));
-            }, callback));
+            }, () =>
+            {
+                this.mainTargetAlpha = null;
+                if (callback != null)
+                    callback();
+            }));
         }
     }
 }
