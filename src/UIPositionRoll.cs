@@ -103,7 +103,7 @@ public class UIPositionRoll : MonoBehaviour
 	{
 		// The position is wrapped but RollStep keeps the raw value, so listeners get
 		// PositionChanged before RollCompleted.
-		RollPosition = targetRoll;
+		RollPosition = -targetRoll;
 		RollStep = targetRoll;
 		if (RollCompleted != null) { RollCompleted(); }
 	}
