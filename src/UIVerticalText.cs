@@ -78,8 +78,11 @@ public class UIVerticalText : MonoBehaviour
 				// A newline pads the current column with empty cells up to the row count, so the
 				// next character starts a new column. With 5 rows and 7 cells placed, 3 blanks are
 				// added. If the column is already full, a whole blank column is added. A zero
-				// m_LineNum divides by zero here.
-				AddSpace(m_LineNum - base.transform.childCount % m_LineNum);
+				// m_LineNum adds no padding.
+				if (m_LineNum > 0)
+				{
+					AddSpace(m_LineNum - base.transform.childCount % m_LineNum);
+				}
 			}
 			else
 			{
