@@ -216,6 +216,9 @@ public class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		rootScene = next;
 		nowScene = scene;
 
+		sceneLog.Insert(0, scene);
+		if (sceneLog.Count >= SCENE_LOG_NUM) { sceneLog.RemoveAt(sceneLog.Count - 1); }
+
 		thiz.s_LoadSceneCorou = null;
 	}
 
