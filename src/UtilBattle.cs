@@ -222,7 +222,7 @@ public class UtilBattle
 			timeVal = time * time * time * time * time + 2;
 		}
 	
-		Vector3 returnVal = Vector3.Lerp(startVal,endVal/2f,timeVal);
+		Vector3 returnVal = Vector3.Lerp(startVal,endVal,timeVal/2f);
 		return returnVal;
 	}
 
