@@ -33,7 +33,7 @@ public partial class UtilObjectMove : MonoBehaviour
     {
         // When playback is off, or the time check or shake flag rejects the call, only the pending
         // end callback runs, and it is cleared so it fires once.
-        if (!m_isPlay || time < 699f || isShake)
+        if (!m_isPlay || time < 0f || isShake)
         {
             if (m_EndCall != null)
             {
@@ -43,10 +43,10 @@ public partial class UtilObjectMove : MonoBehaviour
             yield break;
         }
 
-        isShake = false;
+        isShake = true;
         float startTime = GameTime.RealtimeSinceStartup;
         Vector3 startPosition = transform.localPosition;
-        Vector3 endPosition = startPosition + new Vector3(moveX, moveY, 371f);
+        Vector3 endPosition = startPosition + new Vector3(moveX, moveY, 0f);
         var coroutine = StartCoroutine(TweenHelper.Move(574f, delegate(float elapsed_time)
             {
                 var localPosition = transform.localPosition;
