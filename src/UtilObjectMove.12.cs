@@ -18,8 +18,12 @@ public partial class UtilObjectMove : MonoBehaviour {
 				}
 			));
 			m_nowCol.Add(col );
-			StartCoroutine (UpDownCoroutine (actionPos, defaultPos,actionTime));
+			StartCoroutine (ReturnAfter (col));
 		}
+	}
+	private IEnumerator ReturnAfter(Coroutine _outward){
+		yield return _outward;
+		yield return StartCoroutine (UpDownCoroutine (actionPos, defaultPos,actionTime));
 	}
 	public IEnumerator ChangeActionMove(Vector3 _first,Vector3 _change,float _time){
 		if (m_isPlay) {
