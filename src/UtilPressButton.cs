@@ -61,9 +61,10 @@ public class UtilPressButton : MonoBehaviour, IPointerDownHandler,IPointerUpHand
 
 
         // Any UtilScrollRectEx found in the scene is cached as the parent, not only an enclosing
-        // one; if none exists the IsDrag call throws. A drag release returns early, so EndPress is
+        // one; if none exists the drag check is skipped. A drag release returns early, so EndPress is
         // skipped and the press stays armed.
-        if ((ParentScrollRect ?? (ParentScrollRect = UnityEngine.Object.FindObjectOfType<UtilScrollRectEx>())).IsDrag (this))
+        UtilScrollRectEx scrollRect = ParentScrollRect ?? (ParentScrollRect = UnityEngine.Object.FindObjectOfType<UtilScrollRectEx>());
+        if (scrollRect != null && scrollRect.IsDrag (this))
         {
         	
         	return;
