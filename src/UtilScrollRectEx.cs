@@ -21,11 +21,13 @@ public class UtilScrollRectEx : ScrollRect {
 
         base.OnDrag(eventData);
 
-        // Measured from the drag start, so movement past 20 units ends the drag state and cancels
-        // the press.
+        // Measured from the drag start, so movement past 20 units cancels the press while the
+        // drag state stays set.
         float distance = Vector2.Distance(m_BeginDragPosition, eventData.position);
-        if (distance > DragThreshold)
-            DragReset();
+        if (distance > DragThreshold && m_PressButton) {
+            m_PressButton.EndPress();
+            m_PressButton = null;
+        }
     }
     public bool IsDrag(UtilPressButton button) {
 
