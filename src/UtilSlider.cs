@@ -101,7 +101,7 @@ public class UtilSlider : MonoBehaviour {
 		// Restores the flag to true afterwards even if a cooldown was running, so a sound can
 		// follow sooner than WAIT.
 		m_bScriptChangeValue = false;
-		_value.value = cValue;
+		Slider.value = cValue;
 		m_bScriptChangeValue = true;
 	}
 	/// <summary>
