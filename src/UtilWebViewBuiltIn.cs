@@ -184,7 +184,7 @@ public class UtilWebViewBuiltIn : UtilWebViewBase
             PendingAction();
         }
         
-        OpenAndRevealD();
+        CloseAndHideF();
     }
     public override void OnCookieSet(string url)
     {
