@@ -21,7 +21,7 @@ public class WrapItemList : MonoBehaviour
 			// Existing entries are reused; entries beyond count are left untouched.
 			if (this.items.Count <= i)
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>(prefab);
+				gameObject = UnityEngine.Object.Instantiate<GameObject>(prefab, base.transform, false);
 				this.items.Add(gameObject);
 			}
 			else
