@@ -547,7 +547,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
         // Pressing OK goes back to the boot scene rather than the title scene.
         PopupCommonConfirmMessage popup = PopupManager.ShowPopupCommonConfirmSimple(okText, text, LoadBootScene, false);
-        PopupManager.ReleasePopup(popup);
+        PopupManager.SetFrontHierarchy(popup);
     }
 
     private void ShowConfirmPopup(string message)
