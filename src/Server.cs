@@ -158,8 +158,8 @@ public partial class Server : MonoBehaviour
 
     public static int GetPendingCountWithCurrent()
     {
-        int count = (null == instance) ? 1 : instance.pendingRequests.Count;
-        int num2 = 1;
+        int count = (null == instance) ? 0 : instance.pendingRequests.Count;
+        int num2 = 0;
         foreach (Server server2 in activeInstances)
         {
             num2 += server2.pendingRequests.Count;
