@@ -156,14 +156,13 @@ public partial class CardList : MonoBehaviour
 		// The first batch loads one card per frame before the grid is built, so visible tiles
 		// usually have their thumbnail at first init; the rest stream in afterwards.
 		yield return InitThumnailLoad(initThumnailLoadCount);
-		m_ThumnailLoadUpdateCor = UpdateThumnailLoad(initThumnailLoadCount);
-		// The iterator is created just above, so it is never null here; the stop only affects an
-		// already running copy of this same new instance, not a previous background loader.
+		// The previous background loader is stopped before the new one starts, so only one runs.
 		if (m_ThumnailLoadUpdateCor != null)
 		{
 			StopCoroutine(m_ThumnailLoadUpdateCor);
-			StartCoroutine(m_ThumnailLoadUpdateCor);
 		}
+		m_ThumnailLoadUpdateCor = UpdateThumnailLoad(initThumnailLoadCount);
+		StartCoroutine(m_ThumnailLoadUpdateCor);
 		m_ItemListCreator.Init(userCardParamList.Count, m_CardGridItemRect, delegate(int index, GameObject obj)
 		{
 			// The grid creator may ask for more slots than there are cards; out-of-range indexes
@@ -203,12 +202,12 @@ public partial class CardList : MonoBehaviour
 			}
 		}
 		yield return InitThumnailLoad(initThumnailLoadCount);
-		m_ThumnailLoadUpdateCor = UpdateThumnailLoad(initThumnailLoadCount);
 		if (m_ThumnailLoadUpdateCor != null)
 		{
 			StopCoroutine(m_ThumnailLoadUpdateCor);
-			StartCoroutine(m_ThumnailLoadUpdateCor);
 		}
+		m_ThumnailLoadUpdateCor = UpdateThumnailLoad(initThumnailLoadCount);
+		StartCoroutine(m_ThumnailLoadUpdateCor);
 		m_ItemListCreator.Init(userCardParamList.Count, m_CardGridItemRect, delegate(int index, GameObject obj)
 		{
 			if (userCardParamList.Count > index)
@@ -320,12 +319,12 @@ public partial class CardList : MonoBehaviour
 		// only loads made after this point.
 		m_CardListThumResourceKeyList = new List<ulong>();
 		yield return InitThumnailLoad(initThumnailLoadCount);
-		m_ThumnailLoadUpdateCor = UpdateThumnailLoad(initThumnailLoadCount);
 		if (m_ThumnailLoadUpdateCor != null)
 		{
 			StopCoroutine(m_ThumnailLoadUpdateCor);
-			StartCoroutine(m_ThumnailLoadUpdateCor);
 		}
+		m_ThumnailLoadUpdateCor = UpdateThumnailLoad(initThumnailLoadCount);
+		StartCoroutine(m_ThumnailLoadUpdateCor);
 		OnDispChange();
 		createEndCallback?.Invoke();
 	}
