@@ -155,10 +155,10 @@ public class PopupCardFilter : FilterPopupBase {
     private static bool IsArmyMatched( uint armyTypeID )
     {
         System.Collections.Generic.List<uint> armyIdList = GetArmyFilterConditions();
-        // With no army switch on, no card passes, because the army and element checks are both
-        // required.
+        // With no army switch on, the "all" switch decides, because the army and element checks
+        // are both required.
         if( armyIdList.Count == 0 ) {
-            return false;
+            return s_ArmyCondition[0];
         }
 
         // A selected ID of 100 also matches every army ID of 100 or above, so one switch covers
@@ -169,11 +169,11 @@ public class PopupCardFilter : FilterPopupBase {
     private static bool IsElementMatched( int elementID )
     {
         System.Collections.Generic.List<int> elementIndexList = GetElementFilterConditionIndexs();
+        // With no element switch on, the "all" switch decides.
         if( elementIndexList.Count == 0 ) {
-            return false;
+            return s_ElementCondition[0];
         }
 
-        // With no element switch on, no card passes.
         return elementIndexList.Any( index => index == elementID );
     }
 
@@ -183,7 +183,7 @@ public class PopupCardFilter : FilterPopupBase {
         s_ArmyCondition = new bool[ItemIds.Length + 1];
         //属性
         s_ElementCondition = new bool[4];
-        // Slot 0 is on by default but is never read by the filter loops, which start at 1.
+        // Only slot 0 ("all") is on by default, which keeps every card.
         s_ArmyCondition[0] = true;
         s_ElementCondition[0] = true;
     }
