@@ -451,6 +451,7 @@ namespace Game.Tests
 
 					SkinShipEvolutionResult result = Opened<SkinShipEvolutionResult>(run, "evolution result");
 					run.Expect(() => GameRun.Field<GameObject>(result, "m_TouchGuard").activeSelf, "result animation");
+					Assert.False(ScreenManager.TouchGuardEnabled);
 					Assert.Equal(101001u, GameRun.Field<Transform>(result, "m_BeforeCardInfoRoot").GetComponentInChildren<CardInfo>().cardId);
 					Assert.Equal(10101001u, GameRun.Field<Transform>(result, "m_AfterCardInfoRoot").GetComponentInChildren<CardInfo>().cardId);
 					Assert.Equal(10101001u, user.Cards[0].MstCardId);
