@@ -272,9 +272,7 @@ public partial class StoryScenario : MonoBehaviour
         var value = ParamReader.ReadOrDefault<string>(data, "storage", string.Empty);
 
 
-        // The ticket is taken before any callback is registered; lambdas that read
-        // m_nowCommand_cnt later, as in title_show, compare the counter with itself
-        // and always pass.
+        // The ticket is taken before any callback is registered.
         int cmdCnt = m_nowCommand_cnt;
 
         m_ComText.SetNextVoice(value , VoiceEnd);
@@ -532,7 +530,7 @@ public partial class StoryScenario : MonoBehaviour
 
     IEnumerator FlashAnim(float _inTime, float _outTime, float _waitTime,Color _col)
     {
-
+        int cmdCnt = m_nowCommand_cnt;
         float time = 0;
         float objTime =  _inTime;
         
@@ -566,9 +564,7 @@ public partial class StoryScenario : MonoBehaviour
 
             yield return null;
         }
-        // The counter is read only here, when the animation ends, rather than captured when the
-        // flash started.
-        CommandEnd(m_nowCommand_cnt);
+        CommandEnd(cmdCnt);
         SetTapAreaActive(true);
         m_Menu.MenuButtonSetActiev(true);
         m_ComText.TextAreaEnable(true);
@@ -682,9 +678,10 @@ public partial class StoryScenario : MonoBehaviour
         isTextFull(false);
         SetTapAreaActive(false);
 
+        int cmdCnt = m_nowCommand_cnt;
         m_ComEffect.ShowTitleEfect(obj as Dictionary<string, object>, () =>
         {
-            CommandEnd(m_nowCommand_cnt);
+            CommandEnd(cmdCnt);
             isTextFull(true);
             SetTapAreaActive(true);
         });
