@@ -78,6 +78,8 @@ namespace Game.Tests
 					Assert.Contains("信長:「よく来たな。ここが我らの城だ。」", seen);
 					Assert.Contains("秀吉:「殿、お待ちしておりました。」", seen);
 					Assert.Contains(":――あの日のことを、思い出す。\n戦の始まりの日を。", seen);
+					// the flash before that line faded back to clear
+					Assert.Equal(0f, GameRun.Field<Image>(GameRun.Live<StoryScenario>(), "m_FlashImage").color.a);
 					Assert.Contains(1101u, user.ReadMainStoryIds);
 					Assert.Equal(1, user.ItemCount(3));
 
