@@ -140,7 +140,7 @@ public partial class FriendListMenu : BaseMenu
 
 		// The popup opens with the key saved for the current tab, and ApplySortKey writes the
 		// chosen key back through the callback.
-		if( currentTab == 0 )
+		if( currentTab == 1 )
 		{
 			sortKey = followPageIndex;
 		}
