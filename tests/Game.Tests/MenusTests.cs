@@ -434,6 +434,10 @@ namespace Game.Tests
 					Assert.Equal("Aki,Taro,Ben", Names<MenuRankingItem>(ranking));
 					GameRun.Call(ranking, "OnClickSort");
 					run.Expect(() => GameRun.Live<PopupRankingSort>() != null, "brackets");
+					// Two brackets a row: the list is as tall as its rows, so all of them scroll into view.
+					GridLayoutGroup grid = GameRun.Field<GridLayoutGroup>(GameRun.Live<PopupRankingSort>(), "m_Grid");
+					Assert.Equal((GameRun.Field<RankingData>(ranking, "m_Data").SortEntries.Count + 1) / 2 * (grid.cellSize.y + grid.spacing.y),
+						GameRun.Field<RectTransform>(GameRun.Live<PopupRankingSort>(), "m_RectTra").sizeDelta.y);
 					GameRun.Call(GameRun.Live<PopupRankingSort>(), "OnItemClick", 2);
 					run.Expect(() => GameRun.Live<MenuRankingItem>() == null, "ranks 11-100 are empty");
 					Assert.True(GameRun.Field<GameObject>(ranking, "m_NotUserText").activeSelf);
