@@ -414,6 +414,14 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<PopupCommonConfirmMessage>() != null, "the deletion done");
 					Assert.False(System.IO.Directory.Exists(voice + "event/1"));
 					Assert.True(System.IO.File.Exists(voice + "event/2/v.acb"));
+					GameRun.Call(GameRun.Live<PopupCommonConfirmMessage>(), "OnClickOk");
+					run.Expect(() => GameRun.Live<PopupCommonConfirmMessage>() == null, "the message closed");
+
+					GameRun.Call(events, "OnAllDelete");
+					run.Expect(() => GameRun.Live<PopupMultiSelect>() != null, "the question for all");
+					GameRun.Call(GameRun.Live<PopupMultiSelect>(), "OnButtonClicked", 1);
+					run.Expect(() => GameRun.Live<PopupCommonConfirmMessage>() != null, "the deletion of the rest done");
+					Assert.False(System.IO.Directory.Exists(voice + "event/2"));
 				}
 			});
 		}
