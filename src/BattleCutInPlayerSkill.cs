@@ -389,12 +389,12 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
                 End();
 
                 //全てのユーザーキャラのInitPosition
-                for (int i = 1; i < SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get().Count; i++)
+                for (int i = 0; i < SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get().Count; i++)
                 {
                     SingletonMonoBehaviour<BattleManager>.Instance.GetPlayerCharaManager.Get()[i].SetInitPos();
                 }
                 //全ての敵キャラのInitPosition
-                for (int i = 1; i < SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get().Count; i++)
+                for (int i = 0; i < SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get().Count; i++)
                 {
                     SingletonMonoBehaviour<BattleManager>.Instance.GetEnemyCharaManager.Get()[i].SetInitPos();
                 }
