@@ -136,7 +136,7 @@ public partial class BattleCutInHeal : BattleCutInBase {
 
 				SoundManager.PlaySE( 42, true );// SE
 
-				m_HealEndEff.SetActive( false );
+				m_HealEndEff.SetActive( true );
 
 				// Waits 21 frames so the long-press effect can finish before the face and form
 				// change.
