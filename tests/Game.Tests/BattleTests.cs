@@ -120,10 +120,13 @@ namespace Game.Tests
 			run.Expect(() => !GameRun.Field<CutInChild>(heal, "m_StartAnimCutInChild").AnimatorData.enabled, "heal request");
 			if (accept)
 			{
+				// Only a button that takes input can be tapped or long-pressed.
+				UtilButton tap = GameRun.Field<UtilButton>(heal, "m_TapButton");
+				run.Expect(() => tap.interactable, "the request text tappable");
 				GameRun.Call(heal, "OnTap");
-				run.Expect(() => GameRun.Field<GameObject>(heal, "m_HealHelpImg").activeSelf, "long-press hint");
+				run.Expect(() => GameRun.Field<GameObject>(heal, "m_HealHelpImg").activeSelf && GameRun.Field<UtilLongPress>(heal, "m_CharaLongButton").interactabale, "long-press hint");
 				GameRun.Call(heal, "LongPress");
-				run.Expect(() => { GameRun.Call(heal, "OnTap"); return GameRun.Live<BattleCutInHeal>() == null; }, "heal cut-in end");
+				run.Expect(() => { if (tap.interactable) GameRun.Call(heal, "OnTap"); return GameRun.Live<BattleCutInHeal>() == null; }, "heal cut-in end");
 			}
 			else
 			{
