@@ -66,6 +66,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ReviewCheckAnsweredWithAnErrorStillOpensTheTitle()
+		{
+			Fresh.Run(static () =>
+			{
+				using (var run = new GameRun())
+				{
+					Endpoints.Register("common/checkInReview", call => throw new ApiError(10002, "エラー", "確認できません", 0));
+					Set(Live<Startup>(), "serverCd", BuildEnvironment.InReview);
+					run.Expect(() => Live<PopupAlert>() != null && Live<PopupAlert>().IsVisible, "server popup");
+					Call(Live<PopupAlert>(), "OnButtonClicked", 0);
+					run.Expect(() => Live<TitleMenu>() != null, "title");
+					Assert.Equal(BuildEnvironment.Release, GameDataHub.CurrentBuildType);
+				}
+			});
+		}
+
+		[Fact]
 		public void NewPlayerRegistersAfterAWrongBirthdayIsRefusedAndStartsTheTutorial()
 		{
 			Fresh.Run(static () =>
