@@ -22,23 +22,23 @@ public partial class ActivationHost {
     public void DeleteTempFiles () {
         string saveFile = GameHelper.GetDocumentsFile(AppStrings.SaveFileName);
         if(TransferHelper.PathExists(saveFile)) {
-            TransferHelper.IsReadOnly(saveFile);
+            TransferHelper.DeleteFile(saveFile);
         }
         string userFile = GameHelper.GetDocumentsFile(AppStrings.UserSaveFileName);
         if(TransferHelper.PathExists(userFile)) {
-            TransferHelper.IsReadOnly(userFile);
+            TransferHelper.DeleteFile(userFile);
         }
         string backupFile = GameHelper.GetBackupFile(AppStrings.BackupSaveFileName);
         if(TransferHelper.PathExists(backupFile)) {
-            TransferHelper.IsReadOnly(backupFile);
+            TransferHelper.DeleteFile(backupFile);
         }
         string tokenFile = GameHelper.GetDocumentsFile(AppStrings.TokenSaveFileName);
         if(TransferHelper.PathExists(tokenFile)) {
-            TransferHelper.IsReadOnly(tokenFile);
+            TransferHelper.DeleteFile(tokenFile);
         }
         string dataConnectFile = GameHelper.GetDocumentsFile(AppStrings.DataConnectSaveFileName);
         if(TransferHelper.PathExists(dataConnectFile)) {
-            TransferHelper.IsReadOnly(dataConnectFile);
+            TransferHelper.DeleteFile(dataConnectFile);
         }
     }
     /// <summary>
@@ -423,23 +423,23 @@ public partial class ActivationHost {
     public void PurgeTempFiles () {
         string saveFile = GameHelper.GetDocumentsFile(AppStrings.SaveFileName);
         if(TransferHelper.PathExists(saveFile)) {
-            TransferHelper.IsReadOnly(saveFile);
+            TransferHelper.DeleteFile(saveFile);
         }
         string userFile = GameHelper.GetDocumentsFile(AppStrings.UserSaveFileName);
         if(TransferHelper.PathExists(userFile)) {
-            TransferHelper.IsReadOnly(userFile);
+            TransferHelper.DeleteFile(userFile);
         }
         string backupFile = GameHelper.GetBackupFile(AppStrings.BackupSaveFileName);
         if(TransferHelper.PathExists(backupFile)) {
-            TransferHelper.IsReadOnly(backupFile);
+            TransferHelper.DeleteFile(backupFile);
         }
         string tokenFile = GameHelper.GetDocumentsFile(AppStrings.TokenSaveFileName);
         if(TransferHelper.PathExists(tokenFile)) {
-            TransferHelper.IsReadOnly(tokenFile);
+            TransferHelper.DeleteFile(tokenFile);
         }
         string dataConnectFile = GameHelper.GetDocumentsFile(AppStrings.DataConnectSaveFileName);
         if(TransferHelper.PathExists(dataConnectFile)) {
-            TransferHelper.IsReadOnly(dataConnectFile);
+            TransferHelper.DeleteFile(dataConnectFile);
         }
     }
     public void BeginCleanupIndex (System.Action<bool> callback = null) {
@@ -501,23 +501,23 @@ public partial class ActivationHost {
     public void PurgeOutputFiles () {
         string saveFile = GameHelper.GetDocumentsFile(AppStrings.SaveFileName);
         if(TransferHelper.PathExists(saveFile)) {
-            TransferHelper.IsReadOnly(saveFile);
+            TransferHelper.DeleteFile(saveFile);
         }
         string userFile = GameHelper.GetDocumentsFile(AppStrings.UserSaveFileName);
         if(TransferHelper.PathExists(userFile)) {
-            TransferHelper.IsReadOnly(userFile);
+            TransferHelper.DeleteFile(userFile);
         }
         string backupFile = GameHelper.GetBackupFile(AppStrings.BackupSaveFileName);
         if(TransferHelper.PathExists(backupFile)) {
-            TransferHelper.IsReadOnly(backupFile);
+            TransferHelper.DeleteFile(backupFile);
         }
         string tokenFile = GameHelper.GetDocumentsFile(AppStrings.TokenSaveFileName);
         if(TransferHelper.PathExists(tokenFile)) {
-            TransferHelper.IsReadOnly(tokenFile);
+            TransferHelper.DeleteFile(tokenFile);
         }
         string dataConnectFile = GameHelper.GetDocumentsFile(AppStrings.DataConnectSaveFileName);
         if(TransferHelper.PathExists(dataConnectFile)) {
-            TransferHelper.IsReadOnly(dataConnectFile);
+            TransferHelper.DeleteFile(dataConnectFile);
         }
     }
     public bool HasSidecarIndex () {

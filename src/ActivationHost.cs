@@ -677,27 +677,27 @@ public partial class ActivationHost
 		string path = GameHelper.GetDocumentsFile(AppStrings.SaveFileName);
 		if (TransferHelper.PathExists(path))
 		{
-			TransferHelper.IsReadOnly(path);
+			TransferHelper.DeleteFile(path);
 		}
 		string path2 = GameHelper.GetDocumentsFile(AppStrings.UserSaveFileName);
 		if (TransferHelper.PathExists(path2))
 		{
-			TransferHelper.IsReadOnly(path2);
+			TransferHelper.DeleteFile(path2);
 		}
 		string path3 = GameHelper.GetBackupFile(AppStrings.BackupSaveFileName);
 		if (TransferHelper.PathExists(path3))
 		{
-			TransferHelper.IsReadOnly(path3);
+			TransferHelper.DeleteFile(path3);
 		}
 		string path4 = GameHelper.GetDocumentsFile(AppStrings.TokenSaveFileName);
 		if (TransferHelper.PathExists(path4))
 		{
-			TransferHelper.IsReadOnly(path4);
+			TransferHelper.DeleteFile(path4);
 		}
 		string path5 = GameHelper.GetDocumentsFile(AppStrings.DataConnectSaveFileName);
 		if (TransferHelper.PathExists(path5))
 		{
-			TransferHelper.IsReadOnly(path5);
+			TransferHelper.DeleteFile(path5);
 		}
 	}
 
@@ -903,27 +903,27 @@ public partial class ActivationHost
 		string path = GameHelper.GetDocumentsFile(AppStrings.SaveFileName);
 		if (TransferHelper.PathExists(path))
 		{
-			TransferHelper.IsReadOnly(path);
+			TransferHelper.DeleteFile(path);
 		}
 		string path2 = GameHelper.GetDocumentsFile(AppStrings.UserSaveFileName);
 		if (TransferHelper.PathExists(path2))
 		{
-			TransferHelper.IsReadOnly(path2);
+			TransferHelper.DeleteFile(path2);
 		}
 		string path3 = GameHelper.GetBackupFile(AppStrings.BackupSaveFileName);
 		if (TransferHelper.PathExists(path3))
 		{
-			TransferHelper.IsReadOnly(path3);
+			TransferHelper.DeleteFile(path3);
 		}
 		string path4 = GameHelper.GetDocumentsFile(AppStrings.TokenSaveFileName);
 		if (TransferHelper.PathExists(path4))
 		{
-			TransferHelper.IsReadOnly(path4);
+			TransferHelper.DeleteFile(path4);
 		}
 		string path5 = GameHelper.GetDocumentsFile(AppStrings.DataConnectSaveFileName);
 		if (TransferHelper.PathExists(path5))
 		{
-			TransferHelper.IsReadOnly(path5);
+			TransferHelper.DeleteFile(path5);
 		}
 	}
 

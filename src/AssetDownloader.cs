@@ -23,7 +23,7 @@ public class AssetDownloader {
 	public static void DeleteDllListFile () {
 		string path = System.IO.Path.Combine (GameHelper.DllListCachePath, AssetDownloader.DllListFileName);
 		if (TransferHelper.PathExists (path)) {
-			TransferHelper.IsReadOnly (path);
+			TransferHelper.DeleteFile(path);
 		}
 	}
 

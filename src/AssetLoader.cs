@@ -137,14 +137,14 @@ public static class AssetLoader
             {
                 num++;
                 ClearServerCache(text, btnSelectYesCallback);
-                TransferHelper.FileExists(path);
+                TransferHelper.DeleteDirectory(path);
                 flag = true;
             }
             else if (TransferHelper.PathExists(path))
             {
                 num++;
                 ClearServerCache(text, btnSelectYesCallback);
-                TransferHelper.IsReadOnly(path);
+                TransferHelper.DeleteFile(path);
                 flag = true;
             }
         }

@@ -47,31 +47,31 @@ public class Boot : MonoBehaviour
         string saveFile = GameHelper.GetDocumentsFile(AppStrings.SaveFileName);
         if(TransferHelper.PathExists(saveFile))
         {
-            TransferHelper.IsReadOnly(saveFile);
+            TransferHelper.DeleteFile(saveFile);
         }
 
         string userFile = GameHelper.GetDocumentsFile(AppStrings.UserSaveFileName);
         if(TransferHelper.PathExists(userFile))
         {
-            TransferHelper.IsReadOnly(userFile);
+            TransferHelper.DeleteFile(userFile);
         }
 
         string tokenFile = GameHelper.GetDocumentsFile(AppStrings.TokenSaveFileName);
         if(TransferHelper.PathExists(tokenFile))
         {
-            TransferHelper.IsReadOnly(tokenFile);
+            TransferHelper.DeleteFile(tokenFile);
         }
 
         string dataConnectFile = GameHelper.GetDocumentsFile(AppStrings.DataConnectSaveFileName);
         if(TransferHelper.PathExists(dataConnectFile))
         {
-            TransferHelper.IsReadOnly(dataConnectFile);
+            TransferHelper.DeleteFile(dataConnectFile);
         }
 
         string serverFile = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if(TransferHelper.PathExists(serverFile))
         {
-            TransferHelper.IsReadOnly(serverFile);
+            TransferHelper.DeleteFile(serverFile);
         }
 
         PlayerPrefsStore.DeleteAllKeys();
@@ -82,7 +82,7 @@ public class Boot : MonoBehaviour
         string backupFile = GameHelper.GetBackupFile(AppStrings.BackupSaveFileName);
         if(TransferHelper.PathExists(backupFile))
         {
-            TransferHelper.IsReadOnly(backupFile);
+            TransferHelper.DeleteFile(backupFile);
         }
     }
 
@@ -92,7 +92,7 @@ public class Boot : MonoBehaviour
         if(TransferHelper.DirectoryExists(cachePath))
         {
             Debug.Log("DLディレクトリ削除完了");
-            TransferHelper.FileExists(cachePath);
+            TransferHelper.DeleteDirectory(cachePath);
             PlayerPrefsStore.SaveInt(DeckDownloadState.ShortDownloading, 0);
             PopupManager.ShowPopupCommonConfirmMessage(string.Empty, "DLファイルを削除しました。\nタイトルで必ずデータ修復を行ってください。", null, true);
         }

@@ -159,13 +159,13 @@ public class PageCache {
 
     
     /// <summary>
-    /// Does nothing when the file is absent. Otherwise it calls IsReadOnly on the path and does not
-    /// look at the result.
+    /// Does nothing when the file is absent. Otherwise it deletes the file and does not look at the
+    /// result.
     /// </summary>
     public void ClearPageSnapshots() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -205,7 +205,7 @@ public class PageCache {
     public void ClearPageMemo() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -377,7 +377,7 @@ public class PageCache {
     public void ClearPageIndex() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -390,7 +390,7 @@ public class PageCache {
     public void ClearPageBuffer() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -456,7 +456,7 @@ public class PageCache {
     public void ClearPageStore() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -499,7 +499,7 @@ public class PageCache {
     public void ClearPageFiles() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -507,7 +507,7 @@ public class PageCache {
     public void DeleteCachedPage() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -515,7 +515,7 @@ public class PageCache {
     public void ClearStoredPages() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -523,7 +523,7 @@ public class PageCache {
     public void ClearPageFileStore() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -531,7 +531,7 @@ public class PageCache {
     public void ClearPageCache() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -539,7 +539,7 @@ public class PageCache {
     public void ClearPageBackup() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -547,7 +547,7 @@ public class PageCache {
     public void ClearPageTemp() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -555,7 +555,7 @@ public class PageCache {
     public void ClearPageLog() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -563,7 +563,7 @@ public class PageCache {
     public void ClearPageHistory() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -571,7 +571,7 @@ public class PageCache {
     public void ClearPageSnapshot() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -579,7 +579,7 @@ public class PageCache {
     public void ClearPageQueue() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 
@@ -587,7 +587,7 @@ public class PageCache {
     public void ClearPageQueueItems() {
         string path = GameHelper.GetDocumentsFile(AppStrings.ServerSaveFileName);
         if (TransferHelper.PathExists(path)) {
-            TransferHelper.IsReadOnly(path);
+            TransferHelper.DeleteFile(path);
         }
     }
 

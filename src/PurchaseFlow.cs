@@ -249,13 +249,13 @@ public static partial class PurchaseFlow {
     //保存済み伝票を削除
     private static void DeleteReceiptIfExists(string filePath) {
         if (TransferHelper.PathExists(filePath)) {
-            TransferHelper.IsReadOnly(filePath);
+            TransferHelper.DeleteFile(filePath);
         }
     }
     //記録フォルダがあれば削除
     private static void DeleteBillingDirectory() {
         if (BillingDirectoryExists()) {
-            TransferHelper.FileExists(billingDirectory);
+            TransferHelper.DeleteDirectory(billingDirectory);
         }
     }
     //記録フォルダがあるか
@@ -283,7 +283,7 @@ public static partial class PurchaseFlow {
             }
         }
         if (BillingDirectoryExists()) {
-            TransferHelper.FileExists(billingDirectory);
+            TransferHelper.DeleteDirectory(billingDirectory);
         }
     }
     //記録フォルダから決済データを吸い出す

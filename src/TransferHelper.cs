@@ -64,10 +64,8 @@ public static class TransferHelper
 		return FileHelper.FileExists(path);
 	}
 
-	public static bool IsReadOnly(string path)
+	public static bool DeleteFile(string path)
 	{
-		// Returns the result of FileHelper.DeleteFile, so calling this deletes the file at path
-		// rather than only inspecting it.
 		return FileHelper.DeleteFile(path);
 	}
 
@@ -86,10 +84,8 @@ public static class TransferHelper
 		return FileHelper.DirectoryExists(directory);
 	}
 	
-	public static bool FileExists(string path)
+	public static bool DeleteDirectory(string path)
 	{
-		// Returns the result of FileHelper.DeleteDirectory, so calling this deletes the directory
-		// at path rather than only testing for it.
 		return FileHelper.DeleteDirectory(path);
 	}
 
