@@ -557,7 +557,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
         // Pressing OK changes to the title scene through ChangeScene rather than LoadScene.
         PopupCommonConfirmMessage popup = PopupManager.ShowPopupCommonConfirmMessage(okText, text, LoadTitleScene, false);
-        PopupManager.ClosePopup(popup);
+        PopupManager.BringToFront(popup);
     }
 
     private void ShowTitlePopup(string message)
@@ -566,7 +566,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
         string text = message;
 
         PopupCommonConfirmMessage popup = PopupManager.ShowPopupCommonConfirmSimple(okText, text, LoadTitleScene, true);
-        PopupManager.ClosePopup(popup);
+        PopupManager.BringToFront(popup);
     }
 
     private void ShowDialogPopup(string message)
@@ -576,7 +576,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
         // Pressing OK goes back to the boot scene.
         PopupCommonConfirmMessage popup = PopupManager.ShowPopupCommonConfirmSimple(okText, text, LoadBootScene, false);
-        PopupManager.ClosePopup(popup);
+        PopupManager.BringToFront(popup);
     }
 
     #endregion

@@ -337,7 +337,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// entirely on MoveToFrontRoot06. DestroyPopup follows the same pattern but uses
     /// MoveToFrontRoot34.
     /// </summary>
-    public static void ClosePopup(PopupBase popup)
+    public static void BringToFront(PopupBase popup)
     {
         PopupManager.FrontHierarchyClosure s = new PopupManager.FrontHierarchyClosure();
         s.Popup = popup;
