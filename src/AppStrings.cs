@@ -142,7 +142,7 @@ public class AppStrings
 
 	public static readonly string DownloadListFileName = "download_list.save";
 
-	public static readonly int MaxRetryCount = 5;
+	public static readonly int DeckCardSlotCount = 5;
 
 	public static readonly string LegalHtmlPath = "/webview/tos/legal.html";
 

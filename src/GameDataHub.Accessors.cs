@@ -389,7 +389,7 @@ public partial class GameDataHub
 	public static bool HasDeckCards(int deckNumber)
 	{
 		bool isCheck = false;
-		for (int i = 0; i < AppStrings.MaxRetryCount; ++i)
+		for (int i = 0; i < AppStrings.DeckCardSlotCount; ++i)
 		{
 			if (Cards[deckNumber].CardIds[i] != 0)
 			{

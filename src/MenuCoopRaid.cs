@@ -255,10 +255,10 @@ public class MenuCoopRaid : BaseMenu
 		{
 			hashParam["userID"] = GameDataHub.UserId;							//ユーザーID必要
 			hashParam["mstEventRaidID"] = m_Data.Id;							//獲得したレイドボスID
-			for (int i = 0; i < AppStrings.MaxRetryCount; i++)
+			for (int i = 0; i < AppStrings.DeckCardSlotCount; i++)
 			{
 				// Slots past the deck's card count are sent as 0. For example, with 3 cards,
-				// mstCardID4 and every later key up to MaxRetryCount carry 0. Key suffixes start
+				// mstCardID4 and every later key up to DeckCardSlotCount carry 0. Key suffixes start
 				// at 1.
 				uint mstCardID = m_DeckData[m_SelectDeckIndex].CardIds.Count > i ? m_DeckData[m_SelectDeckIndex].CardIds[i] : 0;
 				hashParam["mstCardID" + (i + 1).ToString()] = mstCardID;

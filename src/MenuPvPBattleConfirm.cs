@@ -216,7 +216,7 @@ public class MenuPvPBattleConfirm : BaseMenu
 		hashTable.Add(HASH_DECKID,  m_UserData.ExtraValue + 1u);	//プレイヤーデッキ
 		hashTable.Add(HASH_ENEMYUSERID,  m_EnemyData.UserId);	//対戦相手情報
 		hashTable.Add( HASH_MSTPVPID, m_MstPvPID);	//先攻後攻
-		for (int i = 0; i < AppStrings.MaxRetryCount; i++)													//プレイヤーのカード情報
+		for (int i = 0; i < AppStrings.DeckCardSlotCount; i++)													//プレイヤーのカード情報
 		{
 			// Keys run mstCardID1, mstCardID2 and so on, one per card slot; a slot beyond the
 			// deck's ids is sent as 0, as PvPConfirmContent reads it.

@@ -251,7 +251,7 @@ public class MenuStageBattleSelect : BaseMenu
 		hashtable["deckID"] = m_SelectDeckNum + 1;
 		hashtable["helpUserID"] = m_SelectSupport.UserId;
 		hashtable["helpCardID"] = m_SelectSupport.DisplayId;
-		for (int i = 0; i < AppStrings.MaxRetryCount; i++)
+		for (int i = 0; i < AppStrings.DeckCardSlotCount; i++)
 		{
 			uint value = ((GameDataHub.Cards[m_SelectDeckNum].CardIds.Count > i) ? GameDataHub.Cards[m_SelectDeckNum].CardIds[i] : 0u);
 			hashtable["mstCardID" + (i + 1)] = value;

@@ -275,13 +275,13 @@ public class PopupTroopSelect : MonoBehaviour
     }
 
 	/// <summary>
-	/// True when any of the first MaxRetryCount card slots of the selected deck is non-zero; a deck
+	/// True when any of the first DeckCardSlotCount card slots of the selected deck is non-zero; a deck
 	/// with every slot zero blocks the battle.
 	/// </summary>
 	bool CheckDeck()
 	{
 		bool deckInSlot = false;
-		for ( int i = 0; i < AppStrings.MaxRetryCount; i++ )
+		for ( int i = 0; i < AppStrings.DeckCardSlotCount; i++ )
 		{
 			if ( GameDataHub.Cards[m_Page.CurrentPage].CardIds[i] != 0 )
 			{
