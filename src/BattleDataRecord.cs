@@ -31,7 +31,7 @@ public class BattleDataRecord :ObjectReader {
 	private uint criticalType;
 
 	[System.Diagnostics.DebuggerBrowsable (System.Diagnostics.DebuggerBrowsableState.Never)]
-	private uint annihilationType;
+	private uint targetTeam;
 
 	[System.Diagnostics.DebuggerBrowsable (System.Diagnostics.DebuggerBrowsableState.Never)]
 	private List<uint> targetIds;
@@ -52,7 +52,7 @@ public class BattleDataRecord :ObjectReader {
 	private uint[] enemyHp;
 
 	[System.Diagnostics.DebuggerBrowsable (System.Diagnostics.DebuggerBrowsableState.Never)]
-	private uint areaId;
+	private uint annihilationType;
 
 	[System.Diagnostics.DebuggerBrowsable (System.Diagnostics.DebuggerBrowsableState.Never)]
 	private bool isActive;
@@ -96,18 +96,6 @@ public class BattleDataRecord :ObjectReader {
 		}
 	}
 
-	public uint AreaId
-	{
-		get
-		{
-			return this.areaId;
-		}
-		private set
-		{
-			this.areaId = value;
-		}
-	}
-	
 	public uint AnnihilationType
 	{
 		get
@@ -117,6 +105,18 @@ public class BattleDataRecord :ObjectReader {
 		private set
 		{
 			this.annihilationType = value;
+		}
+	}
+	
+	public uint TargetTeam
+	{
+		get
+		{
+			return this.targetTeam;
+		}
+		private set
+		{
+			this.targetTeam = value;
 		}
 	}
 
@@ -207,7 +207,7 @@ public class BattleDataRecord :ObjectReader {
 		this.ActionTypeValue = this.GetValue<uint> ("actionTypeValue");
 		this.CriticalType = this.GetValue<uint> ("criticalType");
 		if (this.HasKey ("annihilationType")) {
-			this.AreaId = this.GetValue<uint> ("annihilationType");
+			this.AnnihilationType = this.GetValue<uint> ("annihilationType");
 		}
 		// TargetIds is never null after parsing. It is an empty list when targetID is absent.
 		this.TargetIds = new List<uint> ();
@@ -215,7 +215,7 @@ public class BattleDataRecord :ObjectReader {
 			this.TargetIds = this.GetUIntsCommaSeparated ("targetID");
 		}
 		if (this.HasKey ("targetTeam")) {
-			this.AnnihilationType = this.GetValue<uint> ("targetTeam");
+			this.TargetTeam = this.GetValue<uint> ("targetTeam");
 		}
 		// All five per-character arrays share this length. Index i comes from the key with suffix
 		// i+1, so "damage1" fills index 0.

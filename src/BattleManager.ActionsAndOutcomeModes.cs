@@ -356,7 +356,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         switch ((BattleConfig.BattleSide)(btLog.PlayerTeam))
         {
             case BattleConfig.BattleSide.Player:
-                if (btLog.PlayerTeam == btLog.AnnihilationType)
+                if (btLog.PlayerTeam == btLog.TargetTeam)
                 {
                     skillType = BattleConfig.ActionKind.PlayerBuff;
                 }
@@ -366,7 +366,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 }
                 break;
             case BattleConfig.BattleSide.Enemy:
-                if (btLog.PlayerTeam == btLog.AnnihilationType)
+                if (btLog.PlayerTeam == btLog.TargetTeam)
                 {
                     skillType = BattleConfig.ActionKind.EnemyBuff;
                 }

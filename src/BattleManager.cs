@@ -1195,10 +1195,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                     {
                         return;
                     }
-                    // The AreaId field of the log is read as the battle state. A value outside the
+                    // The log's annihilation type is read as the battle state. A value outside the
                     // three handled cases leaves the state at Start, so the same log is examined
                     // again next frame.
-                    switch ((BattleConfig.BattleState)m_Battle_log[m_NowBattleLogCount].AreaId)
+                    switch ((BattleConfig.BattleState)m_Battle_log[m_NowBattleLogCount].AnnihilationType)
                     {
                         case BattleConfig.BattleState.Alive:
                             {

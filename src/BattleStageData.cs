@@ -95,10 +95,10 @@ public class BattleStageData : ObjectReader
 	public void PropagateToParent(bool isActive)
 	{
 		// Reads the last entry, so an empty BattleLogs list throws here.
-		if (BattleLogs[BattleLogs.Count - 1].AreaId != 1u)
+		if (BattleLogs[BattleLogs.Count - 1].AnnihilationType != 1u)
 		{
-			// When the last detail's AreaId is not 1, the flag goes to the second-to-last detail,
-			// which must exist.
+			// When the last detail's annihilation type is not 1, the flag goes to the second-to-last
+			// detail, which must exist.
 			BattleLogs[BattleLogs.Count - 2].ApplyIsActiveFlag(isActive);
 		}
 	}
