@@ -38,10 +38,9 @@ public class MainMenuCommanderSet : MonoBehaviour
     private float m_NextTime = 0;
     private Coroutine m_WaitCoroutine;
 
-    void OnApplicationFocus(bool pause)
+    void OnApplicationFocus(bool focus)
     {
-        // The argument is true when the app gains focus, despite its name.
-        m_IsFocus = pause;
+        m_IsFocus = focus;
     }
 
     void OnDestroy()
