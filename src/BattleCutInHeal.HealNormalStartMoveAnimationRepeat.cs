@@ -28,7 +28,7 @@ public partial class BattleCutInHeal : BattleCutInBase {
 			TutorialManager.Instance.ShowTouchGuard();
 		}
 
-		yield return StartCoroutine(UtilBattle.ChangeValue(1505f, 1650f, 618f, (x) => {
+		yield return StartCoroutine(UtilBattle.ChangeValue(0f, 1f, 0.3f, (x) => {
 			m_BackGroundGroup.alpha = x;
 		}, null));
 		m_CutInChild.disp (false);
