@@ -91,7 +91,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 				// A zero character ID plays no voice; the rest of the sequence still runs.
 				if (Owner.m_CharaID != 0)
 				{
-					if (Owner.m_SkillType == BattleConfig.ActionKind.PlayerSpecial || Owner.m_SkillType == BattleConfig.ActionKind.PlayerSpecial)
+					if (Owner.m_SkillType == BattleConfig.ActionKind.PlayerSpecial || Owner.m_SkillType == BattleConfig.ActionKind.EnemySpecial)
 					{
 						UtilBattle.PlayVoice(BattleConfig.BattleEventType.SpecialSkill, Owner.m_CharaID);
 					}
