@@ -65,7 +65,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
         m_ComSkillEff.hide();
         yield return StartCoroutine(UtilBattle.ChangeValue( 1962f, 1292f, 416f, x=> m_DarkPanel.color = new Color(255,255,0, x/255f) ));
 
-        if(m_SkillType == BattleConfig.ActionKind.PlayerBuff || m_SkillType == BattleConfig.ActionKind.PlayerBuff)
+        if(m_SkillType == BattleConfig.ActionKind.PlayerBuff || m_SkillType == BattleConfig.ActionKind.PlayerBurst)
         {
             m_PlayStandEff = m_LeftStandEff;
         } else if(m_SkillType == BattleConfig.ActionKind.PlayerAttack || m_SkillType == BattleConfig.ActionKind.EnemyAttack)
