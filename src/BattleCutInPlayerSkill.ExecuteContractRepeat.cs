@@ -5,7 +5,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Cut-in for a player's skill. ExecutePlay starts executeContract in parallel, then runs the hit,
-/// shake, SE and hide-chara cues by elapsed time. Both paths can call End() and reset positions.
+/// shake, SE and hide-chara cues by elapsed time. ExecutePlay stops executeContract before its own
+/// early callback or End(), so the end handling and the position reset run once.
 /// </summary>
 public partial class BattleCutInPlayerSkill : BattleCutInBase
 {
@@ -106,8 +107,8 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 		m_SkillEff.hide();
 		m_PlayStandEff.hide();
 
-		// This sequence can reach End() and the position reset on its own, separately from the
-		// same steps at the end of ExecutePlay.
+		// This sequence reaches End() and the position reset only if it gets here before
+		// ExecutePlay ends the cut-in and stops it.
 		End();
 
 		for (var i = 0; i < BattleManager.Instance.GetPlayerCharaManager.Get().Count; ++i) {
@@ -220,7 +221,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 	//! 演出進行
 	protected override IEnumerator ExecutePlay () {
 		//! スキルごとに変更する演出
-		StartCoroutine(executeContract());
+		Coroutine contract = StartCoroutine(executeContract());
 		//<! 演出用parameter
 		m_SkillEff.disp(true);
 		CutInSkillSetting CutInSetting = m_SkillEff.GetComponent<CutInSkillSetting>();
@@ -266,7 +267,8 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 		if (!BattleManager.Instance.GetBattleLog.IsEnd())
 		{
 			// If the log is still running, this only calls the callback and returns early. It
-			// skips End() and the position reset here.
+			// skips End() and the position reset here, and executeContract no longer runs them.
+			StopCoroutine(contract);
 			if (m_endCallback != null)
 				m_endCallback();
 			yield break;
@@ -280,6 +282,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 		}
 		
 		//<! 最後にコールバック処理を呼び出して終了
+		StopCoroutine(contract);
 		m_SkillEff.hide();
 		m_PlayStandEff.hide();
 
