@@ -213,8 +213,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 requestHash["waveID"] = m_battleData.Waves[m_NowWaveNum].WaveNo;
             }
 
-            // The callback that sets End is handed to the manager. An enemy heal never sets End in
-            // this method.
+            // The callback that sets End is handed to the manager. An enemy heal sets End at once
+            // below.
             m_BtPlayerManager.DirectingRequestHeal(btLog.LeadPlayerId, requestHash, APIHeal, UserRejectHeal,
                 () =>
                 {
@@ -225,6 +225,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         else
         {
             //受けた回復は演出しない
+            m_ModeState = ModeState.End;
         }
     }
 
