@@ -587,5 +587,29 @@ namespace Game.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void EnemyHealInTheBattleLogIsPassedOverAndTheBattleGoesOn()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = new GameRun(false, GameRun.Registered()))
+				{
+					Host.Launch.Start("TestBattle");
+					run.Expect(() => GameRun.Live<BattleManager>() != null && Mode(GameRun.Live<BattleManager>()).ToString() == "MainLoop", "the saved battle");
+					BattleManager manager = GameRun.Live<BattleManager>();
+					List<BattleDataRecord> log = GameRun.Field<List<BattleDataRecord>>(manager, "m_Battle_log");
+					int at = GameRun.Field<int>(manager, "m_NowBattleLogCount") + 1;
+					// A heal of the enemy side, as the server's log may hold one: the client shows none.
+					var heal = new BattleDataRecord();
+					heal.SetRawDataCopy(MiniJSON.Json.Deserialize("{\"battleTurn\":" + log[at].BattleTurn + ",\"subButtleTurn\":0,\"playerID\":\"2\",\"playerTeam\":1,\"actionType\":2,"
+						+ "\"actionTypeValue\":0,\"criticalType\":0,\"targetID\":\"2\",\"targetTeam\":1,\"annihilationType\":0}"));
+					log.Insert(at, heal);
+					run.Expect(() => GameRun.Field<int>(manager, "m_NowBattleLogCount") > at, "the battle going on past the enemy heal", 60);
+					run.Expect(() => GameRun.Live<PopupAlert>() != null, "the result's answer", 300);
+					Assert.Equal("Win", Mode(GameRun.Live<BattleManager>()).ToString());
+				}
+			});
+		}
 	}
 }
