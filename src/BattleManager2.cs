@@ -34,8 +34,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         this.m_PvPEnemyCrtAtkEffList = new GameObject[BattleConfig.s_READONLY_CHARA_MAX];
         this.m_PvPEnemyCardStandSprList = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
         this.m_PvPEnemyCardSprList = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
-        // Sized to the wave count so waveIndex can index it directly. Slot 0 is never filled here
-        // because the wave loop starts at 1.
+        // Sized to the wave count so waveIndex can index it directly.
         this.m_BgSprList = new Sprite[this.m_battleData.GetWaves().Count];
         for (int charaIndex = 0; charaIndex < this.m_battleData.GetFirstWaveEnemies().Count; charaIndex++)
         {
@@ -113,8 +112,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 }
             }
         }
-        // Starts at wave 1. The background and enemy data for index 0 are not loaded by this loop.
-        for (int waveIndex = 1; waveIndex < this.m_battleData.GetWaves().Count; waveIndex++)
+        // Starts at index 0, the first wave.
+        for (int waveIndex = 0; waveIndex < this.m_battleData.GetWaves().Count; waveIndex++)
         {
             loadCount++;
             UtilBattle.LoadBG(this, this.m_battleData.Waves[waveIndex].BackgroundId, waveIndex, this.m_BgSprList, this.m_ResKeyList, delegate ()
@@ -130,8 +129,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             // backgrounds only.
             if (this.m_BattleType == BattleManager.BattleType.StageBattle)
             {
-                // Per-wave arrays are appended to the enemy lists in wave order starting at wave
-                // 1, so list position equals waveIndex minus one.
+                // Per-wave arrays are appended to the enemy lists in wave order, so list position
+                // equals waveIndex.
                 List<ResponsePayload> enemyEntries = this.m_battleData.Waves[waveIndex].EnemyDataList;
                 Sprite[] enemySprites = new Sprite[enemyEntries.Count];
                 Sprite[] enemyThumSprites = new Sprite[enemyEntries.Count];
@@ -175,12 +174,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             }
             else if (this.m_BattleType == BattleManager.BattleType.PvPBattle)
             {
-                // The PvP roster is always read from entry 1, whatever waveIndex is, and is stored
+                // The PvP roster is always read from entry 0, whatever waveIndex is, and is stored
                 // in the shared m_PvPEnemy arrays. Each wave pass therefore loads into the same
                 // slots again.
-                for (int pvpEnemyIndex = 0; pvpEnemyIndex < this.m_battleData.GetWaves()[1].EnemyCards.Count; pvpEnemyIndex++)
+                for (int pvpEnemyIndex = 0; pvpEnemyIndex < this.m_battleData.GetWaves()[0].EnemyCards.Count; pvpEnemyIndex++)
                 {
-                    UnitCardRecord pvpPlayerBattleChara = this.m_battleData.GetWaves()[1].EnemyCards[pvpEnemyIndex];
+                    UnitCardRecord pvpPlayerBattleChara = this.m_battleData.GetWaves()[0].EnemyCards[pvpEnemyIndex];
                     if (pvpPlayerBattleChara == null)
                     {
                         this.m_PvPEnemyCharaObjList[pvpEnemyIndex] = null;
