@@ -96,7 +96,8 @@ public class ApplicationLayerManager
 				Hashtable hashtable = new Hashtable();
 				hashtable["id_token"] = GameDataHub.GetUserSession().Locale;
 				hashtable["access_token"] = GameDataHub.GetUserSession().Notes;
-				string url2 = Server.DirectParameterAdd(url, hashtable);
+				// The tokens go only to the game's own hosts; any other address opens without them.
+				string url2 = (IsOwnHost(url) ? Server.DirectParameterAdd(url, hashtable) : url);
 				Browser.OpenUrl(url2);
 				break;
 			}
@@ -139,6 +140,26 @@ public class ApplicationLayerManager
 			}
 			SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
 		});
+	}
+
+	private static bool IsOwnHost(string url)
+	{
+		Uri uri;
+		if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
+		{
+			return false;
+		}
+		// The current build's server and CDN hosts and the support site, as Api, WebviewManager and AppStrings name them.
+		string[] ownUrls = new string[] { Api.GetURL(), WebviewManager.CdnBaseUrl, AppStrings.FaqUrl, AppStrings.TestFaqUrl };
+		foreach (string ownUrl in ownUrls)
+		{
+			Uri ownUri;
+			if (Uri.TryCreate(ownUrl, UriKind.Absolute, out ownUri) && string.Equals(uri.Host, ownUri.Host, StringComparison.OrdinalIgnoreCase))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	private static void LoadNext(Action callback)
