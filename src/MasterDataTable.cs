@@ -55,17 +55,16 @@ public	abstract class MasterDataTable<T> where T : new()
 	private UInt32 loadState  = 0;
 	
 	/// <summary>
-	/// Resets the state to NONE on every call, so a table already loaded is loaded again by the
-	/// next LoadAsync or LoadFromResources.
+	/// Only a new instance starts in the NONE state, so a table that is loading or loaded keeps its
+	/// state and is loaded again only after ResetInstance.
 	/// </summary>
 	protected static void EnsureInstance()
 	{
 		if( MasterDataTable<T>.Instance == null ){
 			Instance = (object)System.Activator.CreateInstance<T>() as MasterDataTable<T>;
 			hasInstance = true;
+			MasterDataTable<T>.Instance.loadState = STATE_NONE;
 		}
-
-		MasterDataTable<T>.Instance.loadState = STATE_NONE;
 	}
 	/// <summary>
 	/// マスターデータが存在しているか取り出し.
