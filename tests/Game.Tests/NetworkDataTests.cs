@@ -178,6 +178,9 @@ namespace Game.Tests
 					Assert.Equal("バトルに勝利する", missions[0]);
 					Assert.Equal("3枚以上のカードが生き残って勝利する", missions[1]);
 					Assert.DoesNotContain(missions, m => m.Contains("「param"));
+					MasterLoadManager.DataAllLoad();
+					Assert.True(MasterLoadManager.IsDataLoadComplete());
+					Assert.Equal("戦刻石", MasterDataTable<ItemMaster>.GetRecord("1").ItemName);
 
 					File.Delete(GameHelper.GetCachePath() + "master/item/mst_item.json");
 					MasterLoadManager.DataAllRelease();
