@@ -38,7 +38,7 @@ public class CorrelationMaster : MasterDataTable<CorrelationMaster> {
 
 	public CorrelationMaster(object data) {
 		SetRawData(data);
-		Id = GetRawValue<uint>("");
+		Id = GetRawValue<uint>("mst_correlation_txt_id");
 		CorrelationId = GetRawValue<uint>("mst_correlation_id");
 		TextNo = GetRawValue<int>("correlation_txt_no");
 		Title = GetRawValue<string>("correlation_title");
