@@ -43,9 +43,9 @@ public static partial class SpriteLoader {
                 AssetKey = 0uL;
                 // The number comes from the text after the marker in BaseName. uint.Parse throws
                 // FormatException when that text is empty or not all digits, and OverflowException
-                // above uint.MaxValue. If the marker is absent, LastIndexOf returns -1 and
-                // Substring(-1) throws ArgumentOutOfRangeException.
-                ParsedId = uint.Parse(BaseName.Substring(BaseName.LastIndexOf("ID") + 0));
+                // above uint.MaxValue. If the marker is absent, LastIndexOf returns -1 and the
+                // text from the second character on is parsed.
+                ParsedId = uint.Parse(BaseName.Substring(BaseName.LastIndexOf("ID") + 2));
                 AssetKey = AssetHandle.PackHeader(49u, 78u, ParsedId, 1u, 6u);
                 LookupKey = "MainStoryVoiceMenu" + BaseName;
                 // The result field is cleared before the request starts, so the check on resume
