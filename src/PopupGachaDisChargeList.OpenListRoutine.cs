@@ -7,7 +7,9 @@ public partial class PopupGachaDisChargeList :PopupBase
 	IEnumerator OpenListRoutine(ResponseBinder data)
 	{
         // Registered before any yield, so rows and root are hidden even if the popup is destroyed
-        // while this routine is still waiting.
+        // while this routine is still waiting; the loading count is lowered there only while this
+        // routine has not lowered it itself.
+        bool loading = true;
         Destroyed += popup =>
         {
             for (int i = 0; i < m_RootContent.childCount; i++)
@@ -15,7 +17,10 @@ public partial class PopupGachaDisChargeList :PopupBase
                 m_RootContent.GetChild(i).gameObject.SetActive(false);
             }
             GetRoot().gameObject.SetActive(false);
-            ScreenManager.LoadingSubCount();
+            if (loading)
+            {
+                ScreenManager.LoadingSubCount();
+            }
         };
         // Touches stay blocked while the list is reset and rebuilt.
         ScreenManager.TouchGuardEnabled = true;
@@ -31,6 +36,7 @@ public partial class PopupGachaDisChargeList :PopupBase
         {
             columnCount = data.PrimaryItems[index].Emissions.Count;
         }
+        loading = false;
         ScreenManager.LoadingSubCount();
         // Waits one frame after the reset before opening.
         yield return null;
