@@ -11,6 +11,7 @@ public partial class PopupGachaDisChargeList : PopupBase
         internal string ExplainKey;
         internal PopupGachaDisChargeList owner;
         internal bool hasItems;
+        internal bool loadingEnded;
         internal int rareIndex;
         internal int normalIndex;
         internal GachaTable RareItemSource;
@@ -32,8 +33,8 @@ public partial class PopupGachaDisChargeList : PopupBase
         }
 
         /// <summary>
-        /// When the popup is destroyed, every row and the root are hidden and the loading count
-        /// raised by Open is lowered.
+        /// When the popup is destroyed, every row and the root are hidden, and the loading count
+        /// raised by Open is lowered if the list has not lowered it yet.
         /// </summary>
         internal void HideAllChildrenAndLoad(PopupBase popup)
         {
@@ -42,7 +43,10 @@ public partial class PopupGachaDisChargeList : PopupBase
                 this.owner.m_RootContent.GetChild(i).gameObject.SetActive(false);
             }
             this.owner.GetRoot().gameObject.SetActive(false);
-            ScreenManager.LoadingSubCount();
+            if (!this.loadingEnded)
+            {
+                ScreenManager.LoadingSubCount();
+            }
         }
 
         object IEnumerator<object>.Current
@@ -186,6 +190,7 @@ public partial class PopupGachaDisChargeList : PopupBase
             // Touch guard and the loading counter are updated before the popup becomes active, and
             // the open call waits one more step.
             ScreenManager.TouchGuardEnabled = true;
+            this.loadingEnded = true;
             ScreenManager.LoadingSubCount();
             this.owner.gameObject.SetActive(true);
             return this.YieldAndContinueAt(4);

@@ -162,8 +162,8 @@ public partial class PopupGachaDisChargeList : PopupBase {
     }
 
     /// <summary>
-    /// Adds to the loading count. The matching decrement happens in the iterator's row show or hide
-    /// handlers.
+    /// Adds to the loading count. The matching decrement happens when the iterator has built the
+    /// list, or in its hide handler if the popup goes before that.
     /// </summary>
     public void Open(string HASHKEY, ResponseBinder DATA) {
         ScreenManager.LoadingAddCount();
