@@ -166,6 +166,34 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void DropRatesOpenedTwiceThenLeavingTheGachaKeepsTheHomeScreensLoadingShown()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = Home())
+				{
+					GachaMenu menu = OpenGacha(run);
+					PopupGachaDisChargeList rates = null;
+					for (int i = 0; i < 2; i++)
+					{
+						GameRun.Call(Page(menu, 0), "DischargeRateOnClick");
+						rates = Settled(run, Shown<PopupGachaDisChargeList>(run, "drop rates"));
+						run.Expect(() => !ScreenManager.TouchGuardEnabled, "rates shown");
+						GameRun.Call(rates, "ClosePopup");
+						run.Expect(() => !rates.IsVisible && !ScreenManager.TouchGuardEnabled, "rates closed");
+					}
+					// The list goes with the gacha screen, while the home screen is still loading.
+					bool loadingShown = false;
+					rates.Destroyed += popup => loadingShown = ScreenManager.LoadingScreen.gameObject.activeSelf;
+					GameRun.Call(menu, "OnBack");
+					run.Expect(() => GameRun.Live<PopupGachaDisChargeList>() == null, "rates gone");
+					Assert.True(loadingShown);
+					run.Expect(() => GameRun.Live<MainMenu>() != null && !ScreenManager.LoadingScreen.gameObject.activeSelf, "home loaded");
+				}
+			});
+		}
+
+		[Fact]
 		public void UnionSwitchChangesTheUnionThatIsDrawn()
 		{
 			Fresh.Run(static () =>
