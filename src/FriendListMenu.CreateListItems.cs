@@ -26,12 +26,17 @@ public partial class FriendListMenu : BaseMenu
             // gives an empty array.
             tabSprites = new Sprite[Friends.Count];
 
-            StopCoroutine(LoadFollowListRoutine(MaxEntriesPerPage, Friends));
+            // The loader of the earlier list is stopped, so it fills no slot of this one.
+            if (followIconLoader != null)
+            {
+                StopCoroutine(followIconLoader);
+            }
 
             // Waits for this routine to finish before the loader starts and the list is filled.
             yield return StartCoroutine(RunItemLoad(MaxEntriesPerPage, Friends));
 
-            StartCoroutine(LoadFollowListRoutine(MaxEntriesPerPage, Friends));
+            followIconLoader = LoadFollowListRoutine(MaxEntriesPerPage, Friends);
+            StartCoroutine(followIconLoader);
 
             // Builds one list item per friend.
             FriendListBuilder builder = new FriendListBuilder();

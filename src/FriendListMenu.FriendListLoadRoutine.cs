@@ -46,7 +46,8 @@ public partial class FriendListMenu : BaseMenu
                     // With no follow list, falls through to the follower check below.
                     break;
                 case 1:
-                    Owner.StartCoroutine(Owner.LoadFollowListRoutine(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowList)));
+                    Owner.followIconLoader = Owner.LoadFollowListRoutine(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowList));
+                    Owner.StartCoroutine(Owner.followIconLoader);
                     break;
                 case 2:
                     Owner.StartCoroutine(Owner.LoadSortedPageRoutine(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowerList)));

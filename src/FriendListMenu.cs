@@ -47,6 +47,10 @@ public partial class FriendListMenu : BaseMenu
 
 	private List<ulong> loadedHandles;
 
+	// The loader that fills the follow list's icons past the first page, kept so that a rebuilt
+	// list can stop it.
+	private IEnumerator followIconLoader;
+
     private const string CountFormat  = "{0}/{1}";
     private const string OffState     = "off";
     private const string OnState      = "on";
