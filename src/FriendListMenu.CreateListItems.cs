@@ -49,11 +49,15 @@ public partial class FriendListMenu : BaseMenu
 
             alternateTabSprites = new Sprite[Friends.Count];
 
-            StopCoroutine(LoadSortedPageRoutine(MaxEntriesPerPage, Friends));
+            if (followerIconLoader != null)
+            {
+                StopCoroutine(followerIconLoader);
+            }
 
             yield return StartCoroutine(RunTabItemLoad(MaxEntriesPerPage, Friends));
 
-            StartCoroutine(LoadSortedPageRoutine(MaxEntriesPerPage, Friends));
+            followerIconLoader = LoadSortedPageRoutine(MaxEntriesPerPage, Friends);
+            StartCoroutine(followerIconLoader);
 
             FriendListBuilder builder = new FriendListBuilder();
             builder.Owner = this;

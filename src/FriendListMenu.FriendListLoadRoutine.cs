@@ -50,7 +50,8 @@ public partial class FriendListMenu : BaseMenu
                     Owner.StartCoroutine(Owner.followIconLoader);
                     break;
                 case 2:
-                    Owner.StartCoroutine(Owner.LoadSortedPageRoutine(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowerList)));
+                    Owner.followerIconLoader = Owner.LoadSortedPageRoutine(MaxEntriesPerPage, Owner.SortEntries(Owner.tabIcons.FollowerList));
+                    Owner.StartCoroutine(Owner.followerIconLoader);
                     break;
                 default:
                     return false;

@@ -51,6 +51,9 @@ public partial class FriendListMenu : BaseMenu
 	// list can stop it.
 	private IEnumerator followIconLoader;
 
+	// The same for the follower list.
+	private IEnumerator followerIconLoader;
+
     private const string CountFormat  = "{0}/{1}";
     private const string OffState     = "off";
     private const string OnState      = "on";
