@@ -176,6 +176,40 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void FriendListSortedWhileIconsLoadShowsEachRowsOwnIcon()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = Home())
+				{
+					uint[] cards = { 101001, 102001, 201001, 301001, 401001, 501001, 601001 };
+					for (int i = 0; i < 30; i++)
+					{
+						User other = Other(run, "U" + i, i + 1);
+						other.LeaderCardId = cards[i % cards.Length];
+						Follow(Me(run), other);
+						Follow(other, Me(run));
+					}
+					// Each tab is turned over while the icons past its first page still load.
+					foreach (int tab in new[] { 1, 0 })
+					{
+						FriendListMenu friends = FromOptions<FriendListMenu>(run, 7);
+						GameRun.Call(friends, "SwitchTab", tab);
+						GameRun.Call(friends, "OnSortOrder");
+						run.Run(30);
+						ItemListCreator list = GameRun.Field<ItemListCreator>(friends, tab == 1 ? "m_FollowList" : "m_FollowerList");
+						foreach (FriendListItem row in list.GetComponentsInChildren<FriendListItem>())
+						{
+							Image thumbnail = GameRun.Field<Image>(GameRun.Field<BattleCardThum>(row, "m_CardThumnail"), "m_CardThum");
+							Assert.Equal("ca_thum_" + GameRun.Field<UserSummary>(row, "m_FriendData").MstCardId.ToString("D9"), thumbnail.sprite.name);
+						}
+						Top(run);
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void FriendSearchRefusesUnknownIdsAndFollowsTheOneFound()
 		{
 			Fresh.Run(static () =>
