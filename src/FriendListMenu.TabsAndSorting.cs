@@ -92,7 +92,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 		else
 		{
-			followSortOrder2 = ((followSortOrder2 == 1) ? 0 : 0);
+			followSortOrder2 = ((followSortOrder2 == 1) ? 0 : 1);
 		}
 		UpdateSortArrowForTab();
 		ReverseEntries();
