@@ -88,7 +88,7 @@ public partial class FriendListMenu : BaseMenu
 		SoundManager.PlaySE(3u, false);
 		if (currentTab == 1)
 		{
-			followSortOrder = ((followSortOrder == 0) ? 6 : 0);
+			followSortOrder = ((followSortOrder == 0) ? 1 : 0);
 		}
 		else
 		{
