@@ -176,6 +176,39 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SortOrderTurnedTwiceSortsAsAtFirstOnEachTab()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = Home())
+				{
+					User aki = Other(run, "Aki", 5), ben = Other(run, "Ben", 12);
+					Follow(Me(run), aki);
+					Follow(Me(run), ben);
+					Follow(aki, Me(run));
+					Follow(ben, Me(run));
+					FriendListMenu friends = FromOptions<FriendListMenu>(run, 7);
+					foreach (int tab in new[] { 1, 0 })
+					{
+						GameRun.Call(friends, "SwitchTab", tab);
+						run.Run(1);
+						ItemListCreator list = GameRun.Field<ItemListCreator>(friends, tab == 1 ? "m_FollowList" : "m_FollowerList");
+						Assert.Equal("Ben,Aki", Names<FriendListItem>(list));
+						// Turned over and back, then sorted by level: the highest first, as at first.
+						GameRun.Call(friends, "ToggleSortDirection");
+						GameRun.Call(friends, "ToggleSortDirection");
+						GameRun.Call(friends, "OnSortPopup");
+						run.Expect(() => GameRun.Live<PopupFriendListSort>() != null, "sort popup");
+						GameRun.Call(GameRun.Live<PopupFriendListSort>(), "OnClick", 1);
+						run.Expect(() => GameRun.Live<PopupFriendListSort>() == null, "sort popup closed");
+						run.Run(1);
+						Assert.Equal("Ben,Aki", Names<FriendListItem>(list));
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void FriendListSortedWhileIconsLoadShowsEachRowsOwnIcon()
 		{
 			Fresh.Run(static () =>
