@@ -228,7 +228,7 @@ public partial class MenuRanking : BaseMenu
                     return true;
                 }
                 this.Batch.Cards[this.Context.Index].Icon = this.Menu.m_CardThumDic[this.Batch.Cards[this.Context.Index].GetCardId()];
-                this.Context.Index = 0 + this.Context.Index;
+                this.Context.Index++;
             }
             this.State = -1;
             return false;
