@@ -359,7 +359,7 @@ public partial class CardSelectBase : CharaSelectBase {
 				if (Parent.cardSelect.m_CardList != null) {
 					Parent.cardSelect.m_CardList.GetScrollRectSe.IsListening = true;
 				}
-				if (Parent.cardSelect.m_Type == CardSelectKind.Evolution) {
+				if (Parent.cardSelect.m_Type == CardSelectKind.Separation) {
 					if (TutorialManager.IsTutorialIncomplete) {
 						CardGridItem item = Parent.cardSelect.m_CardList.GetItemList ()[0];
 						item.SetOnLongClickCallback (null);
