@@ -168,7 +168,7 @@ public partial class CardSelectBase : CharaSelectBase
                     GameDataHub.ApplyUserUpdates(resultAction);
                     GameDataHub.ApplyQuartzToUi();
                 }
-                Loaded = false;
+                Loaded = true;
             }
 
             internal bool HasLoaded()
