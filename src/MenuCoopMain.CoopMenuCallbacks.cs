@@ -215,13 +215,19 @@ public partial class MenuCoopMain : BaseMenu
 			internal CoopMenuIterator Owner;
 
 			/// <summary>
-			/// This delegate is shared by all instances. Once it is set it is never reassigned, so
-			/// later calls reuse whichever handler was stored first.
+			/// SetCardRewardLabel's tap handler, shared by all instances. Each label method keeps its
+			/// handler in its own field below; once set a field is never reassigned, so later calls
+			/// of that method reuse it.
 			/// </summary>
 			private static Action<uint, uint> CachedCallback;
+			private static Action<uint, uint> CachedPlayerCallback;
+			private static Action<uint, uint> CachedFileCallback;
+			private static Action<uint, uint> CachedWeekCallback;
+			private static Action<uint, uint> CachedCrossCallback;
+			private static Action<uint, uint> CachedEffectCallback;
 
 			/// <summary>
-			/// The navigation handlers are static, so they can be stored in the shared delegate
+			/// The navigation handlers are static, so they can be stored in the static delegate fields
 			/// without keeping this object alive.
 			/// </summary>
 			private static void NavigateScene72(uint firstId, uint secondId)
@@ -285,11 +291,11 @@ public partial class MenuCoopMain : BaseMenu
 					// The master table is keyed by the id's string form.
 					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					rewardName = (card.CardRare == 0) ? card.CardName : string.Format("item/item_thum_", card.Nickname, card.CardName);
-					if (CachedCallback == null)
+					if (CachedPlayerCallback == null)
 					{
-						CachedCallback = NavigateToMainStorySelect;
+						CachedPlayerCallback = NavigateToMainStorySelect;
 					}
-					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedCallback);
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedPlayerCallback);
 				}
 				else
 				{
@@ -322,11 +328,11 @@ public partial class MenuCoopMain : BaseMenu
 				{
 					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					rewardName = (card.CardRare == 6) ? card.CardName : string.Format("wave_count", card.Nickname, card.CardName);
-					if (CachedCallback == null)
+					if (CachedFileCallback == null)
 					{
-						CachedCallback = NavigateScene72;
+						CachedFileCallback = NavigateScene72;
 					}
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedCallback);
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedFileCallback);
 				}
 				else
 				{
@@ -349,11 +355,11 @@ public partial class MenuCoopMain : BaseMenu
 				{
 					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					rewardName = (card.CardRare == 3) ? card.CardName : string.Format("missionType", card.Nickname, card.CardName);
-					if (CachedCallback == null)
+					if (CachedWeekCallback == null)
 					{
-						CachedCallback = NavigateScene81;
+						CachedWeekCallback = NavigateScene81;
 					}
-					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 0u, CachedCallback);
+					Item.Init(sprite, 1, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 0u, CachedWeekCallback);
 				}
 				else
 				{
@@ -378,11 +384,11 @@ public partial class MenuCoopMain : BaseMenu
 					// At rarity 2 only the card name is shown. Other rarities pass the nickname
 					// and name through SUB_CARD_NAME_FORMAT.
 					rewardName = (card.CardRare == 2) ? card.CardName : string.Format(SUB_CARD_NAME_FORMAT, card.Nickname, card.CardName);
-					if (CachedCallback == null)
+					if (CachedCrossCallback == null)
 					{
-						CachedCallback = NavigateScene119;
+						CachedCrossCallback = NavigateScene119;
 					}
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 0u, CachedCallback);
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 0u, CachedCrossCallback);
 				}
 				else
 				{
@@ -406,11 +412,11 @@ public partial class MenuCoopMain : BaseMenu
 				{
 					CardData card = MasterDataTable<CardData>.GetRecord(menu.m_Data.SecondaryBinding.PresentValue.ToString());
 					rewardName = (card.CardRare == 0) ? card.CardName : string.Format("data_regist_popup_content", card.Nickname, card.CardName);
-					if (CachedCallback == null)
+					if (CachedEffectCallback == null)
 					{
-						CachedCallback = NavigateToMainStorySelect;
+						CachedEffectCallback = NavigateToMainStorySelect;
 					}
-					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedCallback);
+					Item.Init(sprite, 0, (AppStrings.ItemCategory)menu.m_Data.SecondaryBinding.PresentType, menu.m_Data.SecondaryBinding.PresentValue, 1u, CachedEffectCallback);
 				}
 				else
 				{
