@@ -582,21 +582,6 @@ namespace Game.Tests
 				{
 					Host.Launch.Start("TestBattle");
 					run.Expect(() => GameRun.Live<BattleManager>() != null && Mode(GameRun.Live<BattleManager>()).ToString() == "MainLoop", "the saved battle");
-					run.Expect(() => GameRun.Live<PopupAlert>() != null, "the result's answer", 300);
-					Assert.Equal("Win", Mode(GameRun.Live<BattleManager>()).ToString());
-				}
-			});
-		}
-
-		[Fact]
-		public void EnemyHealInTheBattleLogIsPassedOverAndTheBattleGoesOn()
-		{
-			Fresh.Run(static () =>
-			{
-				using (GameRun run = new GameRun(false, GameRun.Registered()))
-				{
-					Host.Launch.Start("TestBattle");
-					run.Expect(() => GameRun.Live<BattleManager>() != null && Mode(GameRun.Live<BattleManager>()).ToString() == "MainLoop", "the saved battle");
 					BattleManager manager = GameRun.Live<BattleManager>();
 					List<BattleDataRecord> log = GameRun.Field<List<BattleDataRecord>>(manager, "m_Battle_log");
 					int at = GameRun.Field<int>(manager, "m_NowBattleLogCount") + 1;

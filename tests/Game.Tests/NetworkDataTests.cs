@@ -250,18 +250,14 @@ namespace Game.Tests
 				using (GameRun run = AtHome())
 				{
 					GameDataHub.GetUserSession().Notes = "AT1";
-					TextWriter was = Console.Out;
-					var printed = new StringWriter();
-					Console.SetOut(printed);
-					try
+					string printed = StartupTests.Printed(() =>
 					{
 						ApplicationLayerManager.CatchTransMessageSB("open_URL_Question/https://elsewhere.example.org/question");
 						ApplicationLayerManager.CatchTransMessageSB("open_URL_Question/" + WebviewManager.CdnBaseUrl + "/question");
-					}
-					finally { Console.SetOut(was); }
-					Assert.Contains("open url https://elsewhere.example.org/question" + Environment.NewLine, printed.ToString());
-					Assert.Contains("open url " + WebviewManager.CdnBaseUrl + "/question?", printed.ToString());
-					Assert.Contains("access_token=AT1", printed.ToString());
+					});
+					Assert.Contains("open url https://elsewhere.example.org/question" + Environment.NewLine, printed);
+					Assert.Contains("open url " + WebviewManager.CdnBaseUrl + "/question?", printed);
+					Assert.Contains("access_token=AT1", printed);
 					ApplicationLayerManager.CatchTransMessageSB("/story");
 					run.Expect(() => Live<StoryMenuSelect>() != null, "story menu");
 					ApplicationLayerManager.CatchTransMessageSB("return_title");

@@ -187,7 +187,7 @@ namespace Game.Tests
 			});
 		}
 			/// <summary>What the program printed (the browser opens, host lines) while the body ran.</summary>
-		private static string Printed(Action body)
+		internal static string Printed(Action body)
 		{
 			TextWriter was = Console.Out;
 			var printed = new StringWriter();
