@@ -160,7 +160,7 @@ public class PopupTroopSelect : MonoBehaviour
 		StartCoroutine( DeckInit( deckList, friend, goUnitEditCallback, AutoEditCallback, InitEndCallback ) );
 
 		m_BPText.text = TextCatalog.GetText( TEXT_ID_BP, string.Empty ) + data.BpCost;
-		m_AreaText.text =  TextCatalog.GetText( TEXT_ID_START, string.Empty );
+		m_AreaText.text =  string.Format( TextCatalog.GetText( TEXT_ID_AREA, string.Empty ), GameDataHub.ToJapaneseNumeral( areaNum + 1 ) );
 	}
 
 	private IEnumerator DeckInit(List<ResponseModel> deckList, MasterDataEntry friend, System.Action goUnitEditCallback, System.Action<int> AutoEditCallback, System.Action InitEndCallback )
