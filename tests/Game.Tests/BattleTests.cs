@@ -228,6 +228,7 @@ namespace Game.Tests
 						GameRun.Call(GameRun.Live<PopupAreaDetail>(), "OnEnter");
 						r.Expect(() => GameRun.Live<PopupAreaDetail>() == null, "the details closed");
 					});
+					Assert.Equal("エリア一", GameRun.Field<Text>(GameRun.Live<PopupTroopSelect>(), "m_AreaText").text);
 					GameRun.Call(GameRun.Live<PopupTroopSelect>(), "OnClickMission");
 					run.Expect(() => GameRun.Live<PopupBattleMissionDic>() != null, "the stage's missions");
 					Assert.Equal(missions, GameRun.Field<Text[]>(GameRun.Live<PopupBattleMissionDic>(), "m_MissionText").Select(t => t.text));
