@@ -373,8 +373,9 @@ public class StoryMenu : MonoBehaviour
 		if (m_isFull) 
 		{
             SoundManager.PlaySE(1u, false);
-			// Leaving the full view reverses MessageHide without animation, and the extra pop
-			// removes the OnTouchTextEnd entry pushed when the menu closed.
+			// Leaving the full view reverses MessageHide without animation. CloseMenu pops the
+			// OnTouchTextEnd entry pushed when the menu closed; the second pop takes off only a
+			// further OnTouchTextEnd entry, never another handler.
 			m_isFull = !m_isFull;
 			CloseMenu(false);
 			IsAut = false;
@@ -382,7 +383,7 @@ public class StoryMenu : MonoBehaviour
 			m_MessageHideCall.Invoke();
 			gameObject.SetActive (!m_isFull);
 			m_MenuButton.SetActive (!m_isFull);
-			InputManager.BackKeyEventPop();
+			InputManager.BackKeyEventPop(OnTouchTextEnd);
 			InputManager.BackKeyEventLock(true);
 		}
 		//アートかスピードアップ中なら解除する
