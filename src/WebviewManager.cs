@@ -540,7 +540,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
 
         if (webview == null)
         {
-            var prefab = Resources.Load("FileIO::{0}(path={1})", typeof(UtilWebViewBuiltIn)) as UtilWebViewBuiltIn;
+            var prefab = Resources.Load("MenuPrefabs/WebviewBuiltIn", typeof(UtilWebViewBuiltIn)) as UtilWebViewBuiltIn;
             var wv = GameObject.Instantiate(prefab) as UtilWebViewBuiltIn;
             wv.transform.SetParent(this.transform);
             ArrayUtility.SetLocalPosition(wv.transform, Vector3.zero);
