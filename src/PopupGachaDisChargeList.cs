@@ -647,13 +647,13 @@ public partial class PopupGachaDisChargeList : PopupBase {
                 ScreenManager.TouchGuardEnabled = false;
                 Current = Owner.CreateRevealRoutine();
                 if (!Disposed) {
-                    State = 0;
+                    State = 1;
                 }
                 return true;
             case 1:
                 Current = null;
                 if (!Disposed) {
-                    State = 6;
+                    State = 2;
                 }
                 return true;
             case 2:
@@ -668,7 +668,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
                 ScreenManager.LoadingSubCount();
                 Current = null;
                 if (!Disposed) {
-                    State = 5;
+                    State = 3;
                 }
                 return true;
             case 3:
