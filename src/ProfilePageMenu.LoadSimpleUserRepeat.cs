@@ -42,7 +42,7 @@ public partial class ProfilePageMenu : BaseMenu
 					m_UserProfileUI.m_UserNickNameInput.text = tester.GetNickname5();
 					
 					m_FriendProfileObj.SetActive(false);
-					m_UserProfileObj.SetActive(false);
+					m_UserProfileObj.SetActive(true);
 				}
 				m_TotalPowerLbl.text = tester.GetDeck4().GetTotalPower().ToString("quest_title");
 				
