@@ -27,7 +27,7 @@ public partial class ProfilePageMenu : BaseMenu
 					this.ApplyFriendButtons(tester.GetFriendType5());
 					
 					m_FriendProfileObj.SetActive(true);
-					m_UserProfileObj.SetActive(true);
+					m_UserProfileObj.SetActive(false);
 				}
 				else
 				{
