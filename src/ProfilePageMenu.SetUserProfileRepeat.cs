@@ -49,10 +49,10 @@ public partial class ProfilePageMenu : BaseMenu
                 m_UserProfileUI.m_UserNameInput.text = userInfo.GetUserName();
                 m_UserProfileUI.m_UserNickNameInput.text = userInfo.GetNickname8();
 
-                // In this method the own-profile branch activates the friend panel and deactivates
-                // the user panel.
-                m_FriendProfileObj.SetActive(true);
-                m_UserProfileObj.SetActive(false);
+                // The own-profile branch shows the user panel it has just filled and hides the
+                // friend panel.
+                m_FriendProfileObj.SetActive(false);
+                m_UserProfileObj.SetActive(true);
             }
 
             // 総合戦力
@@ -318,8 +318,8 @@ public partial class ProfilePageMenu : BaseMenu
                 m_FriendProfileUI.m_LastLoginLbl.text = userInfo.GetLastLogin4();
                 ApplyFriendButtons(userInfo.GetFriendType4());
                 m_FriendProfileObj.SetActive(false);
-                // For that zero-valued category only the user panel is shown, and the else branch
-                // hides both panels.
+                // For that zero-valued category only the user panel is shown, as it is in the else
+                // branch.
                 m_UserProfileObj.SetActive(true);
             }
             else
@@ -337,7 +337,7 @@ public partial class ProfilePageMenu : BaseMenu
                 m_UserProfileUI.m_UserNickNameInput.text = userInfo.GetNickname3();
 
                 m_FriendProfileObj.SetActive(false);
-                m_UserProfileObj.SetActive(false);
+                m_UserProfileObj.SetActive(true);
             }
 
             // 総合戦力
@@ -406,8 +406,8 @@ public partial class ProfilePageMenu : BaseMenu
                 m_UserProfileUI.m_UserNameInput.text = userInfo.GetUserName3();
                 m_UserProfileUI.m_UserNickNameInput.text = userInfo.Nickname;
 
-                m_FriendProfileObj.SetActive(true);
-                m_UserProfileObj.SetActive(false);
+                m_FriendProfileObj.SetActive(false);
+                m_UserProfileObj.SetActive(true);
             }
 
             // 総合戦力
