@@ -496,7 +496,7 @@ public partial class ProfilePageMenu : BaseMenu
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmOpen));
                         if (!disposed)
                         {
-                            state = 7;
+                            state = 2;
                         }
                         return true;
                     }
