@@ -576,7 +576,7 @@ public partial class ProfilePageMenu : BaseMenu
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {
-                            state = 0;
+                            state = 2;
                         }
                         return true;
                     }
