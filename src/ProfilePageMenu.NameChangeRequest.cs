@@ -708,7 +708,7 @@ public partial class ProfilePageMenu : BaseMenu
                         current = new WaitUntil(new Func<bool>(callbacks.IsChoiceUnanswered));
                         if (!disposed)
                         {
-                            state = 0;
+                            state = 1;
                         }
                         return true;
                     }
