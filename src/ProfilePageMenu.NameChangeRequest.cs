@@ -721,7 +721,7 @@ public partial class ProfilePageMenu : BaseMenu
                         current = new WaitUntil(new Func<bool>(callbacks.IsConfirmPendingFlag));
                         if (!disposed)
                         {
-                            state = 1;
+                            state = 2;
                         }
                         return true;
                     }
