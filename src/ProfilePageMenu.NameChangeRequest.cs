@@ -638,7 +638,7 @@ public partial class ProfilePageMenu : BaseMenu
                         {
                             state = 1;
                         }
-                        return false;
+                        return true;
                     }
                     if (fieldType == NameChangeMode.NICKNAME)
                     {
@@ -651,7 +651,7 @@ public partial class ProfilePageMenu : BaseMenu
                         {
                             state = 2;
                         }
-                        return false;
+                        return true;
                     }
                     break;
                 case 1:
