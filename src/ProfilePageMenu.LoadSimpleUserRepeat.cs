@@ -44,7 +44,7 @@ public partial class ProfilePageMenu : BaseMenu
 					m_FriendProfileObj.SetActive(false);
 					m_UserProfileObj.SetActive(true);
 				}
-				m_TotalPowerLbl.text = tester.GetDeck4().GetTotalPower().ToString("quest_title");
+				m_TotalPowerLbl.text = tester.GetDeck4().GetTotalPower().ToString("#,0");
 				
 				// Waiting here means the deck cards are created before the stand sprite request
 				// starts.
