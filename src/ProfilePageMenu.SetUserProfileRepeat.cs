@@ -56,7 +56,7 @@ public partial class ProfilePageMenu : BaseMenu
             }
 
             // 総合戦力
-            m_TotalPowerLbl.text = userInfo.GetDeck().GetTotalPower().ToString("befPoint");
+            m_TotalPowerLbl.text = userInfo.GetDeck().GetTotalPower().ToString("#,0");
 
             // カード&ヘルパー
             yield return CreateCardRoutine(userInfo.GetDeck5().GetCardList(), userInfo.UserId);
@@ -132,7 +132,7 @@ public partial class ProfilePageMenu : BaseMenu
             }
 
             // 総合戦力
-            m_TotalPowerLbl.text = userInfo.Deck.GetTotalPower2().ToString("chara_description");
+            m_TotalPowerLbl.text = userInfo.Deck.GetTotalPower2().ToString("#,0");
 
             // カード&ヘルパー
             yield return CreateCardRoutine(userInfo.GetDeck3().GetCardList2(), userInfo.UserId);
@@ -203,7 +203,7 @@ public partial class ProfilePageMenu : BaseMenu
             }
 
             // 総合戦力
-            m_TotalPowerLbl.text = userInfo.GetDeck5().TotalPower.ToString("eventRaid/bossGenerator");
+            m_TotalPowerLbl.text = userInfo.GetDeck5().TotalPower.ToString("#,0");
 
             // カード&ヘルパー
             yield return CreateCardRoutine(userInfo.Deck.GetCardList2(), userInfo.GetUserId());
@@ -272,7 +272,7 @@ public partial class ProfilePageMenu : BaseMenu
             }
 
             // 総合戦力
-            m_TotalPowerLbl.text = userInfo.Deck.GetTotalPower3().ToString("hp");
+            m_TotalPowerLbl.text = userInfo.Deck.GetTotalPower3().ToString("#,0");
 
             // カード&ヘルパー
             yield return CreateCardRoutine(userInfo.GetDeck4().GetCardList3(), userInfo.GetUserId());
@@ -341,7 +341,7 @@ public partial class ProfilePageMenu : BaseMenu
             }
 
             // 総合戦力
-            m_TotalPowerLbl.text = userInfo.GetDeck2().GetTotalPower().ToString("battle/battleContinue");
+            m_TotalPowerLbl.text = userInfo.GetDeck2().GetTotalPower().ToString("#,0");
 
             // カード&ヘルパー
             yield return CreateCardRoutine(userInfo.GetDeck2().GetCardList4(), userInfo.GetUserId4());
@@ -411,7 +411,7 @@ public partial class ProfilePageMenu : BaseMenu
             }
 
             // 総合戦力
-            m_TotalPowerLbl.text = userInfo.GetDeck2().GetTotalPower().ToString("userID");
+            m_TotalPowerLbl.text = userInfo.GetDeck2().GetTotalPower().ToString("#,0");
 
             // カード&ヘルパー
             yield return CreateCardRoutine(userInfo.GetDeck5().GetCardList5(), userInfo.GetUserId());
