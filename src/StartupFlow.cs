@@ -616,7 +616,7 @@ public class StartupFlow
         GameDataHub.DebugFlag = session.Parallelism;
         SingletonMonoBehaviour<NativeAttachManager>.Instance.SendPushRegistPushToken();
         SingletonMonoBehaviour<LocalPushManager>.Instance.PushInit();
-        if (PlayerPrefsStore.LoadInt(DeckDownloadState.ResourcesDownloading, 0) == 0)
+        if (PlayerPrefsStore.LoadInt(DeckDownloadState.ResourcesDownloading, 0) == 1)
         {
             ScreenManager.FadeOut(LoadTitleScene);
             return;
