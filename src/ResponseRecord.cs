@@ -24,15 +24,15 @@ public class ResponseRecord : ObjectReader
     public override void SetRawDataAlt(object rawData)
     {
         base.SetRawData(rawData);
-        Start = this.GetValue<uint>("coop_ranking_title");
-        End = this.GetValue<uint>("mainstory_unlock_use");
+        Start = this.GetValue<uint>("start");
+        End = this.GetValue<uint>("end");
     }
 
     public override void SetRawDataCopy(object rawData)
     {
         // Base call must come first so the reads below see the newly applied data.
         base.SetRawDataCopy(rawData);
-        // Reads the "start" and "end" keys, unlike the alternate path, which reads different keys.
+        // Reads the "start" and "end" keys, as the alternate path does.
         Start = this.GetValue<uint>("start");
         End = this.GetValue<uint>("end");
     }
