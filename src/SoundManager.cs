@@ -269,7 +269,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         if (fileName == currentVoiceFile) {
             return false;
         }
-        return false;
+        return true;
     }
 
     public static void PauseAllVoice() {
