@@ -57,10 +57,10 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				// LastIndexOf returns -1 when the marker is absent, so Substring gets -1 and
-				// throws ArgumentOutOfRangeException. uint.Parse throws on empty text, on
+				// The digits after the marker are parsed. LastIndexOf returns -1 when the marker is
+				// absent, so the whole name is parsed. uint.Parse throws on empty text, on
 				// non-digits and on values above 4294967295.
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("二") + 0));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("二") + 1));
 				// The prefix is added only after the id is read, so the parse sees the raw name.
 				ResourceName = "mission/dailyMissionList" + ResourceName;
 				loadHandle = 1uL;
