@@ -124,8 +124,7 @@ public static partial class SpriteLoader
 
 		/// <summary>
 		/// Same steps as MoveNext69, with its own marker, prefix, key parts and relay method. Step
-		/// 0 adds 1 to the marker position, so a missing marker gives 0 and the whole name is
-		/// parsed.
+		/// 0 parses the digits after the marker.
 		/// </summary>
 		public bool LoadWebviewPrefab()
 		{
@@ -137,9 +136,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				// With +1, an absent marker gives index 0, so the whole name must be digits for
-				// the parse to succeed.
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("com_frame_chara_top") + 1));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("com_frame_chara_top") + 19));
 				ResourceName = "MenuPrefabs/WebviewBuiltIn" + ResourceName;
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackKey(4294967191u, 7u, ParsedId, 2u, 7u);
@@ -202,8 +199,7 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Same sequence as MoveNext69 with different key parts. A missing marker makes
-		/// Substring(-1) throw.
+		/// Same sequence as MoveNext69 with different key parts.
 		/// </summary>
 		public bool LoadInteractLayer()
 		{
@@ -215,7 +211,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("PopupMultiSelect") + 0));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("PopupMultiSelect") + 16));
 				ResourceName = "Base Layer.Interact_02" + ResourceName;
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackKey(120u, 4294967197u, ParsedId, 2u, 1u);
@@ -307,7 +303,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("userID") + 0));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("userID") + 6));
 				ResourceName = "option_gameoption_section_bgm" + ResourceName;
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackHeader(4294967280u, 4294967256u, ParsedId, 1u, 1u);
@@ -353,7 +349,7 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Same sequence as LoadWebviewPrefab: +1 on the marker, PackKey for both attempts.
+		/// Same sequence as LoadWebviewPrefab: digits after the marker, PackKey for both attempts.
 		/// </summary>
 		public bool LoadUnityPlayerButton()
 		{
@@ -365,7 +361,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("common_decision") + 1));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("common_decision") + 15));
 				ResourceName = "com.unity3d.player.UnityPlayer" + ResourceName;
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackKey(12u, 92u, ParsedId, 2u, 0u);
@@ -423,7 +419,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("skill_condition_type") + 1));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("skill_condition_type") + 20));
 				ResourceName = "coop_rank_dot_format" + ResourceName;
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackKey(118u, 102u, ParsedId, 0u, 5u);
@@ -475,7 +471,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("common_week_monday") + 1));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("common_week_monday") + 18));
 				ResourceName = "skinshipcardstatus" + ResourceName;
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackHeader(4294967174u, 4294967263u, ParsedId, 7u, 8u);
@@ -522,7 +518,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("story_name") + 0));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("story_name") + 10));
 				ResourceName = "0.000" + ResourceName;
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackKey(4294967265u, 4294967236u, ParsedId, 1u, 5u);
@@ -569,7 +565,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("listImage") + 0));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("listImage") + 9));
 				ResourceName = "PopupUnionSelect" + ResourceName;
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackKey(35u, 4294967284u, ParsedId, 2u, 7u);
@@ -616,7 +612,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("access_token") + 0));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("access_token") + 12));
 				ResourceName = "currentActivity" + ResourceName;
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackHeader(37u, 111u, ParsedId, 7u, 6u);
@@ -681,7 +677,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("common_item_count_mai") + 0));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("common_item_count_mai") + 21));
 				ResourceName = "battleDetail" + ResourceName;
 				loadHandle = 0uL;
 				loadHandle = AssetHandle.PackHeader(21u, 42u, ParsedId, 0u, 4u);
@@ -749,7 +745,7 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Same sequence using the battle_hispeed_button marker with +0. Every path returns false.
+		/// Same sequence using the battle_hispeed_button marker. Every path returns false.
 		/// </summary>
 		public bool LoadEnterButton()
 		{
@@ -761,7 +757,7 @@ public static partial class SpriteLoader
 				Relay = new AlbumTitleCallbackRelay();
 				Relay.Owner = this;
 				Relay.Callback = onLoaded;
-				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("battle_hispeed_button") + 0));
+				ParsedId = uint.Parse(ResourceName.Substring(ResourceName.LastIndexOf("battle_hispeed_button") + 21));
 				ResourceName = "Enter" + ResourceName;
 				loadHandle = 1uL;
 				loadHandle = AssetHandle.PackHeader(4294967199u, 4294967169u, ParsedId, 2u, 0u);
