@@ -166,7 +166,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded16));
 				if (!IsAborted)
 				{
-					State = 0;
+					State = 1;
 				}
 				return false;
 			case 1u:
@@ -178,7 +178,7 @@ public static partial class SpriteLoader
 					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
-						State = 0;
+						State = 2;
 					}
 					return false;
 				}
