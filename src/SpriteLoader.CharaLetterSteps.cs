@@ -236,7 +236,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded21));
 				if (!IsAborted)
 				{
-					State = 0;
+					State = 1;
 				}
 				return false;
 			case 1u:
@@ -442,7 +442,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.HandleSpriteLoaded11));
 				if (!IsAborted)
 				{
-					State = 0;
+					State = 1;
 				}
 				return false;
 			case 1u:
@@ -531,7 +531,7 @@ public static partial class SpriteLoader
 					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
-						State = 0;
+						State = 2;
 					}
 					return true;
 				}
@@ -655,7 +655,7 @@ public static partial class SpriteLoader
 					CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetKey, AssetHash, Relay.Callback));
 					if (!IsAborted)
 					{
-						State = 0;
+						State = 2;
 					}
 					return false;
 				}
