@@ -34,7 +34,7 @@ public static partial class SpriteLoader
 				Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.StoreAndForwardSprite26));
 				if (!IsRepeating)
 				{
-					State = 0;
+					State = 1;
 				}
 				return false;
 			case 1:
@@ -46,7 +46,7 @@ public static partial class SpriteLoader
 					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.ForwardSpriteWithoutKey10));
 					if (!IsRepeating)
 					{
-						State = 0;
+						State = 2;
 					}
 					return false;
 				}
