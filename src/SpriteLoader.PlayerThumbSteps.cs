@@ -55,16 +55,16 @@ public static partial class SpriteLoader {
 				// Dispose the state stays -1, so a later MoveNext hits the default branch and no
 				// fallback load is started.
 				if (!this.StopRequested) {
-					this.state = 0;
+					this.state = 1;
 				}
-				return false;
+				return true;
 			case 1u:
 				break;
 			case 2u:
 				this.state = -1;
-				return true;
+				return false;
 			default:
-				return true;
+				return false;
 			}
 			// This is reached only from state 1, after the first load coroutine has been yielded.
 			// A null LoadedSprite here means the first attempt delivered nothing, so a second,
@@ -77,10 +77,10 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 2;
 				}
-				return false;
+				return true;
 			}
 			this.state = -1;
-			return true;
+			return false;
 		}
 		private object ReadCurrent01() {
 			return this.CoroutineHandle;
