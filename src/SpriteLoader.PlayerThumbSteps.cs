@@ -418,7 +418,7 @@ public static partial class SpriteLoader {
 				this.Owner.LoadedSprite = null;
 				this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.resourcePath, this.KeyHash, new Action<ulong, AssetHandle, Sprite>(this.Owner.RelaySprite04)));
 				if (!this.StopRequested) {
-					this.state = 0;
+					this.state = 1;
 				}
 				return false;
 			case 1u:
