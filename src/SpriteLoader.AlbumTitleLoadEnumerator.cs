@@ -144,7 +144,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1:
@@ -311,7 +311,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
-					State = 0;
+					State = 1;
 				}
 				return false;
 			case 1:
@@ -369,7 +369,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1:
@@ -490,7 +490,7 @@ public static partial class SpriteLoader
 					CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.Callback));
 					if (!Disposed)
 					{
-						State = 0;
+						State = 2;
 					}
 					return false;
 				}
@@ -505,8 +505,7 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Same sequence. The retry keeps state 1 when not disposed, so a later call reaches the
-		/// null check again.
+		/// Same sequence.
 		/// </summary>
 		public bool LoadEventMovieData()
 		{
@@ -537,7 +536,7 @@ public static partial class SpriteLoader
 					CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.Callback));
 					if (!Disposed)
 					{
-						State = 1;
+						State = 2;
 					}
 					return false;
 				}
@@ -573,7 +572,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = CoroutineRunner.StartCoroutine(LoadSprite(ResourceName, loadHandle, Relay.OnSpriteLoadedF));
 				if (!Disposed)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1:
