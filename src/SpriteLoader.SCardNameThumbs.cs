@@ -73,11 +73,11 @@ public static partial class SpriteLoader
 				return true;
 			case 1:
 				// A null result means the card-specific image is missing; the fallback frame is
-				// then loaded under the same key built from cardId.
+				// then loaded under the key of its own card number.
 				if (captures.loadedSprite == null)
 				{
 					assetPath = "card_frame_name/s_card/ca_name_s_001012001";
-					loadKey = AssetHandle.PackKey(27u, 8u, cardId, 6u, 3u);
+					loadKey = AssetHandle.PackKey(27u, 8u, 1012001u, 6u, 3u);
 					// The fallback passes the caller's callback directly, so a null sprite here is
 					// not filtered out.
 					current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(assetPath, loadKey, captures.onLoaded));
