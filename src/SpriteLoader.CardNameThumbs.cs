@@ -246,10 +246,9 @@ public static partial class SpriteLoader
 				if (this.holder.LoadedSprite == null)
 				{
 					this.ResourcePath = "card_frame_name/ca_name_0100101";
-					// The fallback keeps the card's own packed key (same ParsedId), not one built
-					// from the default frame's number. The default sprite is therefore reported
-					// under the requesting card's key.
-					this.AssetId = AssetHandle.PackKey(26u, 7u, this.ParsedId, 6u, 3u);
+					// The fallback is keyed with the default frame's own number, so the default
+					// sprite is loaded and reported under its own key.
+					this.AssetId = AssetHandle.PackKey(26u, 7u, 100101u, 6u, 3u);
 					// This passes the caller's callback directly rather than a relay. The holder's
 					// LoadedSprite is not updated by this load, and a null sprite reaches the
 					// caller unfiltered.
