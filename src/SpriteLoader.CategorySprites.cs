@@ -18,6 +18,7 @@ public static partial class SpriteLoader
                 break;
             case ItemCategory.Billing:
             case ItemCategory.Item:
+            case ItemCategory.ItemRaid:
                 yield return CoroutineRunner.StartCoroutine(LoadItemSprite(cardId, (id, handle, sprite) => onCardArtLoadFinished?.Invoke(id, handle, sprite)));
                 break;
             default:
