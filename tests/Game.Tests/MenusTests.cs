@@ -359,6 +359,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void PresentBoxShowsARaidItemsOwnIcon()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = Home())
+				{
+					// A raid item (AppStrings.ItemCategory.ItemRaid) of the BP recovery item, beside the welcome one.
+					run.Server.State.GivePresent(Me(run), 12, 20, 1, "raid", DateTime.Now);
+					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickInfoButton", 2);
+					run.Expect(() => GameRun.Live<PresentBoxList>() != null && !ScreenManager.IsFadeout(), "present box");
+					PresentBoxList box = GameRun.Live<PresentBoxList>();
+					run.Run(1);
+					PresentBoxListItemData raid = box.m_ListItemsData.Single(d => d.ePresentType == AppStrings.ItemCategory.ItemRaid);
+					PresentBoxListItemData item = box.m_ListItemsData.Single(d => d.ePresentType == AppStrings.ItemCategory.Item);
+					Assert.Equal(item.m_ulSpriteId, raid.m_ulSpriteId);
+				}
+			});
+		}
+
+		[Fact]
 		public void MissionsClaimTheirRewards()
 		{
 			Fresh.Run(static () =>
