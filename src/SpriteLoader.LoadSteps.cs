@@ -113,7 +113,7 @@ public static partial class SpriteLoader
                 // straight there.
                 CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
-                    NextStep = 1;
+                    NextStep = 2;
                 }
                 return true;
             }
@@ -611,7 +611,7 @@ public static partial class SpriteLoader
                 this.AssetKey = AssetHandle.PackHeader(4294967283U, 4294967195U, this.ParsedId, 0U, 8U);
                 this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, this.Context.Callback));
                 if (!this.IsStopped)
-                    this.NextStep = 1;
+                    this.NextStep = 2;
                 return false;
             }
             this.NextStep = -1;
