@@ -395,7 +395,7 @@ public static partial class SpriteLoader
                     this.Context.LoadedSprite = null;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler18)));
                     if (!this.IsStopped)
-                        this.NextStep = 0;
+                        this.NextStep = 1;
                     return true;
                 case 1U:
                     break;
@@ -458,7 +458,7 @@ public static partial class SpriteLoader
                     this.Context.LoadedSprite = null;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler03)));
                     if (!this.IsStopped)
-                        this.NextStep = 0;
+                        this.NextStep = 1;
                     return true;
                 case 1U:
                     break;
@@ -520,7 +520,7 @@ public static partial class SpriteLoader
                     this.Context.LoadedSprite = null;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler10)));
                     if (!this.IsStopped)
-                        this.NextStep = 0;
+                        this.NextStep = 1;
                     return true;
                 case 1U:
                     break;
@@ -744,7 +744,7 @@ public static partial class SpriteLoader
                     this.Context.LoadedSprite = null;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.LookupKey, this.AssetKey, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.SpriteLoadHandler24)));
                     if (!this.IsStopped)
-                        this.NextStep = 0;
+                        this.NextStep = 1;
                     return true;
                 case 1U:
                     break;
