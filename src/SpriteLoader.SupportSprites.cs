@@ -177,7 +177,7 @@ public static partial class SpriteLoader {
                     this.RequestPath = "main_bg/" + this.Source;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
-                        this.State = 0;
+                        this.State = 1;
                     }
 
                     return true;
@@ -186,7 +186,7 @@ public static partial class SpriteLoader {
                     break;
             }
 
-            return true;
+            return false;
         }
 
         public void HaltLoad() {
@@ -213,7 +213,7 @@ public static partial class SpriteLoader {
                     this.RequestPath = "UseID={0}" + this.Source;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
-                        this.State = 0;
+                        this.State = 1;
                     }
 
                     return true;
@@ -222,7 +222,7 @@ public static partial class SpriteLoader {
                     break;
             }
 
-            return true;
+            return false;
         }
 
         public bool LoadTurnIdSprite() {
@@ -239,7 +239,7 @@ public static partial class SpriteLoader {
                     this.RequestPath = "turnID" + this.Source;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
-                        this.State = 0;
+                        this.State = 1;
                     }
 
                     return true;
@@ -394,10 +394,10 @@ public static partial class SpriteLoader {
                     this.ResourceId = AssetHandle.PackKey(0xFFFFFFFDU, 0x7AU, this.ParsedId, 0x6U, 0x0U);
                     this.RequestPath = "dailyMissionDetailList" + this.Source;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
-                    // Writing 0 here means that a later step, if there is one, runs the whole
-                    // first step again, including a new parse and a new StartCoroutine.
+                    // Writing 1 here means that a later step, if there is one, only ends the
+                    // iteration, without a new parse or a new StartCoroutine.
                     if(!this.IsStopped) {
-                        this.State = 0;
+                        this.State = 1;
                     }
 
                     // The return value of a step tells the caller whether to keep iterating. False
@@ -409,7 +409,7 @@ public static partial class SpriteLoader {
                     break;
             }
 
-            return true;
+            return false;
         }
 
         [System.Diagnostics.DebuggerHiddenAttribute]
@@ -578,7 +578,7 @@ public static partial class SpriteLoader {
                     this.RequestPath = "Etc" + this.Source;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
-                        this.State = 0;
+                        this.State = 1;
                     }
 
                     return false;
@@ -587,7 +587,7 @@ public static partial class SpriteLoader {
                     break;
             }
 
-            return true;
+            return false;
         }
 
         public void UnsupportedGrow() {
@@ -769,7 +769,7 @@ public static partial class SpriteLoader {
                     break;
             }
 
-            return true;
+            return false;
         }
 
         public void StartLoad() {
@@ -816,7 +816,7 @@ public static partial class SpriteLoader {
                     this.RequestPath = "btl_icon_s_mission_star_off" + this.Source;
                     this.CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(this.RequestPath, this.ResourceId, this.Callback));
                     if(!this.IsStopped) {
-                        this.State = 0;
+                        this.State = 1;
                     }
 
                     return false;
@@ -854,7 +854,7 @@ public static partial class SpriteLoader {
                     break;
             }
 
-            return true;
+            return false;
         }
 
         public void UnsupportedDisconnect() {
@@ -943,7 +943,7 @@ public static partial class SpriteLoader {
                     break;
             }
 
-            return true;
+            return false;
         }
 
         public bool LoadPopupDescriptionSprite() {
