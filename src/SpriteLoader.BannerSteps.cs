@@ -158,7 +158,7 @@ public static partial class SpriteLoader
                     CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded29));
                     if (!IsDisposed)
                     {
-                        State = 0;
+                        State = 1;
                     }
 
                     return false;
@@ -328,7 +328,7 @@ public static partial class SpriteLoader
                     CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded06));
                     if (!IsDisposed)
                     {
-                        State = 0;
+                        State = 1;
                     }
 
                     return false;
@@ -498,7 +498,7 @@ public static partial class SpriteLoader
                     CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded11));
                     if (!IsDisposed)
                     {
-                        State = 0;
+                        State = 1;
                     }
 
                     return false;
@@ -688,7 +688,7 @@ public static partial class SpriteLoader
                     CurrentHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetName, AssetKey, Callbacks.ForwardSpriteLoaded37));
                     if (!IsDisposed)
                     {
-                        State = 0;
+                        State = 1;
                     }
 
                     return true;
