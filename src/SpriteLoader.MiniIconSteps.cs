@@ -360,7 +360,7 @@ public static partial class SpriteLoader
 					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.StoreAndForwardSprite7));
 					if (!IsRepeating)
 					{
-						State = 0;
+						State = 1;
 					}
 					return true;
 				case 1u:
@@ -524,7 +524,7 @@ public static partial class SpriteLoader
 					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.StoreAndForwardSprite16));
 					if (!IsRepeating)
 					{
-						State = 0;
+						State = 1;
 					}
 					return false;
 				case 1u:
@@ -618,7 +618,7 @@ public static partial class SpriteLoader
 					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.CallbackForSprite));
 					if (!IsRepeating)
 					{
-						State = 0;
+						State = 1;
 					}
 					return false;
 				case 1u:
@@ -679,7 +679,7 @@ public static partial class SpriteLoader
 					Coroutine = CoroutineRunner.StartCoroutine(LoadSprite(AssetPath, AssetId2, Closure.PublishSprite));
 					if (!IsRepeating)
 					{
-						State = 0;
+						State = 1;
 					}
 					return false;
 				case 1u:
