@@ -457,9 +457,9 @@ public static partial class SpriteLoader
 					{
 						this.State = 1;
 					}
-					// Returning false here ends enumeration even after State was set to 1. Only a
-					// caller that invokes this method again directly reaches the release step.
-					return false;
+					// Returning true here yields the load, so the next step reaches state 1 and
+					// the release.
+					return true;
 				}
 				if (this.callbackScope.Callback != null)
 				{
@@ -484,7 +484,7 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Same steps as MoveNext2, but it returns true after starting the load, so an enumerator
+		/// Same steps as MoveNext2: it returns true after starting the load, so an enumerator
 		/// driver will call it again and reach state 1 and the release.
 		/// </summary>
 		public bool AdvanceLoadStep01()
@@ -546,7 +546,7 @@ public static partial class SpriteLoader
 					{
 						this.State = 1;
 					}
-					return false;
+					return true;
 				}
 				if (this.callbackScope.Callback != null)
 				{
@@ -631,8 +631,8 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Returns false right after starting the load and for any unknown state, but true after
-		/// the release.
+		/// Returns true right after starting the load and after the release, but false for any
+		/// unknown state.
 		/// </summary>
 		public bool AdvanceLoadStep04()
 		{
@@ -655,7 +655,7 @@ public static partial class SpriteLoader
 					{
 						this.State = 1;
 					}
-					return false;
+					return true;
 				}
 				if (this.callbackScope.Callback != null)
 				{
