@@ -80,7 +80,7 @@ public static partial class SpriteLoader {
                 // that path also runs for a null sprite.
                 CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
-                    NextStep = 1;
+                    NextStep = 2;
                 }
 
                 return true;
@@ -107,7 +107,7 @@ public static partial class SpriteLoader {
                 Context.LoadedSprite = null;
                 CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.OnOriginalJsonLoaded));
                 if (!IsStopped) {
-                    NextStep = 0;
+                    NextStep = 1;
                 }
 
                 return true;
@@ -237,7 +237,7 @@ public static partial class SpriteLoader {
                 Context.LoadedSprite = null;
                 CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.OnOriginalJsonLoaded));
                 if (!IsStopped) {
-                    NextStep = 0;
+                    NextStep = 1;
                 }
 
                 return true;
@@ -254,7 +254,7 @@ public static partial class SpriteLoader {
                 AssetKey = AssetHandle.PackHeader(76u, 65u, ParsedId, 5u, 8u);
                 CoroutineHandle = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(LookupKey, AssetKey, Context.Callback));
                 if (!IsStopped) {
-                    NextStep = 1;
+                    NextStep = 2;
                 }
 
                 return true;
