@@ -534,7 +534,8 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// Same sequence, binding RaiseCompletedStep29. It returns false on every path.
+		/// Same sequence, binding RaiseCompletedStep29. It returns true after starting the load and
+		/// false on every other path.
 		/// </summary>
 		public bool MoveNextBytes()
 		{
@@ -557,7 +558,7 @@ public static partial class SpriteLoader
 					{
 						this.State = 1;
 					}
-					return false;
+					return true;
 				}
 				if (this.callbackScope.Callback != null)
 				{
