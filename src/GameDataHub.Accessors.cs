@@ -719,6 +719,7 @@ public partial class GameDataHub
 			}
 			break;
 		case AppStrings.ItemCategory.Item:
+		case AppStrings.ItemCategory.ItemRaid:
 			ItemMaster item = MasterDataTable<ItemMaster>.GetRecord(masterId.ToString());
 			if (item != null)
 			{
