@@ -322,16 +322,20 @@ namespace Game.Tests
 			{
 				using (GameRun run = Home())
 				{
+					// A raid item (AppStrings.ItemCategory.ItemRaid) of the BP recovery item, beside the welcome ones.
+					run.Server.State.GivePresent(Me(run), 12, 20, 1, "raid", DateTime.Now);
 					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickInfoButton", 2);
 					run.Expect(() => GameRun.Live<PresentBoxList>() != null && !ScreenManager.IsFadeout(), "present box");
 					PresentBoxList box = GameRun.Live<PresentBoxList>();
 					run.Run(1);
-					Assert.Equal("豊臣秀吉×1,BP回復薬×3,戦刻石×50", Names<PresentBoxListItem>(box));
+					Assert.Equal("BP回復薬×1,豊臣秀吉×1,BP回復薬×3,戦刻石×50", Names<PresentBoxListItem>(box));
+					PresentBoxListItemData raid = box.m_ListItemsData.Single(d => d.ePresentType == AppStrings.ItemCategory.ItemRaid);
+					Assert.Equal(box.m_ListItemsData.Single(d => d.ePresentType == AppStrings.ItemCategory.Item).m_ulSpriteId, raid.m_ulSpriteId);
 					// Each present shows its icon, the card's too (the card hides only the item image's frame).
-					Assert.Equal(3, box.GetComponentsInChildren<RewardItem>().Length);
+					Assert.Equal(4, box.GetComponentsInChildren<RewardItem>().Length);
 					GameRun.Call(box, "OnSortListNewOld");
 					run.Run(1);
-					Assert.Equal("戦刻石×50,BP回復薬×3,豊臣秀吉×1", Names<PresentBoxListItem>(box));
+					Assert.Equal("戦刻石×50,BP回復薬×3,豊臣秀吉×1,BP回復薬×1", Names<PresentBoxListItem>(box));
 					GameRun.Call(box, "OnFilterListType");
 					run.Run(1);
 					Assert.Equal("豊臣秀吉×1", Names<PresentBoxListItem>(box));
@@ -353,27 +357,7 @@ namespace Game.Tests
 					boxTab.isOn = true;
 					boxTab.isOn = false;
 					run.Run(2);
-					Assert.Equal(3, box.GetComponentsInChildren<PresentBoxListItem>().Length);
-				}
-			});
-		}
-
-		[Fact]
-		public void PresentBoxShowsARaidItemsOwnIcon()
-		{
-			Fresh.Run(static () =>
-			{
-				using (GameRun run = Home())
-				{
-					// A raid item (AppStrings.ItemCategory.ItemRaid) of the BP recovery item, beside the welcome one.
-					run.Server.State.GivePresent(Me(run), 12, 20, 1, "raid", DateTime.Now);
-					GameRun.Call(GameRun.Live<MainMenu>(), "OnClickInfoButton", 2);
-					run.Expect(() => GameRun.Live<PresentBoxList>() != null && !ScreenManager.IsFadeout(), "present box");
-					PresentBoxList box = GameRun.Live<PresentBoxList>();
-					run.Run(1);
-					PresentBoxListItemData raid = box.m_ListItemsData.Single(d => d.ePresentType == AppStrings.ItemCategory.ItemRaid);
-					PresentBoxListItemData item = box.m_ListItemsData.Single(d => d.ePresentType == AppStrings.ItemCategory.Item);
-					Assert.Equal(item.m_ulSpriteId, raid.m_ulSpriteId);
+					Assert.Equal(4, box.GetComponentsInChildren<PresentBoxListItem>().Length);
 				}
 			});
 		}
