@@ -67,15 +67,21 @@ public class AssetDownloader {
 	}
 
 	public void HandleDownloadSuccess (FinishedCallback onComplete, ProgressCallback onProgress) {
-		this.RequestFileList ();
+		this.completeCallback = success => onComplete (success);
+		this.progressCallback = onProgress != null ? new DownloadOperator.ProgressCallback (onProgress) : null;
+		this.LoadDllList (this.RequestFileList);
 	}
 
 	public void OnDownloadRetryAgain (FinishedCallback onComplete, ProgressCallback onProgress) {
-		this.RequestFileList ();
+		this.completeCallback = success => onComplete (success);
+		this.progressCallback = onProgress != null ? new DownloadOperator.ProgressCallback (onProgress) : null;
+		this.LoadDllList (this.RequestFileList);
 	}
 
 	public void OnRaidSuccess (FinishedCallback onComplete, ProgressCallback onProgress) {
-		this.RequestFileList ();
+		this.completeCallback = success => onComplete (success);
+		this.progressCallback = onProgress != null ? new DownloadOperator.ProgressCallback (onProgress) : null;
+		this.LoadDllList (this.RequestFileList);
 	}
 
 	private void OnDownloadFinished (bool success, int downloadVersion) {
