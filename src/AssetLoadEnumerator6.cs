@@ -65,9 +65,9 @@ public static partial class SpriteLoader {
             case 1:
                 break;
             case 2:
-                return true;
+                return false;
             default:
-                return true;
+                return false;
             }
             // The handler stores whatever arrived, null included, so a null here means the first
             // request produced no sprite. Only then is a second request made under the fixed
@@ -89,7 +89,7 @@ public static partial class SpriteLoader {
             // The first request found a sprite, and the handler has already passed it to the
             // caller, so no fallback is needed.
             NextStep = -1;
-            return true;
+            return false;
         }
         public bool MoveNextOriginalJson() {
             int step = NextStep;
