@@ -97,8 +97,8 @@ public	abstract class MasterDataTable<T> where T : new()
 			return;
 		}
 
-		// Only a table in the NONE state starts a load; the coroutine's callback is OnAssetLoaded,
-		// not onComplete.
+		// Only a table in the NONE state starts a load; onComplete runs after OnAssetLoaded has
+		// filled the table.
 		if( MasterDataTable<T>.Instance.loadState == STATE_NONE ){
 			MasterDataTable<T>.Instance.loadState = STATE_FILE_LOADING;
 			MasterDataTable<T>.Instance.FileContent = GameHelper.GetFileName( file_path );
@@ -107,7 +107,12 @@ public	abstract class MasterDataTable<T> where T : new()
 			// into it.
 			MasterDataTable<T>.Instance.Records = new Dictionary<string, T>();
 			var url = MasterDataTable<T>.Instance.BuildFileKey( key );
-			SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine( SpriteLoader.LoadMaster( (uint)category , url , OnAssetLoaded ) );
+			SingletonMonoBehaviour<ResourceManager>.Instance.StartCoroutine( SpriteLoader.LoadMaster( (uint)category , url , ( requestId , handle , json ) => {
+				OnAssetLoaded( requestId , handle , json );
+				if( onComplete != null ){
+					onComplete();
+				}
+			} ) );
 		}	
 	}
 	/// <summary>
