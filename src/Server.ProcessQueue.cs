@@ -591,10 +591,9 @@ public partial class Server : MonoBehaviour
                     if (request == null)
                     {
                         retryCount++;
-                        // With a threshold of 1 and the counter at 0 or above, the first failure
-                        // already escalates through CreateWaitEnumerator2. The NextStep branch
-                        // below is never reached.
-                        if (retryCount >= 1)
+                        // On the fifth failure the counter resets and CreateWaitEnumerator2 runs
+                        // instead of NextStep, so NextStep sees failures 1 to 4 of each cycle.
+                        if (retryCount >= 5)
                         {
                             retryCount = 0;
                             yield return StartCoroutine(CreateWaitEnumerator2());
