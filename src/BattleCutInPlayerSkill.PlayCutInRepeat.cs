@@ -39,7 +39,7 @@ public partial class BattleCutInPlayerSkill : BattleCutInBase
 			// ------
 		}
 		if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.OMMPKJGMFCM() == true)
-			GameTime.TimeScale = 875f;
+			GameTime.TimeScale = 0.3f;
 
 		// Keeps advancing the same timer past m_EndTime until HideCharaTime. The body runs at
 		// least once even when HideCharaTime has already passed.
