@@ -126,8 +126,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				Sprite[] enemySprs = new Sprite[enemyList.Count];
 				Sprite[] enemyThumSprs = new Sprite[enemyList.Count];
 				GameObject[] enemyAtkEffs = new GameObject[enemyList.Count];
-				// Enemy slots start at index 1, so slot 0 of each array is always left null.
-				for (int k = 1; k < enemyList.Count; k++)
+				for (int k = 0; k < enemyList.Count; k++)
 				{
 					if (enemyList[k] == null)
 					{
@@ -168,9 +167,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			else if (this.m_BattleType == BattleManager.BattleType.PvPBattle)
 			{
 				// Enemies are always read from wave 0 but this block runs once per wave, so the
-				// same enemy set is loaded again for every wave. Slot 0 is skipped as with normal
-				// enemies.
-				for (int k = 1; k < this.m_battleData.GetWaves()[0].EnemyCards.Count; k++)
+				// same enemy set is loaded again for every wave.
+				for (int k = 0; k < this.m_battleData.GetWaves()[0].EnemyCards.Count; k++)
 				{
 					UnitCardRecord enemyChara = this.m_battleData.Waves[0].EnemyCards[k];
 					if (enemyChara == null)
@@ -237,7 +235,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				GameObject[] bossAtkEffs = new GameObject[bossList.Count];
 				// Boss loads have no per-slot wait, so every boss of the wave loads in parallel;
 				// the final wait after the wave loop covers them.
-				for (int k = 1; k < bossList.Count; k++)
+				for (int k = 0; k < bossList.Count; k++)
 				{
 					if (bossList[k] == null)
 					{
