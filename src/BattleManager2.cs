@@ -244,8 +244,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 Sprite[] enemySprites = new Sprite[enemyEntries.Count];
                 Sprite[] enemyThumSprites = new Sprite[enemyEntries.Count];
                 GameObject[] enemyAtkEffects = new GameObject[enemyEntries.Count];
-                // Starts at 1, so slot 0 of each stage wave's arrays stays null.
-                for (int enemyIndex = 1; enemyIndex < enemyEntries.Count; enemyIndex++)
+                for (int enemyIndex = 0; enemyIndex < enemyEntries.Count; enemyIndex++)
                 {
                     if (enemyEntries[enemyIndex] != null)
                     {
