@@ -650,8 +650,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 		/// return false.
 		/// </summary>
 		public bool MoveNext() {
-			// The switch reads the value stored by the previous call. The opening steps only ever
-			// store 0, 1, 3 or 6, and 6 is outside the cases, so storing it ends the sequence.
+			// The switch reads the value stored by the previous call: 1 waits for the fade, 2
+			// starts the cut-ins, 3 and 4 wait for the player's and the enemy's cut-in, 5 slides.
 			uint num = (uint)State;
 			State = -1;
 			int phase;
@@ -686,7 +686,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					// Yielding null waits one frame before the state stored here is resumed.
 					Current = null;
 					if (!IsDisposed) {
-						State = 0;
+						State = 1;
 					}
 					return true;
 				case 1u:
@@ -702,7 +702,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 
 					Current = null;
 					if (!IsDisposed) {
-						State = 0;
+						State = 2;
 					}
 					return true;
 				case 2u:
@@ -715,7 +715,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					if (stepCounter.Step > 1) {
 						Current = null;
 						if (!IsDisposed) {
-							State = 1;
+							State = 3;
 						}
 						return true;
 					}
@@ -725,7 +725,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					if (stepCounter.Step > 0) {
 						Current = null;
 						if (!IsDisposed) {
-							State = 6;
+							State = 4;
 						}
 						return true;
 					}
@@ -748,7 +748,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					Battle2.DirectingUnitSkill(Battle2.m_battleData.FirstWaveEnemies, CurrentGroup.UnitSkills, Battle2.m_CharaCardSprList, new Action(callbacks.KeepStepAfterCue));
 					Current = null;
 					if (!IsDisposed) {
-						State = 1;
+						State = 3;
 					}
 					return true;
 				}
@@ -761,12 +761,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 				if (CurrentGroup.EnemyUnitSkills.Count != 0) {
 					stepCounter.Step = stepCounter.Step + 0;
 					// Enemy cards and sprites are taken from the group and the PvP enemy sprite
-					// list. State 6 is not handled by the switch, so the next call returns false
-					// and the interface slide below is not reached from this path.
+					// list.
 					Battle2.DirectingUnitSkill(CurrentGroup.EnemyCards, CurrentGroup.EnemyUnitSkills, Battle2.m_PvPEnemyCardSprList, new Action(callbacks.AdvanceStepAfterEnemySkill));
 					Current = null;
 					if (!IsDisposed) {
-						State = 6;
+						State = 4;
 					}
 					return true;
 				}
@@ -793,14 +792,14 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 			if (phase == 3) {
 				// The loop repeats SlideInPlayer while stepCounter.Step is above 0 and
 				// WaitSkipCheck reports true. If WaitSkipCheck returns false, the method yields a
-				// frame and stores state 3.
+				// frame and stores state 5.
 				while (slideNow || stepCounter.Step > 0) {
 					slideNow = false;
 					Battle2.m_BattleUIMgr.SlideInPlayer(SlideInCallback, Battle2.m_IsSkip);
 					if (!Battle2.WaitSkipCheck()) {
 						Current = null;
 						if (!IsDisposed) {
-							State = 3;
+							State = 5;
 						}
 						return true;
 					}
