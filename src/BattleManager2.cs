@@ -125,7 +125,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             {
                 yield return null;
             }
-            // Only the Normal, PvP and StageBattle types load enemies. Any other type gets
+            // Only the StageBattle, PvP and CoopBattle types load enemies. Any other type gets
             // backgrounds only.
             if (this.m_BattleType == BattleManager.BattleType.StageBattle)
             {
@@ -236,10 +236,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                     }
                 }
             }
-            else if (this.m_BattleType == BattleManager.BattleType.StageBattle)
+            else if (this.m_BattleType == BattleManager.BattleType.CoopBattle)
             {
-                // Stage enemies come from a different accessor than Normal waves, and they load
-                // raid boss images instead.
+                // Coop enemies come from the same wave list as stage enemies, and they load raid
+                // boss images instead.
                 List<ResponsePayload> enemyEntries = this.m_battleData.GetWaves()[waveIndex].EnemyDataList;
                 Sprite[] enemySprites = new Sprite[enemyEntries.Count];
                 Sprite[] enemyThumSprites = new Sprite[enemyEntries.Count];
@@ -261,7 +261,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                             loadCount--;
                         });
                         loadCount++;
-                        // Nothing waits inside the stage loop. These loads can still be pending
+                        // Nothing waits inside the coop loop. These loads can still be pending
                         // when the arrays are added below, and the final wait covers them.
                         UtilBattle.LoadAttackEffect(this, BattleConfig.CharaOwner.Enemy, 4294967266U, true, enemyIndex, enemyAtkEffects, this.m_EnemyResKeyList, delegate ()
                         {
@@ -279,7 +279,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 this.m_EnemyAtkEffList.Add(enemyAtkEffects);
             }
         }
-        // Catches every load not yet awaited, in particular the stage battle loads. Init must not
+        // Catches every load not yet awaited, in particular the coop battle loads. Init must not
         // start while any callback is outstanding.
         while (loadCount > 0)
         {
