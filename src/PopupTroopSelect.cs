@@ -283,7 +283,7 @@ public class PopupTroopSelect : MonoBehaviour
 		bool deckInSlot = false;
 		for ( int i = 0; i < AppStrings.DeckCardSlotCount; i++ )
 		{
-			if ( GameDataHub.Cards[m_Page.CurrentPage].CardIds[i] != 0 )
+			if ( GameDataHub.Cards[m_Page.CurrentPage >= 0 ? m_Page.CurrentPage : 0].CardIds[i] != 0 )
 			{
 				deckInSlot = true;
 			}
