@@ -311,7 +311,7 @@ public partial class CardSelectBase : CharaSelectBase
                     GameDataHub.ApplyEntryList(resultAction);
                     GameDataHub.ApplyQuartzToUi();
                 }
-                Loaded = false;
+                Loaded = true;
             }
 
             internal bool IsActive()
