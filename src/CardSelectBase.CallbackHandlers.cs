@@ -330,7 +330,7 @@ public partial class CardSelectBase : CharaSelectBase
                     GameDataHub.ApplyEntryList(resultAction);
                     GameDataHub.ApplyQuartzToUi();
                 }
-                Loaded = false;
+                Loaded = true;
             }
 
             internal void HandleUserItems(object response)
