@@ -581,13 +581,13 @@ public partial class PopupGachaDisChargeList : PopupBase {
                 if (!Disposed) {
                     State = 1;
                 }
-                return false;
+                return true;
             case 1:
                 Current = null;
                 if (!Disposed) {
                     State = 3;
                 }
-                return false;
+                return true;
             case 2:
                 ItemCount = 1;
                 ColumnCount = 1;
@@ -604,7 +604,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
                 if (!Disposed) {
                     State = 7;
                 }
-                return false;
+                return true;
             case 3:
                 Owner.Open(Owner.currentGachaId, Owner.ClosePopup);
                 Owner.m_ScrollRect.verticalNormalizedPosition = 1811f;
