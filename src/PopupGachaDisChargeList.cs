@@ -585,7 +585,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
             case 1:
                 Current = null;
                 if (!Disposed) {
-                    State = 3;
+                    State = 2;
                 }
                 return true;
             case 2:
@@ -602,7 +602,7 @@ public partial class PopupGachaDisChargeList : PopupBase {
                 ScreenManager.LoadingSubCount();
                 Current = null;
                 if (!Disposed) {
-                    State = 7;
+                    State = 3;
                 }
                 return true;
             case 3:
