@@ -56,6 +56,7 @@ public partial class EventAnnounce : BaseMenu
 						l_CaptureObject.GetComponent<RectTransform>().sizeDelta = l_RenderTextureSize;
 
 						m_RenderTextureMB = l_RenderTextureSize;
+						m_BushoBlurRenderTextures[l_Index] = l_RenderTexture;
 					},
 					true,
 					null,
