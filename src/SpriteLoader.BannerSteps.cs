@@ -281,12 +281,12 @@ public static partial class SpriteLoader
                     }
 
                     State = -1;
-                    return true;
+                    return false;
                 case 2:
                     State = -1;
-                    return true;
+                    return false;
                 default:
-                    return true;
+                    return false;
             }
         }
 
