@@ -99,7 +99,7 @@ public static partial class SpriteLoader
 				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadCardSprite(Id, Captured.RelayBattleSprite));
 				if (!IsDisposed)
 				{
-					state = 0;
+					state = 1;
 				}
 				break;
 			case AppStrings.ItemCategory.Item:
@@ -118,7 +118,7 @@ public static partial class SpriteLoader
 				}
 				break;
 			}
-			return false;
+			return true;
 		}
 
 		/// <summary>
