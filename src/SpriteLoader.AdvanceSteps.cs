@@ -56,7 +56,7 @@ public static partial class SpriteLoader
 				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadItemSprite(Id, Captured.RelayItemSprite));
 				if (!IsDisposed)
 				{
-					state = 0;
+					state = 2;
 				}
 				break;
 			default:
