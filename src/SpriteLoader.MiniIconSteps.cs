@@ -321,7 +321,7 @@ public static partial class SpriteLoader
 			switch (num)
 			{
 				default:
-					return true;
+					return false;
 				case 0u:
 					// A new context is created per run. Relay callbacks from an earlier run then
 					// write into their own context, not this one.
@@ -388,7 +388,7 @@ public static partial class SpriteLoader
 			// Every path that reaches here ends the sequence. Later calls return through the
 			// default branch without starting anything.
 			State = -1;
-			return true;
+			return false;
 		}
 
 		private object ReadCurrent4()
