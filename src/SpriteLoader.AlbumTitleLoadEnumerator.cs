@@ -160,12 +160,12 @@ public static partial class SpriteLoader
 					return true;
 				}
 				State = -1;
-				return true;
+				return false;
 			case 2:
 				State = -1;
-				return true;
+				return false;
 			default:
-				return true;
+				return false;
 			}
 		}
 
