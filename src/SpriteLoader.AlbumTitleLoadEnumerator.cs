@@ -235,12 +235,12 @@ public static partial class SpriteLoader
 					return true;
 				}
 				State = -1;
-				return true;
+				return false;
 			case 2:
 				State = -1;
-				return true;
+				return false;
 			default:
-				return true;
+				return false;
 			}
 		}
 
@@ -385,12 +385,12 @@ public static partial class SpriteLoader
 					return true;
 				}
 				State = -1;
-				return true;
+				return false;
 			case 2:
 				State = -1;
-				return true;
+				return false;
 			default:
-				return true;
+				return false;
 			}
 		}
 
@@ -588,12 +588,12 @@ public static partial class SpriteLoader
 					return true;
 				}
 				State = -1;
-				return true;
+				return false;
 			case 2:
 				State = -1;
-				return true;
+				return false;
 			default:
-				return true;
+				return false;
 			}
 		}
 
