@@ -204,9 +204,9 @@ public static partial class SpriteLoader
                     break;
                 case 2U:
                     this.NextStep = -1;
-                    return true;
+                    return false;
                 default:
-                    return true;
+                    return false;
             }
             // Fallback only when the first attempt delivered nothing.
             if (this.Context.LoadedSprite == null)
@@ -219,7 +219,7 @@ public static partial class SpriteLoader
                 return true;
             }
             this.NextStep = -1;
-            return true;
+            return false;
         }
         
         public void SetStopped2() {
@@ -464,9 +464,9 @@ public static partial class SpriteLoader
                     break;
                 case 2U:
                     this.NextStep = -1;
-                    return true;
+                    return false;
                 default:
-                    return true;
+                    return false;
             }
             // Fallback only when nothing was delivered.
             if (this.Context.LoadedSprite == null)
@@ -479,7 +479,7 @@ public static partial class SpriteLoader
                 return true;
             }
             this.NextStep = -1;
-            return true;
+            return false;
         }
         
         public void ResetNotSupported12() {
@@ -651,9 +651,9 @@ public static partial class SpriteLoader
                     break;
                 case 2U:
                     this.NextStep = -1;
-                    return true;
+                    return false;
                 default:
-                    return true;
+                    return false;
             }
             // The fallback runs once, only when the first load left no sprite.
             if (this.Context.LoadedSprite == null)
@@ -666,7 +666,7 @@ public static partial class SpriteLoader
                 return true;
             }
             this.NextStep = -1;
-            return true;
+            return false;
         }
         
         public void ClearStopped13() {
@@ -750,9 +750,9 @@ public static partial class SpriteLoader
                     break;
                 case 2U:
                     this.NextStep = -1;
-                    return true;
+                    return false;
                 default:
-                    return true;
+                    return false;
             }
             // Fallback only when the first load delivered no sprite. Context.Callback is the
             // OnLoaded delegate stored in step 0.
@@ -766,7 +766,7 @@ public static partial class SpriteLoader
                 return true;
             }
             this.NextStep = -1;
-            return true;
+            return false;
         }
     }
 
