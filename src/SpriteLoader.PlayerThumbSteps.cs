@@ -173,9 +173,9 @@ public static partial class SpriteLoader {
 				break;
 			case 2u:
 				this.state = -1;
-				return true;
+				return false;
 			default:
-				return true;
+				return false;
 			}
 			// The second attempt runs for any load type other than Downloaded, and only when
 			// nothing was delivered by the first callback.
@@ -190,7 +190,7 @@ public static partial class SpriteLoader {
 				return true;
 			}
 			this.state = -1;
-			return true;
+			return false;
 		}
 		private object ReadCurrent05() {
 			return this.CoroutineHandle;
