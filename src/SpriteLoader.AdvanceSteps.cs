@@ -334,9 +334,9 @@ public static partial class SpriteLoader
 				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
-					State = 0;
+					State = 1;
 				}
-				return false;
+				return true;
 			case 1:
 				// This is UnityEngine.Object equality, so a destroyed sprite also compares equal
 				// to null and triggers the fallback.
@@ -352,7 +352,7 @@ public static partial class SpriteLoader
 					{
 						State = 6;
 					}
-					return false;
+					return true;
 				}
 				State = -1;
 				return false;
@@ -522,7 +522,7 @@ public static partial class SpriteLoader
 		}
 
 		/// <summary>
-		/// This uses the same two-step pattern for the unit edit key, and returns false after
+		/// This uses the same two-step pattern for the unit edit key, and returns true after
 		/// starting each load.
 		/// </summary>
 		public bool AdvanceUnitEdit()
@@ -544,7 +544,7 @@ public static partial class SpriteLoader
 				{
 					State = 1;
 				}
-				return false;
+				return true;
 			case 1:
 				UnityEngine.Object loadedSprite = Holder.LoadedSprite;
 				if (loadedSprite == null)
@@ -556,7 +556,7 @@ public static partial class SpriteLoader
 					{
 						State = 2;
 					}
-					return false;
+					return true;
 				}
 				State = -1;
 				return false;
@@ -759,7 +759,7 @@ public static partial class SpriteLoader
 
 		/// <summary>
 		/// This uses the same two-step pattern for the voice key. The fallback is a fixed effect
-		/// path, and both loads return false after they start.
+		/// path, and both loads return true after they start.
 		/// </summary>
 		public bool AdvanceVoiceEffect()
 		{
@@ -778,9 +778,9 @@ public static partial class SpriteLoader
 				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
-					State = 0;
+					State = 1;
 				}
-				return false;
+				return true;
 			case 1:
 				UnityEngine.Object loadedSprite = Holder.LoadedSprite;
 				if (loadedSprite == null)
@@ -792,7 +792,7 @@ public static partial class SpriteLoader
 					{
 						State = 8;
 					}
-					return false;
+					return true;
 				}
 				State = -1;
 				return false;
