@@ -385,7 +385,7 @@ public static partial class SpriteLoader
 				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1:
@@ -479,7 +479,7 @@ public static partial class SpriteLoader
 				Current = SpriteLoader.CoroutineRunner.StartCoroutine(SpriteLoader.LoadSprite(AssetPath, AssetHash, Holder.ForwardSpriteLoaded03));
 				if (!IsDisposed)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1:
