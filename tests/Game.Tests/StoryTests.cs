@@ -168,6 +168,8 @@ namespace Game.Tests
 					StoryMenu menu = GameRun.Field<StoryMenu>(story, "m_Menu");
 					StoryComText text = GameRun.Field<StoryComText>(story, "m_ComText");
 					Assert.False(GameRun.Field<GameObject>(text, "m_LogRoot").activeSelf);
+					Stack<System.Action> backKeys = GameRun.Field<Stack<System.Action>>(GameRun.Field<object>(GameRun.Live<InputManager>(), "backKeyHandler"), "actions");
+					int depth = backKeys.Count;
 
 					GameRun.Call(menu, "OnTouch");
 					GameRun.Call(menu, "OnTouchLog");
@@ -177,6 +179,7 @@ namespace Game.Tests
 					Assert.Contains(Object.FindObjectsOfType<CriAtomSource>(), s => s.cueName == "v_main_1_1_1_001" && s.status != CriAtomSource.Status.Stop);
 					GameRun.Call(menu, "OnTouchLogClose");
 					Assert.False(GameRun.Field<GameObject>(text, "m_LogRoot").activeSelf);
+					Assert.Equal(depth, backKeys.Count);
 
 					GameRun.Call(menu, "OnTouch");
 					GameRun.Call(menu, "OnTouchMessageHide");
