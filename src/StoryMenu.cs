@@ -260,6 +260,8 @@ public class StoryMenu : MonoBehaviour
     {
         SoundManager.PlaySE(3u, false);
 
+        // The log's own entry comes off first, so CloseMenu pops the entry pushed when the menu opened.
+        InputManager.BackKeyEventPop(OnTouchLogClose);
         CloseMenu(false);
         m_MenuButton.SetActive(true);
         m_LogCloseCall.Invoke();
