@@ -639,8 +639,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         callbacks.Arguments = args;
         callbacks.Owner = this;
 
-        // Arguments[1] must parse as an int, or int.Parse throws before the guard is raised.
-        int skinshipID = int.Parse(callbacks.Arguments[1].ToString());
+        // Arguments[0] must parse as an int, or int.Parse throws before the guard is raised.
+        int skinshipID = int.Parse(callbacks.Arguments[0].ToString());
 
         ShowTouchGuard();
 
