@@ -87,6 +87,12 @@ public class UtilPressButton : MonoBehaviour, IPointerDownHandler,IPointerUpHand
         m_IsLongTapped = false;
         m_PressTime = m_IntervalVal;
 
+        // The scroll rect records the press now, so a drag past its threshold cancels it before
+        // the long tap fires.
+        UtilScrollRectEx scrollRect = ParentScrollRect ?? (ParentScrollRect = UnityEngine.Object.FindObjectOfType<UtilScrollRectEx>());
+        if (scrollRect != null)
+            scrollRect.IsDrag (this);
+
 
     }
 }
