@@ -37,15 +37,15 @@ public static class FileHelper {
 		System.Action<FileError> onError = (System.Action<FileError>)args[3];
 		System.Action onComplete = (System.Action)args[4];
 
-		string directoryName = System.IO.Path.GetDirectoryName(path);
-		if (!string.IsNullOrEmpty(directoryName) && !System.IO.Directory.Exists(directoryName)) {
-			System.IO.Directory.CreateDirectory(directoryName);
-		}
-
 		System.IO.Stream fileStream = null;
 		System.IO.Stream stream = null;
 		IFileWriter writer = null;
 		try {
+			string directoryName = System.IO.Path.GetDirectoryName(path);
+			if (!string.IsNullOrEmpty(directoryName) && !System.IO.Directory.Exists(directoryName)) {
+				System.IO.Directory.CreateDirectory(directoryName);
+			}
+
 			stream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 8, true);
 
 			if (0 <= keyIndex) {
