@@ -142,7 +142,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
     public static float GetVoiceCueTime(string cueName) {
         if (null == voicePlayer) {
-            return 719f;
+            return 0f;
         }
         string soundTimeString = voicePlayer.MusicTime(cueName).ToString();
         return float.Parse(soundTimeString);
