@@ -674,12 +674,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					// least two entries here.
 					CurrentGroup = Battle2.m_battleData.Waves[1];
 					ScreenManager.TouchGuardEnabled = false;
-					// IsReady is already true before the fade check, and the fade branch sets it
-					// to true again. The wait in case 1 is therefore skipped unless something else
-					// clears IsReady.
+					// IsReady starts true; while the screen fades it is cleared until the fade-in
+					// calls back, so case 1 waits for the fade before the cut-ins.
 					callbacks.IsReady = true;
 					if (ScreenManager.IsFade()) {
-						callbacks.IsReady = true;
+						callbacks.IsReady = false;
 						ScreenManager.FadeIn(new Action(callbacks.SetReadyAfterWait));
 					}
 
@@ -691,9 +690,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					return true;
 				case 1u:
 					if (!callbacks.IsReady) {
-						// Polls IsReady with a timed wait rather than a per-frame yield. The 1196f
-						// value is passed straight to UtilBattle.CreateWaitForSeconds.
-						Current = UtilBattle.CreateWaitForSeconds(1196f);
+						// Polls IsReady once a frame.
+						Current = null;
 						if (!IsDisposed) {
 							State = 1;
 						}
