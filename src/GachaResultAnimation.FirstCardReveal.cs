@@ -15,7 +15,7 @@ public partial class GachaResultAnimation : BaseMenu
 			CardData gachaResultGrpModelModel = MasterDataTable<CardData>.GetRecord(gachaIds[0].ToString());
 			if (gachaResultGrpModelModel != null)
 			{
-				if (gachaResultGrpModelModel.CardRare == 0)
+				if (gachaResultGrpModelModel.CardRare == 5)
 				{
 					ShowBushoVoice(gachaResultGrpModelModel);
 				}
