@@ -33,7 +33,7 @@ public partial class GachaResultAnimation : BaseMenu
 				CharaRecord modelModel = MasterDataTable<CharaRecord>.GetRecord(gachaResultGrpModelModel.CharaId.ToString());
 				if (modelModel != null)
 				{
-					yield return CreateMultiRoutine(1, modelModel.GetUnionIdCopy());
+					yield return CreateMultiRoutine(0, modelModel.GetUnionIdCopy());
 				}
 				m_GachaResultAnimator.enabled = true;
 				yield return ScreenManager.FadeIn(delegate
