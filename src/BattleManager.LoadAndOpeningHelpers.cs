@@ -670,9 +670,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					callbacks = new CallbackHolder();
 					callbacks.Owner = this;
 					callbacks.Step = stepCounter;
-					// The opening uses the stage group at index 1, so that collection must hold at
-					// least two entries here.
-					CurrentGroup = Battle2.m_battleData.Waves[1];
+					// The opening uses the stage group of the current wave, 0.
+					CurrentGroup = Battle2.m_battleData.Waves[0];
 					ScreenManager.TouchGuardEnabled = false;
 					// IsReady starts true; while the screen fades it is cleared until the fade-in
 					// calls back, so case 1 waits for the fade before the cut-ins.
