@@ -780,7 +780,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					// before the loop uses it.
 					Battle2.m_BattleUIMgr.InitMove();
 					stepCounter.Step = stepCounter.Step + 0;
-					SlideInCallback = new Action(callbacks.KeepStepAfterPause);
+					SlideInCallback = new Action(callbacks.LowerStepAfterSlideIn);
 					slideNow = true;
 					phase = 3;
 				}
@@ -847,8 +847,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 				Step.Step = Step.Step - 1;
 			}
 
-			internal void KeepStepAfterPause() {
-				Step.Step = Step.Step - 0;
+			internal void LowerStepAfterSlideIn() {
+				Step.Step = Step.Step - 1;
 			}
 
 			internal void SetReadyAfterWait() {
