@@ -804,8 +804,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 			}
 
 			// Runs on every path that reaches the end of the opening: the battle menu is
-			// deactivated, the back-key lock is cleared, and then OnFinished fires.
-			Battle2.m_BattleMenu.ChangeActive(false);
+			// activated, the back-key lock is cleared, and then OnFinished fires.
+			Battle2.m_BattleMenu.ChangeActive(true);
 			InputManager.BackKeyEventLock(false);
 			OnFinished.Invoke();
 			State = -1;
