@@ -50,8 +50,7 @@ public partial class FriendListMenu : BaseMenu
 	private int followerPageIndex = 1;
 
 	/// <summary>
-	/// 1 selects the follow list; every other value selects the follower list, in all shown
-	/// branches except GetSortPageForTab.
+	/// 1 selects the follow list; every other value selects the follower list.
 	/// </summary>
 	private int currentTab = 1;
 
@@ -261,7 +260,7 @@ public partial class FriendListMenu : BaseMenu
 	private int GetSortPageForTab()
 	{
 		int result = 0;
-		if (currentTab == 0)
+		if (currentTab == 1)
 		{
 			result = followPageIndex;
 		}
