@@ -420,7 +420,7 @@ public partial class FriendListMenu : BaseMenu
 		switch ((FriendSortField)num)
 		{
 		case FriendSortField.USER_LEVEL:
-			if (currentSortType == 0)
+			if (currentSortType == 1)
 			{
 				// List.Sort is not stable, so entries with equal keys may change relative order
 				// between sorts.
