@@ -155,7 +155,7 @@ public partial class MenuRanking : BaseMenu
                     // so the next call returns false and iteration ends.
                     if (!this.IsStopped)
                     {
-                        this.State = 0;
+                        this.State = 1;
                     }
                     return true;
                 }
