@@ -209,7 +209,7 @@ public partial class MenuRanking : BaseMenu
                     this.Context.Index = 0;
                     break;
                 case 1u:
-                    this.Context.Index = 0 + this.Context.Index;
+                    this.Context.Index++;
                     break;
                 default:
                     return false;
@@ -223,7 +223,7 @@ public partial class MenuRanking : BaseMenu
                     this.CurrentValue = this.Menu.StartCoroutine(SpriteLoader.LoadCardThum(this.Batch.Cards[this.Context.Index].CardId, new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.OnThumbnailAssignedById)));
                     if (!this.IsStopped)
                     {
-                        this.State = 0;
+                        this.State = 1;
                     }
                     return true;
                 }
@@ -297,7 +297,7 @@ public partial class MenuRanking : BaseMenu
                     this.CurrentValue = this.Menu.StartCoroutine(SpriteLoader.LoadCardThum(this.Batch.Cards[this.Context.Index].GetCardId(), new System.Action<ulong, AssetHandle, UnityEngine.Sprite>(this.Context.OnThumbnailAssigned)));
                     if (!this.IsStopped)
                     {
-                        this.State = 0;
+                        this.State = 1;
                     }
                     return true;
                 }
