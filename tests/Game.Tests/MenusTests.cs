@@ -209,6 +209,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void FilterPopupSortsTheFollowListByTheChosenKey()
+		{
+			Fresh.Run(static () =>
+			{
+				using (GameRun run = Home())
+				{
+					User aki = Other(run, "Aki", 5), ben = Other(run, "Ben", 12), cho = Other(run, "Cho", 8);
+					ben.LastLoginTime = DateTime.Now;
+					foreach (User other in new[] { aki, ben, cho }) Follow(Me(run), other);
+					FriendListMenu friends = FromOptions<FriendListMenu>(run, 7);
+					run.Run(1);
+					ItemListCreator list = GameRun.Field<ItemListCreator>(friends, "m_FollowList");
+					// By last login, the latest first; then by level, the highest first.
+					foreach ((int key, string names) in new[] { (2, "Ben,Aki,Cho"), (1, "Ben,Cho,Aki") })
+					{
+						GameRun.Call(friends, "OpenFilterPopup");
+						run.Expect(() => GameRun.Live<PopupFriendListSort>() != null, "sort popup");
+						GameRun.Call(GameRun.Live<PopupFriendListSort>(), "OnClick", key);
+						run.Expect(() => GameRun.Live<PopupFriendListSort>() == null, "sort popup closed");
+						run.Run(1);
+						Assert.Equal(names, Names<FriendListItem>(list));
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void FriendListSortedWhileIconsLoadShowsEachRowsOwnIcon()
 		{
 			Fresh.Run(static () =>
