@@ -115,6 +115,19 @@ public class PopupEventRule : PopupBase
         m_IsOpen = true;
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        // Null when loading never started, so there is nothing to release.
+        if (m_Serials != null)
+        {
+            for (int i = 0; i < m_Serials.Count; i++)
+            {
+                SpriteLoader.ReleaseResource2(m_Serials[i]);
+            }
+        }
+    }
+
     IEnumerator LoadImages()
     {
         m_Objects = new List<Sprite>();
