@@ -508,8 +508,12 @@ namespace Game.Tests
 					run.Expect(() => GameRun.Live<PopupEventRule>() != null && GameRun.Field<bool>(GameRun.Live<PopupEventRule>(), "m_IsOpen"), "the event's rules");
 					GameRun.Call(GameRun.Live<PopupEventRule>(), "ShiftPage", 1);
 					Assert.Equal(1, GameRun.Field<int>(GameRun.Live<PopupEventRule>(), "m_CurPage"));
+					List<ulong> pages = GameRun.Field<List<ulong>>(GameRun.Live<PopupEventRule>(), "m_Serials");
+					Assert.True(pages.Count > 0 && pages.All(ResourceManager.IsRequest));
 					GameRun.Call(GameRun.Live<PopupEventRule>(), "Close");
 					run.Expect(() => GameRun.Live<PopupEventRule>() == null, "the rules closed");
+					// The closed rules give back their pages' images.
+					Assert.DoesNotContain(pages, ResourceManager.IsRequest);
 					GameRun.Call(GameRun.Live<MenuCoopMain>(), "OnTouchButton", 3);
 					run.Expect(() => GameRun.Live<MenuCoopRaid>() != null && GameRun.Field<object>(GameRun.Live<MenuCoopRaid>(), "m_Data") != null, "the raid boss");
 					GameRun.Call(GameRun.Live<MenuCoopRaid>(), "OnClickRetreat");
