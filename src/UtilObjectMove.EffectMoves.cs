@@ -290,8 +290,7 @@ public partial class UtilObjectMove : MonoBehaviour {
                 _setScaleTimer += (180 / _timeTest);
 
                 // When a reference object is given, the next frame's centre and radius are taken
-                // again from its current position. Setting _rot to 0 here stops the spiral after
-                // this single frame.
+                // again from its current position, and the spiral goes on until the sum passes 180.
                 if (_posImageGameObject != null)
                 {
                     _targetScaleScale = transform.localScale.x;
@@ -317,9 +316,9 @@ public partial class UtilObjectMove : MonoBehaviour {
                     if (_setScaleTimer > 180)
                     {
                         ResetCoroutine();
-                    }
 
-                    _rot = 0;
+                        _rot = 0;
+                    }
                 }
                 else
                 {
