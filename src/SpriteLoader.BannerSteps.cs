@@ -161,7 +161,7 @@ public static partial class SpriteLoader
                         State = 1;
                     }
 
-                    return false;
+                    return true;
                 case 1:
                     if (Callbacks.LastSprite == null)
                     {
@@ -174,7 +174,7 @@ public static partial class SpriteLoader
                             State = 2;
                         }
 
-                        return false;
+                        return true;
                     }
 
                     State = -1;
