@@ -331,7 +331,7 @@ public static partial class SpriteLoader
                         State = 1;
                     }
 
-                    return false;
+                    return true;
                 case 1:
                     if (Callbacks.LastSprite == null)
                     {
@@ -344,7 +344,7 @@ public static partial class SpriteLoader
                             State = 7;
                         }
 
-                        return false;
+                        return true;
                     }
 
                     State = -1;
@@ -396,7 +396,7 @@ public static partial class SpriteLoader
                         State = 1;
                     }
 
-                    return false;
+                    return true;
                 case 1:
                     if (Callbacks.LastSprite == null)
                     {
@@ -409,7 +409,7 @@ public static partial class SpriteLoader
                             State = 4;
                         }
 
-                        return false;
+                        return true;
                     }
 
                     State = -1;
@@ -501,7 +501,7 @@ public static partial class SpriteLoader
                         State = 1;
                     }
 
-                    return false;
+                    return true;
                 case 1:
                     if (Callbacks.LastSprite == null)
                     {
@@ -514,7 +514,7 @@ public static partial class SpriteLoader
                             State = 3;
                         }
 
-                        return false;
+                        return true;
                     }
 
                     State = -1;
