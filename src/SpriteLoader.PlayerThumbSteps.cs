@@ -307,7 +307,7 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
-				return false;
+				return true;
 			case 1u:
 				break;
 			case 2u:
@@ -324,7 +324,7 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 2;
 				}
-				return false;
+				return true;
 			}
 			this.state = -1;
 			return false;
@@ -362,7 +362,7 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
-				return false;
+				return true;
 			case 1u:
 				break;
 			case 2u:
@@ -381,7 +381,7 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 2;
 				}
-				return false;
+				return true;
 			}
 			this.state = -1;
 			return false;
@@ -478,7 +478,7 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
-				return false;
+				return true;
 			case 1u:
 				break;
 			case 2u:
@@ -495,7 +495,7 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 4;
 				}
-				return false;
+				return true;
 			}
 			this.state = -1;
 			return false;
@@ -530,7 +530,7 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 1;
 				}
-				return false;
+				return true;
 			case 1u:
 				break;
 			case 2u:
@@ -547,7 +547,7 @@ public static partial class SpriteLoader {
 				if (!this.StopRequested) {
 					this.state = 8;
 				}
-				return false;
+				return true;
 			}
 			this.state = -1;
 			return false;
