@@ -83,7 +83,7 @@ public static partial class SpriteLoader
 				{
 					State = 1;
 				}
-				return false;
+				return true;
 			case 1u:
 				// The retry happens only when no sprite arrived. For example, if the first load
 				// stored a sprite, this falls through and the sequence ends with no second load.
@@ -99,7 +99,7 @@ public static partial class SpriteLoader
 					{
 						State = 4;
 					}
-					return false;
+					return true;
 				}
 				State = -1;
 				return false;
